@@ -1,0 +1,7 @@
+public class AvatarClosetItemDataViewPack {
+
+    public UserAvatarItemData userItem;
+
+    public bool is_equip;
+    public bool is_enable;
+}

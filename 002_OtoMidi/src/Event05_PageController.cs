@@ -1,0 +1,385 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class Event05_PageController : ReleaseEventTypePageController, IRouletteStop
+{
+	public enum PageType
+	{
+		PANEL_HOME = 1,
+		SELECT_STAGE = 2,
+		SELECT_SUPPORT = 3,
+		SELECT_DECK = 4,
+		ROULETTE = 5,
+		CLOSE_PAGE = 6
+	}
+
+	public EventPanelPieceData selectPanelPieceInfo;
+
+	public SupportInfo selectSupportInfo;
+
+	public GetReleaseEventRouletteStage getEventRouletteStage;
+
+	private common_Controller deckSelectPage;
+
+	private RouletteTextData roulette;
+
+	private Action execGameResume;
+
+	public const string IMAGE_EVENT_RANK_FRAME_SMALL = "event_rank_frame_small.png";
+
+	public Action<GameObject, bool> onCallbackPageExit
+	{
+		private get;
+		set;
+	}
+
+	public override void SetActive(EventTypeInfo.EVENT_TYPE in_eventType, EventInfo in_eventInfo, EventBannerInfo in_eventBannerInfo, int in_pageId = 0, int in_pageAreaId = 0, IReleaseEventTypePageMessage in_messenger = null)
+	{
+		base.SetActive(in_eventType, in_eventInfo, in_eventBannerInfo, in_pageId, in_pageAreaId, in_messenger);
+		if (getEventRouletteStage == null)
+		{
+			GameObject gameObject = new GameObject("GetEventRouletteStage");
+			setParent_Object(base.gameObject.transform, gameObject.transform);
+			getEventRouletteStage = gameObject.AddComponent<GetReleaseEventRouletteStage>();
+		}
+		OpenTopScene();
+	}
+
+	private void OpenTopScene(bool in_isUpdate = false)
+	{
+		getEventData.GetEventTopOpen(eventBannerInfo, OnGetTopOpenEnd, in_isUpdate);
+	}
+
+	protected override void SetHeader(bool in_isActiveBackButton = true)
+	{
+		bool flag = in_isActiveBackButton;
+		bool flag2 = true;
+		flag ^= activePageId == 5;
+		flag2 &= activePageId != 1;
+		flag2 &= activePageId != 6;
+		flag2 &= activePageId != 2;
+		if (activePage != null)
+		{
+			base.callBackButton(activePage.header_title, "OnPageBackButton", flag, flag2);
+		}
+	}
+
+	protected override void OnPageBackButton()
+	{
+		switch (activePageId)
+		{
+		case 1:
+		case 6:
+			OnEventTypePageExit();
+			break;
+		case 2:
+			NextSequence(1);
+			break;
+		case 3:
+			OnReturnSelectStage();
+			break;
+		case 4:
+			NextSequence(3);
+			break;
+		}
+	}
+
+	protected override common_Controller PageTransition(string in_prefabPath, string in_prefabName, bool in_isActiveMove = true)
+	{
+		common_Controller beforePage = null;
+		common_Controller nextPage = null;
+		if (activePage != null)
+		{
+			beforePage = activePage;
+		}
+		nextPage = CreatePageObject(in_prefabPath, in_prefabName);
+		if (in_isActiveMove)
+		{
+			if (beforePage != null)
+			{
+				onMoveItem_End(beforePage.gameObject);
+				beforePage.setEndFlg(true);
+			}
+			if (nextPage != null)
+			{
+				onMoveItem_Start(nextPage.gameObject);
+			}
+		}
+		else if (beforePage != null)
+		{
+			if (beforePageId == 4 && selectPanelPieceInfo.IsUseRoulette())
+			{
+				deckSelectPage = beforePage;
+			}
+			else
+			{
+				beforePage.setEndFlg(true);
+				Utility.DestroyObj(beforePage.gameObject);
+			}
+		}
+		SetHeader(true);
+		return nextPage;
+	}
+
+	private IEnumerator OpenPanelHome()
+	{
+		PageTransition("Prefabs/2_TourEventItem/ReleaseEvent/Event05/", "Event05_PanelHome");
+		yield break;
+	}
+
+	private IEnumerator OpenEventClosePage()
+	{
+		PageTransition("Prefabs/2_TourEventItem/ReleaseEvent/Event05/", "Event05_ClosePage");
+		yield break;
+	}
+
+	private IEnumerator OpenStageSelect()
+	{
+		PageTransition("Prefabs/2_TourEventItem/ReleaseEvent/Event05/", "Event05_StageSelect");
+		yield break;
+	}
+
+	private IEnumerator OpenFriendSelect()
+	{
+		bool isRoulette = false;
+		isRoulette = selectPanelPieceInfo.IsUseRoulette();
+		if (roulette == null && isRoulette)
+		{
+			getEventRouletteStage.GetRouletteStage(OnGetRouletteStageEnd, (int)eventType, selectPanelPieceInfo.panel_piece_id);
+			while (roulette == null)
+			{
+				yield return null;
+			}
+		}
+		ReleaseEventStageInfo stageInfo = selectPanelPieceInfo.stageInfo;
+		PageTransition("Prefabs/1_TourItems/new/", "13_SupportSelect");
+		SupportSelect supportSelect = activePage as SupportSelect;
+		supportSelect.SetActive(stageInfo.attribute, stageInfo.id, string.Empty, OnSelectSupport, false);
+	}
+
+	private IEnumerator OpenDeckSelect()
+	{
+		PageTransition("Prefabs/1_TourItems/new/", "14_TourStart");
+		TourStart tourStart = activePage as TourStart;
+		selectPanelPieceInfo.stageInfo.stage_type = StageInfoBase.STAGE_TYPE.PANEL_EVENT;
+		SelectStageData.panelPieceId = selectPanelPieceInfo.panel_piece_id;
+		if (selectPanelPieceInfo.IsUseRoulette())
+		{
+			tourStart.SetActive(selectPanelPieceInfo.stageInfo, selectSupportInfo, selectSupportInfo.supportPoint == 10, true, true, eventInfo, CheckStageEndDate, eventBannerInfo, OnBeforeExecGame);
+		}
+		else
+		{
+			tourStart.SetActive(selectPanelPieceInfo.stageInfo, selectSupportInfo, selectSupportInfo.supportPoint == 10, true, true, eventInfo, CheckStageEndDate, eventBannerInfo);
+		}
+		yield break;
+	}
+
+	private IEnumerator OpenRoulettePage()
+	{
+		GameObject fadeObject = null;
+		fadeObject = InstantiateObjects("Prefabs/2_TourEventItem/ReleaseEvent/Items/", "EventFade", base.gameObject);
+		yield return null;
+		float fadeTime = 0.4f;
+		EventFade fade = fadeObject.GetComponent<EventFade>();
+		fade.SetActive();
+		fade.SetPositionZ(-600f);
+		fade.SetDepth(60);
+		fade.FadeOut(fadeTime, 0f, 1f, false);
+		yield return new WaitForSeconds(fadeTime);
+		PageTransition("Prefabs/2_TourEventItem/ReleaseEvent/Event05/", "Event05_Roulette", false);
+		Event05_Roulette roulettePage = activePage as Event05_Roulette;
+		roulettePage.SetActive(selectPanelPieceInfo, roulette, eventBannerInfo, this);
+		while (!roulettePage.IsReady())
+		{
+			yield return null;
+		}
+		roulettePage.Play();
+		fadeTime = 0.7f;
+		fade.FadeIn(fadeTime, 1f, 0f, true);
+	}
+
+	private void CheckStageEndDate()
+	{
+		if (eventInfo.IsEventClose())
+		{
+			OnEventEnded();
+		}
+		else
+		{
+			popOKWindow("配信期間が終了しています。", OnReturnSelectStage);
+		}
+	}
+
+	private void OnApplicationPause(bool pauseStatus)
+	{
+		if (!pauseStatus && eventInfo.IsEventClose() && activePageId != 6)
+		{
+			OnEventEnded();
+		}
+	}
+
+	public override void OnTopOpenReload()
+	{
+		OpenTopScene(true);
+	}
+
+	private void EventClosed()
+	{
+		NextSequence(6);
+	}
+
+	private void OnGetTopOpenEnd(EventInfo in_eventInfo)
+	{
+		Init(base.eventType, in_eventInfo, eventBannerInfo);
+		activePageId = 1;
+		string text = "T_EVENT_" + eventBannerInfo.event_id;
+		bool flag = true;
+		if (PlayerPrefs.HasKey(text) && eventBannerInfo.event_id == PlayerPrefs.GetInt(text))
+		{
+			flag = false;
+		}
+		if (flag)
+		{
+			GameObject gameObject = InstantiateObjects("Prefabs/2_TourEventItem/ReleaseEvent/Common/", ReleaseEventTopTutorial.PREFAB_NAME, ObjectManager.Instance.MainAnchor);
+			ReleaseEventTopTutorial component = gameObject.GetComponent<ReleaseEventTopTutorial>();
+			component.SetActive(OnTutorialFinished, eventBannerInfo);
+		}
+		else if (eventInfo.IsEventClose())
+		{
+			EventClosed();
+		}
+		else
+		{
+			NextSequence(activePageId);
+		}
+	}
+
+	private void OnTutorialFinished()
+	{
+		string key = "T_EVENT_" + eventBannerInfo.event_id;
+		PlayerPrefs.SetInt(key, eventBannerInfo.event_id);
+		PlayerPrefs.Save();
+		if (eventInfo.IsEventClose())
+		{
+			EventClosed();
+		}
+		else
+		{
+			NextSequence(activePageId);
+		}
+	}
+
+	private void OnReturnSelectStage()
+	{
+		if (selectPanelPieceInfo.IsUseRoulette())
+		{
+			NextSequence(1);
+			roulette = null;
+			if (deckSelectPage != null)
+			{
+				Utility.DestroyObj(deckSelectPage.gameObject);
+			}
+		}
+		else
+		{
+			NextSequence(2);
+		}
+	}
+
+	private void OnSelectSupport(SupportInfo in_supportInfo)
+	{
+		selectSupportInfo = in_supportInfo;
+		NextSequence(4);
+	}
+
+	private void OnBeforeExecGame(Action in_execGameResume)
+	{
+		execGameResume = in_execGameResume;
+		NextSequence(5);
+		SelectStageData.rouletteStageId = roulette.choiceMusic.id;
+	}
+
+	public override void NextSequence(int in_pageId)
+	{
+		base.NextSequence(in_pageId);
+		switch (base.activePageId)
+		{
+		case 1:
+			StartCoroutine("OpenPanelHome");
+			break;
+		case 6:
+			StartCoroutine("OpenEventClosePage");
+			break;
+		case 2:
+			StartCoroutine("OpenStageSelect");
+			break;
+		case 3:
+			StartCoroutine("OpenFriendSelect");
+			break;
+		case 4:
+			StartCoroutine("OpenDeckSelect");
+			break;
+		case 5:
+			StartCoroutine("OpenRoulettePage");
+			break;
+		}
+	}
+
+	public void OnGetRouletteStageEnd(RouletteTextData in_roulette)
+	{
+		roulette = in_roulette;
+		StageInfoBase stageInfo = selectPanelPieceInfo.stageInfo;
+		stageInfo.clearType = roulette.choiceChallenge.clearType;
+		stageInfo.clearPoint = roulette.choiceChallenge.clearScore;
+		stageInfo.music_id = roulette.choiceMusic.musicId;
+		stageInfo.boss_id = roulette.choiceMusic.enemyId;
+		stageInfo.track_number = roulette.choiceMusic.trackNumber;
+		stageInfo.band_id = BandData.bandList[MusicData.getBandID(stageInfo.music_id)].id;
+		stageInfo.attribute = BandData.bandList[stageInfo.band_id].zokusei_id;
+		stageInfo.music_title = MusicData.musicList[stageInfo.music_id].title;
+		stageInfo.stage_status = 2;
+		if (stageInfo.boss_id != 0)
+		{
+			stageInfo.stage_status = 3;
+		}
+		SelectStageData.stage_mode = "roulette";
+	}
+
+	public override void OnStageSelect(StageInfoBase in_stageInfo)
+	{
+		if (selectPanelPieceInfo.IsUseRoulette())
+		{
+			NextSequence(5);
+		}
+		else
+		{
+			NextSequence(3);
+		}
+	}
+
+	public override void OnMoveFriendScene()
+	{
+		ObjectManager.Instance.sceneCon.onPushPanelFriend();
+	}
+
+	public override void OnEventEnded()
+	{
+		popOKWindow("イベントは終了しました。", EventClosed);
+	}
+
+	public override void OnEventTypePageExit()
+	{
+		if (activePage != null)
+		{
+			onMoveItem_End(activePage.gameObject);
+			activePage.setEndFlg(true);
+		}
+		onCallbackPageExit(base.gameObject, true);
+	}
+
+	public void OnStopRoulette()
+	{
+		execGameResume();
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// 解放イベント共用の Close ボタン.
+/// </summary>
+public class Event07_CloseButton : ReleaseEventCloseButton
+{
+	/// <summary>
+	/// 親オブジェクトから、イベント参照とリソース読み込みを始める.
+	/// </summary>
+	/// <param name="in_eventReceiver">セットアップするオブジェクトのイベントを受け取ってくれるオブジェクト.</param>
+	/// <param name="in_eventInfo">イベント情報.</param>
+	/// <param name="in_eventType">イベント種別から.</param>
+	/// <param name="in_eventBannerInfo">バナー情報から.</param>
+	public override void SetActive
+	(
+		IReleaseEventCloseButton		in_eventReceiver,
+		EventInfo						in_eventInfo,
+		EventTypeInfo.EVENT_TYPE		in_eventType,
+		EventBannerInfo					in_eventBannerInfo
+	)
+	{
+		base.SetActive( in_eventReceiver, in_eventInfo, in_eventType, in_eventBannerInfo );
+
+		// 利用する画像のロードを開始する.
+		if( textureEventRankFrame != null )
+		{
+			getImageData( eventBannerInfo.GetFilePath(), Event07_PageController.IMAGE_EVENT_RANK_FRAME_SMALL, eventBannerInfo.version_id );
+		}
+	}
+
+	/// <summary>
+	/// 画像ロード後に呼び出される.
+	/// </summary>
+	/// <param name="img">画像.</param>
+	public override void setImageData( Texture2D img )
+	{
+		textureEventRankFrame.mainTexture = img;
+		textureEventRankFrame.MakePixelPerfect();
+	}
+}

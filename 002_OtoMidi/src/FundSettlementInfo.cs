@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FundSettlementInfo : MonoBehaviour
+{
+	[SerializeField] private UILabel descriptionText;
+
+	public void SetDescriptionText(string text)
+	{
+		descriptionText.text = text;
+	}
+}

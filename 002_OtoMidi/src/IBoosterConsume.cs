@@ -1,0 +1,6 @@
+public interface IBoosterConsume {
+
+    bool IsPurchase(BoosterShopInfo in_boosterShop);
+
+    void OnChangeSelectState();
+};

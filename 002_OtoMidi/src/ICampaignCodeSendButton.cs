@@ -1,0 +1,4 @@
+public interface ICampaignCodeSendButton {
+
+	void OnSendButton(CampaignInputInfo in_inputInfo);
+}

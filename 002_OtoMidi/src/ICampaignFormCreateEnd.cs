@@ -1,0 +1,4 @@
+public interface ICampaignFormCreateEnd
+{
+    void OnCreateCompletion();
+}

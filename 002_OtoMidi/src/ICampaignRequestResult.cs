@@ -1,0 +1,4 @@
+public interface ICampaignRequestResult
+{
+    void OnRequestSuccess(object in_result);
+}

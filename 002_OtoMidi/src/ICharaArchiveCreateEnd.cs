@@ -1,0 +1,3 @@
+public interface ICharaArchiveCreateEnd {
+    void OnCreateEnd(object in_param);
+}

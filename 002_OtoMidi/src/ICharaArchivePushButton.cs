@@ -1,0 +1,3 @@
+public interface ICharaArchivePushButton {
+    void OnSelectButton(object in_param);
+}

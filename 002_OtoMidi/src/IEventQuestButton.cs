@@ -1,0 +1,5 @@
+public interface IEventQuestButton {
+    void OnQuestSelectButton(StageInfoBase in_selectStage);
+    void OnStageRankingButton();
+    void OnStageEnded();
+}

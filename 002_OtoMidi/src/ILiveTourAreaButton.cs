@@ -1,0 +1,6 @@
+public interface ILiveTourAreaButton {
+
+    void OnSelectArea(LiveTourAreaInfo in_areaInfo);
+
+    void OnSelectAreaSpotIconFocus(LiveTourAreaInfo in_areaInfo);
+}

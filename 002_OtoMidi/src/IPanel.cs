@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public interface IPanel {
+
+	void SetActive(Dictionary<string, object> panelArgs);
+}

@@ -1,0 +1,5 @@
+/** roulette stop */
+public interface IRouletteStop
+{
+	void OnStopRoulette();
+}; /* IRouletteStop */

@@ -1,0 +1,5 @@
+public struct KeyValueDat
+{
+	public string Key;
+	public string Value;
+};

@@ -1,0 +1,13 @@
+namespace LitJson {
+
+	internal enum Condition {
+		InArray,
+		InObject,
+		NotAProperty,
+		Property,
+		Value
+	}
+
+	internal delegate void ExporterFunc (object obj, JsonWriter writer);
+	public delegate void ExporterFunc<T> (T obj, JsonWriter writer);
+}

@@ -1,0 +1,7 @@
+namespace Poly2Tri
+{
+    public enum TriangulationAlgorithm
+    {
+        DTSweep
+    };
+} // namespace Poly2Tri

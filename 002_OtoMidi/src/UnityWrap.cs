@@ -1,0 +1,11 @@
+/*
+ * An empty class with only a parameterless constructor, holding no state.
+ */
+using UnityEngine;
+
+public class UnityWrap
+{
+	public UnityWrap ()
+	{
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class archive_Controller_Skill : common_Controller {
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class band_Controller_TutorialBandSelect : MonoBehaviour {
+
+	void Start () {
+	}
+
+	void Update () {
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class band_TutorialEnchantDetail : MonoBehaviour {
+
+	void Start () {
+	}
+
+	void Update () {
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class band_TutorialEvolvDetail : MonoBehaviour {
+
+	void Start () {
+	}
+
+	void Update () {
+	}
+}
