@@ -1,0 +1,119 @@
+// Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour: the parts of a GameObject.
+// MonoBehaviour runs its life cycle (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy)
+// through the Engine's frame loop, with coroutines and Invoke.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		GameObject _gameObject;
+		internal void Attach(GameObject go) { _gameObject = go; }
+		internal Component MemberwiseCopy() { return (Component)MemberwiseClone(); }
+
+		public GameObject gameObject { get { return _gameObject; } }
+		public Transform transform { get { return _gameObject?.transform; } }
+		public override string name { get { return _gameObject?.name; } set { if (_gameObject != null) _gameObject.name = value; } }
+		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public bool CompareTag(string t) { return gameObject.tag == t; }
+
+		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
+		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
+		public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
+		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
+		public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
+		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
+
+		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
+		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessageUpwards(methodName, value, options); }
+		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(methodName, parameter, options); }
+
+		internal override void DestroyNow()
+		{
+			if (destroyed) return;
+			if (this is Transform) { gameObject.DestroyNow(); return; }
+			Engine.Teardown(this, gameObject.activeInHierarchy);
+			gameObject.components.Remove(this);
+		}
+	}
+
+	public class Behaviour : Component
+	{
+		bool _enabled = true;
+		public bool enabled
+		{
+			get { return _enabled; }
+			set
+			{
+				if (_enabled == value) return;
+				_enabled = value;
+				if (gameObject != null && gameObject.activeInHierarchy && this is MonoBehaviour mb && mb.awoken)
+					Engine.CallMethod(this, value ? "OnEnable" : "OnDisable", null);
+			}
+		}
+		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken, started;
+		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
+
+		internal void ResetState()
+		{
+			awoken = false; started = false;
+			typeof(MonoBehaviour).GetField(nameof(coroutines), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, new List<Coroutine>());
+			typeof(MonoBehaviour).GetField(nameof(invokes), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, new List<Engine.Invocation>());
+		}
+
+		public bool useGUILayout { get; set; } = true;
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			if (routine == null) throw new NullReferenceException("routine is null");
+			if (!gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return new Coroutine(this, null, null);
+			}
+			var co = new Coroutine(this, routine, null);
+			coroutines.Add(co);
+			co.Advance();
+			return co;
+		}
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			var m = Engine.FindMethod(GetType(), methodName, value);
+			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+			var co = StartCoroutine(routine);
+			co.methodName = methodName;
+			return co;
+		}
+		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines) if (c.routine == routine) c.Stop(); }
+		public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
+		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.Stop(); }
+		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); coroutines.Clear(); }
+
+		public void Invoke(string methodName, float time) { invokes.Add(new Engine.Invocation(methodName, Time.time + time, -1f)); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Invocation(methodName, Time.time + time, repeatRate)); }
+		public void CancelInvoke() { invokes.Clear(); }
+		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
+		public bool IsInvoking() { return invokes.Count > 0; }
+		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
+
+		public static void print(object message) { Debug.Log(message); }
+	}
+}
