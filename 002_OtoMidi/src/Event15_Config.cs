@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using CardEvolutionData;
 
 /// <summary>
 /// イベント15用の定数・処理系

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// A card the user owns: its ids, band, attribute, soul of each colour and its skills (the normal
+/// skill works in any slot, the leader skill in the leader slot). An empty CardInfo stands for an
+/// empty deck slot.
+/// </summary>
+public class CardInfo
+{
+	public int seq_id;
+	public int card_id;
+	public int band_id;
+	public int attribute;
+	public int red_soul;
+	public int blue_soul;
+	public int green_soul;
+	public int yellow_soul;
+	public int purple_soul;
+	public bool isLeader;
+	public SkillInfo normalSkill = new SkillInfo();
+	public SkillInfo leaderSkill = new SkillInfo();
+
+	public CardInfo()
+	{
+	}
+
+	/// <summary>
+	/// A card set in deck slot in_index (0 is the leader's slot).
+	/// </summary>
+	public CardInfo(int in_index, Dictionary<string, object> in_data)
+	{
+		isLeader = in_index == DeckInfo.LEADER_CARD_KEY_INDEX;
+		seq_id = Utility.changeIntItem(in_data, "seq_id");
+		card_id = Utility.changeIntItem(in_data, "card_id");
+		band_id = Utility.changeIntItem(in_data, "band_id");
+		attribute = Utility.changeIntItem(in_data, "attribute");
+		red_soul = Utility.changeIntItem(in_data, "red_soul");
+		blue_soul = Utility.changeIntItem(in_data, "blue_soul");
+		green_soul = Utility.changeIntItem(in_data, "green_soul");
+		yellow_soul = Utility.changeIntItem(in_data, "yellow_soul");
+		purple_soul = Utility.changeIntItem(in_data, "purple_soul");
+		Dictionary<string, object> skill;
+		if (Utility.CheckAndGetDictinaryData(in_data, "normal_skill", out skill))
+		{
+			normalSkill = new SkillInfo(skill);
+		}
+		if (Utility.CheckAndGetDictinaryData(in_data, "leader_skill", out skill))
+		{
+			leaderSkill = new SkillInfo(skill);
+		}
+	}
+
+	/// <summary>
+	/// The card's soul of an attribute (1 red, 2 blue, 3 green, 4 yellow, 5 purple); 0 for any other.
+	/// </summary>
+	public int activesSul(int in_attribute)
+	{
+		switch (in_attribute)
+		{
+			case 1: return red_soul;
+			case 2: return blue_soul;
+			case 3: return green_soul;
+			case 4: return yellow_soul;
+			case 5: return purple_soul;
+			default: return 0;
+		}
+	}
+}

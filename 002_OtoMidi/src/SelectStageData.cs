@@ -1,0 +1,9 @@
+/// <summary>
+/// The stage the player has chosen to play, and the event and event kind it was chosen in.
+/// </summary>
+public static class SelectStageData
+{
+	public static StageInfoBase stage;
+	public static EventInfo eventInfo;
+	public static int selected_event_type;
+}

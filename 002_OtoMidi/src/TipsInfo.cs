@@ -1,0 +1,6 @@
+/// <summary>
+/// A tip of the tips list (tipsInfomation.tipsList).
+/// </summary>
+public class TipsInfo
+{
+}

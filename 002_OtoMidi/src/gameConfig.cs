@@ -1,0 +1,46 @@
+/*
+ * Game-wide settings: cache table groups, screen size, attribute and pop-up colours.
+ */
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class gameConfig
+{
+	/// <summary>
+	/// System tables: table name to its file under the SYS cache folder.
+	/// </summary>
+	public static Dictionary<string, string> cacheSysGroup = new Dictionary<string, string>()
+	{
+		{ "sys_resource", "resource" },
+	};
+
+	/// <summary>
+	/// Master tables read by name: table name to its file under the MAST cache folder (the master
+	/// packs read their group files by file name).
+	/// </summary>
+	public static Dictionary<string, string> cacheMasterGroup = new Dictionary<string, string>();
+
+	/// <summary>
+	/// Cache folders written before the cache was encrypted, deleted once (see Utility.DeleteUnEncodeTexts).
+	/// </summary>
+	public static string[] DeleteEncodePaths = { "MAST", "SYS" };
+
+	/// <summary>
+	/// card_growth_type to growth_category, filled while the card experience table is read.
+	/// </summary>
+	public static Dictionary<int, int> dicExpGrowthCategory = new Dictionary<int, int>();
+
+	/// <summary>
+	/// The screen size the layout is made for.
+	/// </summary>
+	public static Vector2 JUST_SCREEN_SIZE = new Vector2(640f, 1136f);
+
+	public static Color COLOR_FIRE_ATTRIBUTE = new Color(1f, 0.2f, 0.2f, 1f);
+	public static Color COLOR_WATER_ATTRIBUTE = new Color(0.2f, 0.4f, 1f, 1f);
+	public static Color COLOR_WOOD_ATTRIBUTE = new Color(0.2f, 0.8f, 0.2f, 1f);
+	public static Color COLOR_LIGHT_ATTRIBUTE = new Color(1f, 0.9f, 0.1f, 1f);
+	public static Color COLOR_DARK_ATTRIBUTE = new Color(0.6f, 0.2f, 0.8f, 1f);
+
+	public static Color COLOR_POPUP_TITLE_PASSIVE = new Color(0.2f, 0.6f, 0.2f, 1f);
+	public static Color COLOR_POPUP_TITLE_ACTIVE = new Color(0.8f, 0.3f, 0.1f, 1f);
+}

@@ -1,0 +1,21 @@
+// Stand-in for NGUI's widgets: they keep the values the game sets (text, colour, depth, size …) and draw nothing.
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+	public Color color = Color.white;
+	public int depth;
+	public int width = 100;
+	public int height = 100;
+	public float alpha { get { return color.a; } set { color.a = value; } }
+}
+
+public class UILabel : UIWidget
+{
+	public string text = "";
+}
+
+public class UISprite : UIWidget
+{
+	public string spriteName = "";
+}
