@@ -203,7 +203,7 @@ public class OtoSvgPath {
         // preprocess: automatically insert space around command characters.
         d = new Regex("([a-df-zA-DF-Z])").Replace(d, " $1 ");
         // next, insert space before minus signs
-        d = new Regex("([-+])").Replace(d, " $1");
+        d = new Regex("(?<![eE])([-+])").Replace(d, " $1");
         d = new Regex("[,\\s]+").Replace(d, " ");
         d = d.Trim();
         Queue<string> tokens = new Queue<string>(d.Split());
@@ -291,7 +291,7 @@ public class OtoSvgPath {
                         prev = nextPoint;
                         if (command == COMMAND.SHORTHAND_CUBIC_CURVE_TO)
                         {
-                            nextControl = nextPoint - lastControl;
+                            nextControl = relative ? nextPoint - lastControl : nextPoint * 2 - lastControl;
                         }
                         else
                         {
@@ -316,7 +316,7 @@ public class OtoSvgPath {
                         prev = nextPoint;
                         if (command == COMMAND.SHORTHAND_QUADRATIC_CURVE_TO)
                         {
-                            nextControl = nextPoint - nextControl;
+                            nextControl = relative ? nextPoint - nextControl : nextPoint * 2 - nextControl;
                         }
                         else
                         {

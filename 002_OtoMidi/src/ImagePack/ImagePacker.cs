@@ -455,7 +455,7 @@ namespace ImagePack
 			{
 				//画像の配置場所取得
 				imageRegion = imagePlacement[pinfo.name];
-				spriteRect = new Rect(imageRegion.X, imageRegion.Y, imageRegion.Width, imageRegion.Height);
+				spriteRect = new Rect(imageRegion.X, imageRegion.Y, pinfo.width, pinfo.height);
 
 				tmpstr = "画像切り取り:" + pinfo.name + " x:" + imageRegion.X + " y:" + imageRegion.Y + " w:" + imageRegion.Width + " h:" + imageRegion.Height;
 				Log(tmpstr); 
@@ -490,7 +490,7 @@ namespace ImagePack
 				{
 					region = imagePlacement[entry.name];
 					Color[] _pat = entry.texture.GetPixels (entry.x, entry.y, entry.width, entry.height);
-					tempTexture.SetPixels(region.X, region.Y, region.Width, region.Height, _pat);
+					tempTexture.SetPixels(region.X, region.Y, entry.width, entry.height, _pat);
 
 				}
 				return tempTexture;
