@@ -1091,7 +1091,7 @@ public class SystemDataPack : DataPack
 			var tables = GetLocalTableMiniJson("sys_resource") as Dictionary<string, object>;
 			// The map is kept only when the loaded table has a sys_resource entry that is a
 			// dictionary; otherwise the cache stays null.
-			if (tables.ContainsKey("sys_resource")) {
+			if (tables != null && tables.ContainsKey("sys_resource")) {
 				_sysResourceFileNameMD5 = tables["sys_resource"]  as Dictionary<string, object>;
 			}
 		}, delegate(ThreadMonoManager.Job job) { // [スレッド終了後にmain]
