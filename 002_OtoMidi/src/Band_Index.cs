@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using telranor;
 
 public class Band_Index : MonoBehaviour {
 	

@@ -9,9 +9,9 @@ public static class BoosterMstData
 	/// <summary>
 	/// Passive boosters in use: stage_type to the event id it applies to (0 for any).
 	/// </summary>
-	public static Dictionary<int, int> usedPassiveBooster = new Dictionary<int, int>();
+	public static Dictionary<StageInfoBase.STAGE_TYPE, int> usedPassiveBooster = new Dictionary<StageInfoBase.STAGE_TYPE, int>();
 
-	public static bool isUsedPassiveBooster(int in_stageType, EventInfo in_eventInfo, int in_eventType)
+	public static bool isUsedPassiveBooster(StageInfoBase.STAGE_TYPE in_stageType, EventInfo in_eventInfo, int in_eventType)
 	{
 		int eventId;
 		if (!usedPassiveBooster.TryGetValue(in_stageType, out eventId))

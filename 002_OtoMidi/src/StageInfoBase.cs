@@ -1,9 +1,36 @@
 /// <summary>
-/// What every stage has: its kind (stage_type), the event kind it belongs to and the band that plays it.
+/// What every stage has: its kind, the event kind it belongs to, the band that plays it, its music
+/// and chart, soul, track, difficulty, and the user's clear state.
 /// </summary>
 public class StageInfoBase
 {
-	public int stage_type;
+	public enum STAGE_TYPE
+	{
+		NORMAL = 1,
+		TRAINING,
+		EVENT,
+		EVENT_MUSIC,
+		EVENT_SCORE,
+		EVENT_BOSS_APPEAR,
+		EVENT_SP_CHALLENGE,
+		PANEL_EVENT,
+		POINT_RENEW,
+		BOSS_RENEW,
+		BOX_GACHA,
+		ANIME_ONAIR,
+	}
+
+	public int id;
+	public string name;
+	public STAGE_TYPE stage_type = STAGE_TYPE.NORMAL;
 	public int event_type;
 	public int band_id;
+	public int music_id;
+	public string bpm_file_path;
+	public float beat_speed = 1.0f;
+	public int stage_soul;
+	public int track_number;
+	public int stage_difficult;
+	public int clearType;
+	public int clearPoint;
 }

@@ -1,15 +1,32 @@
 /*
- * The signed-in user's state kept for the whole session.
+ * The signed-in user's state kept for the whole session: ids, items and currencies, stamina
+ * ("hearts"), friends and mail counts, and the server's clock.
  */
 using System;
 using System.Collections.Generic;
 
 public static class UserData
 {
+	public static int id;
+	public static string uuid = string.Empty;
+
 	/// <summary>
 	/// Server time minus device time; add it to DateTime.Now for the server's clock.
 	/// </summary>
 	public static TimeSpan server_date_diff = TimeSpan.Zero;
+
+	public static int stamina;
+	public static int stamina_max;
+	public static int soundoll;
+	public static int medal;
+
+	/// <summary>
+	/// The user's items, as item/getItem last sent them.
+	/// </summary>
+	public static List<ItemInfo> itemList = new List<ItemInfo>();
+
+	public static int FriendCnt;
+	public static int mailBatchCnt;
 
 	/// <summary>
 	/// Loading tips already shown, so the next pick skips them until all have been shown.
@@ -18,4 +35,13 @@ public static class UserData
 	public static int cntLoadingAndTips;
 
 	public static bool facebook_getToken;
+
+	/// <summary>
+	/// Reads the stamina of a user object: "stamina" and "stamina_max".
+	/// </summary>
+	public static void SetStaminaData(Dictionary<string, object> in_user)
+	{
+		stamina = Utility.changeIntItem(in_user, "stamina", stamina);
+		stamina_max = Utility.changeIntItem(in_user, "stamina_max", stamina_max);
+	}
 }

@@ -1,13 +1,454 @@
 /*
- * The base of every screen: prefab instancing and the message windows.
+ * The base of every screen and server call. Server calls: getJson / updData post the container's
+ * form to its URL and read the JSON answer {"status":0,"data":...}; status 0 hands data to the
+ * success handler (setJsonData / successUpdate, or the container's SuccessedCallBack), any other
+ * status hands data to the miss handler (missedGetJson / missedUpdate, or MissedCallBack), and no
+ * answer at all goes to recvConnectError / recvConnectUpdateError (or ConnectErrorCallBack).
+ * checkReTry sends the last request again after a wait, up to RETRY_MAX times, then asks the user
+ * whether to retry (OK) or give up (end_Retry). Also: message windows through message_Controller,
+ * prefab instancing, downloads of images, sounds and bundles with their set*Data callbacks, BGM
+ * and SE, and the modal and move helpers that screens share.
  */
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using MiniJSON;
 using UnityEngine;
 
 public class common_Controller : MonoBehaviour
 {
 	public const string PATH_COMMON_ITEMS = "Prefabs/C_CommonItems/";
 	public const string PX_MESSAGE_MODAL = "C10_Panel_Modal";
+	public const string PATH_CONNECT_OBJECTS = "Prefabs/D_ConnectObjects/";
+	public const string PX_CONNECT_MODAL = "ModalWaitTime";
+	public const string START_SCENE = "Scene_MainMenu";
+
+	/// <summary>
+	/// Tries before checkReTry asks the user.
+	/// </summary>
+	public const int RETRY_MAX = 3;
+
+	/// <summary>
+	/// Seconds a request may run before tsusinCheck gives it up.
+	/// </summary>
+	public float CONNECT_TIMEOUT = 30f;
+
+	/// <summary>
+	/// The connecting window, shared by every controller while a request with disp_flg runs.
+	/// </summary>
+	public static GameObject connectModal;
+	static int connectingCount;
+
+	ConnectContainer lastContainer;
+	bool lastIsUpdate;
+	int lastMasterKind;
+	int retryCount;
+	int retryKind;
+	Coroutine connecting;
+	float connectTime;
+
+	// ---------------------------------------------------------------
+	// Server calls
+	// ---------------------------------------------------------------
+
+	public void getJson(ConnectContainer in_con)
+	{
+		StartConnect(in_con, false, 0);
+	}
+
+	public void updData(ConnectContainer in_con)
+	{
+		StartConnect(in_con, true, 0);
+	}
+
+	/// <summary>
+	/// Gets master data of the given kind; each table group of the answer is saved encrypted
+	/// under the MAST (or, for the system kind, SYS) cache folder before the success handler runs.
+	/// </summary>
+	public void getJsonMasterData(int in_kind, ConnectContainer in_con)
+	{
+		StartConnect(in_con, false, in_kind);
+	}
+
+	void StartConnect(ConnectContainer in_con, bool in_isUpdate, int in_masterKind)
+	{
+		lastContainer = in_con;
+		lastIsUpdate = in_isUpdate;
+		lastMasterKind = in_masterKind;
+		if (connecting != null)
+		{
+			StopCoroutine(connecting);
+			CloseConnectModal(in_con);
+		}
+		connecting = StartCoroutine(Connect(in_con, in_isUpdate, in_masterKind));
+	}
+
+	IEnumerator Connect(ConnectContainer in_con, bool in_isUpdate, int in_masterKind)
+	{
+		connectTime = 0f;
+		OpenConnectModal(in_con);
+		WWWForm form = new WWWForm();
+		foreach (KeyValuePair<string, object> field in in_con.key_value)
+		{
+			form.AddField(field.Key, Convert.ToString(field.Value, System.Globalization.CultureInfo.InvariantCulture));
+		}
+		Messages.DebugLog("connect " + in_con.url);
+		WWW www = new WWW(in_con.url, form);
+		yield return www;
+		connecting = null;
+		CloseConnectModal(in_con);
+
+		Dictionary<string, object> answer = string.IsNullOrEmpty(www.error) ? Json.Deserialize(www.text) as Dictionary<string, object> : null;
+		if (answer == null)
+		{
+			Messages.DebugLog("connect error " + in_con.url + " " + www.error);
+			ConnectFailed(in_con, in_isUpdate);
+			yield break;
+		}
+
+		object data = answer.ContainsKey("data") ? answer["data"] : null;
+		if (Utility.changeIntItem(answer, "status", -1) != 0)
+		{
+			Messages.DebugLog("connect missed " + in_con.url);
+			if (in_con.MissedCallBack != null) in_con.MissedCallBack(data);
+			else if (in_isUpdate) missedUpdate(data);
+			else missedGetJson(data);
+			yield break;
+		}
+
+		resetRetryInfo();
+		if (in_masterKind != 0)
+		{
+			SaveMasterData(in_masterKind, data as Dictionary<string, object>);
+		}
+		if (in_con.SuccessedCallBack != null) in_con.SuccessedCallBack(data);
+		else if (in_isUpdate) successUpdate(data);
+		else setJsonData(data);
+	}
+
+	void ConnectFailed(ConnectContainer in_con, bool in_isUpdate)
+	{
+		if (in_con.ConnectErrorCallBack != null) in_con.ConnectErrorCallBack(0, 0f);
+		else if (in_isUpdate) recvConnectUpdateError();
+		else recvConnectError();
+	}
+
+	/// <summary>
+	/// Master kinds: MASTER_KIND_SYS is saved under SYS, every other kind under MAST.
+	/// </summary>
+	public const int MASTER_KIND_SYS = 101;
+
+	void SaveMasterData(int in_kind, Dictionary<string, object> in_tables)
+	{
+		if (in_tables == null) return;
+		string dir = Application.temporaryCachePath + "/" + (in_kind == MASTER_KIND_SYS ? "SYS" : "MAST") + "/";
+		System.IO.Directory.CreateDirectory(dir);
+		foreach (KeyValuePair<string, object> table in in_tables)
+		{
+			System.IO.File.WriteAllText(dir + table.Key, Utility.textEncryption(Json.Serialize(table.Value)));
+		}
+		MasterDataPack.Reset();
+		SystemDataPack.Reset();
+	}
+
+	void OpenConnectModal(ConnectContainer in_con)
+	{
+		if (!in_con.disp_flg) return;
+		connectingCount++;
+		if (connectModal == null)
+		{
+			connectModal = new GameObject(PX_CONNECT_MODAL);
+			connectModal.AddComponent<message_Controller_Modal_Loading>();
+			if (ObjectManager.Instance != null) connectModal.transform.parent = ObjectManager.Instance.MainAnchor.transform;
+		}
+		connectModal.SetActive(true);
+	}
+
+	void CloseConnectModal(ConnectContainer in_con)
+	{
+		if (!in_con.disp_flg) return;
+		connectingCount = Math.Max(0, connectingCount - 1);
+		if (connectingCount == 0 && connectModal != null)
+		{
+			connectModal.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// Called from Update: gives up a request that ran longer than CONNECT_TIMEOUT, as if no answer came.
+	/// </summary>
+	public void tsusinCheck()
+	{
+		if (connecting == null) return;
+		connectTime += Time.deltaTime;
+		if (connectTime < CONNECT_TIMEOUT) return;
+		StopCoroutine(connecting);
+		connecting = null;
+		CloseConnectModal(lastContainer);
+		ConnectFailed(lastContainer, lastIsUpdate);
+	}
+
+	/// <summary>
+	/// Sends the last request again after in_wait seconds. After RETRY_MAX tries the user is asked:
+	/// OK tries again from the start, cancel ends the retries (in_kind Def.CONNECT_STATE.TITLE goes
+	/// back to the title, any other kind calls end_Retry).
+	/// </summary>
+	public void checkReTry(int in_kind, float in_wait = 0f)
+	{
+		retryKind = in_kind;
+		if (lastContainer == null) return;
+		if (retryCount < RETRY_MAX)
+		{
+			retryCount++;
+			Messages.DebugLog("retry " + retryCount + " " + lastContainer.url);
+			if (in_wait > 0f) StartCoroutine(RetryAfter(in_wait));
+			else StartConnect(lastContainer, lastIsUpdate, lastMasterKind);
+			return;
+		}
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OKCANCEL, "通信に失敗しました。\nもう一度お試しください。", recvOK_RetryCheck, recvNG_RetryCheck, string.Empty);
+	}
+
+	IEnumerator RetryAfter(float in_wait)
+	{
+		yield return new WaitForSeconds(in_wait);
+		StartConnect(lastContainer, lastIsUpdate, lastMasterKind);
+	}
+
+	public void resetRetryInfo()
+	{
+		retryCount = 0;
+	}
+
+	public virtual void recvOK_RetryCheck()
+	{
+		resetRetryInfo();
+		StartConnect(lastContainer, lastIsUpdate, lastMasterKind);
+	}
+
+	public virtual void recvNG_RetryCheck()
+	{
+		resetRetryInfo();
+		if (retryKind == Def.CONNECT_STATE.TITLE) ReStart();
+		else end_Retry();
+	}
+
+	public virtual void end_Retry()
+	{
+	}
+
+	public virtual void setJsonData(object i_json)
+	{
+	}
+
+	public virtual void missedGetJson(object i_json)
+	{
+		checkReTry(0);
+	}
+
+	public virtual void recvConnectError()
+	{
+		checkReTry(0);
+	}
+
+	public virtual void successUpdate(object i_json)
+	{
+	}
+
+	public virtual void missedUpdate(object i_json)
+	{
+		checkReTry(0);
+	}
+
+	public virtual void recvConnectUpdateError()
+	{
+		checkReTry(0);
+	}
+
+	/// <summary>
+	/// Starts the game again from its first scene.
+	/// </summary>
+	public void ReStart()
+	{
+		Application.LoadLevel(START_SCENE);
+	}
+
+	/// <summary>
+	/// True when the server's version code in_version is newer than this app's (gameConfig.APP_VERSION_CODE).
+	/// </summary>
+	public bool CheckVersionUp(string in_version)
+	{
+		int version;
+		return int.TryParse(in_version, out version) && version > gameConfig.APP_VERSION_CODE;
+	}
+
+	// ---------------------------------------------------------------
+	// Downloads: cached under the cache folder, checked against sys_resource's MD5
+	// ---------------------------------------------------------------
+
+	public void getImageData(string in_url)
+	{
+		StartCoroutine(Download(in_url, null, www => setImageData(www.texture)));
+	}
+
+	public void getImageData(string in_path, string in_name, float in_version = 0f)
+	{
+		GetCachedData(in_path, in_name, in_version, bytes => { Texture2D t = UtilFile.ConversionTexture(bytes); t.name = in_name; setImageData(t); });
+	}
+
+	public void getAudioData(string in_name, float in_version)
+	{
+		getAudioData("Sounds/Bgm/", in_name, in_version);
+	}
+
+	public void getAudioData(string in_path, string in_name, float in_version)
+	{
+		GetCachedData(in_path, in_name, in_version, bytes => setAudioData(new AudioClip { name = in_name }));
+	}
+
+	public void getAssetsData(string in_path, string in_name, float in_version)
+	{
+		GetCachedData(in_path, in_name, in_version, bytes => setAssetsData(new AssetBundle { name = in_name }));
+	}
+
+	void GetCachedData(string in_path, string in_name, float in_version, Action<byte[]> in_done)
+	{
+		string file = in_path + UtilityIO.GetCacheFileName(in_name, in_version > 0f ? in_version.ToString() : string.Empty);
+		if (UtilityIO.CheckItemSaved(file))
+		{
+			in_done(System.IO.File.ReadAllBytes(Application.temporaryCachePath + "/" + file));
+			return;
+		}
+		StartCoroutine(Download(serverConfig.Data_Path + in_path + in_name, file, www => in_done(www.bytes)));
+	}
+
+	IEnumerator Download(string in_url, string in_cacheFile, Action<WWW> in_done)
+	{
+		WWW www = new WWW(in_url);
+		yield return www;
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			Messages.DebugLog("download error " + in_url + " " + www.error);
+			recvConnectError();
+			yield break;
+		}
+		if (in_cacheFile != null) UtilityIO.SaveGetObject(in_cacheFile, www.bytes);
+		in_done(www);
+	}
+
+	public virtual void setImageData(Texture2D img)
+	{
+	}
+
+	public virtual void setAudioData(AudioClip i_audio)
+	{
+	}
+
+	public virtual void setAssetsData(AssetBundle i_asset)
+	{
+	}
+
+	// ---------------------------------------------------------------
+	// Sound
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The screen's music, played by playBGM().
+	/// </summary>
+	public AudioClip bgm;
+	static AudioSource bgmSource;
+
+	static AudioSource BgmSource
+	{
+		get
+		{
+			if (bgmSource == null) bgmSource = new GameObject("BGM").AddComponent<AudioSource>();
+			return bgmSource;
+		}
+	}
+
+	public void playBGM()
+	{
+		playBGM(bgm, true);
+	}
+
+	public void playBGM(AudioClip in_clip, bool in_loop = true)
+	{
+		BgmSource.clip = in_clip;
+		BgmSource.loop = in_loop;
+		BgmSource.Play();
+	}
+
+	public void playSE(AudioClip in_clip)
+	{
+		if (in_clip != null) BgmSource.PlayOneShot(in_clip);
+	}
+
+	public void stopMusic()
+	{
+		BgmSource.Stop();
+	}
+
+	// ---------------------------------------------------------------
+	// Modals and moves
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// Screen state kept by the controllers that use it (which button was pushed, which step runs).
+	/// </summary>
+	public int btnStatus;
+
+	/// <summary>
+	/// Shows this object as a modal window over the menu; in_count false shows it without counting it as open.
+	/// </summary>
+	public virtual void onModal_Appear(bool in_count = true)
+	{
+		gameObject.SetActive(true);
+		if (in_count && ObjectManager.Instance != null && ObjectManager.Instance.sceneCon != null)
+		{
+			ObjectManager.Instance.sceneCon.modalCount++;
+		}
+	}
+
+	/// <summary>
+	/// Closes this modal window.
+	/// </summary>
+	public virtual void onModal_Hide()
+	{
+		if (ObjectManager.Instance != null && ObjectManager.Instance.sceneCon != null && ObjectManager.Instance.sceneCon.modalCount > 0)
+		{
+			ObjectManager.Instance.sceneCon.modalCount--;
+		}
+		Destroy(gameObject);
+	}
+
+	/// <summary>
+	/// A screen part starts moving: touches are off until onMoveItem_End.
+	/// </summary>
+	public void onMoveItem_Start(GameObject in_obj)
+	{
+		foreach (Collider c in in_obj.GetComponentsInChildren<Collider>()) c.enabled = false;
+	}
+
+	public void onMoveItem_End(GameObject in_obj)
+	{
+		foreach (Collider c in in_obj.GetComponentsInChildren<Collider>()) c.enabled = true;
+	}
+
+	/// <summary>
+	/// Puts in_child under in_parent keeping its local position and scale.
+	/// </summary>
+	public void setParent_Object(Transform in_parent, Transform in_child)
+	{
+		Vector3 pos = in_child.localPosition;
+		Vector3 scale = in_child.localScale;
+		in_child.parent = in_parent;
+		in_child.localPosition = pos;
+		in_child.localScale = scale;
+	}
+
+	// ---------------------------------------------------------------
+	// Windows
+	// ---------------------------------------------------------------
 
 	/// <summary>
 	/// Instances the prefab in_path + in_name under in_parent, named in_name. A prefab the build
@@ -28,6 +469,7 @@ public class common_Controller : MonoBehaviour
 
 	protected message_Controller popMessageWindow(message_Controller.MODAL_TYPE in_type, string in_message, Action in_ok, Action in_ng, string in_title)
 	{
+		Messages.DebugLog("window: " + in_message);
 		GameObject modal = InstantiateObjects(PATH_COMMON_ITEMS, PX_MESSAGE_MODAL, ObjectManager.Instance.MainAnchor);
 		message_Controller message = modal.GetComponent<message_Controller>();
 		message.setActive(in_type, in_message, in_ok ?? recvOK_Message, in_ng ?? recvNG_Message, in_title, false);
@@ -37,6 +479,24 @@ public class common_Controller : MonoBehaviour
 	public void popOKWindow(string in_message, Action in_ok = null, string in_title = "")
 	{
 		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, in_ok, null, in_title);
+	}
+
+	public void popOKCancelWindow(string in_message, Action in_ok = null, Action in_ng = null, string in_title = "")
+	{
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OKCANCEL, in_message, in_ok, in_ng, in_title);
+	}
+
+	public void popErrorWindow(string in_message, Action in_ok = null)
+	{
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, in_ok, null, "エラー");
+	}
+
+	/// <summary>
+	/// An error window whose OK starts the game again.
+	/// </summary>
+	public void popRestartWindow(string in_message)
+	{
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, ReStart, null, "エラー");
 	}
 
 	public virtual void recvOK_Message()

@@ -42,6 +42,7 @@ namespace UnityEngine
 		/// <summary>Scenes the game asked for, in order (scenes are not part of the project).</summary>
 		public static readonly List<string> LoadedLevels = new List<string>();
 		public static string loadedLevelName { get { return LoadedLevels.Count > 0 ? LoadedLevels.Last() : ""; } }
+		public static int loadedLevel { get { return 0; } }
 		public static void LoadLevel(string name) { LoadedLevels.Add(name); Debug.Log("LoadLevel " + name); }
 		public static void LoadLevel(int index) { LoadLevel(index.ToString()); }
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }

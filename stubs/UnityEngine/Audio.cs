@@ -1,0 +1,29 @@
+// Stand-in for the Unity engine's sound and asset bundles: clips and bundles are named handles,
+// nothing is played or unpacked (no sound device, no packed assets here).
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		public float length { get; set; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1f;
+		public bool loop { get; set; }
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = clip != null; }
+		public void PlayOneShot(AudioClip c) { }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public class AssetBundle : Object
+	{
+		/// <summary>The bundle holds no asset here.</summary>
+		public Object LoadAsset(string assetName) { return null; }
+		public T LoadAsset<T>(string assetName) where T : Object { return null; }
+		public Object Load(string assetName) { return null; }
+		public void Unload(bool unloadAllLoadedObjects) { }
+	}
+}
