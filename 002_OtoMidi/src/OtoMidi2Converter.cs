@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Yubifu;
 using OtoMidi;
 using OtoMidiReader;
 using OtoEventData;

@@ -57,6 +57,7 @@ public class OtoMidiConverter
 
 		if (!hasNoteOn || !hasNoteOff || !isValidOffTiming || !isValidCode)
 		{
+			ev.type = OtoEventData.EVENT_TYPE.INVALID;
 			return ev;
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Application, Time, Screen, Debug and PlayerPrefs.
+// Stand-in for the Unity engine's Application, Time, Screen, Debug (and UnityEngine.Assertions) and PlayerPrefs.
 // The data folder (persistentDataPath, temporaryCachePath, PlayerPrefs' file) is set by the player or a
 // test through Application.SetDataPath; Debug writes to the console; scene loads are recorded.
 using System;
@@ -169,5 +169,13 @@ namespace UnityEngine
 		{
 			File.WriteAllLines(FilePath, Values.Select(kv => Escape(kv.Key) + "\t" + Escape(kv.Value)));
 		}
+	}
+}
+
+namespace UnityEngine.Assertions
+{
+	/// <summary>The engine's assertions: the game imports the namespace but calls none of them.</summary>
+	public static class Assert
+	{
 	}
 }

@@ -1,0 +1,5 @@
+namespace OtoMidi {
+public class NoteOffMessage : NoteMessage {
+	public NoteOffMessage( byte status ) : base(status) {}
+}
+}

@@ -1,0 +1,5 @@
+namespace OtoMidi {
+public class NoteOnMessage : NoteMessage {
+	public NoteOnMessage( byte status ) : base(status) {}
+}
+}
