@@ -1,6 +1,7 @@
 /*
- * The hub on the first scene's root object "Anchor": the main menu controller and the anchor that
- * screens and windows are put under.
+ * The hub on the first scene's root object "Anchor": the main menu controller, the anchor that
+ * screens and windows are put under, the shared game data, the resource downloader
+ * ("00_DownLoader") and the cache cleaner.
  */
 using UnityEngine;
 
@@ -10,11 +11,19 @@ public class ObjectManager : MonoBehaviour
 
 	public GameObject MainAnchor;
 	public scene_Controller sceneCon;
+	public DataManager dataManager;
+	public common_Controller_DataDownLoad downloader;
+	public DeleteDupFile deleteDupFile;
 
 	void Awake()
 	{
 		Instance = this;
 		MainAnchor = gameObject;
-		sceneCon = GetComponent<scene_Controller>();
+		if (sceneCon == null) sceneCon = GetComponent<scene_Controller>();
+		dataManager = gameObject.AddComponent<DataManager>();
+		deleteDupFile = gameObject.AddComponent<DeleteDupFile>();
+		GameObject loader = new GameObject("00_DownLoader");
+		loader.transform.parent = transform;
+		downloader = loader.AddComponent<common_Controller_DataDownLoad>();
 	}
 }

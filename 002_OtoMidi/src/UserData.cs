@@ -37,6 +37,19 @@ public static class UserData
 	public static bool facebook_getToken;
 
 	/// <summary>
+	/// Reads a user/getUser answer: the ids, currencies, stamina, friend and mail counts.
+	/// </summary>
+	public static void set_User_Info(Dictionary<string, object> in_user)
+	{
+		id = Utility.changeIntItem(in_user, "user_id", id);
+		soundoll = Utility.changeIntItem(in_user, "soundoll", soundoll);
+		medal = Utility.changeIntItem(in_user, "medal", medal);
+		FriendCnt = Utility.changeIntItem(in_user, "friend_count", FriendCnt);
+		mailBatchCnt = Utility.changeIntItem(in_user, "mail_count", mailBatchCnt);
+		SetStaminaData(in_user);
+	}
+
+	/// <summary>
 	/// Reads the stamina of a user object: "stamina" and "stamina_max".
 	/// </summary>
 	public static void SetStaminaData(Dictionary<string, object> in_user)

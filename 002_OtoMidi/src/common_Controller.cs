@@ -62,12 +62,32 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Gets master data of the given kind; each table group of the answer is saved encrypted
-	/// under the MAST (or, for the system kind, SYS) cache folder before the success handler runs.
+	/// Master answers of this session by kind: master data does not change while the game runs.
+	/// </summary>
+	static readonly Dictionary<int, object> masterAnswers = new Dictionary<int, object>();
+
+	/// <summary>
+	/// A getJson for master data of the given kind: the first answer of each kind is kept and
+	/// later calls of that kind are answered from it.
 	/// </summary>
 	public void getJsonMasterData(int in_kind, ConnectContainer in_con)
 	{
+		object data;
+		if (masterAnswers.TryGetValue(in_kind, out data))
+		{
+			if (in_con.SuccessedCallBack != null) in_con.SuccessedCallBack(data);
+			else setJsonData(data);
+			return;
+		}
 		StartConnect(in_con, false, in_kind);
+	}
+
+	/// <summary>
+	/// Forgets the kept master answers (after master data was got again).
+	/// </summary>
+	public static void ResetMasterAnswers()
+	{
+		masterAnswers.Clear();
 	}
 
 	void StartConnect(ConnectContainer in_con, bool in_isUpdate, int in_masterKind)
@@ -119,7 +139,7 @@ public class common_Controller : MonoBehaviour
 		resetRetryInfo();
 		if (in_masterKind != 0)
 		{
-			SaveMasterData(in_masterKind, data as Dictionary<string, object>);
+			masterAnswers[in_masterKind] = data;
 		}
 		if (in_con.SuccessedCallBack != null) in_con.SuccessedCallBack(data);
 		else if (in_isUpdate) successUpdate(data);
@@ -131,24 +151,6 @@ public class common_Controller : MonoBehaviour
 		if (in_con.ConnectErrorCallBack != null) in_con.ConnectErrorCallBack(0, 0f);
 		else if (in_isUpdate) recvConnectUpdateError();
 		else recvConnectError();
-	}
-
-	/// <summary>
-	/// Master kinds: MASTER_KIND_SYS is saved under SYS, every other kind under MAST.
-	/// </summary>
-	public const int MASTER_KIND_SYS = 101;
-
-	void SaveMasterData(int in_kind, Dictionary<string, object> in_tables)
-	{
-		if (in_tables == null) return;
-		string dir = Application.temporaryCachePath + "/" + (in_kind == MASTER_KIND_SYS ? "SYS" : "MAST") + "/";
-		System.IO.Directory.CreateDirectory(dir);
-		foreach (KeyValuePair<string, object> table in in_tables)
-		{
-			System.IO.File.WriteAllText(dir + table.Key, Utility.textEncryption(Json.Serialize(table.Value)));
-		}
-		MasterDataPack.Reset();
-		SystemDataPack.Reset();
 	}
 
 	void OpenConnectModal(ConnectContainer in_con)

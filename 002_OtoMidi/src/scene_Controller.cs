@@ -1,10 +1,196 @@
 /*
- * The main menu: panels, header and footer, and the modal windows open over them.
+ * The main menu on the first scene's "Anchor". Start runs the boot: the user check (the id kept in
+ * PlayerPrefs, or a new user from startup/createUser), the user data (user/getUser, item/getItem),
+ * the master data when the cache has none, then the version check; when the version check ends
+ * ("setVersionEnd") the home panel opens, or the tutorial panel for a new user. It also keeps the
+ * open modal count, the header's items and the footer's badges, and moves between panels.
  */
+using System.Collections.Generic;
+using UnityEngine;
+
 public class scene_Controller : common_Controller
 {
+	public enum ACTIVE_PANEL
+	{
+		NONE,
+		HOME,
+		TUTORIAL,
+		FRIEND,
+	}
+
+	public const string USER_ID_KEY = "USERID";
+	public const string PATH_PANELS = "Prefabs/0_Panels/";
+
 	/// <summary>
 	/// Modal windows open now; screens open no other pop-up while it is above 0.
 	/// </summary>
 	public int modalCount;
+
+	public ACTIVE_PANEL activePanel = ACTIVE_PANEL.NONE;
+	GameObject panelObject;
+	bool isNewUser;
+
+	// Header and footer parts, set on the scene's objects
+	public UILabel headerStamina;
+	public UILabel headerSoundoll;
+	public UILabel headerMedal;
+	public GameObject mailBatch;
+	public GameObject footerMenuBadge;
+	public GameObject friendBadge;
+	public GameObject presentBadge;
+
+	void Awake()
+	{
+		if (ObjectManager.Instance != null) ObjectManager.Instance.sceneCon = this;
+	}
+
+	void Start()
+	{
+		checkUserID();
+	}
+
+	void Update()
+	{
+		tsusinCheck();
+	}
+
+	// ---------------------------------------------------------------
+	// Boot
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// Uses the user id kept on the device, or asks the server for a new user.
+	/// </summary>
+	public void checkUserID()
+	{
+		Messages.DebugLog("boot: user check");
+		if (PlayerPrefs.HasKey(USER_ID_KEY))
+		{
+			UserData.id = PlayerPrefs.GetInt(USER_ID_KEY);
+			UserData.uuid = PlayerPrefs.GetString("UUID");
+			getUserData();
+			return;
+		}
+		UserData.uuid = System.Guid.NewGuid().ToString();
+		ConnectContainer con = new ConnectContainer();
+		con.url = serverConfig.home_dir + serverConfig.startup_createUser;
+		con.key_value.Add("uuid", UserData.uuid);
+		con.key_value.Add("device_os", serverConfig.device_os);
+		con.SuccessedCallBack = setNewUser;
+		updData(con);
+	}
+
+	void setNewUser(object i_json)
+	{
+		Dictionary<string, object> user = i_json as Dictionary<string, object>;
+		UserData.id = Utility.changeIntItem(user, "user_id");
+		isNewUser = true;
+		PlayerPrefs.SetInt(USER_ID_KEY, UserData.id);
+		PlayerPrefs.SetString("UUID", UserData.uuid);
+		PlayerPrefs.Save();
+		Messages.DebugLog("boot: new user " + UserData.id);
+		getUserData();
+	}
+
+	void getUserData()
+	{
+		Messages.DebugLog("boot: user data of " + UserData.id);
+		ConnectContainer con = new ConnectContainer();
+		con.url = serverConfig.home_dir + serverConfig.usr_getDat;
+		con.key_value.Add("user_id", UserData.id.ToString());
+		con.SuccessedCallBack = setUserData;
+		getJson(con);
+	}
+
+	void setUserData(object i_json)
+	{
+		UserData.set_User_Info(i_json as Dictionary<string, object>);
+		ConnectContainer con = new ConnectContainer();
+		con.url = serverConfig.home_dir + "item/getItem";
+		con.key_value.Add("user_id", UserData.id.ToString());
+		con.SuccessedCallBack = setItemData;
+		getJson(con);
+	}
+
+	void setItemData(object i_json)
+	{
+		gameObject.AddComponent<scene_Controller_UserDat>().set_Item_Info(i_json as List<object>);
+		SetHeaderItems();
+		if (scene_Controller_MasterDat.IsMasterMissing())
+		{
+			Messages.DebugLog("boot: master data");
+			NewConnectObject<scene_Controller_MasterDat>("00_DatMaster").getMasterData(gameObject, string.Empty);
+			return;
+		}
+		setMasterEnd();
+	}
+
+	void setMasterEnd()
+	{
+		Messages.DebugLog("boot: version check");
+		NewConnectObject<scene_Controller_VersionDat>("00_DatVersion").getVersionData(gameObject, true);
+	}
+
+	void setVersionEnd()
+	{
+		Messages.DebugLog("boot: done");
+		setPanelMove(isNewUser ? ACTIVE_PANEL.TUTORIAL : ACTIVE_PANEL.HOME);
+	}
+
+	/// <summary>
+	/// A server-call object (the scene's "00_Dat…" objects) under this one.
+	/// </summary>
+	T NewConnectObject<T>(string in_name) where T : common_Controller
+	{
+		GameObject obj = new GameObject(in_name);
+		obj.transform.parent = transform;
+		return obj.AddComponent<T>();
+	}
+
+	// ---------------------------------------------------------------
+	// Panels
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// Closes the open panel and opens the given one (prefab Prefabs/0_Panels/Panel_&lt;name&gt;).
+	/// </summary>
+	public void setPanelMove(ACTIVE_PANEL in_panel)
+	{
+		Messages.DebugLog("panel: " + in_panel);
+		if (panelObject != null) Destroy(panelObject);
+		activePanel = in_panel;
+		string name = in_panel.ToString();
+		panelObject = InstantiateObjects(PATH_PANELS, "Panel_" + name.Substring(0, 1) + name.Substring(1).ToLower(), ObjectManager.Instance.MainAnchor);
+	}
+
+	public void onPushPanelFriend()
+	{
+		setPanelMove(ACTIVE_PANEL.FRIEND);
+	}
+
+	// ---------------------------------------------------------------
+	// Header and footer
+	// ---------------------------------------------------------------
+
+	public void SetHeaderItems()
+	{
+		if (headerStamina != null) headerStamina.text = UserData.stamina + "/" + UserData.stamina_max;
+		if (headerSoundoll != null) headerSoundoll.text = UserData.soundoll.ToString();
+		if (headerMedal != null) headerMedal.text = UserData.medal.ToString();
+	}
+
+	/// <summary>
+	/// The mail mark shows while unread mail is left.
+	/// </summary>
+	public void BatchActive()
+	{
+		if (mailBatch != null) mailBatch.SetActive(UserData.mailBatchCnt > 0);
+	}
+
+	public void SetMenuBadge()
+	{
+		if (footerMenuBadge != null) footerMenuBadge.SetActive(BadgeData.footer_menu);
+		if (friendBadge != null) friendBadge.SetActive(BadgeData.friend_new || BadgeData.friend_apply);
+		if (presentBadge != null) presentBadge.SetActive(BadgeData.present);
+	}
 }

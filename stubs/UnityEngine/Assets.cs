@@ -141,10 +141,13 @@ namespace UnityEngine
 
 	public static class Resources
 	{
+		/// <summary>Every path the game asked for, in order.</summary>
+		public static readonly List<string> Requested = new List<string>();
+
 		/// <summary>Finds no asset, as Unity does for a missing one: the project holds no prefabs or art.</summary>
-		public static Object Load(string path) { return null; }
-		public static Object Load(string path, Type systemTypeInstance) { return null; }
-		public static T Load<T>(string path) where T : Object { return null; }
+		public static Object Load(string path) { lock (Requested) Requested.Add(path); return null; }
+		public static Object Load(string path, Type systemTypeInstance) { return Load(path); }
+		public static T Load<T>(string path) where T : Object { Load(path); return null; }
 		public static Object[] LoadAll(string path) { return new Object[0]; }
 		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }

@@ -42,6 +42,9 @@ namespace UnityEngine
 			lock (mainThreadQueue) mainThreadQueue.Clear();
 			Frame = 0;
 			Time.time = 0f;
+			lock (Resources.Requested) Resources.Requested.Clear();
+			Application.LoadedLevels.Clear();
+			Application.OpenedURLs.Clear();
 		}
 
 		/// <summary>Runs one frame: Start, Update, coroutines and Invoke, LateUpdate, then the Destroy calls due.</summary>

@@ -1,0 +1,32 @@
+/*
+ * Compares the master version of an index/checkVersion answer ("master_version") with the one the
+ * cache holds, gets the master data again when they differ, then calls the given action.
+ */
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CommonReGetMaster : common_Controller
+{
+	Action endAction;
+
+	public void SetActive(Action in_end, Dictionary<string, object> in_version)
+	{
+		endAction = in_end;
+		string version = Utility.changeStringItem(in_version, "master_version", string.Empty);
+		if (!scene_Controller_MasterDat.IsMasterMissing() && PlayerPrefs.GetString(scene_Controller_MasterDat.MASTER_VERSION_KEY) == version)
+		{
+			setMasterEnd();
+			return;
+		}
+		Messages.DebugLog("master version " + version + ": get master again");
+		GameObject obj = new GameObject("00_DatMaster");
+		obj.transform.parent = transform;
+		obj.AddComponent<scene_Controller_MasterDat>().getMasterData(gameObject, version);
+	}
+
+	void setMasterEnd()
+	{
+		if (endAction != null) endAction();
+	}
+}
