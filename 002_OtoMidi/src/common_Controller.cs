@@ -458,6 +458,7 @@ public class common_Controller : MonoBehaviour
 	/// </summary>
 	public GameObject InstantiateObjects(string in_path, string in_name, GameObject in_parent)
 	{
+		Messages.DebugLog("InstantiateObjects " + in_path + in_name);
 		GameObject obj = Instantiate(Resources.Load(in_path + in_name)) as GameObject;
 		obj.name = in_name;
 		if (in_parent != null)

@@ -9,7 +9,7 @@ public static class gameConfig
 	/// <summary>
 	/// This app's version code; index/checkVersion's android_version_code above it asks for an update.
 	/// </summary>
-	public const int APP_VERSION_CODE = 100;
+	public static int APP_VERSION_CODE = 100;
 
 	/// <summary>
 	/// System tables: table name to its file under the SYS cache folder.

@@ -183,7 +183,7 @@ namespace UnityEngine
 			var copy = new GameObject(name) { tag = tag, layer = layer, activeSelf = activeSelf, awoken = false };
 			map[this] = copy;
 			map[transform] = copy.transform;
-			if (transform is RectTransform) copy.ReplaceTransform((Transform)transform.MemberwiseCopy());
+			if (transform is RectTransform) copy.ReplaceTransform(transform.CopyTransform());
 			copy.transform.CopyFrom(transform);
 			if (parent != null) copy.transform.SetParent(parent, false);
 			foreach (Component c in components)

@@ -14,7 +14,7 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public bool hasChanged { get; set; }
 
-		internal object MemberwiseCopy() { return MemberwiseClone(); }
+		internal Transform CopyTransform() { return (Transform)MemberwiseClone(); }
 		internal void CopyFrom(Transform o)
 		{
 			localPosition = o.localPosition; localRotation = o.localRotation; localScale = o.localScale;

@@ -11,7 +11,6 @@ public class ConnectTests
 	class Probe : common_Controller
 	{
 		public object got, missed;
-		public bool connectError;
 		public override void setJsonData(object i_json) { got = i_json; }
 		public override void missedGetJson(object i_json) { missed = i_json; }
 	}
