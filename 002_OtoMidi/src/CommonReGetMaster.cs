@@ -22,11 +22,18 @@ public class CommonReGetMaster : common_Controller
 		Messages.DebugLog("master version " + version + ": get master again");
 		GameObject obj = new GameObject("00_DatMaster");
 		obj.transform.parent = transform;
+		isRunReGetMaster = true;
 		obj.AddComponent<scene_Controller_MasterDat>().getMasterData(gameObject, version);
 	}
 
 	void setMasterEnd()
 	{
+		isRunReGetMaster = false;
 		if (endAction != null) endAction();
 	}
+
+	/// <summary>
+	/// True while the master data is being got again; screens that read it wait.
+	/// </summary>
+	public static bool isRunReGetMaster;
 }

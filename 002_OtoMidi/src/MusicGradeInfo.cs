@@ -10,5 +10,12 @@ public class MusicGradeInfo
 	public MusicGradeInfo(Dictionary<string, object> in_data)
 	{
 		music_grade_id = Utility.changeIntItem(in_data, "music_grade_id");
+		music_id = Utility.changeIntItem(in_data, "music_id");
+		track_number = Utility.changeIntItem(in_data, "truck_number");
+		difficulty_id = Utility.changeIntItem(in_data, "difficulty_id");
 	}
+
+	public int music_id;
+	public int track_number;
+	public int difficulty_id;
 }

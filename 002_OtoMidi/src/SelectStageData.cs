@@ -6,4 +6,7 @@ public static class SelectStageData
 	public static StageInfoBase stage;
 	public static EventInfo eventInfo;
 	public static int selected_event_type;
+
+	// 選んだバンド
+	public static int band_id;
 }

@@ -33,4 +33,7 @@ public class StageInfoBase
 	public int stage_difficult;
 	public int clearType;
 	public int clearPoint;
+
+	// ステージの属性 (練習はバンドの属性)
+	public int attribute;
 }

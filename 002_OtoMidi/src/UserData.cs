@@ -57,4 +57,12 @@ public static class UserData
 		stamina = Utility.changeIntItem(in_user, "stamina", stamina);
 		stamina_max = Utility.changeIntItem(in_user, "stamina_max", stamina_max);
 	}
+
+	/// <summary>
+	/// server_date_diff, under the name the older screens use.
+	/// </summary>
+	public static TimeSpan seaver_date_diff
+	{
+		get { return server_date_diff; }
+	}
 }

@@ -509,4 +509,111 @@ public class common_Controller : MonoBehaviour
 	public virtual void recvNG_Message()
 	{
 	}
+
+	// ---------------------------------------------------------------
+	// Paged screens: header, back button, moves, lists
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The title the header shows for this screen.
+	/// </summary>
+	public string header_title;
+
+	/// <summary>
+	/// Whether the loading window of this screen's server calls shows tips.
+	/// </summary>
+	public bool tip_flg;
+
+	/// <summary>
+	/// Set when the screen is left: checkEnd destroys it once it has moved out.
+	/// </summary>
+	public bool endFlg;
+
+	public bool isMoveEnd
+	{
+		get
+		{
+			common_MoveItem mover = GetComponent<common_MoveItem>();
+			return mover == null || !mover.move_Flg;
+		}
+	}
+
+	/// <summary>
+	/// Called from Update: destroys a left screen when its move has ended.
+	/// </summary>
+	public void checkEnd()
+	{
+		if (endFlg && isMoveEnd)
+		{
+			Destroy(gameObject);
+		}
+	}
+
+	/// <summary>
+	/// Told by common_MoveItem when the screen has moved in.
+	/// </summary>
+	protected virtual void EndApear()
+	{
+	}
+
+	/// <summary>
+	/// The header shows this screen's title and its back button calls onPushBackButton here.
+	/// </summary>
+	public void callBackButton()
+	{
+		callBackButton(true);
+	}
+
+	public void callBackButton(bool in_back_flg)
+	{
+		callBackButton(header_title, "onPushBackButton", in_back_flg, true);
+	}
+
+	/// <summary>
+	/// The header shows in_title (when in_header_flg) and its back button (when in_back_flg) sends
+	/// in_func to this object.
+	/// </summary>
+	public void callBackButton(string in_title, string in_func, bool in_back_flg, bool in_header_flg)
+	{
+		ObjectManager.Instance.sceneCon.SetBackButton(gameObject, in_title, in_func, in_back_flg, in_header_flg);
+	}
+
+	/// <summary>
+	/// Lays out the items of a grid one frame after they were made.
+	/// </summary>
+	public IEnumerator wait_reposition(GameObject in_grid)
+	{
+		yield return null;
+		UIGrid grid = in_grid.GetComponent<UIGrid>();
+		if (grid != null) grid.Reposition();
+	}
+
+	/// <summary>
+	/// Downloads a song (or reads it from the cache) and plays it as the music.
+	/// </summary>
+	public void playAudioData(string in_path, string in_name, float in_version)
+	{
+		GetCachedData(in_path, in_name, in_version, bytes => playBGM(new AudioClip { name = in_name }, true));
+	}
+
+	/// <summary>
+	/// Sets the picture of a button: the sprite of its child in_child.
+	/// </summary>
+	public void changeButtonImage(GameObject in_button, string in_name, string in_child)
+	{
+		in_button.transform.Find(in_child).GetComponent<UISprite>().spriteName = in_name;
+	}
+
+	/// <summary>
+	/// Instances a prefab the screen holds under in_parent.
+	/// </summary>
+	public GameObject InstantiateObjects(GameObject in_prefab, Transform in_parent)
+	{
+		GameObject obj = Instantiate(in_prefab) as GameObject;
+		obj.name = in_prefab.name;
+		obj.transform.parent = in_parent;
+		obj.transform.localScale = Vector3.one;
+		obj.transform.localPosition = Vector3.zero;
+		return obj;
+	}
 }

@@ -48,4 +48,19 @@ public static class gameConfig
 
 	public static Color COLOR_POPUP_TITLE_PASSIVE = new Color(0.2f, 0.6f, 0.2f, 1f);
 	public static Color COLOR_POPUP_TITLE_ACTIVE = new Color(0.8f, 0.3f, 0.1f, 1f);
+
+	/// <summary>
+	/// True once the user has ended the tutorial: every band can be picked.
+	/// </summary>
+	public static bool endTutorialMode;
+
+	/// <summary>
+	/// True from a game's start button until the game has ended.
+	/// </summary>
+	public static bool isOtoGameRun;
+
+	/// <summary>
+	/// The item ids a band's evolution uses, in the order the evolution screen shows them.
+	/// </summary>
+	public static int[] CONST_EVOLV_SCORE = { 61, 62, 63 };
 }

@@ -193,4 +193,58 @@ public class scene_Controller : common_Controller
 		if (friendBadge != null) friendBadge.SetActive(BadgeData.friend_new || BadgeData.friend_apply);
 		if (presentBadge != null) presentBadge.SetActive(BadgeData.present);
 	}
+
+	// ---------------------------------------------------------------
+	// Paged screens
+	// ---------------------------------------------------------------
+
+	public UILabel headerTitle;
+	public GameObject backButton;
+	public GameObject rotateBG;
+	GameObject backTarget;
+	string backFunc;
+
+	/// <summary>
+	/// True while a modal window is open.
+	/// </summary>
+	public bool modalApearing
+	{
+		get { return modalCount > 0; }
+	}
+
+	public void onPushPanelHome()
+	{
+		setPanelMove(ACTIVE_PANEL.HOME);
+	}
+
+	/// <summary>
+	/// The band pickers' rotating background.
+	/// </summary>
+	public void changeRotateBG()
+	{
+		if (rotateBG != null) rotateBG.SetActive(true);
+	}
+
+	/// <summary>
+	/// The header of a screen: its title, and the back button that sends in_func to in_target.
+	/// </summary>
+	public void SetBackButton(GameObject in_target, string in_title, string in_func, bool in_back_flg, bool in_header_flg)
+	{
+		backTarget = in_target;
+		backFunc = in_func;
+		if (headerTitle != null)
+		{
+			headerTitle.text = in_title;
+			headerTitle.gameObject.SetActive(in_header_flg);
+		}
+		if (backButton != null) backButton.SetActive(in_back_flg);
+	}
+
+	/// <summary>
+	/// The header's back button.
+	/// </summary>
+	public void onPushBackButton()
+	{
+		if (backTarget != null) backTarget.SendMessage(backFunc, SendMessageOptions.DontRequireReceiver);
+	}
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// A band member.
+/// </summary>
+public class CharaInfo
+{
+}

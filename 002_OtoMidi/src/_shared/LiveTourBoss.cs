@@ -1,0 +1,6 @@
+/// <summary>
+/// The boss of the live tour that the bands meet.
+/// </summary>
+public class LiveTourBoss
+{
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Starts a stage: the stage's report to the server (its ExecGame), then the game scene with the
+/// stage's settings.
+/// </summary>
+public class quest_StartOtoGame : common_Controller
+{
+	public OtoStageConf otoStage = new OtoStageConf();
+
+	// 前の画面で読み込んだ曲
+	public void setAudio(ref AudioClip in_audio)
+	{
+		otoStage.Bgm = in_audio;
+	}
+
+	public void setActive(BandInfo in_band, StageInfoBase in_stage, SupportInfo in_support, List<BromideMakeCardOne> in_cards, bool in_tutorial_flg)
+	{
+		otoStage.TrackNumber = in_stage.track_number;
+		ExecGameBase exec;
+		switch (in_stage.stage_type)
+		{
+		case StageInfoBase.STAGE_TYPE.TRAINING:
+			exec = gameObject.AddComponent<TrainingExecGame>();
+			break;
+		default:
+			Messages.DebugLogError("no ExecGame for " + in_stage.stage_type);
+			return;
+		}
+		exec.ExecGame(in_band, in_stage, in_cards, LaunchGame);
+	}
+
+	private void LaunchGame(List<BromideMakeCardOne> in_cards)
+	{
+		OtoGameLauncher.Instance.LaunchOtoGame(otoStage);
+	}
+}
