@@ -7,6 +7,7 @@ public static class ExpData
 	public static int GetBandExp(int in_level)
 	{
 		int exp;
-		return Cache.mst.bandExpLevel.TryGetValue(in_level, out exp) ? exp : 0;
+		System.Collections.Generic.Dictionary<int, int> levels = Cache.mst.bandExpLevel;
+		return levels != null && levels.TryGetValue(in_level, out exp) ? exp : 0;
 	}
 }
