@@ -1,4 +1,4 @@
-// Stand-in for NGUI's slider and check box: they keep their value; nothing is drawn or touched.
+// Stand-in for NGUI's slider and check box: the slider keeps its value; nothing is drawn or touched.
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
@@ -8,5 +8,4 @@ public class UISlider : MonoBehaviour
 
 public class UICheckbox : MonoBehaviour
 {
-	public bool isChecked;
 }
