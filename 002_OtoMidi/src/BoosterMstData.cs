@@ -20,4 +20,39 @@ public static class BoosterMstData
 		}
 		return eventId == 0 || (in_eventInfo != null && in_eventInfo.event_id == eventId);
 	}
+
+	/// <summary>
+	/// Booster items the user holds: booster id to count.
+	/// </summary>
+	public static Dictionary<int, int> userBoosterItem = new Dictionary<int, int>();
+
+	/// <summary>
+	/// Reads the passive boosters in use from "user_booster" (stage_type, event_id).
+	/// </summary>
+	public static void SetUpdateUserBooster(Dictionary<string, object> in_data)
+	{
+		List<object> boosters;
+		if (!Utility.CheckAndGetListData(in_data, "user_booster", out boosters)) return;
+		usedPassiveBooster = new Dictionary<StageInfoBase.STAGE_TYPE, int>();
+		foreach (object booster in boosters)
+		{
+			Dictionary<string, object> one = booster as Dictionary<string, object>;
+			usedPassiveBooster[(StageInfoBase.STAGE_TYPE)Utility.changeIntItem(one, "stage_type")] = Utility.changeIntItem(one, "event_id");
+		}
+	}
+
+	/// <summary>
+	/// Reads the booster items held from "user_booster_item" (booster_id, num).
+	/// </summary>
+	public static void SetBoosterItemUserData(Dictionary<string, object> in_data)
+	{
+		List<object> items;
+		if (!Utility.CheckAndGetListData(in_data, "user_booster_item", out items)) return;
+		userBoosterItem = new Dictionary<int, int>();
+		foreach (object item in items)
+		{
+			Dictionary<string, object> one = item as Dictionary<string, object>;
+			userBoosterItem[Utility.changeIntItem(one, "booster_id")] = Utility.changeIntItem(one, "num");
+		}
+	}
 }

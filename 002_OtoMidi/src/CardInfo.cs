@@ -39,6 +39,9 @@ public class CardInfo
 		green_soul = Utility.changeIntItem(in_data, "green_soul");
 		yellow_soul = Utility.changeIntItem(in_data, "yellow_soul");
 		purple_soul = Utility.changeIntItem(in_data, "purple_soul");
+		name = Utility.changeStringItem(in_data, "card_name");
+		level = Utility.changeIntItem(in_data, "level");
+		tension = Utility.changeIntItem(in_data, "tension");
 		Dictionary<string, object> skill;
 		if (Utility.CheckAndGetDictinaryData(in_data, "normal_skill", out skill))
 		{
@@ -64,5 +67,24 @@ public class CardInfo
 			case 5: return purple_soul;
 			default: return 0;
 		}
+	}
+
+	public string name = string.Empty;
+	public int level;
+	public int tension;
+
+	/// <summary>
+	/// A card outside a deck (a support's or a ranking player's leader card).
+	/// </summary>
+	public CardInfo(Dictionary<string, object> in_data) : this(-1, in_data)
+	{
+	}
+
+	/// <summary>
+	/// False for an empty slot.
+	/// </summary>
+	public bool isSet
+	{
+		get { return card_id != 0; }
 	}
 }

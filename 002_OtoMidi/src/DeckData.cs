@@ -25,4 +25,17 @@ public static class DeckData
 		}
 		deckList = decks;
 	}
+
+	/// <summary>
+	/// The main deck's place in deckList.
+	/// </summary>
+	public static int idx_mainDeck;
+
+	/// <summary>
+	/// The main deck (an empty one while no deck is read).
+	/// </summary>
+	public static DeckInfo MainDeck
+	{
+		get { return idx_mainDeck < deckList.Count ? deckList[idx_mainDeck] : new DeckInfo(); }
+	}
 }

@@ -4,8 +4,6 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using CardEvolutionData;
-using MusicData;
 
 /// <summary>
 /// エクストラ楽曲

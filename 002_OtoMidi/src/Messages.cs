@@ -15,4 +15,25 @@ public static class Messages
 		if (Debug.isDebugBuild)
 			Debug.LogError(message);
 	}
+
+	/// <summary>
+	/// A stage's clear or challenge condition as shown (in_point is the score or damage it asks for).
+	/// </summary>
+	public static string GetChallengeText(int in_type, int in_point)
+	{
+		switch (in_type)
+		{
+			case 0: return "ステージクリア";
+			case 1: return "スコア" + in_point + "以上";
+			case 5: return "フルコンボ";
+			case 6: return "マスターコンボ";
+			case 7: return "ボス討伐";
+			case 8: return "ボス生存";
+			case 9: return "パーフェクト";
+			case 11: return "アイテム獲得";
+			case 14: return "ボスに" + in_point + "ダメージ";
+			case 15: return "クエストクリア";
+			default: return string.Empty;
+		}
+	}
 }

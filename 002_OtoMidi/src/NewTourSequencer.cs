@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 public class NewTourSequencer : PageSequencerBase
 {
+    public enum NextSequenceType { ToAreaAction = (int)NewTourController.TourPage.SELECT_STAGE }
     public Dictionary<int, NewTourSpotInfo> tourInfo;
     public Dictionary<int, bool> bandNewAreaFlags;
 

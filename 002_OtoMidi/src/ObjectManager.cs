@@ -26,4 +26,26 @@ public class ObjectManager : MonoBehaviour
 		loader.transform.parent = transform;
 		downloader = loader.AddComponent<common_Controller_DataDownLoad>();
 	}
+
+	/// <summary>
+	/// The open tour screens under the anchor, or null.
+	/// </summary>
+	public tour_Controller TourRoot
+	{
+		get { return MainAnchor.GetComponentInChildren<tour_Controller>(); }
+	}
+
+	public TourController TourRoot2
+	{
+		get { return MainAnchor.GetComponentInChildren<TourController>(); }
+	}
+
+	public GameObject TourEventRoot
+	{
+		get
+		{
+			TourEventController tourEvent = MainAnchor.GetComponentInChildren<TourEventController>();
+			return tourEvent != null ? tourEvent.gameObject : null;
+		}
+	}
 }

@@ -33,4 +33,21 @@ public class StageInfoBase
 	public int stage_difficult;
 	public int clearType;
 	public int clearPoint;
+
+	/// <summary>
+	/// 1 normal, 2 hard, 3 boss, 4 extra (the difficulty sprite is picked by it).
+	/// </summary>
+	public int stage_status = 1;
+
+	/// <summary>
+	/// The attribute whose soul counts on this stage.
+	/// </summary>
+	public int attribute;
+
+	public bool isCleard;
+
+	public bool checkStageClear()
+	{
+		return isCleard;
+	}
 }

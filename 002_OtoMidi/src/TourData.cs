@@ -18,4 +18,20 @@ public class TourData : MonoBehaviour
 			tourList[info.id] = info;
 		}
 	}
+
+	/// <summary>
+	/// The newest stage (the highest id) of all areas, or null without stages.
+	/// </summary>
+	public TourStageInfo GetMaxStage()
+	{
+		TourStageInfo max = null;
+		foreach (AreaInfo area in tourList.Values)
+		{
+			foreach (TourStageInfo stage in area.stageList.Values)
+			{
+				if (max == null || stage.id > max.id) max = stage;
+			}
+		}
+		return max;
+	}
 }

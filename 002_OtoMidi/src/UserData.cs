@@ -46,6 +46,7 @@ public static class UserData
 		medal = Utility.changeIntItem(in_user, "medal", medal);
 		FriendCnt = Utility.changeIntItem(in_user, "friend_count", FriendCnt);
 		mailBatchCnt = Utility.changeIntItem(in_user, "mail_count", mailBatchCnt);
+		itemMaxCnt = Utility.changeIntItem(in_user, "item_max", itemMaxCnt);
 		SetStaminaData(in_user);
 	}
 
@@ -56,5 +57,38 @@ public static class UserData
 	{
 		stamina = Utility.changeIntItem(in_user, "stamina", stamina);
 		stamina_max = Utility.changeIntItem(in_user, "stamina_max", stamina_max);
+	}
+
+	/// <summary>
+	/// The item box's size: quests do not start while the user holds more items.
+	/// </summary>
+	public static int itemMaxCnt;
+
+	/// <summary>
+	/// Items held, all kinds together.
+	/// </summary>
+	public static int getItem_Count()
+	{
+		int count = 0;
+		foreach (ItemInfo item in itemList) count += item.item_cnt;
+		return count;
+	}
+
+	/// <summary>
+	/// The tour area chosen last, by its place in the area list.
+	/// </summary>
+	public static int lastAreaSelectNo;
+
+	/// <summary>
+	/// The track played last on the live tour (0 until the live tour sends it).
+	/// </summary>
+	public static int last_play_truckno;
+
+	/// <summary>
+	/// server_date_diff under the name some screens use.
+	/// </summary>
+	public static TimeSpan seaver_date_diff
+	{
+		get { return server_date_diff; }
 	}
 }

@@ -860,7 +860,7 @@ public static class Utility
     /// </summary>
     /// <param name="in_parent"></param>
     /// <param name="in_addDepth"></param>
-    public static void NguiAddDepth(Transform in_parent, int in_addDepth)
+    public static void NguiAddDepth(this Transform in_parent, int in_addDepth)
     {
         for (int i = 0; i < in_parent.childCount; i++)
         {

@@ -509,4 +509,156 @@ public class common_Controller : MonoBehaviour
 	public virtual void recvNG_Message()
 	{
 	}
+
+	// ---------------------------------------------------------------
+	// Screen end, header and page moves
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// Set when the screen is done; checkEnd (called from Update) removes it once its move has ended.
+	/// </summary>
+	public bool endFlg;
+
+	/// <summary>
+	/// The screen's title, shown in the header while the screen is open.
+	/// </summary>
+	public string header_title = string.Empty;
+
+	/// <summary>
+	/// Kept for the tips shown while a server-call object loads.
+	/// </summary>
+	public bool tip_flg;
+
+	/// <summary>
+	/// Distance a page slides when pages change.
+	/// </summary>
+	public const float PAGE_MOVE_X = 640f;
+
+	public void setEndFlg(bool in_flg)
+	{
+		endFlg = in_flg;
+	}
+
+	/// <summary>
+	/// True when the screen's common_MoveItem is not moving (or it has none).
+	/// </summary>
+	public bool isMoveEnd
+	{
+		get
+		{
+			common_MoveItem move = GetComponent<common_MoveItem>();
+			return move == null || !move.move_Flg;
+		}
+	}
+
+	public void checkEnd()
+	{
+		if (endFlg && isMoveEnd)
+		{
+			endFlg = false;
+			checkDestroy();
+		}
+	}
+
+	public virtual void checkDestroy()
+	{
+		Destroy(gameObject);
+	}
+
+	/// <summary>
+	/// Points the header's back button at this screen's onPushBackButton; in_active false hides it.
+	/// </summary>
+	public void callBackButton(bool in_active = true)
+	{
+		callBackButton(header_title, "onPushBackButton", in_active, true);
+	}
+
+	/// <summary>
+	/// Shows in_title in the header and points its back button at in_function of this screen
+	/// (in_active false hides the button; in_footer shows the footer menu).
+	/// </summary>
+	public void callBackButton(string in_title, string in_function, bool in_active, bool in_footer)
+	{
+		scene_Controller sceneCon = ObjectManager.Instance.sceneCon;
+		sceneCon.headerTitle = in_title;
+		sceneCon.backButtonTarget = in_active ? gameObject : null;
+		sceneCon.backButtonFunction = in_function;
+		sceneCon.footerActive = in_footer;
+	}
+
+	/// <summary>
+	/// A page change forwards: in_new slides in from the right, in_old out to the left.
+	/// </summary>
+	public void onMoveItems_StartMove(GameObject in_new, GameObject in_old)
+	{
+		MovePages(in_new, in_old, PAGE_MOVE_X);
+	}
+
+	/// <summary>
+	/// A page change back: in_new slides in from the left, in_old out to the right.
+	/// </summary>
+	public void onMoveItems_EndMove(GameObject in_new, GameObject in_old)
+	{
+		MovePages(in_new, in_old, -PAGE_MOVE_X);
+	}
+
+	void MovePages(GameObject in_new, GameObject in_old, float in_from)
+	{
+		if (in_new != null) Utility.GetOrAddComponent<common_MoveItem>(in_new.transform).MoveTo_X(0f, in_from);
+		if (in_old != null) Utility.GetOrAddComponent<common_MoveItem>(in_old.transform).MoveTo_X(-in_from, in_old.transform.localPosition.x);
+	}
+
+	public void DestroyAllChildren(Transform in_parent)
+	{
+		foreach (Transform child in in_parent)
+		{
+			Destroy(child.gameObject);
+		}
+	}
+
+	/// <summary>
+	/// Lays out in_obj's grid or table again after in_wait seconds (the next frame for 0), when the
+	/// items made this frame are in place.
+	/// </summary>
+	public IEnumerator wait_reposition(GameObject in_obj)
+	{
+		return wait_reposition(in_obj, 0f);
+	}
+
+	public IEnumerator wait_reposition(GameObject in_obj, float in_wait)
+	{
+		if (in_wait > 0f) yield return new WaitForSeconds(in_wait);
+		else yield return null;
+		if (in_obj == null) yield break;
+		UIGrid grid = in_obj.GetComponent<UIGrid>();
+		if (grid != null) grid.Reposition();
+		UITable table = in_obj.GetComponent<UITable>();
+		if (table != null) table.Reposition();
+	}
+
+	/// <summary>
+	/// An asset bundle of the bundle folder.
+	/// </summary>
+	public void getAssetsData(string in_name, float in_version)
+	{
+		getAssetsData(BUNDLE_PATH, in_name, in_version);
+	}
+
+	public const string BUNDLE_PATH = "BundlesAndroid/";
+
+	/// <summary>
+	/// Gets a sound (from the cache or the server) and plays it as the music.
+	/// </summary>
+	public void playAudioData(string in_path, string in_name, float in_version)
+	{
+		GetCachedData(in_path, in_name, in_version, bytes => playBGM(new AudioClip { name = in_name }));
+	}
+
+	/// <summary>
+	/// Shows a tab or button with the sprite in_sprite.
+	/// </summary>
+	public void changeButtonImage(GameObject in_button, string in_sprite)
+	{
+		in_button.GetComponentInChildren<UISprite>().spriteName = in_sprite;
+	}
 }

@@ -48,4 +48,15 @@ public static class gameConfig
 
 	public static Color COLOR_POPUP_TITLE_PASSIVE = new Color(0.2f, 0.6f, 0.2f, 1f);
 	public static Color COLOR_POPUP_TITLE_ACTIVE = new Color(0.8f, 0.3f, 0.1f, 1f);
+
+	/// <summary>
+	/// False while the tutorial runs: screens then lock what the tutorial does not show.
+	/// </summary>
+	public static bool endTutorialMode = true;
+
+	/// <summary>
+	/// Score bonuses of a full combo and of a full combo with greats only.
+	/// </summary>
+	public static int FULL_COMBO_BONUS = 10000;
+	public static int MASTER_COMBO_BONUS = 30000;
 }

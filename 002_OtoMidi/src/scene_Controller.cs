@@ -16,6 +16,9 @@ public class scene_Controller : common_Controller
 		HOME,
 		TUTORIAL,
 		FRIEND,
+		MUMON,
+		TOUR,
+		TOUR_EVENT,
 	}
 
 	public const string USER_ID_KEY = "USERID";
@@ -192,5 +195,49 @@ public class scene_Controller : common_Controller
 		if (footerMenuBadge != null) footerMenuBadge.SetActive(BadgeData.footer_menu);
 		if (friendBadge != null) friendBadge.SetActive(BadgeData.friend_new || BadgeData.friend_apply);
 		if (presentBadge != null) presentBadge.SetActive(BadgeData.present);
+	}
+
+	// ---------------------------------------------------------------
+	// Header back button, tour header and backgrounds
+	// ---------------------------------------------------------------
+
+	// What the header shows, as the open screen set it with callBackButton
+	public string headerTitle = string.Empty;
+	public GameObject backButtonTarget;
+	public string backButtonFunction = string.Empty;
+	public bool footerActive = true;
+
+	public GameObject tourHeader;
+	public GameObject rotateBG;
+
+	/// <summary>
+	/// The header's back button: tells the screen that set it, when it shows.
+	/// </summary>
+	public void onPushBackButton()
+	{
+		if (backButtonTarget != null) backButtonTarget.SendMessage(backButtonFunction, SendMessageOptions.DontRequireReceiver);
+	}
+
+	public void TourHeader_Appear()
+	{
+		if (tourHeader != null) tourHeader.SetActive(true);
+	}
+
+	public void TourHeader_Hide()
+	{
+		if (tourHeader != null) tourHeader.SetActive(false);
+	}
+
+	public void onPushPanelTourEvent()
+	{
+		setPanelMove(ACTIVE_PANEL.TOUR_EVENT);
+	}
+
+	/// <summary>
+	/// Shows the turning background behind the band select.
+	/// </summary>
+	public void changeRotateBG()
+	{
+		if (rotateBG != null) rotateBG.SetActive(true);
 	}
 }

@@ -20,6 +20,8 @@ public class UIGrid : MonoBehaviour
 			i++;
 		}
 	}
+
+	public bool sorted;
 }
 
 public class UITable : MonoBehaviour

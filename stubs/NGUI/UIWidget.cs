@@ -18,4 +18,5 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
 	public string spriteName = "";
+	public UIAtlas atlas;
 }

@@ -45,6 +45,10 @@ namespace UnityEngine
 			Engine.Teardown(this, gameObject.activeInHierarchy);
 			gameObject.components.Remove(this);
 		}
+
+		public Animation animation { get { return GetComponent<Animation>(); } }
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
 	}
 
 	public class Behaviour : Component

@@ -216,6 +216,8 @@ namespace UnityEngine
 			transform.SetParent(null, false);
 			Engine.Unregister(this);
 		}
+
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 	}
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }

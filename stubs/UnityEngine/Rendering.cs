@@ -32,6 +32,8 @@ namespace UnityEngine
 			float unit = Screen.height / (2f * orthographicSize);
 			return transform.position + new Vector3((p.x - Screen.width / 2f) / unit, (p.y - Screen.height / 2f) / unit, p.z);
 		}
+
+		public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), Vector3.forward); }
 	}
 
 	public class Renderer : Component

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// An event of EventManager/getEventList.
+/// </summary>
+public class EventList
+{
+	public int event_id;
+
+	public EventList(Dictionary<string, object> in_data)
+	{
+		event_id = Utility.changeIntItem(in_data, "event_id");
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// An area of a live tour spot.
+/// </summary>
+public class LiveTourAreaInfo
+{
+}

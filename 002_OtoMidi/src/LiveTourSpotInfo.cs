@@ -1,0 +1,6 @@
+/// <summary>
+/// A live tour spot with its areas.
+/// </summary>
+public class LiveTourSpotInfo
+{
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The music the game knows, keyed by music id.
+/// </summary>
+public static class MusicData
+{
+	public static Dictionary<int, MusicInfo> musicList = new Dictionary<int, MusicInfo>();
+
+	/// <summary>
+	/// The band that plays in_music_id (0 for a music not known).
+	/// </summary>
+	public static int getBandID(int in_music_id)
+	{
+		MusicInfo music;
+		return musicList.TryGetValue(in_music_id, out music) ? music.band_id : 0;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The server's answer to a play's result.
+/// </summary>
+public class ResultInfo
+{
+}

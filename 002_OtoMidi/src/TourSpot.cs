@@ -1,0 +1,6 @@
+/// <summary>
+/// A spot of the live tour map.
+/// </summary>
+public class TourSpot
+{
+}

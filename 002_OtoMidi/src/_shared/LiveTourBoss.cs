@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The boss of the live tour, as LiveTour/getBandList sends it.
+/// </summary>
+public class LiveTourBoss
+{
+	public LiveTourBoss()
+	{
+	}
+
+	public LiveTourBoss(Dictionary<string, object> in_data)
+	{
+	}
+}

@@ -1,0 +1,27 @@
+/// <summary>
+/// Master values that screens show: the attribute's icon and name (from the attribute master).
+/// </summary>
+public static class masterInfo
+{
+	public static string getElement_Image(int in_id)
+	{
+		ElementInfo element = getElement(in_id);
+		return element != null ? element.image_name : string.Empty;
+	}
+
+	public static string getElement_Name(int in_id)
+	{
+		ElementInfo element = getElement(in_id);
+		return element != null ? element.name : string.Empty;
+	}
+
+	static ElementInfo getElement(int in_id)
+	{
+		if (Cache.mst.attr == null) return null;
+		foreach (ElementInfo element in Cache.mst.attr)
+		{
+			if (element.id == in_id) return element;
+		}
+		return null;
+	}
+}
