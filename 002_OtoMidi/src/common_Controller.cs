@@ -579,11 +579,7 @@ public class common_Controller : MonoBehaviour
 	/// </summary>
 	public void callBackButton(string in_title, string in_function, bool in_active, bool in_footer)
 	{
-		scene_Controller sceneCon = ObjectManager.Instance.sceneCon;
-		sceneCon.headerTitle = in_title;
-		sceneCon.backButtonTarget = in_active ? gameObject : null;
-		sceneCon.backButtonFunction = in_function;
-		sceneCon.footerActive = in_footer;
+		ObjectManager.Instance.sceneCon.setHeader(in_title, gameObject, in_function, in_active, in_footer);
 	}
 
 	/// <summary>

@@ -201,17 +201,30 @@ public class scene_Controller : common_Controller
 	// Header back button, tour header and backgrounds
 	// ---------------------------------------------------------------
 
-	// What the header shows, as the open screen set it with callBackButton
-	public string headerTitle = string.Empty;
-	public GameObject backButtonTarget;
-	public string backButtonFunction = string.Empty;
-	public bool footerActive = true;
-
+	public UILabel headerTitle;
+	public GameObject backButton;
+	public GameObject footerMenu;
 	public GameObject tourHeader;
 	public GameObject rotateBG;
 
+	GameObject backButtonTarget;
+	string backButtonFunction;
+
 	/// <summary>
-	/// The header's back button: tells the screen that set it, when it shows.
+	/// Shows the open screen's title; the back button (shown with in_active) calls in_function of
+	/// in_target, and in_footer shows the footer menu.
+	/// </summary>
+	public void setHeader(string in_title, GameObject in_target, string in_function, bool in_active, bool in_footer)
+	{
+		if (headerTitle != null) headerTitle.text = in_title;
+		if (backButton != null) backButton.SetActive(in_active);
+		if (footerMenu != null) footerMenu.SetActive(in_footer);
+		backButtonTarget = in_active ? in_target : null;
+		backButtonFunction = in_function;
+	}
+
+	/// <summary>
+	/// The header's back button.
 	/// </summary>
 	public void onPushBackButton()
 	{
