@@ -184,7 +184,9 @@ namespace UnityEngine
 			map[this] = copy;
 			map[transform] = copy.transform;
 			if (transform is RectTransform) copy.ReplaceTransform(transform.CopyTransform());
-			copy.transform.CopyFrom(transform);
+			copy.transform.localPosition = transform.localPosition;
+			copy.transform.localRotation = transform.localRotation;
+			copy.transform.localScale = transform.localScale;
 			if (parent != null) copy.transform.SetParent(parent, false);
 			foreach (Component c in components)
 			{

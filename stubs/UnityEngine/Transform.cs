@@ -8,13 +8,19 @@ namespace UnityEngine
 	public class Transform : Component, IEnumerable
 	{
 		Transform _parent;
-		readonly List<Transform> children = new List<Transform>();
+		List<Transform> children = new List<Transform>();
 		public Vector3 localPosition { get; set; }
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public bool hasChanged { get; set; }
 
-		internal Transform CopyTransform() { return (Transform)MemberwiseClone(); }
+		internal Transform CopyTransform()
+		{
+			var t = (Transform)MemberwiseClone();
+			t._parent = null;
+			t.children = new List<Transform>();
+			return t;
+		}
 		internal void CopyFrom(Transform o)
 		{
 			localPosition = o.localPosition; localRotation = o.localRotation; localScale = o.localScale;
