@@ -5,7 +5,7 @@ public enum CARD_FILTER_TYPE
 {
     /// <summary>
     /// Values are explicit and not in numeric order: CLEAR is 10 though it is listed before 1 to 5,
-    /// and the skill members use 51 and 52, then 310 to 360 and 610 to 640 in steps of ten.
+    /// and the skill members use 51 and 52, 61 to 64, then 310 to 360 and 610 to 640 in steps of ten.
     /// </summary>
     NONE                = 0,
 
@@ -19,6 +19,7 @@ public enum CARD_FILTER_TYPE
 
     SKILL_PASSIVE       = 51,
     SKILL_ACTIVE        = 52,
+    SKILL_SOUL_UP = 61, SKILL_SCORE_UP = 62, SKILL_BOSS = 63, SKILL_OTHER = 64,
 
     SKILL_P_FEVER       = 310,
     SKILL_P_MISS_PASS   = 320,

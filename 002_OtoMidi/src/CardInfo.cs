@@ -65,4 +65,37 @@ public class CardInfo
 			default: return 0;
 		}
 	}
+
+	public string name = string.Empty;
+	public int rare;
+	public int level;
+	public int exp;
+	public int growth_type;
+
+	// The card list's filter marks: isFilter is set while a filter leaves the card out; the others
+	// hold what the soul colour, skill kind ("all", "passive", "active") and skill effect checks found.
+	public bool isFilter;
+	public bool isFilterElementSoulType;
+	public string isFilterElementSkillType = "all";
+	public bool isFilterElementSkillCategory;
+
+	/// <summary>
+	/// A card of a card list or the card master (not set in a deck).
+	/// </summary>
+	public CardInfo(Dictionary<string, object> in_data) : this(-1, in_data)
+	{
+		SetCardStatus(in_data);
+	}
+
+	/// <summary>
+	/// Reads what card lists show: card_name, rare, card_level, card_exp and card_growth_type.
+	/// </summary>
+	public void SetCardStatus(Dictionary<string, object> in_data)
+	{
+		name = Utility.changeStringItem(in_data, "card_name");
+		rare = Utility.changeIntItem(in_data, "rare");
+		level = Utility.changeIntItem(in_data, "card_level", 1);
+		exp = Utility.changeIntItem(in_data, "card_exp");
+		growth_type = Utility.changeIntItem(in_data, "card_growth_type");
+	}
 }

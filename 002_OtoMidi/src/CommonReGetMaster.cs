@@ -10,6 +10,11 @@ public class CommonReGetMaster : common_Controller
 {
 	Action endAction;
 
+	/// <summary>
+	/// The master data is being got again; screens that read it wait.
+	/// </summary>
+	public static bool isRunReGetMaster;
+
 	public void SetActive(Action in_end, Dictionary<string, object> in_version)
 	{
 		endAction = in_end;
@@ -20,6 +25,7 @@ public class CommonReGetMaster : common_Controller
 			return;
 		}
 		Messages.DebugLog("master version " + version + ": get master again");
+		isRunReGetMaster = true;
 		GameObject obj = new GameObject("00_DatMaster");
 		obj.transform.parent = transform;
 		obj.AddComponent<scene_Controller_MasterDat>().getMasterData(gameObject, version);
@@ -27,6 +33,7 @@ public class CommonReGetMaster : common_Controller
 
 	void setMasterEnd()
 	{
+		isRunReGetMaster = false;
 		if (endAction != null) endAction();
 	}
 }

@@ -26,4 +26,20 @@ public class ObjectManager : MonoBehaviour
 		loader.transform.parent = transform;
 		downloader = loader.AddComponent<common_Controller_DataDownLoad>();
 	}
+
+	/// <summary>
+	/// The open band menu, if any.
+	/// </summary>
+	public BandController BandRoot
+	{
+		get { return FindObjectOfType<BandController>(); }
+	}
+
+	/// <summary>
+	/// The open card menu, if any.
+	/// </summary>
+	public BromideController BromideRoot
+	{
+		get { return FindObjectOfType<BromideController>(); }
+	}
 }

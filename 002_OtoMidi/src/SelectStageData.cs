@@ -6,4 +6,20 @@ public static class SelectStageData
 	public static StageInfoBase stage;
 	public static EventInfo eventInfo;
 	public static int selected_event_type;
+
+	public enum DISP_MENU
+	{
+		NONE,
+		EPISODE_EVENT,
+	}
+
+	/// <summary>
+	/// The band chosen to play.
+	/// </summary>
+	public static int band_id;
+
+	/// <summary>
+	/// The menu to show when the main menu opens again.
+	/// </summary>
+	public static DISP_MENU nextDispMenu;
 }

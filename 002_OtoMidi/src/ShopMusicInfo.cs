@@ -6,4 +6,10 @@ public class ShopMusicInfo
 	public string key_title;
 	public string key_artist;
 	public string key_album;
+
+	public int id;
+	public int band_id;
+	public string title = string.Empty;
+	public string jacket_name = string.Empty;
+	public string description = string.Empty;
 }

@@ -27,6 +27,7 @@ public class SkillInfo
 	{
 		name = Utility.changeStringItem(in_data, "name");
 		description = Utility.changeStringItem(in_data, "description");
+		skillCategory = Utility.changeIntItem(in_data, "skill_category");
 		List<object> effects;
 		if (Utility.CheckAndGetListData(in_data, "effect", out effects))
 		{
@@ -36,4 +37,9 @@ public class SkillInfo
 			}
 		}
 	}
+
+	/// <summary>
+	/// What the skill does, for the card filter: 1 soul up, 2 score up, 3 boss, 4 other, 0 none.
+	/// </summary>
+	public int skillCategory;
 }

@@ -33,4 +33,9 @@ public class StageInfoBase
 	public int stage_difficult;
 	public int clearType;
 	public int clearPoint;
+
+	/// <summary>
+	/// The attribute the stage is played with (a training stage takes its band's).
+	/// </summary>
+	public int attribute;
 }

@@ -23,7 +23,7 @@ public static class UserData
 	/// <summary>
 	/// The user's items, as item/getItem last sent them.
 	/// </summary>
-	public static List<ItemInfo> itemList = new List<ItemInfo>();
+	public static ItemInfo[] itemList = new ItemInfo[0];
 
 	public static int FriendCnt;
 	public static int mailBatchCnt;
@@ -46,6 +46,7 @@ public static class UserData
 		medal = Utility.changeIntItem(in_user, "medal", medal);
 		FriendCnt = Utility.changeIntItem(in_user, "friend_count", FriendCnt);
 		mailBatchCnt = Utility.changeIntItem(in_user, "mail_count", mailBatchCnt);
+		itemMaxCnt = Utility.changeIntItem(in_user, "item_max", itemMaxCnt);
 		SetStaminaData(in_user);
 	}
 
@@ -56,5 +57,20 @@ public static class UserData
 	{
 		stamina = Utility.changeIntItem(in_user, "stamina", stamina);
 		stamina_max = Utility.changeIntItem(in_user, "stamina_max", stamina_max);
+	}
+
+	/// <summary>
+	/// How many items the item box holds (user/getUser's item_max).
+	/// </summary>
+	public static int itemMaxCnt = 40;
+
+	/// <summary>
+	/// The items held, all counts together.
+	/// </summary>
+	public static int getItem_Count()
+	{
+		int count = 0;
+		foreach (ItemInfo item in itemList) count += item.item_cnt;
+		return count;
 	}
 }

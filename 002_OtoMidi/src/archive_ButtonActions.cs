@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.Serialize;
 
 public class archive_ButtonActions : MonoBehaviour {
     //表示対象のパーティクルのキャラ番号

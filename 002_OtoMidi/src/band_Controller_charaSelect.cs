@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
-using telranor;
 
 public class band_Controller_charaSelect : common_Controller_charaSelect {
 	private const int CHARA_ENCHANT = 2;
 	private const int CHARA_EVOLV = 3;
+	public enum TYPE_SYURUI { ENCHANT = CHARA_ENCHANT, EVOLUTE = CHARA_EVOLV }
 
 	int syori_status;
 	CharaInfo setChara;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using telranor;
 
 public class band_MakeCharaIcon : common_MakeCharaIcon {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using telranor;
 
 public class band_MakeListButton_Det : common_MakeItemIcon {
 	public int target;

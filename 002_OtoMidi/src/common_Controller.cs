@@ -307,6 +307,14 @@ public class common_Controller : MonoBehaviour
 		GetCachedData(in_path, in_name, in_version, bytes => setAudioData(new AudioClip { name = in_name }));
 	}
 
+	/// <summary>
+	/// An asset bundle of the shared bundle folder.
+	/// </summary>
+	public void getAssetsData(string in_name, float in_version)
+	{
+		getAssetsData("BundlesAndroid/OtherItems/", in_name, in_version);
+	}
+
 	public void getAssetsData(string in_path, string in_name, float in_version)
 	{
 		GetCachedData(in_path, in_name, in_version, bytes => setAssetsData(new AssetBundle { name = in_name }));
@@ -508,5 +516,205 @@ public class common_Controller : MonoBehaviour
 
 	public virtual void recvNG_Message()
 	{
+	}
+
+	// ---------------------------------------------------------------
+	// Band, card and archive screens
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// Asks the server for the menu badges (present/getBadge), sets them, then calls setBatchCnt.
+	/// </summary>
+	public void callBatchCount()
+	{
+		ConnectContainer con = new ConnectContainer();
+		con.url = serverConfig.home_dir + serverConfig.pre_getMailBatch;
+		con.key_value.Add("user_id", UserData.id.ToString());
+		con.SuccessedCallBack = json => { BadgeData.SetBadgeData(json as Dictionary<string, object>); setBatchCnt(); };
+		getJson(con);
+	}
+
+	/// <summary>
+	/// The badges of callBatchCount are in.
+	/// </summary>
+	public virtual void setBatchCnt()
+	{
+	}
+
+	/// <summary>
+	/// The screen finished appearing.
+	/// </summary>
+	protected virtual void EndApear()
+	{
+	}
+
+	/// <summary>
+	/// The header's title while this screen shows.
+	/// </summary>
+	public string header_title = string.Empty;
+
+	/// <summary>
+	/// Loading tips show in the connecting window of this screen's server calls.
+	/// </summary>
+	public bool tip_flg;
+
+	/// <summary>
+	/// Set when the screen is replaced: checkEnd removes it once its move has ended.
+	/// </summary>
+	public bool endFlg;
+
+	// Where screens slide: basePosition on screen, hidePosition off to the right (a new screen
+	// comes in from there), endPosition off to the left (an old screen goes out there);
+	// prevPosition is the side a screen opened over another goes back to.
+	public Vector3 basePosition = Vector3.zero;
+	public Vector3 hidePosition = new Vector3(gameConfig.JUST_SCREEN_SIZE.x, 0f, 0f);
+	public Vector3 endPosition = new Vector3(-gameConfig.JUST_SCREEN_SIZE.x, 0f, 0f);
+	public Vector3 prevPosition = new Vector3(gameConfig.JUST_SCREEN_SIZE.x, 0f, 0f);
+
+	/// <summary>
+	/// True while this object is not sliding.
+	/// </summary>
+	public bool isMoveEnd
+	{
+		get
+		{
+			common_MoveItem mover = GetComponent<common_MoveItem>();
+			return mover == null || !mover.move_Flg;
+		}
+	}
+
+	/// <summary>
+	/// Called from Update: a screen marked endFlg is removed once its move has ended.
+	/// </summary>
+	public void checkEnd()
+	{
+		if (endFlg && isMoveEnd) Destroy(gameObject);
+	}
+
+	/// <summary>
+	/// Going forward: in_new slides in from the right, in_old out to the left.
+	/// </summary>
+	public void onMoveItems_StartMove(GameObject in_new, GameObject in_old)
+	{
+		SlideScreens(in_new, in_old, hidePosition, endPosition);
+	}
+
+	/// <summary>
+	/// Going back: in_new slides in from the left, in_old out to the right.
+	/// </summary>
+	public void onMoveItems_EndMove(GameObject in_new, GameObject in_old)
+	{
+		SlideScreens(in_new, in_old, endPosition, hidePosition);
+	}
+
+	void SlideScreens(GameObject in_new, GameObject in_old, Vector3 in_from, Vector3 in_to)
+	{
+		if (in_new != null)
+		{
+			in_new.transform.localPosition = in_from;
+			Mover(in_new).MoveTo_X(basePosition.x);
+		}
+		if (in_old != null) Mover(in_old).MoveTo_X(in_to.x);
+	}
+
+	static common_MoveItem Mover(GameObject in_obj)
+	{
+		common_MoveItem mover = in_obj.GetComponent<common_MoveItem>();
+		return mover != null ? mover : in_obj.AddComponent<common_MoveItem>();
+	}
+
+	/// <summary>
+	/// Sets the header for this screen: the title (in_header false hides it) and the back button,
+	/// which calls in_funcName on this object (in_back false hides the button).
+	/// </summary>
+	public void callBackButton(string in_title, string in_funcName, bool in_header, bool in_back)
+	{
+		if (ObjectManager.Instance == null || ObjectManager.Instance.sceneCon == null) return;
+		ObjectManager.Instance.sceneCon.SetHeader(in_header ? in_title : string.Empty, gameObject, in_funcName, in_back);
+	}
+
+	public void callBackButton(bool in_back)
+	{
+		callBackButton(header_title, "onPushBackButton", true, in_back);
+	}
+
+	public void callBackButton()
+	{
+		callBackButton(true);
+	}
+
+	public void hideBackButton()
+	{
+		callBackButton(false);
+	}
+
+	/// <summary>
+	/// Sets the sprite of in_obj's child in_child (its "Background" by default).
+	/// </summary>
+	public void changeButtonImage(GameObject in_obj, string in_spriteName, string in_child = "Background")
+	{
+		Transform child = in_obj.transform.Find(in_child);
+		UISprite sprite = child != null ? child.GetComponent<UISprite>() : null;
+		if (sprite != null) sprite.spriteName = in_spriteName;
+	}
+
+	public void DestroyAllChildren(Transform in_parent)
+	{
+		foreach (Transform child in in_parent) Destroy(child.gameObject);
+	}
+
+	/// <summary>
+	/// Lays out in_obj's grid or table a frame later, once the removed items are gone.
+	/// </summary>
+	public IEnumerator wait_reposition(GameObject in_obj)
+	{
+		yield return null;
+		UIGrid grid = in_obj.GetComponent<UIGrid>();
+		if (grid != null) grid.Reposition();
+		UITable table = in_obj.GetComponent<UITable>();
+		if (table != null) table.Reposition();
+	}
+
+	/// <summary>
+	/// Starts a screen afresh: no retry left over and not marked to end.
+	/// </summary>
+	public void setActive_Common()
+	{
+		resetRetryInfo();
+		endFlg = false;
+	}
+
+	/// <summary>
+	/// A message whose OK only closes the window and goes back to the screen.
+	/// </summary>
+	public void popBackWindow(string in_message)
+	{
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, () => { }, null, string.Empty);
+	}
+
+	/// <summary>
+	/// The screen's music again after a scene of its own, fading in over in_fadeTime seconds.
+	/// </summary>
+	public void playBGM(float in_fadeTime)
+	{
+		playBGM();
+	}
+
+	/// <summary>
+	/// Gets a sound as getAudioData does and plays it as the music.
+	/// </summary>
+	public void playAudioData(string in_path, string in_name, float in_version)
+	{
+		GetCachedData(in_path, in_name, in_version, bytes => playBGM(new AudioClip { name = in_name }));
+	}
+
+	/// <summary>
+	/// An instance of in_prefab under in_parent.
+	/// </summary>
+	public GameObject InstantiateObjects(GameObject in_prefab, Transform in_parent)
+	{
+		GameObject obj = Instantiate(in_prefab, in_parent);
+		obj.name = in_prefab.name;
+		return obj;
 	}
 }

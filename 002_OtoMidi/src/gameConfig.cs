@@ -48,4 +48,45 @@ public static class gameConfig
 
 	public static Color COLOR_POPUP_TITLE_PASSIVE = new Color(0.2f, 0.6f, 0.2f, 1f);
 	public static Color COLOR_POPUP_TITLE_ACTIVE = new Color(0.8f, 0.3f, 0.1f, 1f);
+
+	public enum ATTRIBUTE_COLOR_TYPE
+	{
+		TYPE_GAME_BACKGROUND_COLOR_01,
+	}
+
+	/// <summary>
+	/// The colour of an attribute (1 fire to 5 dark); white for any other.
+	/// </summary>
+	public static Color GetAttributeColor(int in_attribute, ATTRIBUTE_COLOR_TYPE in_type)
+	{
+		switch (in_attribute)
+		{
+			case 1: return COLOR_FIRE_ATTRIBUTE;
+			case 2: return COLOR_WATER_ATTRIBUTE;
+			case 3: return COLOR_WOOD_ATTRIBUTE;
+			case 4: return COLOR_LIGHT_ATTRIBUTE;
+			case 5: return COLOR_DARK_ATTRIBUTE;
+			default: return Color.white;
+		}
+	}
+
+	/// <summary>
+	/// The music score items a band evolution needs, by item id, in the order the screen shows them.
+	/// </summary>
+	public static int[] CONST_EVOLV_SCORE = { 101, 102, 103 };
+
+	/// <summary>
+	/// The item icons' atlas, once loaded.
+	/// </summary>
+	public static UIAtlas ItemAtlas;
+
+	/// <summary>
+	/// The tutorial is over: bands not the user's yet can be enrolled.
+	/// </summary>
+	public static bool endTutorialMode;
+
+	/// <summary>
+	/// A music game is starting or running.
+	/// </summary>
+	public static bool isOtoGameRun;
 }

@@ -193,4 +193,54 @@ public class scene_Controller : common_Controller
 		if (friendBadge != null) friendBadge.SetActive(BadgeData.friend_new || BadgeData.friend_apply);
 		if (presentBadge != null) presentBadge.SetActive(BadgeData.present);
 	}
+
+	// ---------------------------------------------------------------
+	// Band, card and archive screens
+	// ---------------------------------------------------------------
+
+	public UILabel headerTitle;
+	public GameObject headerBackButton;
+	public GameObject rotateBG;
+	GameObject backTarget;
+	string backFuncName;
+
+	/// <summary>
+	/// A modal window is open.
+	/// </summary>
+	public bool modalApearing
+	{
+		get { return modalCount > 0; }
+	}
+
+	/// <summary>
+	/// The header's title, and its back button calling in_funcName on in_target (hidden when in_back is false).
+	/// </summary>
+	public void SetHeader(string in_title, GameObject in_target, string in_funcName, bool in_back)
+	{
+		if (headerTitle != null) headerTitle.text = in_title;
+		backTarget = in_back ? in_target : null;
+		backFuncName = in_funcName;
+		if (headerBackButton != null) headerBackButton.SetActive(in_back);
+	}
+
+	/// <summary>
+	/// The header's back button: tells the screen that set it.
+	/// </summary>
+	public void onPushHeaderBack()
+	{
+		if (backTarget != null && modalCount <= 0) backTarget.SendMessage(backFuncName, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
+	/// The turning background behind the band screens.
+	/// </summary>
+	public void changeRotateBG()
+	{
+		if (rotateBG != null) rotateBG.SetActive(true);
+	}
+
+	public void onPushPanelHome()
+	{
+		setPanelMove(ACTIVE_PANEL.HOME);
+	}
 }

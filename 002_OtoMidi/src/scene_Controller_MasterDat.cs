@@ -80,4 +80,24 @@ public class scene_Controller_MasterDat : common_Controller
 		resetRetryInfo();
 		ReStart();
 	}
+
+	/// <summary>
+	/// Gets the bands with their members (band/getUserBandList) into BandData and tells in_obj
+	/// "setAllCharaList" with every member of every band, by chara id.
+	/// </summary>
+	public void get_chara_list(GameObject in_obj)
+	{
+		ConnectContainer con = new ConnectContainer();
+		con.url = serverConfig.home_dir + serverConfig.bnd_getBandList;
+		con.key_value.Add("user_id", UserData.id.ToString());
+		con.SuccessedCallBack = json =>
+		{
+			BandData.addBandList(json as List<object>);
+			List<CharaInfo> charas = new List<CharaInfo>();
+			foreach (BandInfo band in BandData.bandList.Values) charas.AddRange(band.charaList.Values);
+			charas.Sort((a, b) => a.id.CompareTo(b.id));
+			in_obj.SendMessage("setAllCharaList", charas.ToArray());
+		};
+		getJson(con);
+	}
 }

@@ -21,7 +21,7 @@ public class scene_Controller_UserDat : common_Controller
 			info.item_cnt = Utility.changeIntItem(item, "item_count");
 			items.Add(info);
 		}
-		UserData.itemList = items;
+		UserData.itemList = items.ToArray();
 	}
 
 	/// <summary>
@@ -32,6 +32,7 @@ public class scene_Controller_UserDat : common_Controller
 		ItemInfo info = new ItemInfo();
 		info.id = Utility.changeIntItem(in_master, "item_id");
 		info.name = Utility.changeStringItem(in_master, "item_name");
+		info.SetMaster(in_master);
 		return info;
 	}
 }

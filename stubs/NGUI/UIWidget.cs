@@ -8,6 +8,9 @@ public class UIWidget : MonoBehaviour
 	public int width = 100;
 	public int height = 100;
 	public float alpha { get { return color.a; } set { color.a = value; } }
+
+	/// <summary>Sizes the widget to its sprite or texture; there is none to measure here.</summary>
+	public void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
@@ -18,4 +21,12 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
 	public string spriteName = "";
+	public UIAtlas atlas;
+	public Material material { get { return atlas != null ? atlas.spriteMaterial : null; } }
+}
+
+public class UITexture : UIWidget
+{
+	public Texture mainTexture;
+	public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
 }

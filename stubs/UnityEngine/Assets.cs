@@ -137,6 +137,9 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
+		public void SetColor(string name, Color value) { colors[name] = value; }
 	}
 
 	public static class Resources

@@ -45,6 +45,7 @@ namespace UnityEngine
 			Engine.Teardown(this, gameObject.activeInHierarchy);
 			gameObject.components.Remove(this);
 		}
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 	}
 
 	public class Behaviour : Component

@@ -1,0 +1,23 @@
+/// <summary>
+/// A file for DownloadController to get: its kind, folder, name and version.
+/// </summary>
+public class DownloadItem
+{
+	public enum ITEM_TYPE
+	{
+		ASSETBUNDLE,
+	}
+
+	public ITEM_TYPE type;
+	public string path;
+	public string fileName;
+	public float version;
+
+	public DownloadItem(ITEM_TYPE in_type, string in_path, string in_fileName, float in_version)
+	{
+		type = in_type;
+		path = in_path;
+		fileName = in_fileName;
+		version = in_version;
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A card given to the user (by a gacha or as a gift).
+/// </summary>
+public class GetCardInfo
+{
+	public CardInfo myCard = new CardInfo();
+}

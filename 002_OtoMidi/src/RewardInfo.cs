@@ -1,0 +1,11 @@
+/// <summary>
+/// A reward: its item type, id, count and name, and its card when it is one (item type MUSIC_SHEET).
+/// </summary>
+public class RewardInfo
+{
+	public int giftItemType;
+	public int giftItemID;
+	public int giftItemCount;
+	public string giftName = string.Empty;
+	public GetCardInfo giftCard;
+}
