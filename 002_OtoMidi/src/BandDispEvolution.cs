@@ -3,9 +3,9 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The band evolution scene: the used items show over the effect (their widgets in_depth nearer),
-/// the members change into the band's new look, and after dispTime seconds the scene closes and
-/// the end action runs.
+/// The band evolution scene: the used items show over the effect (their widgets in_depth nearer)
+/// while the members play their evolution motion; after dispTime seconds the scene closes and the
+/// end action runs (the band screen then shows the new look).
 /// </summary>
 public class BandDispEvolution : common_Controller
 {
@@ -15,7 +15,8 @@ public class BandDispEvolution : common_Controller
 	{
 		gameObject.SetActive(true);
 		AddDepth(in_needs, in_depth);
-		in_charas.setActive(in_band.id, BandData.bandList[in_band.id].evolvStep, true);
+		Animation motion = in_charas.GetComponent<Animation>();
+		if (motion != null) motion.Play();
 		StartCoroutine(End(in_needs, in_depth, in_end));
 	}
 

@@ -69,7 +69,7 @@ public class band_Controller_enchantMatList : common_Controller_ItemSelect {
 	{
 		int make_flg = 0;
 		
-		UserData.itemList[i].checkDisplayItem();
+		if (UserData.itemList[i].checkDisplayItem()) make_flg = base.checkItemMake(i, i_syurui);
 		
 		return make_flg;
 		
