@@ -307,14 +307,6 @@ public class common_Controller : MonoBehaviour
 		GetCachedData(in_path, in_name, in_version, bytes => setAudioData(new AudioClip { name = in_name }));
 	}
 
-	/// <summary>
-	/// An asset bundle of the shared bundle folder.
-	/// </summary>
-	public void getAssetsData(string in_name, float in_version)
-	{
-		getAssetsData("BundlesAndroid/OtherItems/", in_name, in_version);
-	}
-
 	public void getAssetsData(string in_path, string in_name, float in_version)
 	{
 		GetCachedData(in_path, in_name, in_version, bytes => setAssetsData(new AssetBundle { name = in_name }));
@@ -521,6 +513,14 @@ public class common_Controller : MonoBehaviour
 	// ---------------------------------------------------------------
 	// Band, card and archive screens
 	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// An asset bundle of the shared bundle folder.
+	/// </summary>
+	public void getAssetsData(string in_name, float in_version)
+	{
+		getAssetsData("BundlesAndroid/OtherItems/", in_name, in_version);
+	}
 
 	/// <summary>
 	/// Asks the server for the menu badges (present/getBadge), sets them, then calls setBatchCnt.

@@ -192,6 +192,9 @@ public class BandTests
 		// the member's next look comes from a master object prefab
 		Assert.ThrowsAny<Exception>(() => evolve.setActive(BandData.bandList[1].charaList[101]));
 		Assert.True(Asked("Prefabs/D_ConnectObjects/00_DatMaster"));
+		// the header's back button goes back to the member select
+		Assert.ThrowsAny<Exception>(() => ObjectManager.Instance.sceneCon.onPushHeaderBack());
+		Assert.True(Asked("Prefabs/2_BandItems/201_BandSelect"));
 
 		evolve.SendMessage("OnPushDecide");
 		Assert.True(RunUntil(() => Asked("Prefabs/2_BandItems/232_Panel_evolvResult")));
