@@ -1,5 +1,5 @@
 /// <summary>
-/// A file for DownloadController to get: its kind, folder, name and version.
+/// A file for DownloadController to get: its kind (an asset bundle), folder, name and version.
 /// </summary>
 public class DownloadItem
 {
@@ -8,14 +8,12 @@ public class DownloadItem
 		ASSETBUNDLE,
 	}
 
-	public ITEM_TYPE type;
 	public string path;
 	public string fileName;
 	public float version;
 
 	public DownloadItem(ITEM_TYPE in_type, string in_path, string in_fileName, float in_version)
 	{
-		type = in_type;
 		path = in_path;
 		fileName = in_fileName;
 		version = in_version;

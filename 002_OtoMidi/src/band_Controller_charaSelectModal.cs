@@ -12,12 +12,11 @@ public class band_Controller_charaSelectModal : common_Controller
 	GameObject called_obj;
 
 	/// <summary>
-	/// in_status: what the member was chosen for (the band screens' power-up 2, evolution 3).
+	/// in_status: what the member was chosen for (the band screens' power-up 2, evolution 3); the window looks the same.
 	/// </summary>
 	public void setActive(CharaInfo in_chara, int in_status, GameObject in_called)
 	{
 		called_obj = in_called;
-		btnStatus = in_status;
 		nameLabel.text = in_chara.name;
 		levelLabel.text = in_chara.level.ToString();
 		onModal_Appear();

@@ -7,7 +7,6 @@ using UnityEngine;
 public class common_Controller_ElementTab : MonoBehaviour
 {
 	public UISprite[] tabs;
-	public int activeTab;
 
 	public void onPushAll() { PushTab(0); }
 	public void onPushFire() { PushTab(1); }
@@ -18,7 +17,6 @@ public class common_Controller_ElementTab : MonoBehaviour
 
 	void PushTab(int in_attr)
 	{
-		activeTab = in_attr;
 		for (int i = 0; i < tabs.Length; i++)
 		{
 			tabs[i].color = i == in_attr ? Color.white : Color.gray;

@@ -9,7 +9,6 @@ public class common_MakeCharaIcon : common_MakeIconBase
 	public UISprite charaSprite;
 	public UILabel nameLabel;
 
-	public int mynum;
 	public CharaInfo mychara = new CharaInfo();
 
 	/// <summary>
@@ -27,7 +26,6 @@ public class common_MakeCharaIcon : common_MakeIconBase
 	/// </summary>
 	public void setActive(int in_num, CharaInfo in_chara, bool in_lockFlg, UIAtlas in_atlas, GameObject in_called)
 	{
-		mynum = in_num;
 		mychara = in_chara;
 		called_obj = in_called;
 		det_flg = false;

@@ -1,7 +1,6 @@
-// Stand-in for NGUI's check box: keeps whether it is checked.
+// Stand-in for NGUI's check box: no touches arrive, so it is never toggled.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
 {
-	public bool isChecked;
 }

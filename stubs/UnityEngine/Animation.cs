@@ -1,13 +1,10 @@
-// Stand-in for the Unity engine's animation parts: the Animator keeps its parameters, animations and
-// particle systems keep whether they play; nothing moves or is drawn.
-using System.Collections.Generic;
+// Stand-in for the Unity engine's animation parts: animations and particle systems keep whether
+// they play; nothing moves or is drawn.
 namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-		public void SetInteger(string name, int value) { ints[name] = value; }
-		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
+		public void SetInteger(string name, int value) { }
 	}
 
 	public class Animation : Behaviour

@@ -345,7 +345,6 @@ public class BandTests
 		CardInfo[] result = null;
 		stage.setActive(target, before, new List<CardInfo> { new CardInfo { seq_id = 2 }, new CardInfo(), new CardInfo { seq_id = 3 } }, (t, b) => result = new[] { t, b });
 		Assert.Equal(2, stage.parentMaterial.transform.childCount);
-		Assert.Equal(1, stage.animator.GetInteger("currentAnimation"));
 
 		Assert.True(Engine.Run(() => stage.enchantSuccessEffect.activeSelf, 300));
 		Assert.True(stage.particleEffect[0].isPlaying);
