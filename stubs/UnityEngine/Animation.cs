@@ -1,0 +1,23 @@
+// Stand-in for the Unity engine's animation parts: animations and particle systems keep whether
+// they play; nothing moves or is drawn.
+namespace UnityEngine
+{
+	public class Animator : Behaviour
+	{
+		public void SetInteger(string name, int value) { }
+	}
+
+	public class Animation : Behaviour
+	{
+		public bool isPlaying { get; private set; }
+		public bool Play() { isPlaying = true; return true; }
+		public void Rewind() { }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+}
