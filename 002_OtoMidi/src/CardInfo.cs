@@ -39,9 +39,6 @@ public class CardInfo
 		green_soul = Utility.changeIntItem(in_data, "green_soul");
 		yellow_soul = Utility.changeIntItem(in_data, "yellow_soul");
 		purple_soul = Utility.changeIntItem(in_data, "purple_soul");
-		name = Utility.changeStringItem(in_data, "card_name");
-		level = Utility.changeIntItem(in_data, "level");
-		tension = Utility.changeIntItem(in_data, "tension");
 		Dictionary<string, object> skill;
 		if (Utility.CheckAndGetDictinaryData(in_data, "normal_skill", out skill))
 		{
@@ -70,14 +67,39 @@ public class CardInfo
 	}
 
 	public string name = string.Empty;
+	public int rare;
 	public int level;
+	public int exp;
+	public int growth_type;
 	public int tension;
 
+	// The card list's filter marks: isFilter is set while a filter leaves the card out; the others
+	// hold what the soul colour, skill kind ("all", "passive", "active") and skill effect checks found.
+	public bool isFilter;
+	public bool isFilterElementSoulType;
+	public string isFilterElementSkillType = "all";
+	public bool isFilterElementSkillCategory;
+
 	/// <summary>
-	/// A card outside a deck (a support's or a ranking player's leader card).
+	/// A card of a card list or the card master, or a support's or a ranking player's leader card
+	/// (not set in a deck).
 	/// </summary>
 	public CardInfo(Dictionary<string, object> in_data) : this(-1, in_data)
 	{
+		SetCardStatus(in_data);
+	}
+
+	/// <summary>
+	/// Reads what card lists show: card_name, rare, card_level, card_exp, card_growth_type and tension.
+	/// </summary>
+	public void SetCardStatus(Dictionary<string, object> in_data)
+	{
+		name = Utility.changeStringItem(in_data, "card_name");
+		rare = Utility.changeIntItem(in_data, "rare");
+		level = Utility.changeIntItem(in_data, "card_level", 1);
+		exp = Utility.changeIntItem(in_data, "card_exp");
+		growth_type = Utility.changeIntItem(in_data, "card_growth_type");
+		tension = Utility.changeIntItem(in_data, "tension");
 	}
 
 	/// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The music the game knows, keyed by music id.
+/// The music master by music id.
 /// </summary>
 public static class MusicData
 {

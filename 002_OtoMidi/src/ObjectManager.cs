@@ -48,4 +48,20 @@ public class ObjectManager : MonoBehaviour
 			return tourEvent != null ? tourEvent.gameObject : null;
 		}
 	}
+
+	/// <summary>
+	/// The open band menu, if any.
+	/// </summary>
+	public BandController BandRoot
+	{
+		get { return FindObjectOfType<BandController>(); }
+	}
+
+	/// <summary>
+	/// The open card menu, if any.
+	/// </summary>
+	public BromideController BromideRoot
+	{
+		get { return FindObjectOfType<BromideController>(); }
+	}
 }

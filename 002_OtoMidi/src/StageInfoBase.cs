@@ -40,7 +40,7 @@ public class StageInfoBase
 	public int stage_status = 1;
 
 	/// <summary>
-	/// The attribute whose soul counts on this stage.
+	/// The attribute whose soul counts on this stage (a training stage takes its band's).
 	/// </summary>
 	public int attribute;
 

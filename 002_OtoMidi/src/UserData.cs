@@ -23,7 +23,7 @@ public static class UserData
 	/// <summary>
 	/// The user's items, as item/getItem last sent them.
 	/// </summary>
-	public static List<ItemInfo> itemList = new List<ItemInfo>();
+	public static ItemInfo[] itemList = new ItemInfo[0];
 
 	public static int FriendCnt;
 	public static int mailBatchCnt;
@@ -60,12 +60,12 @@ public static class UserData
 	}
 
 	/// <summary>
-	/// The item box's size: quests do not start while the user holds more items.
+	/// How many items the item box holds (user/getUser's item_max).
 	/// </summary>
-	public static int itemMaxCnt;
+	public static int itemMaxCnt = 40;
 
 	/// <summary>
-	/// Items held, all kinds together.
+	/// The items held, all counts together.
 	/// </summary>
 	public static int getItem_Count()
 	{

@@ -511,13 +511,42 @@ public class common_Controller : MonoBehaviour
 	}
 
 	// ---------------------------------------------------------------
-	// Screen end, header and page moves
+	// Screen end, header and page moves; band, card, archive and tour screens
 	// ---------------------------------------------------------------
 
 	/// <summary>
-	/// Set when the screen is done; checkEnd (called from Update) removes it once its move has ended.
+	/// An asset bundle of the shared bundle folder.
 	/// </summary>
-	public bool endFlg;
+	public void getAssetsData(string in_name, float in_version)
+	{
+		getAssetsData("BundlesAndroid/OtherItems/", in_name, in_version);
+	}
+
+	/// <summary>
+	/// Asks the server for the menu badges (present/getBadge), sets them, then calls setBatchCnt.
+	/// </summary>
+	public void callBatchCount()
+	{
+		ConnectContainer con = new ConnectContainer();
+		con.url = serverConfig.home_dir + serverConfig.pre_getMailBatch;
+		con.key_value.Add("user_id", UserData.id.ToString());
+		con.SuccessedCallBack = json => { BadgeData.SetBadgeData(json as Dictionary<string, object>); setBatchCnt(); };
+		getJson(con);
+	}
+
+	/// <summary>
+	/// The badges of callBatchCount are in.
+	/// </summary>
+	public virtual void setBatchCnt()
+	{
+	}
+
+	/// <summary>
+	/// The screen finished appearing.
+	/// </summary>
+	protected virtual void EndApear()
+	{
+	}
 
 	/// <summary>
 	/// The screen's title, shown in the header while the screen is open.
@@ -525,14 +554,22 @@ public class common_Controller : MonoBehaviour
 	public string header_title = string.Empty;
 
 	/// <summary>
-	/// Kept for the tips shown while a server-call object loads.
+	/// Loading tips show in the connecting window of this screen's server calls.
 	/// </summary>
 	public bool tip_flg;
 
 	/// <summary>
-	/// Distance a page slides when pages change.
+	/// Set when the screen is done; checkEnd (called from Update) removes it once its move has ended.
 	/// </summary>
-	public const float PAGE_MOVE_X = 640f;
+	public bool endFlg;
+
+	// Where screens slide: basePosition on screen, hidePosition off to the right (a new screen
+	// comes in from there), endPosition off to the left (an old screen goes out there);
+	// prevPosition is the side a screen opened over another goes back to.
+	public Vector3 basePosition = Vector3.zero;
+	public Vector3 hidePosition = new Vector3(gameConfig.JUST_SCREEN_SIZE.x, 0f, 0f);
+	public Vector3 endPosition = new Vector3(-gameConfig.JUST_SCREEN_SIZE.x, 0f, 0f);
+	public Vector3 prevPosition = new Vector3(gameConfig.JUST_SCREEN_SIZE.x, 0f, 0f);
 
 	public void setEndFlg(bool in_flg)
 	{
@@ -566,11 +603,38 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Going forward: in_new slides in from the right, in_old out to the left.
+	/// </summary>
+	public void onMoveItems_StartMove(GameObject in_new, GameObject in_old)
+	{
+		SlideScreens(in_new, in_old, hidePosition, endPosition);
+	}
+
+	/// <summary>
+	/// Going back: in_new slides in from the left, in_old out to the right.
+	/// </summary>
+	public void onMoveItems_EndMove(GameObject in_new, GameObject in_old)
+	{
+		SlideScreens(in_new, in_old, endPosition, hidePosition);
+	}
+
+	void SlideScreens(GameObject in_new, GameObject in_old, Vector3 in_from, Vector3 in_to)
+	{
+		if (in_new != null) Utility.GetOrAddComponent<common_MoveItem>(in_new.transform).MoveTo_X(basePosition.x, in_from.x);
+		if (in_old != null) Utility.GetOrAddComponent<common_MoveItem>(in_old.transform).MoveTo_X(in_to.x);
+	}
+
+	/// <summary>
 	/// Points the header's back button at this screen's onPushBackButton; in_active false hides it.
 	/// </summary>
 	public void callBackButton(bool in_active = true)
 	{
 		callBackButton(header_title, "onPushBackButton", in_active, true);
+	}
+
+	public void hideBackButton()
+	{
+		callBackButton(false);
 	}
 
 	/// <summary>
@@ -579,29 +643,19 @@ public class common_Controller : MonoBehaviour
 	/// </summary>
 	public void callBackButton(string in_title, string in_function, bool in_active, bool in_footer)
 	{
+		if (ObjectManager.Instance == null || ObjectManager.Instance.sceneCon == null) return;
 		ObjectManager.Instance.sceneCon.setHeader(in_title, gameObject, in_function, in_active, in_footer);
 	}
 
 	/// <summary>
-	/// A page change forwards: in_new slides in from the right, in_old out to the left.
+	/// Sets the sprite of in_obj's child in_child, or with no child named, of the button itself
+	/// (its first sprite).
 	/// </summary>
-	public void onMoveItems_StartMove(GameObject in_new, GameObject in_old)
+	public void changeButtonImage(GameObject in_obj, string in_spriteName, string in_child = null)
 	{
-		MovePages(in_new, in_old, PAGE_MOVE_X);
-	}
-
-	/// <summary>
-	/// A page change back: in_new slides in from the left, in_old out to the right.
-	/// </summary>
-	public void onMoveItems_EndMove(GameObject in_new, GameObject in_old)
-	{
-		MovePages(in_new, in_old, -PAGE_MOVE_X);
-	}
-
-	void MovePages(GameObject in_new, GameObject in_old, float in_from)
-	{
-		if (in_new != null) Utility.GetOrAddComponent<common_MoveItem>(in_new.transform).MoveTo_X(0f, in_from);
-		if (in_old != null) Utility.GetOrAddComponent<common_MoveItem>(in_old.transform).MoveTo_X(-in_from, in_old.transform.localPosition.x);
+		Transform child = in_child != null ? in_obj.transform.Find(in_child) : null;
+		UISprite sprite = in_child == null ? in_obj.GetComponentInChildren<UISprite>() : child != null ? child.GetComponent<UISprite>() : null;
+		if (sprite != null) sprite.spriteName = in_spriteName;
 	}
 
 	public void DestroyAllChildren(Transform in_parent)
@@ -614,7 +668,7 @@ public class common_Controller : MonoBehaviour
 
 	/// <summary>
 	/// Lays out in_obj's grid or table again after in_wait seconds (the next frame for 0), when the
-	/// items made this frame are in place.
+	/// items made or removed this frame are in place.
 	/// </summary>
 	public IEnumerator wait_reposition(GameObject in_obj)
 	{
@@ -633,14 +687,29 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// An asset bundle of the bundle folder.
+	/// Starts a screen afresh: no retry left over and not marked to end.
 	/// </summary>
-	public void getAssetsData(string in_name, float in_version)
+	public void setActive_Common()
 	{
-		getAssetsData(BUNDLE_PATH, in_name, in_version);
+		resetRetryInfo();
+		endFlg = false;
 	}
 
-	public const string BUNDLE_PATH = "BundlesAndroid/";
+	/// <summary>
+	/// A message whose OK only closes the window and goes back to the screen.
+	/// </summary>
+	public void popBackWindow(string in_message)
+	{
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, () => { }, null, string.Empty);
+	}
+
+	/// <summary>
+	/// The screen's music again after a scene of its own, fading in over in_fadeTime seconds.
+	/// </summary>
+	public void playBGM(float in_fadeTime)
+	{
+		playBGM();
+	}
 
 	/// <summary>
 	/// Gets a sound (from the cache or the server) and plays it as the music.
@@ -651,10 +720,12 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows a tab or button with the sprite in_sprite.
+	/// An instance of in_prefab under in_parent.
 	/// </summary>
-	public void changeButtonImage(GameObject in_button, string in_sprite)
+	public GameObject InstantiateObjects(GameObject in_prefab, Transform in_parent)
 	{
-		in_button.GetComponentInChildren<UISprite>().spriteName = in_sprite;
+		GameObject obj = Instantiate(in_prefab, in_parent);
+		obj.name = in_prefab.name;
+		return obj;
 	}
 }

@@ -1,8 +1,15 @@
 /// <summary>
-/// Master values that screens show: the attribute's icon and name (from the attribute master).
+/// Master figures the archive shows (how many charas and items there are, from the archive
+/// answers) and the attribute's icon and name (from the attribute master, m_attr).
 /// </summary>
 public static class masterInfo
 {
+	public static int max_chara_num;
+	public static int max_item_num;
+
+	/// <summary>
+	/// The icon image of an attribute; empty for an attribute the master does not hold.
+	/// </summary>
 	public static string getElement_Image(int in_id)
 	{
 		ElementInfo element = getElement(in_id);

@@ -211,6 +211,14 @@ public class scene_Controller : common_Controller
 	string backButtonFunction;
 
 	/// <summary>
+	/// A modal window is open.
+	/// </summary>
+	public bool modalApearing
+	{
+		get { return modalCount > 0; }
+	}
+
+	/// <summary>
 	/// Shows the open screen's title; the back button (shown with in_active) calls in_function of
 	/// in_target, and in_footer shows the footer menu.
 	/// </summary>
@@ -224,11 +232,11 @@ public class scene_Controller : common_Controller
 	}
 
 	/// <summary>
-	/// The header's back button.
+	/// The header's back button: tells the screen that set it, unless a modal window is open.
 	/// </summary>
-	public void onPushBackButton()
+	public void onPushHeaderBack()
 	{
-		if (backButtonTarget != null) backButtonTarget.SendMessage(backButtonFunction, SendMessageOptions.DontRequireReceiver);
+		if (backButtonTarget != null && modalCount <= 0) backButtonTarget.SendMessage(backButtonFunction, SendMessageOptions.DontRequireReceiver);
 	}
 
 	public void TourHeader_Appear()
@@ -246,8 +254,13 @@ public class scene_Controller : common_Controller
 		setPanelMove(ACTIVE_PANEL.TOUR_EVENT);
 	}
 
+	public void onPushPanelHome()
+	{
+		setPanelMove(ACTIVE_PANEL.HOME);
+	}
+
 	/// <summary>
-	/// Shows the turning background behind the band select.
+	/// Shows the turning background behind the band screens and the band select.
 	/// </summary>
 	public void changeRotateBG()
 	{

@@ -10,8 +10,8 @@ public class scene_Controller_DL_check : common_Controller
 {
 	public static readonly string[] BAND_ASSETS =
 	{
-		BUNDLE_PATH + "OtherItems/BandLogoAtlas.unity3d",
-		BUNDLE_PATH + "OtherItems/JacketAtlas.unity3d",
+		"BundlesAndroid/OtherItems/BandLogoAtlas.unity3d",
+		"BundlesAndroid/OtherItems/JacketAtlas.unity3d",
 	};
 
 	public void checkDownload_BandAsset(Action in_end)

@@ -8,6 +8,9 @@ public class UIWidget : MonoBehaviour
 	public int width = 100;
 	public int height = 100;
 	public float alpha { get { return color.a; } set { color.a = value; } }
+
+	/// <summary>Sizes the widget to its sprite or texture; there is none to measure here.</summary>
+	public void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
@@ -19,4 +22,5 @@ public class UISprite : UIWidget
 {
 	public string spriteName = "";
 	public UIAtlas atlas;
+	public Material material { get { return atlas != null ? atlas.spriteMaterial : null; } }
 }

@@ -84,7 +84,7 @@ public class TourTests
 	{
 		BandInfo band = new BandInfo();
 		List<object> charas = new List<object> { new Dictionary<string, object> { { "chara_id", id * 10 + 1 } }, new Dictionary<string, object> { { "chara_id", id * 10 + 2 } } };
-		band.setBandOne(new Dictionary<string, object> { { "band_id", id }, { "band_name", "Band " + id }, { "zokusei_id", 1 }, { "profile", "Profile " + id }, { "hp", 900 }, { "open_idx", open ? 1 : 0 }, { "open_flg", open ? 1 : 0 }, { "chara_list", charas } });
+		band.setBandOne(new Dictionary<string, object> { { "band_id", id }, { "band_name", "Band " + id }, { "attr_id", 1 }, { "profile", "Profile " + id }, { "tension", 900 }, { "open_idx", open ? 1 : 0 }, { "open_flg", open ? 1 : 0 }, { "chara_list", charas } });
 		BandData.addBandList(band);
 	}
 
@@ -106,7 +106,7 @@ public class TourTests
 	{
 		Anchor();
 		UserData.itemMaxCnt = 100;
-		UserData.itemList = new List<ItemInfo> { new ItemInfo { id = 1, item_cnt = items } };
+		UserData.itemList = new[] { new ItemInfo { id = 1, item_cnt = items } };
 		quest_Controller quest = Make<quest_Controller>();
 		UpToMissingPrefab(() =>
 		{
@@ -260,7 +260,7 @@ public class TourTests
 		Assert.Equal("10pt", first.friendPoint.text);
 
 		// the header's back button goes from the support select back to the stages
-		UpToMissingPrefab(() => ObjectManager.Instance.sceneCon.onPushBackButton());
+		UpToMissingPrefab(() => ObjectManager.Instance.sceneCon.onPushHeaderBack());
 		Assert.True(Asked("Prefabs/1_TourItems/12_StageSelect"));
 
 		first.OnPushButton();
