@@ -1,12 +1,14 @@
+using UnityEngine;
+
 /// <summary>
-/// The band's look: its members shown in the play style it has now.
+/// The band's look (13_BandStyleChange): its members in the look they play in.
 /// </summary>
 public class BandChangePlayStyle : common_Controller
 {
-	public quest_MakeCharaItems makeCharas;
+	public quest_MakeCharaItems charas;
 
 	public void SetActive(BandInfo in_band)
 	{
-		makeCharas.setActive(in_band.id, in_band.playStyle, true);
+		charas.setActive(in_band.id, in_band.playStyle, true);
 	}
 }

@@ -10,6 +10,11 @@ public class CommonReGetMaster : common_Controller
 {
 	Action endAction;
 
+	/// <summary>
+	/// The master data is being got again; screens that read it wait.
+	/// </summary>
+	public static bool isRunReGetMaster;
+
 	public void SetActive(Action in_end, Dictionary<string, object> in_version)
 	{
 		endAction = in_end;
@@ -20,9 +25,9 @@ public class CommonReGetMaster : common_Controller
 			return;
 		}
 		Messages.DebugLog("master version " + version + ": get master again");
+		isRunReGetMaster = true;
 		GameObject obj = new GameObject("00_DatMaster");
 		obj.transform.parent = transform;
-		isRunReGetMaster = true;
 		obj.AddComponent<scene_Controller_MasterDat>().getMasterData(gameObject, version);
 	}
 
@@ -31,9 +36,4 @@ public class CommonReGetMaster : common_Controller
 		isRunReGetMaster = false;
 		if (endAction != null) endAction();
 	}
-
-	/// <summary>
-	/// True while the master data is being got again; screens that read it wait.
-	/// </summary>
-	public static bool isRunReGetMaster;
 }

@@ -3,41 +3,44 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Downloads a list of files into the cache one after another (those cached already are read from
-/// it), then calls the end action and closes.
+/// The download window (DownloadMenu): gets its files one after another into the cache, then
+/// calls back and closes.
 /// </summary>
 public class DownloadController : common_Controller
 {
-	private Action endAction;
-	private List<DownloadItem> items;
-	private int index;
+	List<DownloadItem> items;
+	int next;
+	Action callbackEnd;
+	bool isModal;
 
-	// in_disp_flg: whether the prefab shows its progress window (nothing to draw here)
-	public void SetActive(bool in_disp_flg, Action in_end, List<DownloadItem> in_items)
+	/// <summary>
+	/// in_modalFlg: the window counts as an open modal while it downloads.
+	/// </summary>
+	public void SetActive(bool in_modalFlg, Action in_callbackEnd, List<DownloadItem> in_items)
 	{
-		endAction = in_end;
+		callbackEnd = in_callbackEnd;
 		items = in_items;
-		index = 0;
-		DownloadNext();
+		next = 0;
+		isModal = in_modalFlg;
+		if (isModal) onModal_Appear();
+		GetNext();
 	}
 
-	private void DownloadNext()
+	void GetNext()
 	{
-		if (index >= items.Count)
+		if (next >= items.Count)
 		{
-			endAction();
-			Destroy(gameObject);
+			if (isModal) onModal_Hide();
+			else Destroy(gameObject);
+			callbackEnd();
 			return;
 		}
-		DownloadItem item = items[index++];
-		if (item.type == DownloadItem.ITEM_TYPE.ASSETBUNDLE)
-		{
-			getAssetsData(item.path, item.fileName, item.version);
-		}
+		DownloadItem item = items[next++];
+		getAssetsData(item.path, item.fileName, item.version);
 	}
 
 	public override void setAssetsData(AssetBundle i_asset)
 	{
-		DownloadNext();
+		GetNext();
 	}
 }

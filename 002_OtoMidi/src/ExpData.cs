@@ -1,13 +1,14 @@
 /// <summary>
-/// Experience a level needs, from the experience masters.
+/// Experience needed per level, from the experience masters.
 /// </summary>
 public static class ExpData
 {
-	// バンドがそのレベルになる経験値 (0 when the master has no such level)
+	/// <summary>
+	/// The band experience at which a band reaches in_level (0 past the table).
+	/// </summary>
 	public static int GetBandExp(int in_level)
 	{
 		int exp;
-		System.Collections.Generic.Dictionary<int, int> levels = Cache.mst.bandExpLevel;
-		return levels != null && levels.TryGetValue(in_level, out exp) ? exp : 0;
+		return Cache.mst.bandExpLevel != null && Cache.mst.bandExpLevel.TryGetValue(in_level, out exp) ? exp : 0;
 	}
 }

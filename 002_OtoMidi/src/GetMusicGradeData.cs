@@ -1,18 +1,14 @@
 using System;
-using System.Collections.Generic;
 
 /// <summary>
-/// Reads the music grade master (the difficulty of each track of each song) into MusicGradeData.
+/// Reads the music grade master from the cache (its first read loads it) before music is chosen,
+/// then calls back.
 /// </summary>
 public class GetMusicGradeData : common_Controller
 {
-	public void GetMusicGrade(Action in_end)
+	public void GetMusicGrade(Action in_callback)
 	{
-		List<MusicGradeInfo> grades = Cache.mst.musicGrade;
-		if (grades != null)
-		{
-			MusicGradeData.SetMusicGrade(grades);
-		}
-		in_end();
+		if (Cache.mst.musicGrade == null) Messages.DebugLog("no music grade master in the cache");
+		in_callback();
 	}
 }

@@ -1,11 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts the game scene with a stage's settings, which the scene reads from here.
+/// Starts the music game with a stage's settings, which the game scene reads from here, and keeps
+/// the result of the stage played last.
 /// </summary>
 public class OtoGameLauncher
 {
-	private static OtoGameLauncher instance;
+	static OtoGameLauncher instance;
+
 	public static OtoGameLauncher Instance
 	{
 		get
@@ -14,6 +16,8 @@ public class OtoGameLauncher
 			return instance;
 		}
 	}
+
+	public OtoStageResult StageResult;
 
 	public string OtoGameSceneName = "OtoGame";
 	public OtoStageConf StageConf;

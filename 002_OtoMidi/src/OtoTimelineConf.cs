@@ -1,5 +1,5 @@
 /// <summary>
-/// The settings of one timeline of the game: how fast its markers move.
+/// A timeline of the music game's stage: the speed its markers (notes) move at.
 /// </summary>
 public class OtoTimelineConf
 {

@@ -7,6 +7,19 @@ public static class SelectStageData
 	public static EventInfo eventInfo;
 	public static int selected_event_type;
 
-	// 選んだバンド
-	public static int band_id;
+	public enum DISP_MENU
+	{
+		NONE,
+		EPISODE_EVENT,
+	}
+
+	/// <summary>
+	/// The band chosen to play (the band select starts on it).
+	/// </summary>
+	public static int band_id = 1;
+
+	/// <summary>
+	/// The menu to show when the main menu opens again.
+	/// </summary>
+	public static DISP_MENU nextDispMenu;
 }

@@ -34,6 +34,20 @@ public class StageInfoBase
 	public int clearType;
 	public int clearPoint;
 
-	// ステージの属性 (練習はバンドの属性)
+	/// <summary>
+	/// 1 normal, 2 hard, 3 boss, 4 extra (the difficulty sprite is picked by it).
+	/// </summary>
+	public int stage_status = 1;
+
+	/// <summary>
+	/// The attribute whose soul counts on this stage (a training stage takes its band's).
+	/// </summary>
 	public int attribute;
+
+	public bool isCleard;
+
+	public bool checkStageClear()
+	{
+		return isCleard;
+	}
 }

@@ -511,109 +511,221 @@ public class common_Controller : MonoBehaviour
 	}
 
 	// ---------------------------------------------------------------
-	// Paged screens: header, back button, moves, lists
+	// Screen end, header and page moves; band, card, archive and tour screens
 	// ---------------------------------------------------------------
 
 	/// <summary>
-	/// The title the header shows for this screen.
+	/// An asset bundle of the shared bundle folder.
 	/// </summary>
-	public string header_title;
-
-	/// <summary>
-	/// Whether the loading window of this screen's server calls shows tips.
-	/// </summary>
-	public bool tip_flg;
-
-	/// <summary>
-	/// Set when the screen is left: checkEnd destroys it once it has moved out.
-	/// </summary>
-	public bool endFlg;
-
-	public bool isMoveEnd
+	public void getAssetsData(string in_name, float in_version)
 	{
-		get
-		{
-			common_MoveItem mover = GetComponent<common_MoveItem>();
-			return mover == null || !mover.move_Flg;
-		}
+		getAssetsData("BundlesAndroid/OtherItems/", in_name, in_version);
 	}
 
 	/// <summary>
-	/// Called from Update: destroys a left screen when its move has ended.
+	/// Asks the server for the menu badges (present/getBadge), sets them, then calls setBatchCnt.
 	/// </summary>
-	public void checkEnd()
+	public void callBatchCount()
 	{
-		if (endFlg && isMoveEnd)
-		{
-			Destroy(gameObject);
-		}
+		ConnectContainer con = new ConnectContainer();
+		con.url = serverConfig.home_dir + serverConfig.pre_getMailBatch;
+		con.key_value.Add("user_id", UserData.id.ToString());
+		con.SuccessedCallBack = json => { BadgeData.SetBadgeData(json as Dictionary<string, object>); setBatchCnt(); };
+		getJson(con);
 	}
 
 	/// <summary>
-	/// Told by common_MoveItem when the screen has moved in.
+	/// The badges of callBatchCount are in.
+	/// </summary>
+	public virtual void setBatchCnt()
+	{
+	}
+
+	/// <summary>
+	/// The screen finished appearing.
 	/// </summary>
 	protected virtual void EndApear()
 	{
 	}
 
 	/// <summary>
-	/// The header shows this screen's title and its back button calls onPushBackButton here.
+	/// The screen's title, shown in the header while the screen is open.
 	/// </summary>
-	public void callBackButton()
-	{
-		callBackButton(true);
-	}
+	public string header_title = string.Empty;
 
-	public void callBackButton(bool in_back_flg)
+	/// <summary>
+	/// Loading tips show in the connecting window of this screen's server calls.
+	/// </summary>
+	public bool tip_flg;
+
+	/// <summary>
+	/// Set when the screen is done; checkEnd (called from Update) removes it once its move has ended.
+	/// </summary>
+	public bool endFlg;
+
+	// Where screens slide: basePosition on screen, hidePosition off to the right (a new screen
+	// comes in from there), endPosition off to the left (an old screen goes out there);
+	// prevPosition is the side a screen opened over another goes back to.
+	public Vector3 basePosition = Vector3.zero;
+	public Vector3 hidePosition = new Vector3(gameConfig.JUST_SCREEN_SIZE.x, 0f, 0f);
+	public Vector3 endPosition = new Vector3(-gameConfig.JUST_SCREEN_SIZE.x, 0f, 0f);
+	public Vector3 prevPosition = new Vector3(gameConfig.JUST_SCREEN_SIZE.x, 0f, 0f);
+
+	public void setEndFlg(bool in_flg)
 	{
-		callBackButton(header_title, "onPushBackButton", in_back_flg, true);
+		endFlg = in_flg;
 	}
 
 	/// <summary>
-	/// The header shows in_title (when in_header_flg) and its back button (when in_back_flg) sends
-	/// in_func to this object.
+	/// True when the screen's common_MoveItem is not moving (or it has none).
 	/// </summary>
-	public void callBackButton(string in_title, string in_func, bool in_back_flg, bool in_header_flg)
+	public bool isMoveEnd
 	{
-		ObjectManager.Instance.sceneCon.SetBackButton(gameObject, in_title, in_func, in_back_flg, in_header_flg);
+		get
+		{
+			common_MoveItem move = GetComponent<common_MoveItem>();
+			return move == null || !move.move_Flg;
+		}
+	}
+
+	public void checkEnd()
+	{
+		if (endFlg && isMoveEnd)
+		{
+			endFlg = false;
+			checkDestroy();
+		}
+	}
+
+	public virtual void checkDestroy()
+	{
+		Destroy(gameObject);
 	}
 
 	/// <summary>
-	/// Lays out the items of a grid one frame after they were made.
+	/// Going forward: in_new slides in from the right, in_old out to the left.
 	/// </summary>
-	public IEnumerator wait_reposition(GameObject in_grid)
+	public void onMoveItems_StartMove(GameObject in_new, GameObject in_old)
 	{
-		yield return null;
-		UIGrid grid = in_grid.GetComponent<UIGrid>();
+		SlideScreens(in_new, in_old, hidePosition, endPosition);
+	}
+
+	/// <summary>
+	/// Going back: in_new slides in from the left, in_old out to the right.
+	/// </summary>
+	public void onMoveItems_EndMove(GameObject in_new, GameObject in_old)
+	{
+		SlideScreens(in_new, in_old, endPosition, hidePosition);
+	}
+
+	void SlideScreens(GameObject in_new, GameObject in_old, Vector3 in_from, Vector3 in_to)
+	{
+		if (in_new != null) Utility.GetOrAddComponent<common_MoveItem>(in_new.transform).MoveTo_X(basePosition.x, in_from.x);
+		if (in_old != null) Utility.GetOrAddComponent<common_MoveItem>(in_old.transform).MoveTo_X(in_to.x);
+	}
+
+	/// <summary>
+	/// Points the header's back button at this screen's onPushBackButton; in_active false hides it.
+	/// </summary>
+	public void callBackButton(bool in_active = true)
+	{
+		callBackButton(header_title, "onPushBackButton", in_active, true);
+	}
+
+	public void hideBackButton()
+	{
+		callBackButton(false);
+	}
+
+	/// <summary>
+	/// Shows in_title in the header and points its back button at in_function of this screen
+	/// (in_active false hides the button; in_footer shows the footer menu).
+	/// </summary>
+	public void callBackButton(string in_title, string in_function, bool in_active, bool in_footer)
+	{
+		if (ObjectManager.Instance == null || ObjectManager.Instance.sceneCon == null) return;
+		ObjectManager.Instance.sceneCon.setHeader(in_title, gameObject, in_function, in_active, in_footer);
+	}
+
+	/// <summary>
+	/// Sets the sprite of in_obj's child in_child, or with no child named, of the button itself
+	/// (its first sprite).
+	/// </summary>
+	public void changeButtonImage(GameObject in_obj, string in_spriteName, string in_child = null)
+	{
+		Transform child = in_child != null ? in_obj.transform.Find(in_child) : null;
+		UISprite sprite = in_child == null ? in_obj.GetComponentInChildren<UISprite>() : child != null ? child.GetComponent<UISprite>() : null;
+		if (sprite != null) sprite.spriteName = in_spriteName;
+	}
+
+	public void DestroyAllChildren(Transform in_parent)
+	{
+		foreach (Transform child in in_parent)
+		{
+			Destroy(child.gameObject);
+		}
+	}
+
+	/// <summary>
+	/// Lays out in_obj's grid or table again after in_wait seconds (the next frame for 0), when the
+	/// items made or removed this frame are in place.
+	/// </summary>
+	public IEnumerator wait_reposition(GameObject in_obj)
+	{
+		return wait_reposition(in_obj, 0f);
+	}
+
+	public IEnumerator wait_reposition(GameObject in_obj, float in_wait)
+	{
+		if (in_wait > 0f) yield return new WaitForSeconds(in_wait);
+		else yield return null;
+		if (in_obj == null) yield break;
+		UIGrid grid = in_obj.GetComponent<UIGrid>();
 		if (grid != null) grid.Reposition();
+		UITable table = in_obj.GetComponent<UITable>();
+		if (table != null) table.Reposition();
 	}
 
 	/// <summary>
-	/// Downloads a song (or reads it from the cache) and plays it as the music.
+	/// Starts a screen afresh: no retry left over and not marked to end.
+	/// </summary>
+	public void setActive_Common()
+	{
+		resetRetryInfo();
+		endFlg = false;
+	}
+
+	/// <summary>
+	/// A message whose OK only closes the window and goes back to the screen.
+	/// </summary>
+	public void popBackWindow(string in_message)
+	{
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, () => { }, null, string.Empty);
+	}
+
+	/// <summary>
+	/// The screen's music again after a scene of its own, fading in over in_fadeTime seconds.
+	/// </summary>
+	public void playBGM(float in_fadeTime)
+	{
+		playBGM();
+	}
+
+	/// <summary>
+	/// Gets a sound (from the cache or the server) and plays it as the music.
 	/// </summary>
 	public void playAudioData(string in_path, string in_name, float in_version)
 	{
-		GetCachedData(in_path, in_name, in_version, bytes => playBGM(new AudioClip { name = in_name }, true));
+		GetCachedData(in_path, in_name, in_version, bytes => playBGM(new AudioClip { name = in_name }));
 	}
 
 	/// <summary>
-	/// Sets the picture of a button: the sprite of its child in_child.
-	/// </summary>
-	public void changeButtonImage(GameObject in_button, string in_name, string in_child)
-	{
-		in_button.transform.Find(in_child).GetComponent<UISprite>().spriteName = in_name;
-	}
-
-	/// <summary>
-	/// Instances a prefab the screen holds under in_parent.
+	/// An instance of in_prefab under in_parent.
 	/// </summary>
 	public GameObject InstantiateObjects(GameObject in_prefab, Transform in_parent)
 	{
-		GameObject obj = Instantiate(in_prefab) as GameObject;
+		GameObject obj = Instantiate(in_prefab, in_parent);
 		obj.name = in_prefab.name;
-		obj.transform.parent = in_parent;
-		obj.transform.localScale = Vector3.one;
-		obj.transform.localPosition = Vector3.zero;
 		return obj;
 	}
 }

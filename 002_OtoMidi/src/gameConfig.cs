@@ -50,17 +50,50 @@ public static class gameConfig
 	public static Color COLOR_POPUP_TITLE_ACTIVE = new Color(0.8f, 0.3f, 0.1f, 1f);
 
 	/// <summary>
-	/// True once the user has ended the tutorial: every band can be picked.
+	/// False while the tutorial runs: screens then lock what the tutorial does not show, and bands
+	/// not the user's yet can be enrolled only after it.
 	/// </summary>
-	public static bool endTutorialMode;
+	public static bool endTutorialMode = true;
 
 	/// <summary>
-	/// True from a game's start button until the game has ended.
+	/// Score bonuses of a full combo and of a full combo with greats only.
+	/// </summary>
+	public static int FULL_COMBO_BONUS = 10000;
+	public static int MASTER_COMBO_BONUS = 30000;
+
+	public enum ATTRIBUTE_COLOR_TYPE
+	{
+		TYPE_GAME_BACKGROUND_COLOR_01,
+	}
+
+	/// <summary>
+	/// The colour of an attribute (1 fire to 5 dark); white for any other.
+	/// </summary>
+	public static Color GetAttributeColor(int in_attribute, ATTRIBUTE_COLOR_TYPE in_type)
+	{
+		switch (in_attribute)
+		{
+			case 1: return COLOR_FIRE_ATTRIBUTE;
+			case 2: return COLOR_WATER_ATTRIBUTE;
+			case 3: return COLOR_WOOD_ATTRIBUTE;
+			case 4: return COLOR_LIGHT_ATTRIBUTE;
+			case 5: return COLOR_DARK_ATTRIBUTE;
+			default: return Color.white;
+		}
+	}
+
+	/// <summary>
+	/// The music score items a band evolution needs, by item id, in the order the screen shows them.
+	/// </summary>
+	public static int[] CONST_EVOLV_SCORE = { 101, 102, 103 };
+
+	/// <summary>
+	/// The item icons' atlas, once loaded.
+	/// </summary>
+	public static UIAtlas ItemAtlas;
+
+	/// <summary>
+	/// A music game is starting or running.
 	/// </summary>
 	public static bool isOtoGameRun;
-
-	/// <summary>
-	/// The item ids a band's evolution uses, in the order the evolution screen shows them.
-	/// </summary>
-	public static int[] CONST_EVOLV_SCORE = { 61, 62, 63 };
 }

@@ -16,6 +16,9 @@ public class scene_Controller : common_Controller
 		HOME,
 		TUTORIAL,
 		FRIEND,
+		MUMON,
+		TOUR,
+		TOUR_EVENT,
 	}
 
 	public const string USER_ID_KEY = "USERID";
@@ -195,21 +198,60 @@ public class scene_Controller : common_Controller
 	}
 
 	// ---------------------------------------------------------------
-	// Paged screens
+	// Header back button, tour header and backgrounds
 	// ---------------------------------------------------------------
 
 	public UILabel headerTitle;
 	public GameObject backButton;
+	public GameObject footerMenu;
+	public GameObject tourHeader;
 	public GameObject rotateBG;
-	GameObject backTarget;
-	string backFunc;
+
+	GameObject backButtonTarget;
+	string backButtonFunction;
 
 	/// <summary>
-	/// True while a modal window is open.
+	/// A modal window is open.
 	/// </summary>
 	public bool modalApearing
 	{
 		get { return modalCount > 0; }
+	}
+
+	/// <summary>
+	/// Shows the open screen's title; the back button (shown with in_active) calls in_function of
+	/// in_target, and in_footer shows the footer menu.
+	/// </summary>
+	public void setHeader(string in_title, GameObject in_target, string in_function, bool in_active, bool in_footer)
+	{
+		if (headerTitle != null) headerTitle.text = in_title;
+		if (backButton != null) backButton.SetActive(in_active);
+		if (footerMenu != null) footerMenu.SetActive(in_footer);
+		backButtonTarget = in_active ? in_target : null;
+		backButtonFunction = in_function;
+	}
+
+	/// <summary>
+	/// The header's back button: tells the screen that set it, unless a modal window is open.
+	/// </summary>
+	public void onPushHeaderBack()
+	{
+		if (backButtonTarget != null && modalCount <= 0) backButtonTarget.SendMessage(backButtonFunction, SendMessageOptions.DontRequireReceiver);
+	}
+
+	public void TourHeader_Appear()
+	{
+		if (tourHeader != null) tourHeader.SetActive(true);
+	}
+
+	public void TourHeader_Hide()
+	{
+		if (tourHeader != null) tourHeader.SetActive(false);
+	}
+
+	public void onPushPanelTourEvent()
+	{
+		setPanelMove(ACTIVE_PANEL.TOUR_EVENT);
 	}
 
 	public void onPushPanelHome()
@@ -218,33 +260,10 @@ public class scene_Controller : common_Controller
 	}
 
 	/// <summary>
-	/// The band pickers' rotating background.
+	/// Shows the turning background behind the band screens and the band select.
 	/// </summary>
 	public void changeRotateBG()
 	{
 		if (rotateBG != null) rotateBG.SetActive(true);
-	}
-
-	/// <summary>
-	/// The header of a screen: its title, and the back button that sends in_func to in_target.
-	/// </summary>
-	public void SetBackButton(GameObject in_target, string in_title, string in_func, bool in_back_flg, bool in_header_flg)
-	{
-		backTarget = in_target;
-		backFunc = in_func;
-		if (headerTitle != null)
-		{
-			headerTitle.text = in_title;
-			headerTitle.gameObject.SetActive(in_header_flg);
-		}
-		if (backButton != null) backButton.SetActive(in_back_flg);
-	}
-
-	/// <summary>
-	/// The header's back button.
-	/// </summary>
-	public void onPushBackButton()
-	{
-		if (backTarget != null) backTarget.SendMessage(backFunc, SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -1,11 +1,7 @@
-// Stand-in for NGUI's slider and check box: the slider keeps its value; nothing is drawn or touched.
+// Stand-in for NGUI's slider: it keeps the value set.
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	public float sliderValue = 1f;
-}
-
-public class UICheckbox : MonoBehaviour
-{
+	public float sliderValue;
 }

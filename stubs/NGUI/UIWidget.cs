@@ -9,8 +9,8 @@ public class UIWidget : MonoBehaviour
 	public int height = 100;
 	public float alpha { get { return color.a; } set { color.a = value; } }
 
-	/// <summary>Sizes the widget to its picture; a widget without one keeps its size.</summary>
-	public virtual void MakePixelPerfect() { }
+	/// <summary>Sizes the widget to its sprite or texture; there is none to measure here.</summary>
+	public void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
@@ -22,16 +22,5 @@ public class UISprite : UIWidget
 {
 	public string spriteName = "";
 	public UIAtlas atlas;
-}
-
-public class UITexture : UIWidget
-{
-	public Texture mainTexture;
-
-	public override void MakePixelPerfect()
-	{
-		if (mainTexture == null) return;
-		width = mainTexture.width;
-		height = mainTexture.height;
-	}
+	public Material material { get { return atlas != null ? atlas.spriteMaterial : null; } }
 }

@@ -18,8 +18,8 @@ public class TrainingTests
 
 	static Dictionary<string, object> Band(int id, int level, int attr, int openIdx, bool open)
 	{
-		return new Dictionary<string, object> { { "band_id", id }, { "band_name", "Band " + id }, { "band_level", level }, { "band_max_level", 30 },
-			{ "attr_id", attr }, { "open_idx", openIdx }, { "open_flg", open }, { "disp_flg", true } };
+		return new Dictionary<string, object> { { "band_id", id }, { "band_name", "Band " + id }, { "band_level", level }, { "max_level", 30 },
+			{ "attr_id", attr }, { "open_idx", openIdx }, { "open_flg", open ? 1 : 0 }, { "disp_flg", 1 } };
 	}
 
 	// the main scene without its boot, its studios, three bands (1 open at its max level, 2 not yet
@@ -109,7 +109,7 @@ public class TrainingTests
 		item.OnPushDecide();
 		Assert.True(pushed);
 
-		MusicGradeData.SetMusicGrade(new List<MusicGradeInfo> { new MusicGradeInfo(new Dictionary<string, object> { { "music_id", 101 }, { "truck_number", 2 }, { "difficulty_id", 3 } }) });
+		TestScene.WriteTable("MAST", "musicGrade", "{\"m_music_grade\":[{\"music_id\":101,\"truck_number\":2,\"difficulty_id\":3}]}");
 		CreateMusicButton button = Make<CreateMusicButton>("13_1_MusicButton");
 		button.myJacketSprite = Make<UISprite>("jacket");
 		button.musicTitleLabel = Make<UILabel>("title");
@@ -119,7 +119,7 @@ public class TrainingTests
 		button.SetActive(7, null, MusicData.musicList[101], 2, m => picked = m);
 		Assert.Equal("13_1_MusicButton0007", button.name);
 		Assert.Equal("jk_101", button.myJacketSprite.spriteName);
-		Assert.Equal(3, button.starGrid.stars.Count(s => s.gameObject.activeSelf));
+		Assert.Equal(3, button.starGrid.stars.Count(s => s.spriteName == button.starGrid.activeStarName));
 		button.SendMessage("OnPushMusicButton");
 		Assert.Same(MusicData.musicList[101], picked);
 	}

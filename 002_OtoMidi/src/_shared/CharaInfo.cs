@@ -1,6 +1,0 @@
-/// <summary>
-/// A band member.
-/// </summary>
-public class CharaInfo
-{
-}
