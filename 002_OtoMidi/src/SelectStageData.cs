@@ -22,4 +22,9 @@ public static class SelectStageData
 	/// The menu to show when the main menu opens again.
 	/// </summary>
 	public static DISP_MENU nextDispMenu;
+
+	/// <summary>
+	/// How the stage is played: empty for a normal play, "roulette" for a stage the roulette chose.
+	/// </summary>
+	public static string stage_mode = string.Empty;
 }

@@ -364,6 +364,24 @@ public class TourTests
 		Assert.Equal(new Vector3(-20f, -10f, 0f), map.tweenPosition.to);
 	}
 
+	[Theory]
+	[InlineData("", "Band 1", "900")]
+	[InlineData("roulette", "???", "???")]
+	public void TourBandStatsAreHiddenForARouletteStage(string mode, string name, string tension)
+	{
+		Anchor();
+		AddBand(1, true);
+		TourBandController stats = Make<TourBandController>();
+		stats.bandParent = null;
+		bool done = false;
+		SelectStageData.stage_mode = mode;
+		try { stats.SetActive(BandData.bandList[1], () => done = true); }
+		finally { SelectStageData.stage_mode = string.Empty; }
+		Assert.True(done);
+		Assert.Equal(name, stats.bandNameLabel.text);
+		Assert.Equal(tension, stats.bandTensionLabel.text);
+	}
+
 	// ---------------------------------------------------------------
 	// New tour
 	// ---------------------------------------------------------------
