@@ -105,4 +105,12 @@ public abstract class AppData : IEnumerable
 	{
 		return (string)this;
 	}
+
+	/// <summary>Reads a leaf date ("2016-04-01 12:00:00"); a null node or text that is no date gives DateTime.MinValue.</summary>
+	public static explicit operator DateTime(AppData data)
+	{
+		DateTime date;
+		DateTime.TryParse((string)data, CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
+		return date;
+	}
 }

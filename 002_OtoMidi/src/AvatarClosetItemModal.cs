@@ -288,7 +288,7 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
     private void OnItemInfoBtn(UserAvatarItemData in_userItem) {
         // Requests the item's asset bundle by its avatar_item_id. LoadAssetBundleCallBack then
         // tries on selectUserItem, which is assigned below.
-        AssetBundleData assetBundleData = new AssetBundleData(this.gameConfig.AvatarAssetBundlePath, in_userItem.avatar_item_id.ToString());
+        AssetBundleData assetBundleData = new AssetBundleData(gameConfig.AvatarAssetBundlePath, in_userItem.avatar_item_id.ToString());
         AvatarAssetBundleCache.instance.LoadAssetBundle(assetBundleData, this.LoadAssetBundleCallBack);
         this.selectUserItem = in_userItem;
     }

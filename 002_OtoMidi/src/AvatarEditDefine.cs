@@ -29,6 +29,7 @@ public static class AvatarEditDefine
         NO_COIN = 1,
         NO_STONE = 2,
         NO_STORAGE = 3,
+        NONE = -1,
     }
 
     public enum FILTER_INDEX

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
-using Avatar3D;
 
 /// <summary>
 /// アイテム一覧、カテゴリータブ、スクロールバー、購入コントローラー

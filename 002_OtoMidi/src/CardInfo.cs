@@ -109,4 +109,17 @@ public class CardInfo
 	{
 		get { return card_id != 0; }
 	}
+
+	/// <summary>
+	/// Reads a card that the server sent inside another answer (a visit row's or a room owner's
+	/// leader card): its id, attribute, name and level.
+	/// </summary>
+	public void SetCardInfo(int in_index, AppData in_data)
+	{
+		Dictionary<string, object> data = UtilAppData.ReadAppData(in_data) as Dictionary<string, object>;
+		isLeader = in_index == DeckInfo.LEADER_CARD_KEY_INDEX;
+		card_id = Utility.changeIntItem(data, "card_id");
+		attribute = Utility.changeIntItem(data, "attribute");
+		SetCardStatus(data);
+	}
 }

@@ -64,4 +64,17 @@ public class ObjectManager : MonoBehaviour
 	{
 		get { return FindObjectOfType<BromideController>(); }
 	}
+
+	/// <summary>
+	/// What the Android back key calls on the open page.
+	/// </summary>
+	public static AndroidBackButtonHandler androidBackButtonHandler = new AndroidBackButtonHandler();
+
+	/// <summary>
+	/// The server-call objects the screens share.
+	/// </summary>
+	public ConnectManager cnctManager
+	{
+		get { return Utility.GetOrAddComponent<ConnectManager>(transform); }
+	}
 }

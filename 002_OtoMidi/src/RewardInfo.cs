@@ -8,4 +8,17 @@ public class RewardInfo
 	public int giftItemCount;
 	public string giftName = string.Empty;
 	public GetCardInfo giftCard;
+
+	public RewardInfo()
+	{
+	}
+
+	/// <summary>A reward the server sent: item_type, item_id, item_count and item_name.</summary>
+	public RewardInfo(AppData in_data)
+	{
+		giftItemType = (int)in_data["item_type"];
+		giftItemID = (int)in_data["item_id"];
+		giftItemCount = (int)in_data["item_count"];
+		if (in_data.ContainsKey("item_name")) giftName = (string)in_data["item_name"];
+	}
 }

@@ -347,7 +347,7 @@ public class RoomShopItemModal : RoomModalBaseWithTab
         Dictionary<string, AssetBundleData> assetBundleList = new Dictionary<string, AssetBundleData>();
         string file_name = string.Empty;
         {
-            AssetBundleData data = new AssetBundleData(this.gameConfig.RoomAssetBundlePath, in_itemData.mstItem.room_item_id.ToString());
+            AssetBundleData data = new AssetBundleData(gameConfig.RoomAssetBundlePath, in_itemData.mstItem.room_item_id.ToString());
             assetBundleList.Add(data.file_name, data);
         }
 
@@ -360,7 +360,7 @@ public class RoomShopItemModal : RoomModalBaseWithTab
                 file_name = mstItem.normal_animation;
                 if (!assetBundleList.ContainsKey(file_name))
                 {
-                    AssetBundleData data = new AssetBundleData(this.gameConfig.NormalAnimationAssetBundlePath, file_name);
+                    AssetBundleData data = new AssetBundleData(gameConfig.NormalAnimationAssetBundlePath, file_name);
                     assetBundleList.Add(file_name, data);
                 }
             }
@@ -371,7 +371,7 @@ public class RoomShopItemModal : RoomModalBaseWithTab
                 file_name = mstItem.avatar_animation;
                 if (!assetBundleList.ContainsKey(file_name))
                 {
-                    AssetBundleData data = new AssetBundleData(this.gameConfig.AvatarAnimationAssetBundlePath, file_name);
+                    AssetBundleData data = new AssetBundleData(gameConfig.AvatarAnimationAssetBundlePath, file_name);
                     assetBundleList.Add(file_name, data);
                 }
             }
@@ -382,7 +382,7 @@ public class RoomShopItemModal : RoomModalBaseWithTab
                 file_name = mstItem.item_animation;
                 if (!assetBundleList.ContainsKey(file_name))
                 {
-                    AssetBundleData data = new AssetBundleData(this.gameConfig.ItemAnimationAssetBundlePath, file_name);
+                    AssetBundleData data = new AssetBundleData(gameConfig.ItemAnimationAssetBundlePath, file_name);
                     assetBundleList.Add(file_name, data);
                 }
             }

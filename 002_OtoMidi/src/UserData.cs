@@ -91,4 +91,21 @@ public static class UserData
 	{
 		get { return server_date_diff; }
 	}
+
+	/// <summary>
+	/// The currencies by their consume category: soundoll (coins) and medals (stones).
+	/// </summary>
+	public enum CONSUME
+	{
+		COIN = 4,
+		STONE = 5,
+	}
+
+	/// <summary>
+	/// The user is still in the tutorial.
+	/// </summary>
+	public static bool isTutorial
+	{
+		get { return !gameConfig.endTutorialMode; }
+	}
 }

@@ -484,9 +484,9 @@ public class common_Controller : MonoBehaviour
 		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, in_ok, null, in_title);
 	}
 
-	public void popOKCancelWindow(string in_message, Action in_ok = null, Action in_ng = null, string in_title = "")
+	public GameObject popOKCancelWindow(string in_message, Action in_ok = null, Action in_ng = null, string in_title = "")
 	{
-		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OKCANCEL, in_message, in_ok, in_ng, in_title);
+		return popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OKCANCEL, in_message, in_ok, in_ng, in_title).gameObject;
 	}
 
 	public void popErrorWindow(string in_message, Action in_ok = null)
@@ -727,5 +727,22 @@ public class common_Controller : MonoBehaviour
 		GameObject obj = Instantiate(in_prefab, in_parent);
 		obj.name = in_prefab.name;
 		return obj;
+	}
+
+	// ---------------------------------------------------------------
+	// Room and avatar screens
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// What the Android back key does while this screen is the front one.
+	/// </summary>
+	public Action androidCallback;
+
+	/// <summary>
+	/// A yes/no window; the button captions are the window prefab's.
+	/// </summary>
+	public void popOKCancelWindow(string in_message, string in_okText, string in_ngText, Action in_ok)
+	{
+		popOKCancelWindow(in_message, in_ok);
 	}
 }

@@ -96,4 +96,11 @@ public static class gameConfig
 	/// A music game is starting or running.
 	/// </summary>
 	public static bool isOtoGameRun;
+
+	// Asset bundle folders of the room items, their animations and the avatar items.
+	public static string RoomAssetBundlePath = "BundlesAndroid/Room/";
+	public static string NormalAnimationAssetBundlePath = "BundlesAndroid/RoomAnimation/Normal/";
+	public static string AvatarAnimationAssetBundlePath = "BundlesAndroid/RoomAnimation/Avatar/";
+	public static string ItemAnimationAssetBundlePath = "BundlesAndroid/RoomAnimation/Item/";
+	public static string AvatarAssetBundlePath = "BundlesAndroid/Avatar/";
 }

@@ -266,4 +266,9 @@ public class scene_Controller : common_Controller
 	{
 		if (rotateBG != null) rotateBG.SetActive(true);
 	}
+
+	/// <summary>
+	/// The running tutorial, told when a screen's tutorial step ends (null outside the tutorial).
+	/// </summary>
+	public ITutorialCallback tutorialController;
 }

@@ -8,4 +8,10 @@ public class UIDraggablePanel : MonoBehaviour
 	public void IgnoreBoundsX() { }
 	public void IgnoreBoundsY() { }
 	public void ResetPosition() { }
+
+	public delegate void OnDragFinished();
+	/// <summary>Called when a drag ends: never, without touches.</summary>
+	public OnDragFinished onDragFinished;
+	/// <summary>Whether the contents are wider than the panel: the stand-in measures no contents.</summary>
+	public bool shouldMoveHorizontally { get { return false; } }
 }

@@ -24,3 +24,7 @@ public class UISprite : UIWidget
 	public UIAtlas atlas;
 	public Material material { get { return atlas != null ? atlas.spriteMaterial : null; } }
 }
+
+public class UISlicedSprite : UISprite
+{
+}

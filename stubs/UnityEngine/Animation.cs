@@ -6,6 +6,7 @@ namespace UnityEngine
 	{
 		public void SetInteger(string name, int value) { }
 		public void SetTrigger(string name) { }
+		public void SetBool(string name, bool value) { }
 	}
 
 	public class Animation : Behaviour

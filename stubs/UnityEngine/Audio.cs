@@ -24,6 +24,7 @@ namespace UnityEngine
 		public Object LoadAsset(string assetName) { return null; }
 		public T LoadAsset<T>(string assetName) where T : Object { return null; }
 		public Object Load(string assetName) { return null; }
+		public string[] GetAllAssetNames() { return new string[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 }

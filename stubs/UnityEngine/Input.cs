@@ -8,6 +8,13 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int index) { throw new System.ArgumentOutOfRangeException(nameof(index), "no touch"); }
+	}
+
+	public struct Touch
+	{
+		public Vector2 position;
 	}
 
 	public struct Ray

@@ -62,7 +62,10 @@ namespace UnityEngine
 		public Vector3 size { get; set; } = Vector3.one;
 	}
 
-	public class Collider2D : Behaviour { }
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger { get; set; }
+	}
 	public class PolygonCollider2D : Collider2D
 	{
 		readonly List<Vector2[]> paths = new List<Vector2[]> { new Vector2[0] };
