@@ -1,8 +1,7 @@
 /*
- * The category tabs of the room shop and storage. The tabs of one level of the category tree are
- * shown (the top categories first); choosing a category that has sub categories shows those and
- * chooses the first; -1 goes back up a level. The list's filter (callbackIsDrawItem) hides the
- * tabs it does not show. Tabs are copies of tabPrefab.
+ * The category tabs of the room shop and storage: the tabs of one level of the category tree (the
+ * top categories first), less those the list's filter (callbackIsDrawItem) does not show. Tabs are
+ * copies of tabPrefab.
  */
 using System;
 using System.Collections.Generic;
@@ -35,28 +34,32 @@ public class RoomModalCategoryTab : PrefabBehaviour
 	}
 
 	/// <summary>
-	/// Chooses the category with id in_index among the tabs shown (0: the first top category, -1:
-	/// the level above).
+	/// Chooses the category with id in_index among the tabs shown (one with sub categories shows
+	/// them and chooses the first); -1 goes back to the level above, with the category left
+	/// chosen; any other index chooses the first top category.
 	/// </summary>
 	public void SelectCategory(int in_index)
 	{
-		MstRoomCategoryData select = null;
-		if (in_index == -1 && selectCategoryData != null)
+		MstRoomCategoryData select;
+		Dictionary<int, MstRoomCategoryData> level;
+		if (in_index == -1 && selectCategoryData != null && selectCategoryData.parent != null)
 		{
 			select = selectCategoryData.parent;
+			level = select.parent == null ? RoomDataCache.mst.category : select.parent.sub;
 		}
 		else if (modalCategoryTabList.ContainsKey(in_index))
 		{
 			select = modalCategoryTabList[in_index].mstRoomCategoryData;
+			level = select.parent == null ? RoomDataCache.mst.category : select.parent.sub;
+			if (select.sub != null)
+			{
+				level = select.sub;
+				select = First(level);
+			}
 		}
-		Dictionary<int, MstRoomCategoryData> level = select == null || select.parent == null ? RoomDataCache.mst.category : select.parent.sub;
-		if (select == null)
+		else
 		{
-			select = First(level);
-		}
-		if (select.sub != null)
-		{
-			level = select.sub;
+			level = RoomDataCache.mst.category;
 			select = First(level);
 		}
 		if (!ReferenceEquals(level, ShownLevel()))

@@ -131,7 +131,10 @@ public class RoomModalSelecterBase : common_Controller
 	/// </summary>
 	public void SetStorageFurnitureEntry(UserRoomItemData in_itemData)
 	{
-		openModal.SetVisible(false);
+		if (openModal != null)
+		{
+			openModal.SetVisible(false);
+		}
 		entryFurniture = context.furnitureManager.Entry(in_itemData, decided =>
 		{
 			if (!decided)
@@ -146,7 +149,10 @@ public class RoomModalSelecterBase : common_Controller
 				in_itemData.SetPlacement(cell.x, cell.z, direction);
 				entryFurniture = null;
 				context.UpDataStorageCountAll();
-				openModal.SetVisible(true);
+				if (openModal != null)
+				{
+					openModal.SetVisible(true);
+				}
 			});
 		});
 	}
@@ -179,7 +185,8 @@ public class RoomModalSelecterBase : common_Controller
 
 	void PurchaseSuccessedCallBack(AppData appdata, int status)
 	{
-		UserData.set_User_Info(UtilAppData.ReadAppData(appdata["user"]) as Dictionary<string, object>);
+		UserData.soundoll = (int)appdata["user"]["soundoll"];
+		UserData.medal = (int)appdata["user"]["medal"];
 		UserRoomItemData bought = new UserRoomItemData(appdata["item"]);
 		RoomDataCache.user.item.Add(bought.user_room_item_id, bought);
 		if (RoomDataCache.user.count.ContainsKey(bought.item_id))
@@ -217,10 +224,13 @@ public class RoomModalSelecterBase : common_Controller
 	public void OpenSaleFurnitureSelect(UserRoomItemData in_itemData)
 	{
 		RoomStorageConfirmSaleModal modal = PrefabBehaviour.Load<RoomStorageConfirmSaleModal>("Prefabs/Room/Modal/Storage/RoomStorageConfirmSaleModal", context.modalParent);
-		modal.SetActive(context, in_itemData, count => SellConfirm(in_itemData.mstItem, count));
+		modal.SetActive(context, in_itemData, count => SellFurniture(in_itemData.mstItem, count));
 	}
 
-	void SellConfirm(MstRoomItemData in_itemData, int in_sellCount)
+	/// <summary>
+	/// Sells in_sellCount stored items of in_itemData, asking once more for a limited item.
+	/// </summary>
+	public void SellFurniture(MstRoomItemData in_itemData, int in_sellCount)
 	{
 		if (!in_itemData.is_rare)
 		{
@@ -240,7 +250,7 @@ public class RoomModalSelecterBase : common_Controller
 		}
 		context.roomConnect.SellItem(string.Join(",", ids), (appdata, status) =>
 		{
-			UserData.set_User_Info(UtilAppData.ReadAppData(appdata["user"]) as Dictionary<string, object>);
+			UserData.soundoll = (int)appdata["user"]["soundoll"];
 			foreach (string id in ids) RoomDataCache.user.item.Remove(int.Parse(id));
 			RoomDataCache.user.count[in_itemData.room_item_id].AddCouint(-ids.Count);
 			context.UpDataStorageCountAll();

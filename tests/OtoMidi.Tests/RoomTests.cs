@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The room and avatar screens against the stand-in server. Their prefabs are not in the project:
+// a screen is made here as an object with its script, each unset UI field given an object of its
+// own as the prefab would; where the code asks for a prefab the test checks the request and
+// drives what comes after.
+[Collection("server")]
+public class RoomTests
+{
+	public RoomTests(ServerFixture server) { }
+
+	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
+
+	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
+
+	static int linesFrom;
+
+	static bool Said(string text) { lock (Debug.Lines) return Debug.Lines.Skip(linesFrom).Any(l => l.Contains(text)); }
+
+	const string ROOM_ITEMS = "{\"m_room_item\":["
+		+ "{\"room_item_id\":101,\"name\":\"Chair\",\"width\":1,\"depth\":1,\"height\":1,\"ride_type\":3,\"sale_price\":100,\"category_list\":[1,11]},"
+		+ "{\"room_item_id\":102,\"name\":\"Table\",\"width\":2,\"depth\":1,\"height\":1,\"ride_type\":3,\"sale_price\":200,\"category_list\":[1,12]},"
+		+ "{\"room_item_id\":103,\"name\":\"Rug\",\"width\":4,\"depth\":3,\"height\":1,\"ride_type\":3,\"sale_price\":50,\"category_list\":[5,51]},"
+		+ "{\"room_item_id\":104,\"name\":\"Lamp\",\"width\":1,\"depth\":1,\"height\":2,\"sale_price\":300,\"is_rare\":1,\"category_list\":[1,11]},"
+		+ "{\"room_item_id\":105,\"name\":\"Stool\",\"width\":1,\"depth\":1,\"height\":1,\"category_list\":[1,11]},"
+		+ "{\"room_item_id\":201,\"name\":\"Shelf\",\"content_type\":3,\"width\":2,\"depth\":1,\"height\":2,\"category_list\":[1,12]}]}";
+
+	// the main scene without its boot, the room master and the room of user 1 from the server
+	static RoomContext Room(long userId = 1)
+	{
+		TestScene.New();
+		linesFrom = Debug.Lines.Count;
+		GameObject anchor = new GameObject("Anchor");
+		anchor.AddComponent<ObjectManager>();
+		anchor.AddComponent<scene_Controller>().enabled = false;
+		UserData.id = (int)userId;
+		UserData.soundoll = 1000;
+		UserData.medal = 30;
+		gameConfig.endTutorialMode = true;
+		TestScene.WriteTable("MAST", "roomItem", ROOM_ITEMS);
+		RoomContext room = Make<RoomContext>("Room");
+		room.gridUnit.imageSize = new Vector2(64f, 32f);
+		room.gridUnit.height = 32f;
+		foreach (Component part in new Component[] { room.selecter, room.furnitureManager, room.sideMenu, room.userDataView })
+		{
+			SetField(part, "context", room);
+		}
+		room.Visit(1);
+		Assert.True(RunUntil(() => room.gridFloorManager != null));
+		return room;
+	}
+
+	// a screen object; each unset UI field gets an object of its own under it
+	static T Make<T>(string name, Transform parent = null) where T : Component
+	{
+		GameObject obj = new GameObject(name);
+		obj.transform.parent = parent;
+		T c = obj.AddComponent<T>();
+		Fill(c, 2);
+		return c;
+	}
+
+	static IEnumerable<FieldInfo> UiFields(Type type)
+	{
+		for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+		{
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+			{
+				if (f.IsPublic || f.IsDefined(typeof(SerializeField))) yield return f;
+			}
+		}
+	}
+
+	static void Fill(Component c, int depth)
+	{
+		foreach (FieldInfo f in UiFields(c.GetType()))
+		{
+			if (f.GetValue(c) != null || f.FieldType == typeof(RoomContext)) continue;
+			if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(c, f.Name));
+			else if (f.FieldType == typeof(Transform)) f.SetValue(c, Child(c, f.Name).transform);
+			else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+			{
+				Component part = Child(c, f.Name).AddComponent(f.FieldType);
+				if (depth > 0) Fill(part, depth - 1);
+				f.SetValue(c, part);
+			}
+		}
+	}
+
+	static GameObject Child(Component c, string name)
+	{
+		GameObject obj = new GameObject(name);
+		obj.transform.parent = c.transform;
+		return obj;
+	}
+
+	static object GetField(object target, string name)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+			if (f != null) return f.GetValue(target);
+		}
+		throw new MissingFieldException(name);
+	}
+
+	static void SetField(object target, string name, object value)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+			if (f != null) { f.SetValue(target, value); return; }
+		}
+		throw new MissingFieldException(name);
+	}
+
+	static string Text(Component screen, string label) { return ((UILabel)GetField(screen, label)).text; }
+
+	static bool Shown(Component screen, string obj) { return ((GameObject)GetField(screen, obj)).activeSelf; }
+
+	// the items a list window shows, by item id
+	static int[] Listed(Component window)
+	{
+		var pool = (PoolPrefabStrageGrid)GetField(window, "poolStrage");
+		return pool.contentsInfoList.Select(i => i.data is RoomShopItemData s ? s.item_id : ((UserRoomItemData)i.data).item_id).ToArray();
+	}
+
+	static RoomShopItemModal Shop(RoomContext room)
+	{
+		// the side menu's shop button opens the shop prefab; made here, it gets the shop list
+		Assert.ThrowsAny<Exception>(() => room.sideMenu.OnShopButton());
+		Assert.True(Asked("Prefabs/Room/Modal/Shop/RoomShopItemModal"));
+		RoomShopItemModal shop = Make<RoomShopItemModal>("RoomShopItemModal", room.modalParent);
+		shop.SetActive(room, RoomModalSelecterBase.SELECT_TYPE.SHOP, RoomDefine.CATEGORY_ID.NONE, 0);
+		Assert.True(RunUntil(() => Listed(shop).Length > 0));
+		return shop;
+	}
+
+	static RoomShopItemData ShopItem(RoomShopItemModal shop, int itemId)
+	{
+		return ((List<RoomShopItemData>)GetField(shop, "shopItemList")).First(i => i.item_id == itemId);
+	}
+
+	// Job 1: the shop's tabs list the items of their filter; the room tab shows the extension
+	[Theory]
+	[InlineData(new[] { 0 }, new[] { 101, 102, 104 })]
+	[InlineData(new[] { 0, 2 }, new[] { 101 })]
+	[InlineData(new[] { 0, 3 }, new[] { 102 })]
+	[InlineData(new[] { 0, 4 }, new[] { 104 })]
+	[InlineData(new[] { 0, 5 }, new[] { 103 })]
+	[InlineData(new[] { 0, 1 }, new[] { 101, 104 })]
+	[InlineData(new[] { 0, 1, 12 }, new[] { 102 })]
+	[InlineData(new[] { 0, 1, -1 }, new[] { 101, 102, 104 })]
+	public void ShopTabsListTheItemsOfTheirFilter(int[] tabs, int[] items)
+	{
+		RoomContext room = Room();
+		RoomShopItemModal shop = Shop(room);
+		foreach (int tab in tabs) shop.OnTabBtn(tab);
+		Assert.Equal(items, Listed(shop));
+		Assert.False(room.sideMenu.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ShopRoomTabShowsTheExtensionAndNoItems()
+	{
+		RoomContext room = Room();
+		RoomShopItemModal shop = Shop(room);
+		shop.OnTabBtn(9);
+		var extension = (RoomExtensionModal)GetField(shop, "roomExtension");
+		Assert.Equal(new[] { "Room S", "Room M", "3000" }, new[] { Text(extension, "beforeItemName"), Text(extension, "afterItemName"), Text(extension, "txtNormalConsumeNum") });
+		Assert.True(Shown(extension, "obExtensionEnable"));
+		Assert.False(Shown(shop, "contentsItem"));
+	}
+
+	// Job 1: the purchase checks: the currency at its price now (sale or not), and storage room
+	[Theory]
+	[InlineData(101, 1000, 30, 0, true, RoomDefine.PURCHASE_STATUS.PERMIT)]
+	[InlineData(101, 499, 30, 0, true, RoomDefine.PURCHASE_STATUS.NO_COIN)]
+	[InlineData(102, 600, 0, 0, true, RoomDefine.PURCHASE_STATUS.PERMIT)]
+	[InlineData(103, 1000, 19, 0, true, RoomDefine.PURCHASE_STATUS.NO_STONE)]
+	[InlineData(101, 1000, 30, 1, true, RoomDefine.PURCHASE_STATUS.NO_STORAGE)]
+	[InlineData(101, 1000, 30, 1, false, RoomDefine.PURCHASE_STATUS.PERMIT)]
+	public void PurchaseIsCheckedAgainstCurrencyAndStorage(int itemId, int soundoll, int medal, int stored, bool toStorage, RoomDefine.PURCHASE_STATUS status)
+	{
+		RoomContext room = Room();
+		RoomShopItemModal shop = Shop(room);
+		UserData.soundoll = soundoll;
+		UserData.medal = medal;
+		if (stored > 0)
+		{
+			RoomDataCache.user.item.Add(9, new UserRoomItemData(MiniJsonData.Deserialize("{\"user_room_item_id\":9,\"room_item_id\":102,\"sub_item_id\":0,\"x\":0,\"z\":0,\"direction\":0,\"is_placed\":0}")));
+			room.UpDataStorageCountAll();
+		}
+		Assert.Equal(status, room.selecter.isPurchaseCheck(ShopItem(shop, itemId), toStorage));
+	}
+
+	// Job 1: the item window shows whether the item can be bought (conditions, owned count)
+	[Theory]
+	[InlineData(101, true, "002 / 010", "")]
+	[InlineData(104, false, "001 / 001", "アイテム所持上限に達しています。")]
+	public void ItemWindowShowsTheConditionsAndTheOwnedCount(int itemId, bool purchasable, string possession, string limit)
+	{
+		RoomContext room = Room();
+		RoomShopItemModal shop = Shop(room);
+		RoomShopItemInfoModal info = Make<RoomShopItemInfoModal>("info", room.modalParent);
+		info.SetActive(room, ShopItem(shop, itemId), null, null, null);
+		Assert.Equal(purchasable, Shown(info, "purchaseYes"));
+		Assert.Equal(itemId == 104, Shown(info, "purchaseConditionYes"));
+		Assert.Equal(possession, Text(info, "txtPossessionValue"));
+		Assert.Equal(limit, Text(info, "txtLimit"));
+	}
+
+	// Job 1: item window → confirmation → purchase into the storage → result window
+	[Fact]
+	public void PurchaseIntoTheStorageUpdatesTheRoomThenShowsTheResult()
+	{
+		RoomContext room = Room();
+		RoomShopItemModal shop = Shop(room);
+		RoomShopItemData chair = ShopItem(shop, 101);
+		RoomShopItemInfoModal info = Make<RoomShopItemInfoModal>("info", room.modalParent);
+		info.SetActive(room, chair, shop.OnPutAndPurchase, shop.OnPurchaseAndStorage, shop.OnPurchaseRoom);
+		Assert.ThrowsAny<Exception>(() => info.OnPurchaseAndStorage());
+		Assert.True(Asked("Prefabs/Room/Modal/Shop/RoomShopPurchaseConfirmModal"));
+
+		RoomShopPurchaseConfirmModal confirm = Make<RoomShopPurchaseConfirmModal>("confirm", room.modalParent);
+		confirm.SetActive(room, chair, true, room.selecter.OnPurchaseBtn, null);
+		Assert.Equal("Chair", Text(confirm, "txtItemName"));
+		confirm.OnPurchaseBtn();
+		Assert.True(RunUntil(() => Asked("Prefabs/Room/Modal/Shop/RoomShopResultModal")));
+		Assert.Equal(11500, UserData.soundoll);
+		Assert.Equal(5, room.storageCount);
+		Assert.Equal(3, RoomDataCache.user.count[101].count);
+
+		bool closed = false;
+		RoomShopResultModal result = Make<RoomShopResultModal>("result", room.modalParent);
+		result.SetActive(room, chair, true, c => closed = c);
+		Assert.Equal("003 / 010", Text(result, "txtPossessionValue"));
+		Assert.StartsWith("購入して倉庫に収納しました", Text(result, "txtMessage"));
+		result.OnCloas();
+		Assert.True(closed);
+
+		UserData.soundoll = 0;
+		Assert.ThrowsAny<Exception>(() => info.OnPurchaseAndStorage());
+		Assert.True(Asked("Prefabs/Room/Modal/Error/ShortPurchaseErrorModal"));
+	}
+
+	// Job 1: the room extension: not enough coins, then the extension, the room again and its show
+	[Fact]
+	public void RoomExtensionIsBoughtThenTheRoomIsLoadedAgain()
+	{
+		RoomContext room = Room();
+		RoomShopItemModal shop = Shop(room);
+		RoomShopRoomInfoModal extension = Make<RoomShopRoomInfoModal>("extension", room.modalParent);
+		extension.SetActive(room, (RoomExtensionData)GetField(shop, "before"), (RoomExtensionData)GetField(shop, "after"), shop);
+		Assert.Equal(new[] { "Room M", "床 8x8", "08/08/18/18" }, new[] { Text(extension, "txtItemName"), Text(extension, "txtItemArea"), Text(extension, "txtPossessionValue") });
+		Assert.ThrowsAny<Exception>(() => extension.OnPurchaseRoom());
+		Assert.True(Asked("Prefabs/Room/Modal/Error/ShortPurchaseErrorModal"));
+
+		room.roomSize.width = 2;
+		extension.OnOk();
+		Assert.True(RunUntil(() => Asked("Prefabs/Room/Animation/RoomExtensionAnimator")));
+		Assert.Equal(6, room.roomSize.width);
+	}
+}
