@@ -266,4 +266,94 @@ public class RoomTests
 		Assert.True(RunUntil(() => Asked("Prefabs/Room/Animation/RoomExtensionAnimator")));
 		Assert.Equal(6, room.roomSize.width);
 	}
+
+	static void Storage(RoomContext room)
+	{
+		Assert.ThrowsAny<Exception>(() => room.sideMenu.OnStorageButton());
+		Assert.True(Asked("Prefabs/Room/Modal/Storage/RoomStorageItemModal"));
+	}
+
+	// a furniture prefab: the object with its script and its two pictures (one per way it faces)
+	static T Furniture<T>(string name, Transform parent) where T : RoomFurnitureBase
+	{
+		T furniture = Make<T>(name, parent);
+		var pictures = new List<SpriteRenderer> { Child(furniture, "lf").AddComponent<SpriteRenderer>(), Child(furniture, "rf").AddComponent<SpriteRenderer>() };
+		SetField(furniture, "rendererList", pictures);
+		return furniture;
+	}
+
+	// Job 2: the storage lists the stored items of its tab, one row per item, then opens an item
+	[Fact]
+	public void StorageListsTheStoredItemsThenOpensOne()
+	{
+		RoomContext room = Room();
+		Storage(room);
+		RoomStorageItemModal storage = Make<RoomStorageItemModal>("RoomStorageItemModal", room.modalParent);
+		storage.SetActive(room, RoomModalSelecterBase.SELECT_TYPE.STORAGE, RoomDefine.CATEGORY_ID.NONE);
+		Assert.Equal(new[] { 101, 104 }, Listed(storage));
+
+		UserRoomItemData chair = RoomDataCache.user.item[1];
+		storage.OnItemInfoBtn(chair);
+		Assert.True(RunUntil(() => Asked("Prefabs/Room/Modal/Storage/RoomStorageItemInfoModal")));
+		RoomStorageItemInfoModal info = Make<RoomStorageItemInfoModal>("info", room.modalParent);
+		info.SetActive(room, chair, room.selecter.SetStorageFurnitureEntry, room.selecter.OpenSaleFurnitureSelect, null);
+		Assert.Equal(new[] { "Chair", "002 / 002", "100" }, new[] { Text(info, "labelLargeTitle"), Text(info, "txtItemPossession"), Text(info, "txtItemSoundoll") });
+		Assert.True(Shown(info, "objSellBtnYes"));
+		Assert.ThrowsAny<Exception>(() => info.OnSell());
+		Assert.True(Asked("Prefabs/Room/Modal/Storage/RoomStorageConfirmSaleModal"));
+	}
+
+	// Job 2: how many to sell (no more than stored), the sale, and the second question for a limited item
+	[Fact]
+	public void StoredItemsAreSoldAfterTheirCountIsChosen()
+	{
+		RoomContext room = Room();
+		Storage(room);
+		int chosen = 0;
+		RoomStorageConfirmSaleModal confirm = Make<RoomStorageConfirmSaleModal>("confirm", room.modalParent);
+		confirm.SetActive(room, RoomDataCache.user.item[1], n => chosen = n);
+		confirm.OnIncrease();
+		confirm.OnIncrease();
+		Assert.Equal(new[] { "002 / 002", "2", "200" }, new[] { Text(confirm, "txtItemPossession"), Text(confirm, "txtItemSellCount"), Text(confirm, "txtPrice") });
+		confirm.OnSellConfirm();
+		Assert.Equal(2, chosen);
+
+		room.selecter.SellFurniture(RoomDataCache.mst.item[101], chosen);
+		Assert.True(RunUntil(() => Asked("Prefabs/Room/Modal/Storage/RoomStorageResultSaleModal")));
+		Assert.Equal(new[] { 3, 4 }, RoomDataCache.user.item.Keys);
+		Assert.Equal(0, RoomDataCache.user.count[101].count);
+		Assert.Equal(12100, UserData.soundoll);
+		Assert.Equal(2, room.storageCount);
+
+		Assert.ThrowsAny<Exception>(() => room.selecter.SellFurniture(RoomDataCache.mst.item[104], 1));
+		Assert.True(Asked("Prefabs/Room/Modal/Storage/RoomStorageConfirmSaleRareModal"));
+		Assert.Contains(3, RoomDataCache.user.item.Keys);
+	}
+
+	// Job 2: a stored item put into the room: placed there, or taken back
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void StoredItemIsPlacedInTheRoomOrTakenBack(bool place)
+	{
+		RoomContext room = Room();
+		Storage(room);
+		RoomFurnitureFloor prefab = Furniture<RoomFurnitureFloor>("FurnitureFloor", room.transform);
+		prefab.gameObject.SetActive(false);
+		SetField(room.furnitureManager, "floorPrefab", prefab);
+		UserRoomItemData chair = RoomDataCache.user.item[1];
+
+		room.selecter.SetStorageFurnitureEntry(chair);
+		var furniture = (RoomFurnitureBase)room.contentChaser.target;
+		Assert.True(furniture.isStateEntry);
+		Assert.Equal("Floor_101_1", furniture.name);
+		Assert.Empty(room.gridFloorManager.GetGrid(0, 0).contents);
+
+		room.contentChaser.menu.Push(place ? 6 : 4);
+		Assert.True(RunUntil(() => chair.isPlaced == place));
+		Engine.Step();
+		Assert.Equal(place, room.gridFloorManager.GetGrid(0, 0).contents.Contains(furniture));
+		Assert.Equal(place ? 3 : 4, room.storageCount);
+		Assert.True(place ? furniture.isStateWait : furniture == null);
+	}
 }
