@@ -356,4 +356,100 @@ public class RoomTests
 		Assert.Equal(place ? 3 : 4, room.storageCount);
 		Assert.True(place ? furniture.isStateWait : furniture == null);
 	}
+
+	// another user's room: user 5 visits the room of user 1
+	static RoomContext Visited()
+	{
+		RoomContext room = Room();
+		UserData.id = 5;
+		room.Visit(1);
+		Assert.True(RunUntil(() => room.userDataView.gameObject.activeSelf));
+		return room;
+	}
+
+	// Job 3: the visit list's counts, its tabs, a row that visits its user, and the visited room's owner
+	[Fact]
+	public void VisitListLeadsToTheRoomOfAnotherUser()
+	{
+		RoomContext room = Room();
+		Assert.ThrowsAny<Exception>(() => room.sideMenu.OnRandomVisitButton());
+		Assert.True(Asked("Prefabs/Room/Modal/Visit/RandomVisitModal"));
+		Assert.ThrowsAny<Exception>(() => room.sideMenu.OnVisitButton());
+		Assert.True(Asked("Prefabs/Room/Modal/Visit/RoomVisitModal"));
+		RoomVisitModal visit = Make<RoomVisitModal>("RoomVisitModal", room.modalParent);
+		visit.tabButton = Enum.GetValues(typeof(RoomDefine.VISIT_TAB)).Cast<RoomDefine.VISIT_TAB>().Select(tab => new RoomVisitModal.TabButton
+		{
+			visitTab = tab, transformButton = Child(visit, "tab").transform, spriteButton = Make<UISprite>("sprite"), spriteButtonLabel = Make<UILabel>("label"),
+		}).ToArray();
+		foreach (RoomVisitModal.TabButton tab in visit.tabButton) tab.transformButton.gameObject.AddComponent<BoxCollider>();
+		visit.SetActive(room);
+		Assert.True(RunUntil(() => visit.gameObject.activeSelf));
+		Assert.Equal(new[] { "3", "5", "12" }, new[] { Text(visit, "txtDo69"), Text(visit, "txt69ed"), Text(visit, "txtTotal69") });
+		Assert.Equal(new[] { false, true, true }, visit.tabButton.Select(t => t.transformButton.GetComponent<Collider>().enabled));
+		Assert.ThrowsAny<Exception>(() => visit.OnSetDisplayFromLike());
+		Assert.True(Asked("Prefabs/Room/Modal/Visit/RoomVisitDataView"));
+
+		long visited = 0;
+		RoomVisitDataView row = Make<RoomVisitDataView>("row");
+		row.SetActive(new VisitBarData(MiniJsonData.Deserialize("{\"user_id\":3,\"nickname\":\"Player 3\",\"comment\":\"Hello\",\"user_level\":8,\"last_login_date\":\"2016-04-01 09:00:00\","
+			+ "\"point\":10,\"is_like\":1,\"leader_card\":{\"card_id\":2001}}")), id => visited = id);
+		Assert.Equal(new[] { "Player 3", "RANK 008", "10PT消費" }, new[] { Text(row, "txtUserName"), Text(row, "txtRank"), Text(row, "txtPoint") });
+		Assert.True(Shown(row, "objLikeIcon"));
+		row.SendMessage("OnVisitBtn");
+		Assert.Equal(3, visited);
+
+		UserData.id = 5;
+		room.Visit(visited);
+		Assert.True(RunUntil(() => room.userDataView.gameObject.activeSelf));
+		Assert.False(room.isOwner);
+		Assert.Equal(new[] { "Player 1", "12", "4" }, new[] { Text(room.userDataView, "txtUserName"), Text(room.userDataView, "txtRank"), Text(room.userDataView, "txtLikeCount") });
+		Assert.True(Shown(room.userDataView, "btnObjLike"));
+	}
+
+	// Job 3: a like is sent; its reward window waits for the button's effect to end
+	[Fact]
+	public void LikeShowsItsRewardAfterTheEffect()
+	{
+		RoomContext room = Visited();
+		RoomUsetDataView owner = room.userDataView;
+		owner.OnLikeButton();
+		Assert.True(RunUntil(() => RoomDataCache.user.info[1].isLike));
+		Assert.Equal(5, RoomDataCache.user.info[1].like_count);
+		Assert.False(Asked("Prefabs/Room/Modal/Visit/RoomVisitResultModal"));
+		Assert.ThrowsAny<Exception>(() => owner.AnimationEnd());
+		Assert.True(Asked("Prefabs/Room/Modal/Visit/RoomVisitResultModal"));
+		Assert.False(Shown(owner, "btnObjLike"));
+
+		var reward = (RoomActLikeReward)GetField(owner, "actLikeReward");
+		RoomVisitResultModal result = Make<RoomVisitResultModal>("result", room.modalParent);
+		result.SetActive(reward, reward.item_count, RoomVisitResultModal.REWARD_TYPE.FRIENDPOINT, 0);
+		Assert.Equal(new[] { "20pt", "You got friend points", "Likes today: 1/5" }, new[] { Text(result, "txtChangeValueInfo"), Text(result, "txtRewardMessage"), Text(result, "txtCountMessage") });
+		Assert.True(Shown(result, "objRewardItem"));
+	}
+
+	// Job 3: the owner's profile with their deck; a friend request and a mail to them
+	[Fact]
+	public void ProfileShowsTheDeckThenAsksForFriendshipAndSendsMail()
+	{
+		RoomContext room = Visited();
+		RoomUserProfileModal profile = Make<RoomUserProfileModal>("profile", room.modalParent);
+		SetField(profile, "deckCards", Enumerable.Range(0, 5).Select(i => Make<BromideMakeCardOne>("card" + i, profile.transform)).ToArray());
+		SetField(profile, "soul", Enumerable.Range(0, 5).Select(i => Make<UILabel>("soul" + i, profile.transform)).ToArray());
+		profile.SetActive(room, 4, false);
+		Assert.True(RunUntil(() => Text(profile, "user_nickName") == "Player 4"));
+		Assert.Equal(new[] { "21", "Rookie", "50" }, new[] { Text(profile, "user_rank"), Text(profile, "user_degree"), ((UILabel[])GetField(profile, "soul"))[0].text });
+		Assert.Equal("water", ((UISprite)GetField(profile, "leaderAttributeSprite")).spriteName);
+		Assert.True(Shown(profile, "guestObjects"));
+
+		profile.RequestFriend();
+		Assert.True(RunUntil(() => Said("window: フレンド申請しました")));
+
+		Assert.ThrowsAny<Exception>(() => profile.OnSendMail());
+		Assert.True(Asked("Prefabs/4_FriendItems/SendMailModal"));
+		SendMailModal mail = Make<SendMailModal>("SendMailModal", room.modalParent);
+		mail.SetActive(4, "Player 4");
+		mail.labelMessage.text = "Hi";
+		mail.SendMessage("OnSendButton");
+		Assert.True(RunUntil(() => Said("window: メッセージを送信しました")));
+	}
 }
