@@ -452,4 +452,145 @@ public class RoomTests
 		mail.SendMessage("OnSendButton");
 		Assert.True(RunUntil(() => Said("window: メッセージを送信しました")));
 	}
+
+	// the room with only these items placed (id, item, x, z); floor and border furniture prefabs
+	static RoomFurnitureBase[] Placed(RoomContext room, params int[][] items)
+	{
+		RoomFurnitureBase[] prefabs = { Furniture<RoomFurnitureFloor>("FurnitureFloor", room.transform), Furniture<RoomFurnitureBorder>("FurnitureBorder", room.transform) };
+		foreach (RoomFurnitureBase prefab in prefabs) prefab.gameObject.SetActive(false);
+		SetField(room.furnitureManager, "floorPrefab", prefabs[0]);
+		SetField(room.furnitureManager, "borderPrefab", prefabs[1]);
+		RoomDataCache.user.item.Clear();
+		foreach (int[] item in items)
+		{
+			RoomDataCache.user.item.Add(item[0], new UserRoomItemData(MiniJsonData.Deserialize("{\"user_room_item_id\":" + item[0] + ",\"room_item_id\":" + item[1]
+				+ ",\"sub_item_id\":0,\"x\":" + item[2] + ",\"z\":" + item[3] + ",\"direction\":0,\"is_placed\":1}")));
+		}
+		room.furnitureManager.SetFurnitures(room);
+		return room.furnitureManager.GetComponentsInChildren<RoomFurnitureBase>().Where(f => f.itemData != null).OrderBy(f => f.itemData.user_room_item_id).ToArray();
+	}
+
+	static Vector2 At(RoomFurnitureBase furniture) { return furniture.transform.localPosition; }
+
+	// Job 4: floor furniture stands on its cells (on top of what is there), moves with what stands
+	// on it, stays on the floor, turns, and goes back when the move is cancelled
+	[Fact]
+	public void FloorFurnitureIsPlacedStackedMovedAndTurnedOnTheGrid()
+	{
+		RoomContext room = Room();
+		RoomFurnitureBase[] placed = Placed(room, new[] { 1, 102, 1, 1 }, new[] { 2, 101, 1, 1 });
+		RoomFurnitureBase table = placed[0], chair = placed[1];
+		Assert.Equal((1, 2, 1, 1), (table.rect.left, table.rect.right, table.rect.top, table.rect.bottom));
+		Assert.Equal(1, chair.cell.y);
+		Assert.Equal(new Vector2(16f, 16f), At(table));
+		Assert.Equal(new Vector2(0f, 48f), At(chair));
+		Assert.Equal(new[] { table, chair }, room.gridFloorManager.GetGrid(1, 1).contents);
+		Assert.Equal((0, 1), (table.drawOrder, chair.drawOrder));
+
+		table.StartMove();
+		Assert.Equal(2, table.size.height);
+		table.Alignment(room.gridFloorManager.GetGrid(3, 3));
+		Assert.Equal((3, 3, 1), (chair.cell.x, chair.cell.z, chair.cell.y));
+		Assert.Equal(room.gridColor.permit, room.gridFloorManager.GetGrid(3, 4).highlight);
+		table.Alignment(room.gridFloorManager.GetGrid(3, 5));
+		Assert.Equal(4, table.cell.x);
+		room.contentChaser.menu.Push(6);
+		Assert.True(RunUntil(() => table.isStateWait));
+		Assert.Equal((4, 3), (table.itemData.x, table.itemData.z));
+		Assert.Equal(new[] { table, chair }, room.gridFloorManager.GetGrid(3, 4).contents);
+		Assert.Empty(room.gridFloorManager.GetGrid(1, 1).contents);
+
+		table.StartMove();
+		room.contentChaser.menu.Push(5);
+		Assert.Equal((4, 4, 3, 4), (table.rect.left, table.rect.right, table.rect.bottom, table.rect.top));
+		room.contentChaser.menu.Push(4);
+		Assert.Equal((0, 4, 5), (table.direction, table.rect.left, table.rect.right));
+		Assert.True(table.isStateWait);
+	}
+
+	// Job 4: border furniture stands against the wall it is moved along, and not where another stands
+	[Fact]
+	public void BorderFurnitureTurnsToItsWallAndIsRefusedWhereAnotherStands()
+	{
+		RoomContext room = Room();
+		RoomFurnitureBase[] placed = Placed(room, new[] { 1, 201, 0, 5 }, new[] { 2, 201, 5, 0 });
+		var shelf = (RoomFurnitureBorder)placed[0];
+		var other = (RoomFurnitureBorder)placed[1];
+		Assert.Equal((0, 0, 1, 1), (shelf.direction, shelf.wallRect.left, shelf.wallRect.right, shelf.wallRect.top));
+		Assert.Equal((1, 5), (other.direction, other.cell.x));
+		Assert.Contains(shelf, room.gridWallManager.DeploymentToWall(shelf.wallRect)[0].contents);
+
+		shelf.StartMove();
+		shelf.Alignment(room.gridFloorManager.GetGrid(3, 5));
+		Assert.Equal((1, 5), (shelf.direction, shelf.cell.x));
+		Assert.True(shelf.wallRect.left >= room.roomSize.width);
+		Assert.True(((List<SpriteRenderer>)GetField(shelf, "rendererList"))[1].enabled);
+		Assert.False(room.furnitureManager.ngIcon.activeSelf);
+		Assert.True(room.contentChaser.menu.items.Single(i => i.id == 6).enable);
+
+		shelf.Alignment(room.gridFloorManager.GetGrid(0, 5));
+		Assert.True(room.furnitureManager.ngIcon.activeSelf);
+		Assert.False(room.contentChaser.menu.items.Single(i => i.id == 6).enable);
+	}
+
+	static Sprite Picture(string name, int width, int height)
+	{
+		Sprite sprite = Sprite.Create(new Texture2D(width, height), new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
+		sprite.name = name;
+		return sprite;
+	}
+
+	// Job 4: a furniture picture's collider is made once per picture, then optimized and handed back
+	[Fact]
+	public void PictureCollidersAreMadeInTurnAsTriggers()
+	{
+		TestScene.New();
+		Sprite picture = Picture("lf_101", 8, 8);
+		var made = new List<Collider2D>();
+		SpriteRenderer[] renderers = { Make<SpriteRenderer>("a"), Make<SpriteRenderer>("b") };
+		foreach (SpriteRenderer renderer in renderers)
+		{
+			renderer.sprite = picture;
+			RoomFurnitureCreateCollider.instance.Generate(101, renderer, made.Add);
+		}
+		Assert.True(Engine.Run(() => made.Count == 2, 10));
+		Assert.Equal(renderers.Select(r => r.gameObject), made.Select(c => c.gameObject));
+		Assert.All(made, c => Assert.True(((PolygonCollider2D)c).isTrigger));
+		Assert.Equal(3.0, made[0].GetComponent<Collider2DOptimization.PolygonColliderOptimizer>().tolerance);
+		Assert.Same(picture, renderers[0].sprite);
+	}
+
+	// Job 4: a pinch zooms past the scale limits by their margins, then the scale bounds back
+	[Fact]
+	public void PinchZoomIsHeldInItsMarginsAndBouncesBack()
+	{
+		TestScene.New();
+		PinchInOutComponent pinch = Make<PinchInOutComponent>("room");
+		SetField(pinch, "MAX_SCALE", 2f);
+		SetField(pinch, "MAX_SCALE_MARGIN", 0.5f);
+		SetField(pinch, "BOUND_SPEED", 0.5f);
+		pinch.onZoom(false, 1.8f);
+		pinch.onZoom(false, 1.9f);
+		Assert.Equal(2.5f, pinch.scale);
+		Engine.Step();
+		Assert.Equal(2.25f, pinch.transform.localScale.x);
+		Assert.Equal(2.25f, pinch.transform.localScale.y);
+	}
+
+	// Job 4: a picture scaled from its bottom stays standing where it stood, and is put back at the end
+	[Fact]
+	public void ScaledPictureKeepsItsBottomInPlace()
+	{
+		TestScene.New();
+		PivotRepositionWithScale pivot = Make<PivotRepositionWithScale>("avatar");
+		pivot.gameObject.AddComponent<SpriteRenderer>().sprite = Picture("avatar", 100, 200);
+		pivot.enabled = false;
+		pivot.transform.localPosition = new Vector3(0f, 10f, 0f);
+		pivot.Begin(PivotRepositionWithScale.PIVOT.BOTTOM);
+		pivot.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
+		Engine.Step();
+		Assert.Equal(-40f, pivot.transform.localPosition.y);
+		pivot.End();
+		Assert.Equal(10f, pivot.transform.localPosition.y);
+	}
 }
