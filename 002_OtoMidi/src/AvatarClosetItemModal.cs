@@ -9,6 +9,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class AvatarClosetItemModal : AvatarItemModalBase {
@@ -513,11 +514,11 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
 
     public void SuccessedCallBack(AppData appdata, int statusdata) {
         // Subtracts the sold quantity from the cached count. Owning 3 and selling 2 leaves 1.
-        // Selling all 3 leaves 0, and Remove is then called on user.item with the id as a string
-        // and on user.count with the int id.
+        // Selling all 3 leaves 0, and the item's copies then leave user.item and its count leaves
+        // user.count.
         AvatarEditDataCache.user.count[sellAvatarItemData.avatar_item_id].AddCouint(selectedItemCount * -1);
         if (AvatarEditDataCache.user.count[sellAvatarItemData.avatar_item_id].count <= 0) {
-            AvatarEditDataCache.user.item.Remove(sellAvatarItemData.avatar_item_id.ToString());
+            foreach (string key in AvatarEditDataCache.user.item.Where(pair => pair.Value.avatar_item_id == sellAvatarItemData.avatar_item_id).Select(pair => pair.Key).ToList()) AvatarEditDataCache.user.item.Remove(key);
             AvatarEditDataCache.user.count.Remove(sellAvatarItemData.avatar_item_id);
         }
         // The message names the item and the quantity sold.

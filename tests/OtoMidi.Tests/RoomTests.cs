@@ -593,4 +593,200 @@ public class RoomTests
 		pivot.End();
 		Assert.Equal(10f, pivot.transform.localPosition.y);
 	}
+
+	// Job 5: a room atlas is cut by its layout; the room and avatar bundles are loaded (each avatar
+	// bundle once) before their callbacks
+	[Fact]
+	public void AtlasIsCutByItsLayoutAndBundlesAreLoadedBeforeTheirCallbacks()
+	{
+		TestScene.New();
+		new GameObject("Anchor").AddComponent<ObjectManager>();
+		Texture2D atlas = new Texture2D(64, 32);
+		List<ImagePack.PackerInfo> layout = RoomMaker.LoadInfo(atlas, "{\"lf_101\":[0,0,16,32],\"rf_101\":[16,0,16,32]}");
+		Sprite[] sprites;
+		Texture2D packed;
+		new RoomMaker().PackImage(layout, out packed, out sprites);
+		Assert.Same(atlas, packed);
+		Assert.Equal(new[] { "lf_101", "rf_101" }, sprites.Select(p => p.name));
+		Assert.Equal(16f, sprites[1].rect.x);
+		Assert.Empty(RoomMaker.LoadInfo(atlas, RoomMaker.GetAtlasJson(new AssetBundle(), "101")));
+
+		bool rooms = false;
+		RoomAssetBundleCache.instance.LoadAssetBundle(new List<AssetBundleData> { new AssetBundleData(gameConfig.RoomAssetBundlePath, "101"), new AssetBundleData(gameConfig.NormalAnimationAssetBundlePath, "sit") }, () => rooms = true);
+		Assert.True(RunUntil(() => rooms));
+		Assert.Null(RoomAssetBundleCache.instance.LoadSprite("101", "lf_101"));
+
+		int avatars = 0;
+		AssetBundleData hat = new AssetBundleData(gameConfig.AvatarAssetBundlePath, "301");
+		AvatarAssetBundleCache.instance.LoadAssetBundle(hat, () => avatars++);
+		Assert.True(RunUntil(() => avatars == 1));
+		AvatarAssetBundleCache.instance.LoadAssetBundle(hat, () => avatars++);
+		Assert.Equal(2, avatars);
+	}
+
+	static string AvatarItem(int id, string name, AvatarDefine.GROUP group, AvatarEditDefine.GENDER_TYPE gender, int category)
+	{
+		return "{\"avatar_item_id\":" + id + ",\"name\":\"" + name + "\",\"description\":\"A " + name + "\",\"group\":" + (int)group + ",\"gender_type\":" + (int)gender
+			+ ",\"sale_price\":50,\"is_limit\":0,\"category_list\":[1," + category + "]}";
+	}
+
+	// the avatar editing of a male avatar wearing cap 302 and hair 305, who owns two hats 301, the
+	// cap, the hair and a shirt that is for women
+	static AvatarEditContext Avatar()
+	{
+		TestScene.New();
+		linesFrom = Debug.Lines.Count;
+		new GameObject("Anchor").AddComponent<ObjectManager>();
+		UserData.id = 1;
+		gameConfig.endTutorialMode = true;
+		TestScene.WriteTable("MAST", "avatarItem,avatarParts", "{\"m_avatar_item\":[" + string.Join(",",
+			AvatarItem(301, "Hat", AvatarDefine.GROUP.HAT, AvatarEditDefine.GENDER_TYPE.MIX, 11), AvatarItem(302, "Cap", AvatarDefine.GROUP.HAT, AvatarEditDefine.GENDER_TYPE.MALE, 11),
+			AvatarItem(303, "Shirt", AvatarDefine.GROUP.TOPS, AvatarEditDefine.GENDER_TYPE.FEMALE, 12), AvatarItem(305, "Hair", AvatarDefine.GROUP.HAIR, AvatarEditDefine.GENDER_TYPE.MIX, 12)) + "]}");
+		AvatarEditDataCache.mst.Release();
+		AvatarEditDataCache.mst.DeSerializingCategoryJson(MiniJsonData.Deserialize("{\"category_list\":{\"1\":{\"category_id\":1,\"filter_index\":10,\"main_flag\":1}}}"));
+		AvatarEditDataCache.user.DeSerializingAvatarJson(MiniJsonData.Deserialize("{\"1\":{\"user_avatar_id\":1,\"sex\":1}}"));
+		AvatarEditDataCache.user.DeSerializingItemJson(MiniJsonData.Deserialize("[" + string.Join(",", new[] { 301, 301, 302, 303, 305 }.Select((id, i) =>
+			"{\"user_avatar_item_id\":" + (i + 1) + ",\"user_avatar_id\":1,\"avatar_item_id\":" + id + ",\"item_type\":2}")) + "]"));
+		AvatarEditDataCache.user.DeSerializingUserItemCountJson(MiniJsonData.Deserialize("{\"301\":2,\"302\":1,\"303\":1,\"305\":1}"));
+		AvatarEditContext avatar = Make<AvatarEditContext>("AvatarEdit");
+		avatar.avatar.modelRoot.SetPart(AvatarDefine.GROUP.HAT, new AvatarPackerInfo("302"));
+		avatar.avatar.modelRoot.SetPart(AvatarDefine.GROUP.HAIR, new AvatarPackerInfo("305"));
+		return avatar;
+	}
+
+	static AvatarClosetItemModal Closet(AvatarEditContext avatar)
+	{
+		AvatarClosetItemModal closet = Make<AvatarClosetItemModal>("AvatarClosetItemModal", avatar.modalParent);
+		Assert.ThrowsAny<Exception>(() => closet.SetActive(avatar));
+		Assert.True(Asked("Prefabs/AvatarEdit/AvatarEditCategoryTab"));
+		return closet;
+	}
+
+	static UserAvatarItemData Owned(int userItemId) { return AvatarEditDataCache.user.item[userItemId.ToString()]; }
+
+	// Job 6: the closet tries items on (one per group; hair cannot come off), counts the groups
+	// changed on its save button, and saves the avatar's clothes
+	[Fact]
+	public void ClosetTriesItemsOnThenSavesTheAvatarsClothes()
+	{
+		AvatarEditContext avatar = Avatar();
+		AvatarClosetItemModal closet = Closet(avatar);
+		var wearable = (Dictionary<string, List<UserAvatarItemData>>)GetField(closet, "avaiable_item");
+		Assert.Equal(new[] { "301", "302", "305" }, wearable.Keys);
+		Assert.Equal(2, wearable["301"].Count);
+		Assert.Equal("302", closet.beforeClosetItemIdList[AvatarDefine.GROUP.HAT]);
+
+		closet.TryDress(Owned(1));
+		Assert.Equal(301, avatar.avatar.drawParts[AvatarDefine.GROUP.HAT]);
+		Assert.Equal("1", Text(closet, "batchNumLabel"));
+		closet.TryDress(Owned(1));
+		Assert.False(avatar.avatar.drawParts.ContainsKey(AvatarDefine.GROUP.HAT));
+		Assert.Equal(AvatarDefine.CHANGE_ITEM_STATUS.NO_CHANGE, closet.UpDataClosetSelectedItemData("305"));
+
+		closet.TryDress(Owned(1));
+		closet.SendMessage("SaveDressChange");
+		Assert.True(RunUntil(() => !Shown(closet, "saveBtn")));
+		Assert.Equal("301", avatar.avatar.modelRoot.GetPackerInfoList()[AvatarDefine.GROUP.HAT].partID);
+		Assert.Equal("0", Text(closet, "batchNumLabel"));
+	}
+
+	// Job 6: an item's window, how many to sell (1 to the owned count), the sale, and its result
+	[Fact]
+	public void ClosetSellsAnItemAfterItsCountIsChosen()
+	{
+		AvatarEditContext avatar = Avatar();
+		AvatarClosetItemModal closet = Closet(avatar);
+		MstAvatarItemData hat = AvatarEditDataCache.mst.item[301];
+		MstAvatarItemData tried = null;
+		ClosetAvatarItemInformationModal info = Make<ClosetAvatarItemInformationModal>("info", avatar.modalParent);
+		info.Init(avatar, hat, 2, m => { }, m => tried = m);
+		Assert.Equal(new[] { "Hat", "A Hat", "2個", "50" }, new[] { Text(info, "itemNameLabel"), Text(info, "itemDetailLabel"), Text(info, "haveItemCountLabel"), Text(info, "itemSellPriceLabel") });
+		info.ChangeDress();
+		Assert.Same(hat, tried);
+
+		int chosen = 0;
+		AvatarClosetItemSellModal sell = Make<AvatarClosetItemSellModal>("sell", avatar.modalParent);
+		sell.Init(avatar, hat, 2, (m, n) => chosen = n);
+		for (int i = 0; i < 3; i++) sell.OnTapPlusSellCountBtn();
+		Assert.Equal(new[] { "2", "100" }, new[] { Text(sell, "sellCountLabel"), Text(sell, "itemSellPriceLabel") });
+		sell.OnTapSellItemBtn();
+		Assert.Equal(2, chosen);
+
+		Assert.ThrowsAny<Exception>(() => closet.ShowSellItemConfirm(hat, chosen));
+		Assert.True(Asked("Prefabs/AvatarEdit/Modal/ModalClosetItemSellConfirm"));
+		closet.SendMessage("SellClosetItem");
+		Assert.True(RunUntil(() => Said("window: Hatを2個売却しました")));
+		Assert.False(AvatarEditDataCache.user.count.ContainsKey(301));
+		Assert.DoesNotContain(AvatarEditDataCache.user.item.Values, item => item.avatar_item_id == 301);
+	}
+
+	// Job 6: the avatar purchase asks for the total of each currency, and buys only with enough of both
+	[Theory]
+	[InlineData(30, true)]
+	[InlineData(19, false)]
+	public void AvatarPurchaseNeedsTheTotalOfEachCurrency(int medal, bool bought)
+	{
+		AvatarEditContext avatar = Avatar();
+		UserData.soundoll = 300;
+		UserData.medal = medal;
+		Func<int, int, int, string, AvatarEditItemShopDataBase> item = (id, currency, price, saleEnd) => new AvatarEditItemShopData(MiniJsonData.Deserialize("{\"avatar_shop_item_id\":" + id
+			+ ",\"item_id\":" + id + ",\"consume_category_id\":" + currency + ",\"consume_item_id\":0,\"price\":" + price + ",\"sale_price\":" + (price / 2) + ",\"start_date\":\"2000-01-01 00:00:00\","
+			+ "\"end_date\":\"2099-01-01 00:00:00\",\"is_new\":0,\"sale_start\":\"2000-01-01 00:00:00\",\"sale_end\":\"" + saleEnd + "\",\"purchase_cap_ids\":\"\"}"));
+		var items = new List<AvatarEditItemShopDataBase> { item(301, 4, 600, "2099-01-01 00:00:00"), item(302, 5, 20, "2000-01-02 00:00:00") };
+		int[] paid = null;
+		AvatarChangeConfirmModal confirm = Make<AvatarChangeConfirmModal>("confirm", avatar.modalParent);
+		confirm.Init(avatar, items, (mel, coin) => paid = new[] { mel, coin }, null);
+		Assert.Equal(new[] { "300", "20" }, new[] { Text(confirm, "needSoundollCountLabel"), Text(confirm, "needMelodisianCountLabel") });
+		if (bought) confirm.OnTapYes();
+		else Assert.ThrowsAny<Exception>(() => confirm.OnTapYes());
+		Assert.Equal(bought ? new[] { 20, 300 } : null, paid);
+		Assert.Equal(!bought, Asked("Prefabs/Room/Modal/Error/ShortPurchaseErrorModal"));
+	}
+
+	// Job 7: in the tutorial the room tells about itself, points at the shop, turns off the buttons
+	// it does not allow and leaves out the new, sale and limited tabs
+	[Theory]
+	[InlineData(true, new[] { 1, 5, 9 })]
+	[InlineData(false, new[] { 1, 2, 3, 4, 5, 9 })]
+	public void TutorialLeadsTheRoomAndTurnsOffButtons(bool tutorial, int[] tabs)
+	{
+		RoomContext room = Room();
+		gameConfig.endTutorialMode = !tutorial;
+		try
+		{
+			room.tutorial.Init(room);
+			BoxCollider button = Make<BoxCollider>("visit");
+			room.tutorial.DisableButton(new[] { button.gameObject });
+			Assert.Equal(!tutorial, button.enabled);
+
+			RoomShopItemModal shop = Shop(room);
+			Assert.Equal(tabs, ((RoomModalCategoryTab)GetField(shop, "categoryTab")).GetCategoryTab().Keys);
+			Assert.Equal(tutorial, Asked("Prefabs/Tutorial/TutorialMask"));
+			if (tutorial) Assert.ThrowsAny<Exception>(() => room.tutorial.SetActive());
+			else room.tutorial.SetActive();
+			Assert.Equal(tutorial, Said("window: 今日からここがあなたのお部屋です"));
+		}
+		finally { gameConfig.endTutorialMode = true; }
+	}
+
+	// Job 7: the factory event's recipes, rewards and materials, and their update
+	[Fact]
+	public void FactoryDataReadsItsRecipesRewardsAndMaterialsThenTheirUpdate()
+	{
+		FactoryData factory = new FactoryData(MiniJsonData.Deserialize("{\"factory_item_list\":{\"1\":{\"factory_item_id\":11},\"2\":{\"factory_item_id\":12}},"
+			+ "\"next_point_gift\":{\"item_type\":4,\"item_id\":0,\"item_count\":500},\"user_material_list\":{\"1\":{},\"2\":{}},"
+			+ "\"comp_data\":{\"comp_state\":1,\"user_total_count\":3,\"target_total_count\":10,\"comp_reward_list\":{\"1\":{}}}}"));
+		Assert.Equal(new[] { 11, 12 }, factory.recipeHash.Keys);
+		Assert.Equal(500, factory.eventRewardData.reward.giftItemCount);
+		Assert.Equal((3, 10, 1), (factory.completeReward.user_total_count, factory.completeReward.target_total_count, factory.completeReward.itemList.Count));
+		Assert.Equal(2, factory.userMaterialList.Count);
+
+		factory.Update(MiniJsonData.Deserialize("{\"factory_item_list\":{\"1\":{\"factory_item_id\":11},\"3\":{\"factory_item_id\":13}},\"user_material_list\":{\"1\":{}},"
+			+ "\"point_data\":{\"point_gift\":[{\"item_type\":5,\"item_id\":0,\"item_count\":10}],\"next_point_gift\":{\"item_type\":4,\"item_id\":0,\"item_count\":1000}}}"));
+		Assert.Equal(new[] { 11, 12 }, factory.recipeHash.Keys);
+		Assert.Equal(new[] { 10 }, factory.getEventRewardList.Select(r => r.giftItemCount));
+		Assert.Equal(1000, factory.eventRewardData.reward.giftItemCount);
+		Assert.Single(factory.userMaterialList);
+		Assert.Equal(3, factory.completeReward.user_total_count);
+	}
 }
