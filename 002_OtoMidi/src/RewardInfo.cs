@@ -9,10 +9,6 @@ public class RewardInfo
 	public string giftName = string.Empty;
 	public GetCardInfo giftCard;
 
-	public RewardInfo()
-	{
-	}
-
 	/// <summary>A reward the server sent: item_type, item_id, item_count and item_name.</summary>
 	public RewardInfo(AppData in_data)
 	{

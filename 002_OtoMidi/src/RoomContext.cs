@@ -1,8 +1,8 @@
 /*
  * What the room scene's parts share: the server calls, the item selecter (shop and storage), the
  * furniture, where windows go, the tutorial and side menu; the shown room (its owner, size, floor
- * and wall grids, how a grid cell is drawn) and the storage count. Visit loads another user's room
- * (or the user's own) from Room/getRoomData.
+ * and wall grids, how a grid cell is drawn) and the storage count. The room opens on the user's own
+ * room; Visit loads another user's room (or the user's own) from Room/getRoomData.
  */
 using System;
 using UnityEngine;
@@ -56,6 +56,12 @@ public class RoomContext : MonoBehaviour
 	void Awake()
 	{
 		getExtendRoomData = onLoaded => roomConnect.GetRoomData(ownerUserId, (appdata, status) => SetRoomData(appdata, onLoaded));
+	}
+
+	// the room opens on the user's own room
+	void Start()
+	{
+		Visit(UserData.id);
 	}
 
 	public bool isOwner

@@ -11,7 +11,6 @@ public abstract class RoomGridBase
 	public Vector2 center { get; protected set; }
 	public List<RoomContentBase> contents { get; private set; } = new List<RoomContentBase>();
 	public Color highlight { get; private set; }
-	public bool isHighlight { get; private set; }
 
 	public bool IsEmpty()
 	{
@@ -31,11 +30,10 @@ public abstract class RoomGridBase
 	public void SetHighlight(RoomContentBase in_content, Color in_color)
 	{
 		highlight = in_color;
-		isHighlight = true;
 	}
 
 	public void ClearHighlight()
 	{
-		isHighlight = false;
+		highlight = default(Color);
 	}
 }

@@ -1,6 +1,6 @@
 /*
  * A floor cell: a diamond around its middle, as wide as the cell picture and as high as the
- * diamond; GetLeft, GetRight, GetTop and GetBottom give its corners on the screen.
+ * diamond; GetLeft, GetRight and GetBottom give its corners on the screen.
  */
 using UnityEngine;
 
@@ -20,6 +20,5 @@ public class RoomGridFloor : RoomGridBase
 
 	public Vector2 GetLeft() { return center - new Vector2(halfWidth, 0f); }
 	public Vector2 GetRight() { return center + new Vector2(halfWidth, 0f); }
-	public Vector2 GetTop() { return center + new Vector2(0f, halfHeight); }
 	public Vector2 GetBottom() { return center - new Vector2(0f, halfHeight); }
 }

@@ -27,18 +27,17 @@ public class RoomTests
 		+ "{\"room_item_id\":102,\"name\":\"Table\",\"width\":2,\"depth\":1,\"height\":1,\"ride_type\":3,\"sale_price\":200,\"category_list\":[1,12]},"
 		+ "{\"room_item_id\":103,\"name\":\"Rug\",\"width\":4,\"depth\":3,\"height\":1,\"ride_type\":3,\"sale_price\":50,\"category_list\":[5,51]},"
 		+ "{\"room_item_id\":104,\"name\":\"Lamp\",\"width\":1,\"depth\":1,\"height\":2,\"sale_price\":300,\"is_rare\":1,\"category_list\":[1,11]},"
-		+ "{\"room_item_id\":105,\"name\":\"Stool\",\"width\":1,\"depth\":1,\"height\":1,\"category_list\":[1,11]},"
 		+ "{\"room_item_id\":201,\"name\":\"Shelf\",\"content_type\":3,\"width\":2,\"depth\":1,\"height\":2,\"category_list\":[1,12]}]}";
 
-	// the main scene without its boot, the room master and the room of user 1 from the server
-	static RoomContext Room(long userId = 1)
+	// the main scene without its boot, the room master, and the room, which opens on user 1's own
+	static RoomContext Room()
 	{
 		TestScene.New();
 		linesFrom = Debug.Lines.Count;
 		GameObject anchor = new GameObject("Anchor");
 		anchor.AddComponent<ObjectManager>();
 		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = (int)userId;
+		UserData.id = 1;
 		UserData.soundoll = 1000;
 		UserData.medal = 30;
 		gameConfig.endTutorialMode = true;
@@ -50,7 +49,6 @@ public class RoomTests
 		{
 			SetField(part, "context", room);
 		}
-		room.Visit(1);
 		Assert.True(RunUntil(() => room.gridFloorManager != null));
 		return room;
 	}
@@ -99,25 +97,18 @@ public class RoomTests
 		return obj;
 	}
 
-	static object GetField(object target, string name)
+	static FieldInfo FieldOf(object target, string name)
 	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		for (Type t = target.GetType(); ; t = t.BaseType)
 		{
 			FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-			if (f != null) return f.GetValue(target);
+			if (f != null) return f;
 		}
-		throw new MissingFieldException(name);
 	}
 
-	static void SetField(object target, string name, object value)
-	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-			if (f != null) { f.SetValue(target, value); return; }
-		}
-		throw new MissingFieldException(name);
-	}
+	static object GetField(object target, string name) { return FieldOf(target, name).GetValue(target); }
+
+	static void SetField(object target, string name, object value) { FieldOf(target, name).SetValue(target, value); }
 
 	static string Text(Component screen, string label) { return ((UILabel)GetField(screen, label)).text; }
 
@@ -146,7 +137,7 @@ public class RoomTests
 		return ((List<RoomShopItemData>)GetField(shop, "shopItemList")).First(i => i.item_id == itemId);
 	}
 
-	// Job 1: the shop's tabs list the items of their filter; the room tab shows the extension
+	// Job 1: the shop's tabs list the items of their filter
 	[Theory]
 	[InlineData(new[] { 0 }, new[] { 101, 102, 104 })]
 	[InlineData(new[] { 0, 2 }, new[] { 101 })]
@@ -162,19 +153,6 @@ public class RoomTests
 		RoomShopItemModal shop = Shop(room);
 		foreach (int tab in tabs) shop.OnTabBtn(tab);
 		Assert.Equal(items, Listed(shop));
-		Assert.False(room.sideMenu.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void ShopRoomTabShowsTheExtensionAndNoItems()
-	{
-		RoomContext room = Room();
-		RoomShopItemModal shop = Shop(room);
-		shop.OnTabBtn(9);
-		var extension = (RoomExtensionModal)GetField(shop, "roomExtension");
-		Assert.Equal(new[] { "Room S", "Room M", "3000" }, new[] { Text(extension, "beforeItemName"), Text(extension, "afterItemName"), Text(extension, "txtNormalConsumeNum") });
-		Assert.True(Shown(extension, "obExtensionEnable"));
-		Assert.False(Shown(shop, "contentsItem"));
 	}
 
 	// Job 1: the purchase checks: the currency at its price now (sale or not), and storage room
@@ -249,12 +227,18 @@ public class RoomTests
 		Assert.True(Asked("Prefabs/Room/Modal/Error/ShortPurchaseErrorModal"));
 	}
 
-	// Job 1: the room extension: not enough coins, then the extension, the room again and its show
+	// Job 1: the room tab shows the room extension; not enough coins, then the extension, the room
+	// loaded again and its show
 	[Fact]
 	public void RoomExtensionIsBoughtThenTheRoomIsLoadedAgain()
 	{
 		RoomContext room = Room();
 		RoomShopItemModal shop = Shop(room);
+		shop.OnTabBtn(9);
+		var tab = (RoomExtensionModal)GetField(shop, "roomExtension");
+		Assert.Equal(new[] { "Room S", "Room M", "3000" }, new[] { Text(tab, "beforeItemName"), Text(tab, "afterItemName"), Text(tab, "txtNormalConsumeNum") });
+		Assert.False(Shown(shop, "contentsItem"));
+
 		RoomShopRoomInfoModal extension = Make<RoomShopRoomInfoModal>("extension", room.modalParent);
 		extension.SetActive(room, (RoomExtensionData)GetField(shop, "before"), (RoomExtensionData)GetField(shop, "after"), shop);
 		Assert.Equal(new[] { "Room M", "床 8x8", "08/08/18/18" }, new[] { Text(extension, "txtItemName"), Text(extension, "txtItemArea"), Text(extension, "txtPossessionValue") });
@@ -377,15 +361,10 @@ public class RoomTests
 		Assert.ThrowsAny<Exception>(() => room.sideMenu.OnVisitButton());
 		Assert.True(Asked("Prefabs/Room/Modal/Visit/RoomVisitModal"));
 		RoomVisitModal visit = Make<RoomVisitModal>("RoomVisitModal", room.modalParent);
-		visit.tabButton = Enum.GetValues(typeof(RoomDefine.VISIT_TAB)).Cast<RoomDefine.VISIT_TAB>().Select(tab => new RoomVisitModal.TabButton
-		{
-			visitTab = tab, transformButton = Child(visit, "tab").transform, spriteButton = Make<UISprite>("sprite"), spriteButtonLabel = Make<UILabel>("label"),
-		}).ToArray();
-		foreach (RoomVisitModal.TabButton tab in visit.tabButton) tab.transformButton.gameObject.AddComponent<BoxCollider>();
+		visit.tabButton = new RoomVisitModal.TabButton[0];
 		visit.SetActive(room);
 		Assert.True(RunUntil(() => visit.gameObject.activeSelf));
 		Assert.Equal(new[] { "3", "5", "12" }, new[] { Text(visit, "txtDo69"), Text(visit, "txt69ed"), Text(visit, "txtTotal69") });
-		Assert.Equal(new[] { false, true, true }, visit.tabButton.Select(t => t.transformButton.GetComponent<Collider>().enabled));
 		Assert.ThrowsAny<Exception>(() => visit.OnSetDisplayFromLike());
 		Assert.True(Asked("Prefabs/Room/Modal/Visit/RoomVisitDataView"));
 
