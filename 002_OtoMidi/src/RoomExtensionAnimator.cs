@@ -12,13 +12,11 @@ public class RoomExtensionAnimator : PrefabBehaviour
 	const float ANIMATION_TIME = 3f;
 
 	private Action callbackEnd;
-	private RoomContext context;
 	private RoomShopItemModal roomShopItemModal;
 
 	public void SetActive(Action in_callbackEnd, RoomContext in_context, RoomShopItemModal in_roomShopItemModal)
 	{
 		callbackEnd = in_callbackEnd;
-		context = in_context;
 		roomShopItemModal = in_roomShopItemModal;
 		StartCoroutine(Play());
 	}

@@ -7,12 +7,10 @@ using UnityEngine;
 
 public class RoomFurnitureInputModule : MonoBehaviour
 {
-	private RoomContext context;
 	private RoomContentBase listener;
 
 	public void Prepare(RoomContext in_context, RoomContentBase in_listener)
 	{
-		context = in_context;
 		listener = in_listener;
 	}
 
