@@ -1,10 +1,8 @@
 using System;
 
 using System.Collections.Generic;
-using AssemblyCSharp;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 
 public class NewsDetailComplete : common_Controller {
 

@@ -64,4 +64,24 @@ public class ObjectManager : MonoBehaviour
 	{
 		get { return FindObjectOfType<BromideController>(); }
 	}
+
+	/// <summary>
+	/// The open friend panel, or null.
+	/// </summary>
+	public GameObject FriendRoot
+	{
+		get
+		{
+			FriendController friend = MainAnchor.GetComponentInChildren<FriendController>();
+			return friend != null ? friend.gameObject : null;
+		}
+	}
+
+	/// <summary>
+	/// The scene's server-call objects.
+	/// </summary>
+	public ConnectManager cnctManager
+	{
+		get { return Utility.GetOrAddComponent<ConnectManager>(transform); }
+	}
 }

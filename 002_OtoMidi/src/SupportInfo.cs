@@ -43,4 +43,9 @@ public class SupportInfo
 			leaderCard = new CardInfo(card);
 		}
 	}
+
+	/// <summary>
+	/// The player's last play, "yyyy-MM-dd HH:mm:ss".
+	/// </summary>
+	public string last_play_date = string.Empty;
 }

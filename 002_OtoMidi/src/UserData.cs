@@ -45,6 +45,7 @@ public static class UserData
 		soundoll = Utility.changeIntItem(in_user, "soundoll", soundoll);
 		medal = Utility.changeIntItem(in_user, "medal", medal);
 		FriendCnt = Utility.changeIntItem(in_user, "friend_count", FriendCnt);
+		FriendMax = Utility.changeIntItem(in_user, "friend_max", FriendMax);
 		mailBatchCnt = Utility.changeIntItem(in_user, "mail_count", mailBatchCnt);
 		itemMaxCnt = Utility.changeIntItem(in_user, "item_max", itemMaxCnt);
 		SetStaminaData(in_user);
@@ -90,5 +91,18 @@ public static class UserData
 	public static TimeSpan seaver_date_diff
 	{
 		get { return server_date_diff; }
+	}
+
+	/// <summary>
+	/// How many friends the user may have (user/getUser's friend_max).
+	/// </summary>
+	public static int FriendMax;
+
+	/// <summary>
+	/// The server's clock now.
+	/// </summary>
+	public static DateTime server_date
+	{
+		get { return DateTime.Now + server_date_diff; }
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartJson;
 
 
 public class WebTwitterBefregController : WebController

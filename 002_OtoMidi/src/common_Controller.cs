@@ -728,4 +728,17 @@ public class common_Controller : MonoBehaviour
 		obj.name = in_prefab.name;
 		return obj;
 	}
+
+	/// <summary>
+	/// What the device's back key does while this window is open.
+	/// </summary>
+	public Action androidCallback;
+
+	/// <summary>
+	/// An OK / cancel window whose buttons read in_okText and in_cancelText.
+	/// </summary>
+	public void popOKCancelWindow(string in_message, string in_okText, string in_cancelText, Action in_ok, Action in_ng, string in_title)
+	{
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OKCANCEL, in_message, in_ok, in_ng, in_title).setButtonText(in_okText, in_cancelText);
+	}
 }

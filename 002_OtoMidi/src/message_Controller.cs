@@ -55,4 +55,13 @@ public class message_Controller : MonoBehaviour
 		Destroy(gameObject);
 		if (ngAction != null) ngAction();
 	}
+
+	/// <summary>
+	/// Names the OK and cancel buttons.
+	/// </summary>
+	public void setButtonText(string in_ok, string in_cancel)
+	{
+		okButton.GetComponentInChildren<UILabel>().text = in_ok;
+		cancelButton.GetComponentInChildren<UILabel>().text = in_cancel;
+	}
 }

@@ -22,6 +22,18 @@ public class UIGrid : MonoBehaviour
 	}
 
 	public bool sorted;
+
+	/// <summary>Set to lay the children out again in the next frame.</summary>
+	public bool repositionNow;
+
+	void Update()
+	{
+		if (repositionNow)
+		{
+			repositionNow = false;
+			Reposition();
+		}
+	}
 }
 
 public class UITable : MonoBehaviour

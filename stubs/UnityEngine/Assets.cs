@@ -147,14 +147,17 @@ namespace UnityEngine
 		/// <summary>Every path the game asked for, in order.</summary>
 		public static readonly List<string> Requested = new List<string>();
 
-		/// <summary>Finds no asset, as Unity does for a missing one: the project holds no prefabs or art.</summary>
-		public static Object Load(string path) { lock (Requested) Requested.Add(path); return null; }
+		/// <summary>Finds no asset, as Unity does for a missing one: the project holds no prefabs or art (only what a test put in Held).</summary>
+		public static Object Load(string path) { lock (Requested) Requested.Add(path); Object held; return Held.TryGetValue(path, out held) ? held : null; }
 		public static Object Load(string path, Type systemTypeInstance) { return Load(path); }
-		public static T Load<T>(string path) where T : Object { Load(path); return null; }
+		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static Object[] LoadAll(string path) { return new Object[0]; }
 		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 		public static void UnloadAsset(Object assetToUnload) { }
+
+		/// <summary>Assets a test puts in place of ones the project does not hold, by path.</summary>
+		public static readonly Dictionary<string, Object> Held = new Dictionary<string, Object>();
 	}
 
 	public static class Caching
