@@ -13,6 +13,7 @@ public static class AtlasUtility
 	{
 		NONE,
 		_00RCRainbowBaseBg,
+		_00RCWhiteLineWhiteBg,
 	}
 
 	/// <summary>
@@ -29,5 +30,30 @@ public static class AtlasUtility
 			case 5: return "dark";
 			default: return string.Empty;
 		}
+	}
+
+	/// <summary>
+	/// The back of a boss of an attribute.
+	/// </summary>
+	public static string GetBossBackGroundSpriteByAttribute(int in_attribute)
+	{
+		return "boss_bg_" + GetSoulIconSprite(in_attribute);
+	}
+
+	/// <summary>
+	/// The rarity mark of a card's rarity.
+	/// </summary>
+	public static string GetBromideRarerity(int in_rare)
+	{
+		return "rare_" + in_rare.ToString().PadLeft(2, '0');
+	}
+
+	/// <summary>
+	/// Shows an attribute's soul icon and soul colour name.
+	/// </summary>
+	public static void SettingSpriteNameSoulAttributeIcon(int in_attribute, UISprite in_icon, UILabel in_name)
+	{
+		in_icon.spriteName = GetSoulIconSprite(in_attribute);
+		in_name.text = Messages.GetSoulAttributeText(in_attribute);
 	}
 }

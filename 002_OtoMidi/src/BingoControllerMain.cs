@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using telranor;
 
 public class BingoControllerMain : common_Controller
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using telranor;
 
 public class BingoPanelController : RootController
 {

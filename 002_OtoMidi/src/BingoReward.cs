@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using telranor;
 
 public class BingoReward : common_Controller
 {

@@ -43,4 +43,19 @@ public class CountDownBase : common_Controller
 		lblInfoText.text = countOverText;
 		if (callbackEnd != null) callbackEnd(countOverText);
 	}
+
+	/// <summary>
+	/// The banner is shown.
+	/// </summary>
+	public bool isView;
+
+	protected bool isCountTimer
+	{
+		get { return counting; }
+	}
+
+	protected void CountDown()
+	{
+		UpdateCount();
+	}
 }

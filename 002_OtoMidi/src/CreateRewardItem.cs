@@ -1,5 +1,4 @@
 using UnityEngine;
-using telranor;
 
 public class CreateRewardItem : MonoBehaviour
 {

@@ -10,6 +10,9 @@ public class CreateTourRankButton : common_Controller
 	public enum RankingType
 	{
 		SCORE,
+		POINT,
+		COUNT,
+		COMBO,
 	}
 
 	public UILabel rankLabel;

@@ -76,7 +76,7 @@ public class Event04_AreaSelect : ReleaseEventTypePageBase , IFloorEventAreaSlid
 		}
 		if( currentReward != null )
 		{
-			itemIcon.SetActive( (ItemInfo.ITEM_TYPE)currentReward.item_type , currentReward.item_id , currentReward.item_id , currentReward.item_name );
+			itemIcon.SetActive( currentReward.item_type , currentReward.item_id , currentReward.item_id , currentReward.item_name );
 			bool isCard = currentReward.item_type == 10;
 			labelItemCountIcon.SetActive( isCard );
 			if( isCard )

@@ -116,7 +116,7 @@ public class Event04_StageSelect : ReleaseEventStageSelect
 			if( stageInfo.Value.StageOnDisplay( now ) && CheckStageData( stageInfo.Value ) )
 			{
 				GameObject eventStageObject = InstantiateObjects( "Prefabs/2_TourEventItem/ReleaseEvent/Items/" , "EventQuestButton" , parentStage );
-				CreateEventQuestButton item = eventStageObject.GetComponent<CreateEventQuestButton>();
+				EventQuestButton item = eventStageObject.GetComponent<EventQuestButton>();
 				item.SetActive( this , eventInfo  , buttonIndex , jacketAtlas , eventType, stageInfo.Value , areaInfo );
 				buttonIndex++;
 			}
@@ -151,7 +151,7 @@ public class Event04_StageSelect : ReleaseEventStageSelect
 		}
 		if( currentReward != null )
 		{
-			itemIcon.SetActive( (ItemInfo.ITEM_TYPE)currentReward.item_type , currentReward.item_id , currentReward.item_id , currentReward.item_name );
+			itemIcon.SetActive( currentReward.item_type , currentReward.item_id , currentReward.item_id , currentReward.item_name );
 			bool isCard = currentReward.item_type == 10;
 			objectItemCountSign.SetActive( isCard );
 			labelItemName.text = currentReward.item_name;

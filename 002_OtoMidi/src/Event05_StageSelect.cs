@@ -46,7 +46,7 @@ public class Event05_StageSelect : ReleaseEventStageSelect
 		if (stageInfo.StageOnDisplay(systemServerTime) && CheckStageData(stageInfo))
 		{
 			GameObject gameObject = InstantiateObjects("Prefabs/2_TourEventItem/ReleaseEvent/Items/", "EventQuestButton", parentStage);
-			CreateEventQuestButton component = gameObject.GetComponent<CreateEventQuestButton>();
+			EventQuestButton component = gameObject.GetComponent<EventQuestButton>();
 			component.SetActive(this, eventInfo, num, jacketAtlas, eventType, stageInfo, null);
 			num++;
 		}

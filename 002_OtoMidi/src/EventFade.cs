@@ -48,4 +48,26 @@ public class EventFade : common_Controller
 	{
 		if (isHideEnd) gameObject.SetActive(false);
 	}
+
+	public void SetPositionZ(float in_z)
+	{
+		Vector3 pos = transform.localPosition;
+		pos.z = in_z;
+		transform.localPosition = pos;
+	}
+
+	/// <summary>
+	/// Fades from the alpha in_from to in_to.
+	/// </summary>
+	public void FadeOut(float in_time, float in_from, float in_to, bool in_isHide)
+	{
+		fadeWidget.alpha = in_from;
+		Fade(in_time, in_to, in_isHide);
+	}
+
+	public void FadeIn(float in_time, float in_from, float in_to, bool in_isHide)
+	{
+		fadeWidget.alpha = in_from;
+		Fade(in_time, in_to, in_isHide);
+	}
 }

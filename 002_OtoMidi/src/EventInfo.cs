@@ -14,4 +14,158 @@ public class EventInfo
 	{
 		event_id = Utility.changeIntItem(in_data, "event_id");
 	}
+
+	// ---------------------------------------------------------------
+	// A release event as its top page reads it (EventManager/topOpen)
+	// ---------------------------------------------------------------
+
+	public string event_name = string.Empty;
+	public string start_date = string.Empty;
+	public string close_date = string.Empty;
+	public string top_img_url = string.Empty;
+
+	/// <summary>
+	/// Added to the names of the pages the event has its own look of (its Halloween stage select …).
+	/// </summary>
+	public string key_text = string.Empty;
+
+	/// <summary>
+	/// The event's types in their order, and each type by its id.
+	/// </summary>
+	public List<int> event_type_ids = new List<int>();
+	public Dictionary<int, EventTypeInfo> event_types = new Dictionary<int, EventTypeInfo>();
+
+	/// <summary>
+	/// The event's gachas by id, and the one its pages show.
+	/// </summary>
+	public Dictionary<int, EventGachaData> eventGachaData = new Dictionary<int, EventGachaData>();
+	public int event_gacha_id;
+
+	/// <summary>
+	/// The event items the user holds, by item id.
+	/// </summary>
+	public Dictionary<int, UserItemInfo> userItemInfoList = new Dictionary<int, UserItemInfo>();
+
+	/// <summary>
+	/// The boosters bought for the next play, by shop item id (sent with the play and then cleared).
+	/// </summary>
+	public Dictionary<int, EventBoosterShopInfo> boosterSelectList = new Dictionary<int, EventBoosterShopInfo>();
+
+	/// <summary>
+	/// The boss of the boss appear type has appeared, and its enemy id.
+	/// </summary>
+	public bool bossAppearFlg;
+	public int appearBossID;
+
+	/// <summary>
+	/// Reads "event", "event_type_list", "event_gacha_list" and "user_item_list"; with
+	/// in_isUpdate the types read before take the user's new values.
+	/// </summary>
+	public void SetTopOpenData(Dictionary<string, object> in_data, bool in_isUpdate)
+	{
+		Dictionary<string, object> ev;
+		if (Utility.CheckAndGetDictinaryData(in_data, "event", out ev))
+		{
+			event_id = Utility.changeIntItem(ev, "event_id");
+			event_name = Utility.changeStringItem(ev, "event_name");
+			start_date = Utility.changeStringItem(ev, "start_date");
+			close_date = Utility.changeStringItem(ev, "close_date");
+			top_img_url = Utility.changeStringItem(ev, "top_img_url");
+			key_text = Utility.changeStringItem(ev, "key_text");
+			event_gacha_id = Utility.changeIntItem(ev, "event_gacha_id");
+		}
+		List<object> list;
+		if (Utility.CheckAndGetListData(in_data, "event_type_list", out list))
+		{
+			foreach (Dictionary<string, object> type in list)
+			{
+				int typeId = Utility.changeIntItem(type, "event_type");
+				if (in_isUpdate && event_types.ContainsKey(typeId))
+				{
+					event_types[typeId].SetInfo(type, true);
+					continue;
+				}
+				event_types[typeId] = new EventTypeInfo(type);
+				if (!event_type_ids.Contains(typeId)) event_type_ids.Add(typeId);
+			}
+		}
+		if (Utility.CheckAndGetListData(in_data, "event_gacha_list", out list))
+		{
+			foreach (Dictionary<string, object> gacha in list)
+			{
+				EventGachaData gachaData = new EventGachaData(gacha);
+				eventGachaData[gachaData.event_gacha_id] = gachaData;
+			}
+		}
+		if (Utility.CheckAndGetListData(in_data, "user_item_list", out list))
+		{
+			foreach (Dictionary<string, object> item in list)
+			{
+				UserItemInfo itemInfo = new UserItemInfo(item);
+				userItemInfoList[itemInfo.item_id] = itemInfo;
+			}
+		}
+		if (event_types.ContainsKey((int)EventTypeInfo.EVENT_TYPE.BOSS_APPEAR))
+		{
+			Event03_UserInfo boss = event_types[(int)EventTypeInfo.EVENT_TYPE.BOSS_APPEAR].userEventInfo as Event03_UserInfo;
+			bossAppearFlg = boss.bossAppearFlg;
+			appearBossID = boss.bossInfo.id;
+		}
+	}
+
+	/// <summary>
+	/// The folder of the event's pictures.
+	/// </summary>
+	public string GetFilePath()
+	{
+		return EventBannerInfo.GetFilePath(event_id);
+	}
+
+	/// <summary>
+	/// The event has closed (server time).
+	/// </summary>
+	public bool IsEventClose()
+	{
+		return IsClosed(close_date);
+	}
+
+	/// <summary>
+	/// The event, or its type in_eventType, has closed.
+	/// </summary>
+	public bool IsEventClose(EventTypeInfo.EVENT_TYPE in_eventType)
+	{
+		return IsEventClose() || (event_types.ContainsKey((int)in_eventType) && IsClosed(event_types[(int)in_eventType].close_date));
+	}
+
+	static bool IsClosed(string in_date)
+	{
+		System.DateTime close;
+		return System.DateTime.TryParse(in_date, out close) && System.DateTime.Now.Add(UserData.seaver_date_diff) >= close;
+	}
+
+	/// <summary>
+	/// The time left: "あとN日", or hours, or minutes in the last hour.
+	/// </summary>
+	public string GetTimeLimitText()
+	{
+		System.DateTime close;
+		System.DateTime.TryParse(close_date, out close);
+		System.TimeSpan left = close - System.DateTime.Now.Add(UserData.seaver_date_diff);
+		if (left.Days > 0) return "あと" + left.Days + "日";
+		if (left.Hours > 0) return "あと" + left.Hours + "時間";
+		return "あと" + left.Minutes + "分";
+	}
+
+	/// <summary>
+	/// A type of the Halloween look: the boss appear type (its boss is a ghost).
+	/// </summary>
+	public static bool IsHalloween(int in_eventTypeId)
+	{
+		return in_eventTypeId == (int)EventTypeInfo.EVENT_TYPE.BOSS_APPEAR;
+	}
+
+	public string GetEventTypeKeyText()
+	{
+		return key_text;
+	}
 }

@@ -41,4 +41,12 @@ public abstract class ExecGameBase : common_Controller
 			onExecFinished(powCardList);
 		}
 	}
+
+	/// <summary>
+	/// The server refused the play (the event has ended, too few hearts …): its message is shown.
+	/// </summary>
+	protected void MissedExecEvent(object in_json)
+	{
+		popErrorWindow(Utility.changeStringItem(in_json as Dictionary<string, object>, "message"));
+	}
 }

@@ -10,16 +10,6 @@ public enum EXTRA_OPEN_TYPE {
 };
 
 /// <summary>
-/// IFloorEventAreaSlider
-/// </summary>
-public interface IFloorEventAreaSlider  {
-	void OnAreaSelectButton(
-			uint in_eventAreaId);
-	void OnLookExtraEffectFinished(
-			EventAreaInfo in_eventAreaInfo);
-};
-
-/// <summary>
 /// フロアスライダーイベントコントローラ
 /// </summary>
 public class FloorEventAreaSlider : ObjectSliderHorizontal, IFloorEventAreaSliderEntity {

@@ -1,16 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// インターフェイス
-/// フロアスライダーイベントエンティティ
-/// </summary>
-public interface IFloorEventAreaSliderEntity  {
-
-	void OnLookExtraEffectFinished(
-			EventAreaInfo in_eventAreaInfo );
-};
-
-/// <summary>
 /// フロアスライダーイベントエンティティ
 /// </summary>
 public class FloorEventAreaSliderEntity : ObjectEntity {

@@ -4,4 +4,11 @@
 public class GetCardInfo
 {
 	public CardInfo myCard = new CardInfo();
+
+	public bool newFlg;
+
+	/// <summary>
+	/// The object showing the card.
+	/// </summary>
+	public UnityEngine.GameObject myObject;
 }

@@ -106,4 +106,111 @@ public class GetEventRanking : common_Controller
 		}
 		return list;
 	}
+
+	// ---------------------------------------------------------------
+	// Release event rankings
+	// ---------------------------------------------------------------
+
+	Action<int, int, List<RankingInfo>, List<RankingInfo>> onEventRankingEnd;
+	Action onEventRankingFailed;
+
+	/// <summary>
+	/// The ranking of an event type (Event/rankingData): in_end gets the user's rank and points, the
+	/// ranking of all players and that of the user's friends.
+	/// </summary>
+	public void GetEventTotalRanking(int in_eventId, int in_eventType, Action<int, int, List<RankingInfo>, List<RankingInfo>> in_end)
+	{
+		ConnectContainer con = MakeEventContainer(serverConfig.event_rankingData, in_eventId, in_end, null);
+		con.key_value.Add("event_type", in_eventType.ToString());
+		getJson(con);
+	}
+
+	/// <summary>
+	/// The ranking of an event's stage (Event/rankingStageData); in_failed, when given, is told
+	/// instead of a retry when the server refuses it.
+	/// </summary>
+	public void GetEventStageRanking(int in_eventId, int in_stageId, Action<int, int, List<RankingInfo>, List<RankingInfo>> in_end, Action in_failed)
+	{
+		ConnectContainer con = MakeEventContainer(serverConfig.event_highScoreStageRanking, in_eventId, in_end, in_failed);
+		con.key_value.Add("event_stage_id", in_stageId.ToString());
+		getJson(con);
+	}
+
+	ConnectContainer MakeEventContainer(string in_path, int in_eventId, Action<int, int, List<RankingInfo>, List<RankingInfo>> in_end, Action in_failed)
+	{
+		onEventRankingEnd = in_end;
+		onEventRankingFailed = in_failed;
+		ConnectContainer con = new ConnectContainer();
+		con.url = serverConfig.home_dir + in_path;
+		con.key_value.Add("user_id", UserData.id.ToString());
+		con.key_value.Add("event_id", in_eventId.ToString());
+		con.key_value.Add("offset", "0");
+		con.key_value.Add("limit", RANKING_LIMIT.ToString());
+		con.SuccessedCallBack = SetEventRanking;
+		con.MissedCallBack = MissedEventRanking;
+		return con;
+	}
+
+	/// <summary>
+	/// "user_rank" (user_rank, user_score) and "ranking_data" ("user_ranking", "friend_ranking").
+	/// </summary>
+	void SetEventRanking(object i_json)
+	{
+		Dictionary<string, object> data = i_json as Dictionary<string, object>;
+		Dictionary<string, object> user;
+		Utility.CheckAndGetDictinaryData(data, "user_rank", out user);
+		Dictionary<string, object> ranking;
+		Utility.CheckAndGetDictinaryData(data, "ranking_data", out ranking);
+		List<RankingInfo> friends = GetEventRankingList(ranking, "friend_ranking");
+		friends.Sort((a, b) => a.rank - b.rank);
+		SetRankingList(friends, false);
+		onEventRankingEnd(Utility.changeIntItem(user, "user_rank"), Utility.changeIntItem(user, "user_score"), GetEventRankingList(ranking, "user_ranking"), friends);
+	}
+
+	void MissedEventRanking(object i_json)
+	{
+		if (onEventRankingFailed == null)
+		{
+			checkReTry(0, 0f);
+			return;
+		}
+		onEventRankingFailed();
+	}
+
+	/// <summary>
+	/// A line: rank, nickname, user_level, its points (total_point) or best score
+	/// (total_max_score), user_id and leader_card.
+	/// </summary>
+	List<RankingInfo> GetEventRankingList(Dictionary<string, object> in_ranking, string in_key)
+	{
+		List<RankingInfo> list = new List<RankingInfo>();
+		List<object> lines;
+		if (in_ranking == null || !Utility.CheckAndGetListData(in_ranking, in_key, out lines)) return list;
+		foreach (Dictionary<string, object> line in lines)
+		{
+			RankingInfo info = new RankingInfo();
+			info.rank = Utility.changeIntItem(line, "rank");
+			info.user_name = Utility.changeStringItem(line, "nickname");
+			info.user_level = Utility.changeIntItem(line, "user_level");
+			info.max_score = Utility.changeIntItem(line, line.ContainsKey("total_point") ? "total_point" : "total_max_score");
+			info.isUser = Utility.changeLongItem(line, "user_id") == UserData.id;
+			Dictionary<string, object> card;
+			if (Utility.CheckAndGetDictinaryData(line, "leader_card", out card)) info.leaderCard = new CardInfo(card);
+			list.Add(info);
+		}
+		SetRankingList(list, true);
+		return list;
+	}
+
+	/// <summary>
+	/// Numbers a ranking's lines for the ranking panel: the players' ranking by their ranks, a
+	/// friend ranking (in rank order) by its own places from 1.
+	/// </summary>
+	public void SetRankingList(List<RankingInfo> in_rankingList, bool in_isAll)
+	{
+		for (int i = 0; i < in_rankingList.Count; i++)
+		{
+			in_rankingList[i].index = in_isAll ? in_rankingList[i].rank : i + 1;
+		}
+	}
 }

@@ -28,4 +28,26 @@ public class ItemData
 	{
 		return "#,0";
 	}
+
+	/// <summary>
+	/// Reads an item (a reward's "gift"): item_type, item_id, item_count, item_name, and a card's
+	/// "card_info".
+	/// </summary>
+	public void SetInfo(System.Collections.Generic.Dictionary<string, object> in_data)
+	{
+		item_type = Utility.changeIntItem(in_data, "item_type");
+		item_id = Utility.changeIntItem(in_data, "item_id");
+		item_count = Utility.changeIntItem(in_data, "item_count");
+		item_name = Utility.changeStringItem(in_data, "item_name");
+		System.Collections.Generic.Dictionary<string, object> card;
+		if (Utility.CheckAndGetDictinaryData(in_data, "card_info", out card)) cardInfo = new CardInfo(card);
+	}
+
+	/// <summary>
+	/// The small icon beside an item type's name: friend points have one.
+	/// </summary>
+	public static AtlasUtility.NAME_OF_COMMON_ICON_ATLAS_SPRITE GetItemIconSprite(int in_itemType)
+	{
+		return in_itemType == 13 ? AtlasUtility.NAME_OF_COMMON_ICON_ATLAS_SPRITE.Friend01 : AtlasUtility.NAME_OF_COMMON_ICON_ATLAS_SPRITE.NONE;
+	}
 }

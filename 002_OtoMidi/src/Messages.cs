@@ -53,4 +53,37 @@ public static class Messages
 			default: return string.Empty;
 		}
 	}
+
+	/// <summary>
+	/// A number with its thousands grouped.
+	/// </summary>
+	public static string GetDisplayNumCount(int in_num)
+	{
+		return in_num.ToString("#,0");
+	}
+
+	/// <summary>
+	/// A stage needs more hearts than the user's most.
+	/// </summary>
+	public static string GetMessageByNeedStaminaRank(int in_needStamina)
+	{
+		return "このステージにはハートが" + in_needStamina + "必要です。\nランクを上げてハートの最大値を増やしてください。";
+	}
+
+	/// <summary>
+	/// An item's count as shown for its type.
+	/// </summary>
+	public static string GetDisplayItemCount(int in_count, int in_itemType, int in_itemId)
+	{
+		return in_count.ToString(ItemData.GetToStringCustom(in_itemType));
+	}
+
+	/// <summary>
+	/// The unit after an item's count (in_isCount): cards count in 枚, other items in 個.
+	/// </summary>
+	public static string GetItemUnit(int in_itemType, int in_itemId, bool in_isCount)
+	{
+		if (!in_isCount) return string.Empty;
+		return in_itemType == (int)MstItemData.ITEM_TYPE.MUSIC_SHEET ? "枚" : "個";
+	}
 }

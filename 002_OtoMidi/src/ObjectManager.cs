@@ -64,4 +64,31 @@ public class ObjectManager : MonoBehaviour
 	{
 		get { return FindObjectOfType<BromideController>(); }
 	}
+
+	/// <summary>
+	/// The open release event screen under the anchor, or null.
+	/// </summary>
+	public GameObject ReleaseEventRoot
+	{
+		get
+		{
+			ReleaseEventController releaseEvent = MainAnchor.GetComponentInChildren<ReleaseEventController>();
+			return releaseEvent != null ? releaseEvent.gameObject : null;
+		}
+	}
+
+	/// <summary>
+	/// The open mission bingo, if any.
+	/// </summary>
+	public BingoPanelController BingoRoot
+	{
+		get { return FindObjectOfType<BingoPanelController>(); }
+	}
+
+	readonly BGMController bgmController = new BGMController();
+
+	public BGMController GetBGM()
+	{
+		return bgmController;
+	}
 }

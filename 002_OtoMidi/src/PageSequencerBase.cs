@@ -57,7 +57,7 @@ public class PageSequencerBase : common_Controller
 	/// <summary>
 	/// Shows the active page's title; the back button (in_isHeader) goes to OnPageBackButton.
 	/// </summary>
-	protected void SetHeader(bool in_isHeader)
+	protected virtual void SetHeader(bool in_isHeader)
 	{
 		callBackButton(activePage != null ? activePage.header_title : header_title, "OnPageBackButton", in_isHeader, true);
 	}

@@ -44,4 +44,13 @@ public class PartDetailCellArg
 				break;
 		}
 	}
+
+	public Vector3 scaleMainText = Vector3.one;
+	public bool isMainTextMarquee;
+	/// <summary>
+	/// The size of the area the main text shows in (a longer text scrolls in it with isMainTextMarquee).
+	/// </summary>
+	public Vector3 dataMainTextViewAreaData = Vector3.zero;
+	public AtlasUtility.NAME_OF_FRAME_ATLAS_SPRITE spriteBgImage = AtlasUtility.NAME_OF_FRAME_ATLAS_SPRITE.NONE;
+	public Vector3 posBgImage = Vector3.zero;
 }

@@ -25,6 +25,9 @@ public class ReleaseEventRewardModalController : common_Controller
 	private const int SPECIAL_REWARD	= 3;
 	private int displayPanelState		= 0;
 
+	// 呼び出し側が最初に開くタブ（ランキング報酬、ポイント報酬）
+	public enum RewardTabType { RANKING = POINT_REWARD, POINT = SPECIAL_REWARD }
+
 	private bool createHighScoreRewardFlg;
 	private bool createPointRewardFlg;
 	private bool createSpecialRewardFlg;

@@ -27,4 +27,30 @@ public static class SelectStageData
 	/// How the stage is played: empty for a normal play, "roulette" for a stage the roulette chose.
 	/// </summary>
 	public static string stage_mode = string.Empty;
+
+	// ---------------------------------------------------------------
+	// A release event's stage
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The release event played in, and the stage's challenge (its SP challenge or extra area).
+	/// </summary>
+	public static int event_id;
+	public static int challenge_id;
+
+	/// <summary>
+	/// The stage is a boss stage of the boss appear type.
+	/// </summary>
+	public static bool isBossStage;
+
+	/// <summary>
+	/// How the area's stages are played: "floor", or "sp_challenge" in an extra area.
+	/// </summary>
+	public static string area_mode = string.Empty;
+
+	/// <summary>
+	/// The panel piece played, and the stage its roulette chose.
+	/// </summary>
+	public static int panelPieceId;
+	public static int rouletteStageId;
 }

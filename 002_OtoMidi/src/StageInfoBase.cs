@@ -50,4 +50,10 @@ public class StageInfoBase
 	{
 		return isCleard;
 	}
+
+	/// <summary>
+	/// The music's title as the stage names it, and the boss of the stage (0: none).
+	/// </summary>
+	public string music_title = string.Empty;
+	public int boss_id;
 }

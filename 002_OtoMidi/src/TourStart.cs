@@ -32,4 +32,16 @@ public class TourStart : common_Controller
 	{
 		soulLabel.text = in_soul.ToString();
 	}
+
+	/// <summary>
+	/// A release event's stage: the play is sent in the event (SelectStageData). in_onStageEnded is
+	/// for a stage that has closed before the play, in_onBeforeExecGame for a stage whose roulette
+	/// turns before the play; this page has no start of its own yet that would call them.
+	/// </summary>
+	public void SetActive(StageInfoBase in_stage, SupportInfo in_support, bool in_isFriend, bool in_isEvent, bool in_isEventBooster, EventInfo in_eventInfo, System.Action in_onStageEnded, EventBannerInfo in_eventBannerInfo, System.Action<System.Action> in_onBeforeExecGame = null)
+	{
+		SelectStageData.eventInfo = in_eventInfo;
+		SelectStageData.event_id = in_eventInfo.event_id;
+		SetActive(in_stage, in_support, in_isFriend, in_isEvent, in_isEventBooster);
+	}
 }

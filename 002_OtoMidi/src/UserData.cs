@@ -42,6 +42,8 @@ public static class UserData
 	public static void set_User_Info(Dictionary<string, object> in_user)
 	{
 		id = Utility.changeIntItem(in_user, "user_id", id);
+		nickname = Utility.changeStringItem(in_user, "nickname", nickname);
+		user_level = Utility.changeIntItem(in_user, "user_level", user_level);
 		soundoll = Utility.changeIntItem(in_user, "soundoll", soundoll);
 		medal = Utility.changeIntItem(in_user, "medal", medal);
 		FriendCnt = Utility.changeIntItem(in_user, "friend_count", FriendCnt);
@@ -91,4 +93,12 @@ public static class UserData
 	{
 		get { return server_date_diff; }
 	}
+
+	public static string nickname = string.Empty;
+	public static int user_level;
+
+	/// <summary>
+	/// The user has got cards since the card list was read (it is read again when shown).
+	/// </summary>
+	public static bool checkCardHaving;
 }

@@ -728,4 +728,32 @@ public class common_Controller : MonoBehaviour
 		obj.name = in_prefab.name;
 		return obj;
 	}
+
+	// ---------------------------------------------------------------
+	// Music volume and hearts
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The music's volume, 0 to 1 (a screen mutes it for a moment through ObjectManager.GetBGM).
+	/// </summary>
+	public static void SetBGMVolume(float in_volume)
+	{
+		BgmSource.volume = in_volume;
+	}
+
+	/// <summary>
+	/// The music at full volume again.
+	/// </summary>
+	public void changeVolume()
+	{
+		SetBGMVolume(1f);
+	}
+
+	/// <summary>
+	/// The hearts are too few for a play: the heart cure window.
+	/// </summary>
+	public void OnHeartEmpty()
+	{
+		InstantiateObjects("Prefabs/3_ShopItems/", "302_1HeartCureModal", ObjectManager.Instance.MainAnchor).GetComponent<HeartCure>().SetActive(true);
+	}
 }

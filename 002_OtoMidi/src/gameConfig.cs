@@ -64,6 +64,7 @@ public static class gameConfig
 	public enum ATTRIBUTE_COLOR_TYPE
 	{
 		TYPE_GAME_BACKGROUND_COLOR_01,
+		TYPE_NORMAL,
 	}
 
 	/// <summary>
@@ -96,4 +97,9 @@ public static class gameConfig
 	/// A music game is starting or running.
 	/// </summary>
 	public static bool isOtoGameRun;
+
+	/// <summary>
+	/// The grey (80/255) of a badge not earned yet.
+	/// </summary>
+	public static Color COLOR_GRAY_TYPE_80 = new Color(80f / 255f, 80f / 255f, 80f / 255f, 1f);
 }

@@ -19,6 +19,14 @@ public class scene_Controller : common_Controller
 		MUMON,
 		TOUR,
 		TOUR_EVENT,
+		EPISODE,
+		PRESENT,
+		ROOM,
+		P_HELP,
+		P_UPDATE,
+		P_TERMS,
+		P_GACHA_EXEC,
+		P_BINGO,
 	}
 
 	public const string USER_ID_KEY = "USERID";
@@ -265,5 +273,53 @@ public class scene_Controller : common_Controller
 	public void changeRotateBG()
 	{
 		if (rotateBG != null) rotateBG.SetActive(true);
+	}
+
+	// ---------------------------------------------------------------
+	// Event pages' panels, header and footer
+	// ---------------------------------------------------------------
+
+	public GameObject header;
+
+	/// <summary>
+	/// The episode panel; with in_isEvent it opens on the events' episodes.
+	/// </summary>
+	public void onPushPanelEpisode(bool in_isEvent)
+	{
+		SelectStageData.nextDispMenu = in_isEvent ? SelectStageData.DISP_MENU.EPISODE_EVENT : SelectStageData.DISP_MENU.NONE;
+		setPanelMove(ACTIVE_PANEL.EPISODE);
+	}
+
+	public void onPushPanelPresent()
+	{
+		setPanelMove(ACTIVE_PANEL.PRESENT);
+	}
+
+	/// <summary>
+	/// The room panel (in_isFriendRoom: a friend's room; the room panel reads whose).
+	/// </summary>
+	public void onPushRoom(bool in_isFriendRoom)
+	{
+		setPanelMove(ACTIVE_PANEL.ROOM);
+	}
+
+	public void Header_Hide()
+	{
+		if (header != null) header.SetActive(false);
+	}
+
+	public void Header_Appear()
+	{
+		if (header != null) header.SetActive(true);
+	}
+
+	public void Fooder_Hide()
+	{
+		if (footerMenu != null) footerMenu.SetActive(false);
+	}
+
+	public void Fooder_Appear()
+	{
+		if (footerMenu != null) footerMenu.SetActive(true);
 	}
 }

@@ -22,6 +22,9 @@ public class UIGrid : MonoBehaviour
 	}
 
 	public bool sorted;
+
+	public enum Arrangement { Horizontal, Vertical }
+	public Arrangement arrangement = Arrangement.Horizontal;
 }
 
 public class UITable : MonoBehaviour

@@ -10,6 +10,5 @@ public class UITexture : UIWidget
 
 public class UIFilledSprite : UISprite
 {
-	public float fillAmount = 1f;
 	public void MarkAsChangedLite() { }
 }

@@ -16,6 +16,9 @@ public class UIWidget : MonoBehaviour
 public class UILabel : UIWidget
 {
 	public string text = "";
+	public int lineWidth;
+	/// <summary>The text's size in its own units; nothing is measured here.</summary>
+	public Vector2 relativeSize = Vector2.one;
 }
 
 public class UISprite : UIWidget
@@ -23,4 +26,5 @@ public class UISprite : UIWidget
 	public string spriteName = "";
 	public UIAtlas atlas;
 	public Material material { get { return atlas != null ? atlas.spriteMaterial : null; } }
+	public float fillAmount = 1f;
 }

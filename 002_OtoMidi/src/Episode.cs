@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// An episode (a story) an event area gives when all its stages are cleared.
+/// </summary>
+public class Episode
+{
+	public int episode_id;
+	public string title = string.Empty;
+
+	public Episode(Dictionary<string, object> in_data)
+	{
+		episode_id = Utility.changeIntItem(in_data, "episode_id");
+		title = Utility.changeStringItem(in_data, "title");
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The episode an event area gives: its event and title, and a button to the episode panel.
+/// </summary>
+public class EventEpisodeModal : common_Controller
+{
+	public UILabel labelEventName;
+	public UILabel labelTitle;
+
+	Action onMoveEpisode;
+
+	void Update()
+	{
+		checkEnd();
+	}
+
+	public void SetActive(string in_eventName, Episode in_episode, Action in_onMoveEpisode)
+	{
+		onMoveEpisode = in_onMoveEpisode;
+		labelEventName.text = in_eventName;
+		labelTitle.text = in_episode.title;
+		onModal_Appear();
+	}
+
+	void OnPushEpisode()
+	{
+		onModal_Hide();
+		onMoveEpisode();
+	}
+
+	void OnPushClose()
+	{
+		onModal_Hide();
+	}
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// What an event type's pages tell the release event screen that opened them.
+/// </summary>
+public interface IReleaseEventTypePageMessage
+{
+	/// <summary>
+	/// The pages want the friend screen.
+	/// </summary>
+	void OnMoveFriendScene();
+
+	/// <summary>
+	/// The pages are left (back button on their first page).
+	/// </summary>
+	void OnEventTypePageExit();
+
+	/// <summary>
+	/// The event has ended while its pages were open.
+	/// </summary>
+	void OnEventEnded();
+}
