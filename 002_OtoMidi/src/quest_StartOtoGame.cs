@@ -24,6 +24,14 @@ public class quest_StartOtoGame : common_Controller
 		case StageInfoBase.STAGE_TYPE.TRAINING:
 			exec = gameObject.AddComponent<TrainingExecGame>();
 			break;
+		case StageInfoBase.STAGE_TYPE.EVENT:
+		case StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR:
+		case StageInfoBase.STAGE_TYPE.EVENT_SP_CHALLENGE:
+		case StageInfoBase.STAGE_TYPE.PANEL_EVENT:
+			exec = AddReleaseEventExecGame(in_stage.event_type);
+			if (exec != null) break;
+			Messages.DebugLogError("no ExecGame for event type " + in_stage.event_type);
+			return;
 		default:
 			Messages.DebugLogError("no ExecGame for " + in_stage.stage_type);
 			return;
@@ -34,5 +42,21 @@ public class quest_StartOtoGame : common_Controller
 	private void LaunchGame(List<BromideMakeCardOne> in_cards)
 	{
 		OtoGameLauncher.Instance.LaunchOtoGame(otoStage);
+	}
+
+	/// <summary>
+	/// The play report of a release event's type (EventNN_ExecGame), or null for a type without one.
+	/// </summary>
+	ExecGameBase AddReleaseEventExecGame(int in_eventType)
+	{
+		switch (in_eventType)
+		{
+		case 1: return gameObject.AddComponent<Event01_ExecGame>();
+		case 2: return gameObject.AddComponent<Event02_ExecGame>();
+		case 3: return gameObject.AddComponent<Event03_ExecGame>();
+		case 4: return gameObject.AddComponent<Event04_ExecGame>();
+		case 5: return gameObject.AddComponent<Event05_ExecGame>();
+		default: return null;
+		}
 	}
 }
