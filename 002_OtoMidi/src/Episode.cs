@@ -5,12 +5,10 @@ using System.Collections.Generic;
 /// </summary>
 public class Episode
 {
-	public int episode_id;
 	public string title = string.Empty;
 
 	public Episode(Dictionary<string, object> in_data)
 	{
-		episode_id = Utility.changeIntItem(in_data, "episode_id");
 		title = Utility.changeStringItem(in_data, "title");
 	}
 }
