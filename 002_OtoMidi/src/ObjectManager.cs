@@ -78,10 +78,37 @@ public class ObjectManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The open release event screen under the anchor, or null.
+	/// </summary>
+	public GameObject ReleaseEventRoot
+	{
+		get
+		{
+			ReleaseEventController releaseEvent = MainAnchor.GetComponentInChildren<ReleaseEventController>();
+			return releaseEvent != null ? releaseEvent.gameObject : null;
+		}
+	}
+
+	/// <summary>
 	/// The scene's server-call objects.
 	/// </summary>
 	public ConnectManager cnctManager
 	{
 		get { return Utility.GetOrAddComponent<ConnectManager>(transform); }
+	}
+
+	/// <summary>
+	/// The open mission bingo, if any.
+	/// </summary>
+	public BingoPanelController BingoRoot
+	{
+		get { return FindObjectOfType<BingoPanelController>(); }
+	}
+
+	readonly BGMController bgmController = new BGMController();
+
+	public BGMController GetBGM()
+	{
+		return bgmController;
 	}
 }

@@ -741,4 +741,32 @@ public class common_Controller : MonoBehaviour
 	{
 		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OKCANCEL, in_message, in_ok, in_ng, in_title).setButtonText(in_okText, in_cancelText);
 	}
+
+	// ---------------------------------------------------------------
+	// Music volume and hearts
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The music's volume, 0 to 1 (a screen mutes it for a moment through ObjectManager.GetBGM).
+	/// </summary>
+	public static void SetBGMVolume(float in_volume)
+	{
+		BgmSource.volume = in_volume;
+	}
+
+	/// <summary>
+	/// The music at full volume again.
+	/// </summary>
+	public void changeVolume()
+	{
+		SetBGMVolume(1f);
+	}
+
+	/// <summary>
+	/// The hearts are too few for a play: the heart cure window.
+	/// </summary>
+	public void OnHeartEmpty()
+	{
+		InstantiateObjects("Prefabs/3_ShopItems/", "302_1HeartCureModal", ObjectManager.Instance.MainAnchor).GetComponent<HeartCure>().SetActive(true);
+	}
 }

@@ -34,6 +34,9 @@ public class UIGrid : MonoBehaviour
 			Reposition();
 		}
 	}
+
+	public enum Arrangement { Horizontal, Vertical }
+	public Arrangement arrangement = Arrangement.Horizontal;
 }
 
 public class UITable : MonoBehaviour
