@@ -1,21 +1,20 @@
-/*
- * The server-call objects that screens share, kept on the "Anchor" (ObjectManager.cnctManager).
- */
 using UnityEngine;
 
+/// <summary>
+/// The scene's server-call objects ("00_Dat…"), each made under this one when first asked for.
+/// </summary>
 public class ConnectManager : MonoBehaviour
 {
-	/// <summary>
-	/// The friend calls (apply, release, mail), on a child object of their own.
-	/// </summary>
+	private scene_Controller_FriendDat friendDat;
+
 	public scene_Controller_FriendDat getFriendDat()
 	{
-		Transform child = transform.Find("00_FriendDat");
-		if (child == null)
+		if (friendDat == null)
 		{
-			child = new GameObject("00_FriendDat").transform;
-			child.parent = transform;
+			GameObject obj = new GameObject("00_DatFriend");
+			obj.transform.parent = transform;
+			friendDat = obj.AddComponent<scene_Controller_FriendDat>();
 		}
-		return Utility.GetOrAddComponent<scene_Controller_FriendDat>(child);
+		return friendDat;
 	}
 }

@@ -66,15 +66,54 @@ public class ObjectManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// What the Android back key calls on the open page.
+	/// The open friend panel, or null.
 	/// </summary>
-	public static AndroidBackButtonHandler androidBackButtonHandler = new AndroidBackButtonHandler();
+	public GameObject FriendRoot
+	{
+		get
+		{
+			FriendController friend = MainAnchor.GetComponentInChildren<FriendController>();
+			return friend != null ? friend.gameObject : null;
+		}
+	}
 
 	/// <summary>
-	/// The server-call objects the screens share.
+	/// The open release event screen under the anchor, or null.
+	/// </summary>
+	public GameObject ReleaseEventRoot
+	{
+		get
+		{
+			ReleaseEventController releaseEvent = MainAnchor.GetComponentInChildren<ReleaseEventController>();
+			return releaseEvent != null ? releaseEvent.gameObject : null;
+		}
+	}
+
+	/// <summary>
+	/// The scene's server-call objects.
 	/// </summary>
 	public ConnectManager cnctManager
 	{
 		get { return Utility.GetOrAddComponent<ConnectManager>(transform); }
 	}
+
+	/// <summary>
+	/// The open mission bingo, if any.
+	/// </summary>
+	public BingoPanelController BingoRoot
+	{
+		get { return FindObjectOfType<BingoPanelController>(); }
+	}
+
+	readonly BGMController bgmController = new BGMController();
+
+	public BGMController GetBGM()
+	{
+		return bgmController;
+	}
+
+	/// <summary>
+	/// What the Android back key calls on the open page.
+	/// </summary>
+	public static AndroidBackButtonHandler androidBackButtonHandler = new AndroidBackButtonHandler();
 }

@@ -42,9 +42,12 @@ public static class UserData
 	public static void set_User_Info(Dictionary<string, object> in_user)
 	{
 		id = Utility.changeIntItem(in_user, "user_id", id);
+		nickname = Utility.changeStringItem(in_user, "nickname", nickname);
+		user_level = Utility.changeIntItem(in_user, "user_level", user_level);
 		soundoll = Utility.changeIntItem(in_user, "soundoll", soundoll);
 		medal = Utility.changeIntItem(in_user, "medal", medal);
 		FriendCnt = Utility.changeIntItem(in_user, "friend_count", FriendCnt);
+		FriendMax = Utility.changeIntItem(in_user, "friend_max", FriendMax);
 		mailBatchCnt = Utility.changeIntItem(in_user, "mail_count", mailBatchCnt);
 		itemMaxCnt = Utility.changeIntItem(in_user, "item_max", itemMaxCnt);
 		SetStaminaData(in_user);
@@ -91,6 +94,27 @@ public static class UserData
 	{
 		get { return server_date_diff; }
 	}
+
+	/// <summary>
+	/// How many friends the user may have (user/getUser's friend_max).
+	/// </summary>
+	public static int FriendMax;
+
+	/// <summary>
+	/// The server's clock now.
+	/// </summary>
+	public static DateTime server_date
+	{
+		get { return DateTime.Now + server_date_diff; }
+	}
+
+	public static string nickname = string.Empty;
+	public static int user_level;
+
+	/// <summary>
+	/// The user has got cards since the card list was read (it is read again when shown).
+	/// </summary>
+	public static bool checkCardHaving;
 
 	/// <summary>
 	/// The currencies by their consume category: soundoll (coins) and medals (stones).

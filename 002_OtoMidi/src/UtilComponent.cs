@@ -1,10 +1,18 @@
-/*
- * Shows or hides the object of a component.
- */
 using UnityEngine;
 
+/// <summary>
+/// Helpers for the screens' widgets: a label's text, an object shown or hidden.
+/// </summary>
 public static class UtilComponent
 {
+	/// <summary>
+	/// Sets a label's text when the screen has the label.
+	/// </summary>
+	public static void SetLabel(UILabel in_label, string in_text)
+	{
+		if (in_label != null) in_label.text = in_text;
+	}
+
 	public static void SetActive(GameObject in_object, bool in_active)
 	{
 		in_object.SetActive(in_active);

@@ -729,20 +729,52 @@ public class common_Controller : MonoBehaviour
 		return obj;
 	}
 
-	// ---------------------------------------------------------------
-	// Room and avatar screens
-	// ---------------------------------------------------------------
-
 	/// <summary>
-	/// What the Android back key does while this screen is the front one.
+	/// What the device's back key does while this window is open.
 	/// </summary>
 	public Action androidCallback;
 
 	/// <summary>
-	/// A yes/no window; the button captions are the window prefab's.
+	/// An OK / cancel window whose buttons read in_okText and in_cancelText.
 	/// </summary>
-	public void popOKCancelWindow(string in_message, string in_okText, string in_ngText, Action in_ok)
+	public void popOKCancelWindow(string in_message, string in_okText, string in_cancelText, Action in_ok, Action in_ng, string in_title)
 	{
-		popOKCancelWindow(in_message, in_ok);
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OKCANCEL, in_message, in_ok, in_ng, in_title).setButtonText(in_okText, in_cancelText);
+	}
+
+	// ---------------------------------------------------------------
+	// Music volume and hearts
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The music's volume, 0 to 1 (a screen mutes it for a moment through ObjectManager.GetBGM).
+	/// </summary>
+	public static void SetBGMVolume(float in_volume)
+	{
+		BgmSource.volume = in_volume;
+	}
+
+	/// <summary>
+	/// The music at full volume again.
+	/// </summary>
+	public void changeVolume()
+	{
+		SetBGMVolume(1f);
+	}
+
+	/// <summary>
+	/// The hearts are too few for a play: the heart cure window.
+	/// </summary>
+	public void OnHeartEmpty()
+	{
+		InstantiateObjects("Prefabs/3_ShopItems/", "302_1HeartCureModal", ObjectManager.Instance.MainAnchor).GetComponent<HeartCure>().SetActive(true);
+	}
+
+	/// <summary>
+	/// An OK / cancel window whose buttons read in_okText and in_cancelText.
+	/// </summary>
+	public void popOKCancelWindow(string in_message, string in_okText, string in_cancelText, Action in_ok)
+	{
+		popOKCancelWindow(in_message, in_okText, in_cancelText, in_ok, null, "");
 	}
 }
