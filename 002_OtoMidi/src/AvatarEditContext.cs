@@ -34,15 +34,15 @@ public class AvatarEditContext : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Dresses the avatar in the chosen closet items (in_closetItems: the owned copies by item id);
-	/// closet items it wore in a group now left empty come off.
+	/// Dresses the avatar in the chosen closet items that it can wear (in_closetItems: their owned
+	/// copies by item id); closet items it wore in a group now left empty come off.
 	/// </summary>
 	public void SaveAvatarItem(Dictionary<string, List<UserAvatarItemData>> in_closetItems, Action in_callback)
 	{
 		List<string> ids = new List<string>();
 		foreach (string itemId in selectedClosetItemIdList.Values)
 		{
-			ids.Add(in_closetItems[itemId][0].user_avatar_item_id.ToString());
+			if (in_closetItems.ContainsKey(itemId)) ids.Add(in_closetItems[itemId][0].user_avatar_item_id.ToString());
 		}
 		connect.SetAvatarItem(string.Join(",", ids), (appdata, status) =>
 		{
@@ -53,7 +53,7 @@ public class AvatarEditContext : MonoBehaviour
 			}
 			foreach (KeyValuePair<AvatarDefine.GROUP, string> selected in selectedClosetItemIdList)
 			{
-				model.SetPart(selected.Key, new AvatarPackerInfo(selected.Value));
+				if (in_closetItems.ContainsKey(selected.Value)) model.SetPart(selected.Key, new AvatarPackerInfo(selected.Value));
 			}
 			ResetAvatarSprite();
 			in_callback();

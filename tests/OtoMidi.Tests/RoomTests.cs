@@ -45,10 +45,7 @@ public class RoomTests
 		RoomContext room = Make<RoomContext>("Room");
 		room.gridUnit.imageSize = new Vector2(64f, 32f);
 		room.gridUnit.height = 32f;
-		foreach (Component part in new Component[] { room.selecter, room.furnitureManager, room.sideMenu, room.userDataView })
-		{
-			SetField(part, "context", room);
-		}
+		SetField(room.sideMenu, "context", room);
 		Assert.True(RunUntil(() => room.gridFloorManager != null));
 		return room;
 	}
