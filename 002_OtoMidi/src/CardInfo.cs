@@ -109,4 +109,17 @@ public class CardInfo
 	{
 		get { return card_id != 0; }
 	}
+
+	/// <summary>
+	/// Version of the card's pictures, for the download cache.
+	/// </summary>
+	public float version;
+
+	/// <summary>
+	/// The file name of the card's large picture (Images/Card/&lt;name&gt;.png).
+	/// </summary>
+	public string getImageL_name()
+	{
+		return "card_" + card_id.ToString().PadLeft(6, '0') + "_l";
+	}
 }

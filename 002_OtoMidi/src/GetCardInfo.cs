@@ -4,4 +4,9 @@
 public class GetCardInfo
 {
 	public CardInfo myCard = new CardInfo();
+
+	/// <summary>
+	/// The user did not have the card before.
+	/// </summary>
+	public bool newFlg;
 }

@@ -64,4 +64,9 @@ public class ObjectManager : MonoBehaviour
 	{
 		get { return FindObjectOfType<BromideController>(); }
 	}
+
+	/// <summary>
+	/// What the Android back key does on the open full-screen page.
+	/// </summary>
+	public static readonly AndroidBackButtonHandler androidBackButtonHandler = new AndroidBackButtonHandler();
 }

@@ -12,4 +12,11 @@ public class ShopMusicInfo
 	public string title = string.Empty;
 	public string jacket_name = string.Empty;
 	public string description = string.Empty;
+
+	public string key_track_num;
+
+	/// <summary>
+	/// The purchase bonus of the song was received already.
+	/// </summary>
+	public bool buy_flg;
 }

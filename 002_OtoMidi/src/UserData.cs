@@ -47,6 +47,8 @@ public static class UserData
 		FriendCnt = Utility.changeIntItem(in_user, "friend_count", FriendCnt);
 		mailBatchCnt = Utility.changeIntItem(in_user, "mail_count", mailBatchCnt);
 		itemMaxCnt = Utility.changeIntItem(in_user, "item_max", itemMaxCnt);
+		FriendMax = Utility.changeIntItem(in_user, "friend_max", FriendMax);
+		stamina_Expand_date = Utility.changeStringItem(in_user, "stamina_expand_date", stamina_Expand_date);
 		SetStaminaData(in_user);
 	}
 
@@ -91,4 +93,14 @@ public static class UserData
 	{
 		get { return server_date_diff; }
 	}
+
+	/// <summary>
+	/// How many friends the user may have (user/getUser's friend_max; the shop expands it).
+	/// </summary>
+	public static int FriendMax;
+
+	/// <summary>
+	/// Until when the heart limit is expanded (server time, "yyyy-MM-dd HH:mm:ss"), or empty.
+	/// </summary>
+	public static string stamina_Expand_date = string.Empty;
 }

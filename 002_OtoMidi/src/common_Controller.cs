@@ -489,9 +489,9 @@ public class common_Controller : MonoBehaviour
 		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OKCANCEL, in_message, in_ok, in_ng, in_title);
 	}
 
-	public void popErrorWindow(string in_message, Action in_ok = null)
+	public GameObject popErrorWindow(string in_message, Action in_ok = null)
 	{
-		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, in_ok, null, "エラー");
+		return popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, in_ok, null, "エラー").gameObject;
 	}
 
 	/// <summary>
@@ -727,5 +727,52 @@ public class common_Controller : MonoBehaviour
 		GameObject obj = Instantiate(in_prefab, in_parent);
 		obj.name = in_prefab.name;
 		return obj;
+	}
+
+	// ---------------------------------------------------------------
+	// Shop, gacha and purchases
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// What the Android back key does while this screen is open.
+	/// </summary>
+	public Action androidCallback;
+
+	/// <summary>
+	/// A connecting window with its own text, closed by its message_Controller_Modal_Loading.
+	/// </summary>
+	public GameObject popConnectingWindow(string in_text)
+	{
+		GameObject modal = new GameObject(PX_CONNECT_MODAL);
+		modal.AddComponent<message_Controller_Modal_Loading>().setText(in_text);
+		modal.transform.parent = ObjectManager.Instance.MainAnchor.transform;
+		return modal;
+	}
+
+	/// <summary>
+	/// An error window with the message of a server's error answer {"result":…,"message":…};
+	/// with in_restart its OK starts the game again.
+	/// </summary>
+	public void popErrorWindow(Dictionary<string, object> in_json, bool in_restart)
+	{
+		string message = Utility.changeStringItem(in_json, "message", "通信エラーが発生しました。");
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, message, in_restart ? ReStart : (Action)null, null, "エラー");
+	}
+
+	/// <summary>
+	/// Puts the music back to full volume, for a scene whose music must be heard.
+	/// </summary>
+	public void changeVolume()
+	{
+		BgmSource.volume = 1f;
+	}
+
+	/// <summary>
+	/// Stops the sound effects still playing.
+	/// </summary>
+	public void StopPlaySeAll()
+	{
+		BgmSource.Stop();
+		BgmSource.Play();
 	}
 }

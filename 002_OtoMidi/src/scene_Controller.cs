@@ -266,4 +266,50 @@ public class scene_Controller : common_Controller
 	{
 		if (rotateBG != null) rotateBG.SetActive(true);
 	}
+
+	// ---------------------------------------------------------------
+	// Header and footer around full-screen scenes (gacha reveals)
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// in_anim: the header slides in; here it shows at once.
+	/// </summary>
+	public void TourHeader_Appear(bool in_anim)
+	{
+		TourHeader_Appear();
+	}
+
+	public void TourHeader_Hide(bool in_anim)
+	{
+		TourHeader_Hide();
+	}
+
+	public void Fooder_Appear()
+	{
+		if (footerMenu != null) footerMenu.SetActive(true);
+	}
+
+	public void Fooder_Hide()
+	{
+		if (footerMenu != null) footerMenu.SetActive(false);
+	}
+
+	/// <summary>
+	/// The footer's buttons take no touch; with in_backButton the header's back button neither.
+	/// </summary>
+	public void DisableFooterButtons(bool in_backButton = true)
+	{
+		SetFooterButtons(false, in_backButton);
+	}
+
+	public void ActiveFooterButtons(bool in_backButton = true)
+	{
+		SetFooterButtons(true, in_backButton);
+	}
+
+	void SetFooterButtons(bool in_enabled, bool in_backButton)
+	{
+		if (footerMenu != null) foreach (Collider c in footerMenu.GetComponentsInChildren<Collider>(true)) c.enabled = in_enabled;
+		if (in_backButton && backButton != null) foreach (Collider c in backButton.GetComponentsInChildren<Collider>(true)) c.enabled = in_enabled;
+	}
 }

@@ -100,4 +100,25 @@ public class scene_Controller_MasterDat : common_Controller
 		};
 		getJson(con);
 	}
+
+	/// <summary>
+	/// Tells in_obj "GetEndPurchaseItemMaster" with the shop's store products by purchase_id: the
+	/// m_purchase_item table of the cached master data (group purchaseItem).
+	/// </summary>
+	public void GetPurchaseItemMaster(GameObject in_obj)
+	{
+		Dictionary<int, PurchaseItemInfo> items = new Dictionary<int, PurchaseItemInfo>();
+		string file = Path.Combine(Application.temporaryCachePath, "MAST", "purchaseItem");
+		Dictionary<string, object> tables = File.Exists(file) ? Json.Deserialize(Utility.textDecryption(File.ReadAllText(file))) as Dictionary<string, object> : null;
+		List<object> rows;
+		if (tables != null && Utility.CheckAndGetListData(tables, "m_purchase_item", out rows))
+		{
+			foreach (object row in rows)
+			{
+				PurchaseItemInfo info = new PurchaseItemInfo(row as Dictionary<string, object>);
+				items[info.purchase_id] = info;
+			}
+		}
+		in_obj.SendMessage("GetEndPurchaseItemMaster", items);
+	}
 }

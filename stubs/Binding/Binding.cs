@@ -14,4 +14,11 @@ public static class Binding
 	public static string GetMusicTitleLists() { return Empty("GetMusicTitleLists"); }
 	public static string GetMusicArtistLists() { return Empty("GetMusicArtistLists"); }
 	public static string GetMusicAlbamLists() { return Empty("GetMusicAlbamLists"); }
+
+	/// <summary>The library holds the song with all these keys: it holds none.</summary>
+	public static bool GetMusicWithAllKeys(string artist, string album, string title, string trackNum)
+	{
+		Empty("GetMusicWithAllKeys " + title);
+		return false;
+	}
 }

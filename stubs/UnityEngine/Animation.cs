@@ -14,6 +14,19 @@ namespace UnityEngine
 		public bool Play() { isPlaying = true; return true; }
 		public bool Play(string animation) { return Play(); }
 		public void Rewind() { }
+		public void Stop() { isPlaying = false; }
+		public WrapMode wrapMode { get; set; }
+		public AnimationCullingType cullingType { get; set; }
+		readonly System.Collections.Generic.Dictionary<string, AnimationState> states = new System.Collections.Generic.Dictionary<string, AnimationState>();
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState state;
+				if (!states.TryGetValue(name, out state)) states[name] = state = new AnimationState();
+				return state;
+			}
+		}
 	}
 
 	public class ParticleSystem : Component
@@ -22,4 +35,16 @@ namespace UnityEngine
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
+
+	public class AnimationClip : Object { }
+
+	public class AnimationState
+	{
+		public int layer { get; set; }
+		public WrapMode wrapMode { get; set; }
+	}
+
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+
+	public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
 }

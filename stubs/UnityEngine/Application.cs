@@ -52,6 +52,13 @@ namespace UnityEngine
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL " + url); }
 		public static bool Quitting { get; private set; }
 		public static void Quit() { Quitting = true; Debug.Log("Application.Quit"); }
+		/// <summary>Nothing is drawn, so no picture is taken.</summary>
+		public static void CaptureScreenshot(string filename) { }
+	}
+
+	public static class SystemInfo
+	{
+		public static string operatingSystem { get { return Environment.OSVersion.VersionString; } }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }

@@ -140,6 +140,7 @@ namespace UnityEngine
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
 		public void SetColor(string name, Color value) { colors[name] = value; }
+		public void SetFloat(string name, float value) { }
 	}
 
 	public static class Resources

@@ -1,0 +1,7 @@
+/// <summary>
+/// A gacha of the gacha menu.
+/// </summary>
+public class GachaInfo
+{
+	public int id;
+}
