@@ -45,7 +45,7 @@ public abstract class BuyItemBase : common_Controller
 	/// </summary>
 	protected bool succeced_flg;
 
-	bool isBuyable;
+	bool isBuying;
 
 	public static BUY_STATE GetBuyState(int in_state)
 	{
@@ -78,11 +78,10 @@ public abstract class BuyItemBase : common_Controller
 	protected abstract void InitItem();
 
 	/// <summary>
-	/// The products are shown: the buy buttons work.
+	/// The products are shown.
 	/// </summary>
 	protected virtual void Ready()
 	{
-		isBuyable = true;
 	}
 
 	protected void SetLog(string in_log)
@@ -92,8 +91,8 @@ public abstract class BuyItemBase : common_Controller
 
 	protected void onPushBuyButton(int in_purchaseId, string in_productId, int in_purchaseType, int in_money)
 	{
-		if (!isBuyable) return;
-		isBuyable = false;
+		if (isBuying) return;
+		isBuying = true;
 		succeced_flg = false;
 		getcntIndex = in_purchaseId;
 		SetLog("buy " + in_productId + " " + in_money);
@@ -105,8 +104,8 @@ public abstract class BuyItemBase : common_Controller
 	/// </summary>
 	protected void OnPushRestore(int in_purchaseId, string in_productId, int in_purchaseType, int in_money, string in_receipt, string in_subId, string in_signature)
 	{
-		if (!isBuyable) return;
-		isBuyable = false;
+		if (isBuying) return;
+		isBuying = true;
 		succeced_flg = false;
 		getcntIndex = in_purchaseId;
 		SetLog("restore " + in_productId);
@@ -245,12 +244,12 @@ public abstract class BuyItemBase : common_Controller
 	}
 
 	/// <summary>
-	/// The purchase is over, whatever its end: the buy buttons work again.
+	/// The purchase is over, whatever its end: another can start.
 	/// </summary>
 	protected virtual void PurchaseEndSuccesed()
 	{
 		if (buyingModal != null) Destroy(buyingModal);
-		isBuyable = true;
+		isBuying = false;
 	}
 
 	/// <summary>
