@@ -21,8 +21,8 @@ public abstract class BuyItemBase : common_Controller
 	}
 
 	// purchaseCancel status: the user cancelled before paying, or the store failed the payment
-	protected const int CANCEL_STATUS_USER = 1;
-	protected const int CANCEL_STATUS_FAILED = 2;
+	const int CANCEL_STATUS_USER = 1;
+	const int CANCEL_STATUS_FAILED = 2;
 
 	/// <summary>
 	/// The product list.
@@ -91,10 +91,7 @@ public abstract class BuyItemBase : common_Controller
 
 	protected void onPushBuyButton(int in_purchaseId, string in_productId, int in_purchaseType, int in_money)
 	{
-		if (isBuying) return;
-		isBuying = true;
-		succeced_flg = false;
-		getcntIndex = in_purchaseId;
+		if (!StartBuying(in_purchaseId)) return;
 		SetLog("buy " + in_productId + " " + in_money);
 		SendStoreKit(in_productId);
 	}
@@ -104,12 +101,21 @@ public abstract class BuyItemBase : common_Controller
 	/// </summary>
 	protected void OnPushRestore(int in_purchaseId, string in_productId, int in_purchaseType, int in_money, string in_receipt, string in_subId, string in_signature)
 	{
-		if (isBuying) return;
+		if (!StartBuying(in_purchaseId)) return;
+		SetLog("restore " + in_productId);
+		EndStoreKitSuccess(in_receipt, in_subId, in_signature);
+	}
+
+	/// <summary>
+	/// False while another purchase runs.
+	/// </summary>
+	bool StartBuying(int in_purchaseId)
+	{
+		if (isBuying) return false;
 		isBuying = true;
 		succeced_flg = false;
 		getcntIndex = in_purchaseId;
-		SetLog("restore " + in_productId);
-		EndStoreKitSuccess(in_receipt, in_subId, in_signature);
+		return true;
 	}
 
 	protected virtual void SetPurchaseStatus(BUY_STATE state)

@@ -768,7 +768,8 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stops the sound effects still playing.
+	/// Stops the sound effects still playing: they play on the music's source, so the music starts
+	/// again after it.
 	/// </summary>
 	public void StopPlaySeAll()
 	{

@@ -56,11 +56,6 @@ namespace UnityEngine
 		public static void CaptureScreenshot(string filename) { }
 	}
 
-	public static class SystemInfo
-	{
-		public static string operatingSystem { get { return Environment.OSVersion.VersionString; } }
-	}
-
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum SystemLanguage { English = 10, Japanese = 22, Korean = 23, Unknown = 42 }

@@ -301,12 +301,14 @@ public class ShopTests
 		Assert.Equal(refused, chosen == null);
 	}
 
-	// the happy bag modal with its bags and the store products of the master data; the bag
-	// buttons are prefabs
+	// the store products of the master data: a stone and two happy bags
+	const string PURCHASE_ITEMS = "{\"m_purchase_item\":[{\"purchase_id\":1,\"product_id\":\"stone_010\",\"purchase_type\":0,\"money\":120},{\"purchase_id\":11,\"product_id\":\"happybag_001\",\"purchase_type\":1,\"money\":980},{\"purchase_id\":12,\"product_id\":\"happybag_002\",\"purchase_type\":1,\"money\":3000}]}";
+
+	// the happy bag modal with its bags and the store products; the bag buttons are prefabs
 	static CreateHappyBagModal HappyBags()
 	{
 		Scene();
-		TestScene.WriteTable("MAST", "purchaseItem", "{\"m_purchase_item\":[{\"purchase_id\":1,\"product_id\":\"stone_010\",\"purchase_type\":0,\"money\":120},{\"purchase_id\":11,\"product_id\":\"happybag_001\",\"purchase_type\":1,\"money\":980},{\"purchase_id\":12,\"product_id\":\"happybag_002\",\"purchase_type\":1,\"money\":3000}]}");
+		TestScene.WriteTable("MAST", "purchaseItem", PURCHASE_ITEMS);
 		CreateHappyBagModal modal = Make<CreateHappyBagModal>("HappyBagModal");
 		modal.SetActive(() => { });
 		Assert.True(RunUntil(() => Asked("Prefabs/D_ConnectObjects/00_DatMaster")));
@@ -348,6 +350,24 @@ public class ShopTests
 		Assert.Equal(50, UserData.medal);
 		Assert.Equal(0, PlayerPrefs.GetInt(BuySpecialProduct.Key_PurchaseStatus));
 		Assert.Equal(string.Empty, PlayerPrefs.GetString(BuySpecialProduct.Key_HALFWAY_PURCHASE_PRODUCT_IDS));
+	}
+
+	[Fact]
+	public void StonePurchaseThroughTheIOSStoreFailsAndIsReported()
+	{
+		Scene();
+		TestScene.WriteTable("MAST", "purchaseItem", PURCHASE_ITEMS);
+		StoneModal stones = Make<StoneModal>("31_MagicStone");
+		Assert.ThrowsAny<Exception>(() => stones.SetActive(null, null, null));
+		Assert.True(Asked("Prefabs/D_ConnectObjects/00_DatMaster"));
+		// the stone buttons are prefabs: the first stone is known when its button is asked for
+		Assert.ThrowsAny<Exception>(() => new GameObject("00_DatMaster").AddComponent<scene_Controller_MasterDat>().GetPurchaseItemMaster(stones.gameObject));
+		Assert.True(Asked("Prefabs/3_ShopItems/StoneItem"));
+		stones.SendMessage("OnPushStoneItem", new GameObject("1"));
+		Assert.True(RunUntil(() => Said("window: 購入できませんでした。")));
+		Assert.True(Said("purchase: EndAppStoreFail") && Said("index/purchaseCancel"));
+		Assert.Equal(0, PlayerPrefs.GetInt(BuyMelodycyan.Key_PurchaseStatus));
+		Assert.False(BuyMelodycyan.CheckReceiptSaved());
 	}
 
 	[Fact]
