@@ -5,8 +5,10 @@ public class GetCardInfo
 {
 	public CardInfo myCard = new CardInfo();
 
-	/// <summary>
-	/// The user did not have the card before.
-	/// </summary>
 	public bool newFlg;
+
+	/// <summary>
+	/// The object showing the card.
+	/// </summary>
+	public UnityEngine.GameObject myObject;
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The base of the screens that post to social sites: the screen shots they post.
+/// The base of the screens that post to social sites: the screen shots they post, and the Twitter
+/// sign-in (TwitterSetActive, by page, starts it; a sign-in ends in successProc or failProc).
 /// </summary>
 public class WebController : common_Controller
 {
@@ -13,5 +14,56 @@ public class WebController : common_Controller
 	public static void CaptureSS(string in_fileName)
 	{
 		Application.CaptureScreenshot(in_fileName);
+	}
+
+	/// <summary>
+	/// A sign-in is running.
+	/// </summary>
+	public bool loadingFlg;
+
+	/// <summary>
+	/// Starts afresh: no sign-in running.
+	/// </summary>
+	public void SetActive()
+	{
+		loadingFlg = false;
+	}
+
+	protected virtual void TwitterSetActive()
+	{
+	}
+
+	/// <summary>
+	/// True when a Twitter user is signed in.
+	/// </summary>
+	protected bool TWLoadUserData()
+	{
+		return Twitter.IsSignedIn;
+	}
+
+	/// <summary>
+	/// The user agreed to sign in.
+	/// </summary>
+	protected void TwitterConnectCallBack()
+	{
+		loadingFlg = true;
+		Twitter.SignIn(signedIn =>
+		{
+			loadingFlg = false;
+			if (signedIn) successProc();
+			else failProc();
+		});
+	}
+
+	protected void TwitterCancelCallBack()
+	{
+	}
+
+	protected virtual void successProc()
+	{
+	}
+
+	protected virtual void failProc()
+	{
 	}
 }

@@ -729,14 +729,50 @@ public class common_Controller : MonoBehaviour
 		return obj;
 	}
 
+	/// <summary>
+	/// What the device's back key does while this window is open.
+	/// </summary>
+	public Action androidCallback;
+
+	/// <summary>
+	/// An OK / cancel window whose buttons read in_okText and in_cancelText.
+	/// </summary>
+	public void popOKCancelWindow(string in_message, string in_okText, string in_cancelText, Action in_ok, Action in_ng, string in_title)
+	{
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OKCANCEL, in_message, in_ok, in_ng, in_title).setButtonText(in_okText, in_cancelText);
+	}
+
 	// ---------------------------------------------------------------
-	// Shop, gacha and purchases
+	// Music volume and hearts
 	// ---------------------------------------------------------------
 
 	/// <summary>
-	/// What the Android back key does while this screen is open.
+	/// The music's volume, 0 to 1 (a screen mutes it for a moment through ObjectManager.GetBGM).
 	/// </summary>
-	public Action androidCallback;
+	public static void SetBGMVolume(float in_volume)
+	{
+		BgmSource.volume = in_volume;
+	}
+
+	/// <summary>
+	/// The music at full volume again.
+	/// </summary>
+	public void changeVolume()
+	{
+		SetBGMVolume(1f);
+	}
+
+	/// <summary>
+	/// The hearts are too few for a play: the heart cure window.
+	/// </summary>
+	public void OnHeartEmpty()
+	{
+		InstantiateObjects("Prefabs/3_ShopItems/", "302_1HeartCureModal", ObjectManager.Instance.MainAnchor).GetComponent<HeartCure>().SetActive(true);
+	}
+
+	// ---------------------------------------------------------------
+	// Shop, gacha and purchases
+	// ---------------------------------------------------------------
 
 	/// <summary>
 	/// A connecting window with its own text, closed by its message_Controller_Modal_Loading.
@@ -757,14 +793,6 @@ public class common_Controller : MonoBehaviour
 	{
 		string message = Utility.changeStringItem(in_json, "message", "通信エラーが発生しました。");
 		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, message, in_restart ? ReStart : (Action)null, null, "エラー");
-	}
-
-	/// <summary>
-	/// Puts the music back to full volume, for a scene whose music must be heard.
-	/// </summary>
-	public void changeVolume()
-	{
-		BgmSource.volume = 1f;
 	}
 
 	/// <summary>
