@@ -1,25 +1,22 @@
-/*
- * What the Android back key calls: the page or the menu that is open registers its callback here.
- */
 using System;
 
+/// <summary>
+/// Holds what the Android back key does on the open full-screen page (a gacha reveal); null: nothing.
+/// </summary>
 public class AndroidBackButtonHandler
 {
-	Action callback;
+	private Action callbackButtonPage;
 
-	/// <summary>
-	/// The open page's back action (null for none).
-	/// </summary>
 	public void SetCallbackButtonPageAndroidOS(Action in_callback)
 	{
-		callback = in_callback;
+		callbackButtonPage = in_callback;
 	}
 
 	/// <summary>
-	/// The back action of a menu opened over the page.
+	/// The back action of a menu opened over the page (furniture being moved in the room).
 	/// </summary>
 	public void SetCallbackFuncButtonPageAndroidOS(Action in_callback)
 	{
-		callback = in_callback;
+		callbackButtonPage = in_callback;
 	}
 }

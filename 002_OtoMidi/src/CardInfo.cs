@@ -111,6 +111,19 @@ public class CardInfo
 	}
 
 	/// <summary>
+	/// Version of the card's pictures, for the download cache.
+	/// </summary>
+	public float version;
+
+	/// <summary>
+	/// The file name of the card's large picture (Images/Card/&lt;name&gt;.png).
+	/// </summary>
+	public string getImageL_name()
+	{
+		return "card_" + card_id.ToString().PadLeft(6, '0') + "_l";
+	}
+
+	/// <summary>
 	/// Reads a card that the server sent inside another answer (a visit row's or a room owner's
 	/// leader card): its id, attribute, name and level.
 	/// </summary>

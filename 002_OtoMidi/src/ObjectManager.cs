@@ -66,6 +66,11 @@ public class ObjectManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// What the Android back key does on the open full-screen page.
+	/// </summary>
+	public static readonly AndroidBackButtonHandler androidBackButtonHandler = new AndroidBackButtonHandler();
+
+	/// <summary>
 	/// The open friend panel, or null.
 	/// </summary>
 	public GameObject FriendRoot
@@ -111,9 +116,4 @@ public class ObjectManager : MonoBehaviour
 	{
 		return bgmController;
 	}
-
-	/// <summary>
-	/// What the Android back key calls on the open page.
-	/// </summary>
-	public static AndroidBackButtonHandler androidBackButtonHandler = new AndroidBackButtonHandler();
 }

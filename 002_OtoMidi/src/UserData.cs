@@ -50,6 +50,7 @@ public static class UserData
 		FriendMax = Utility.changeIntItem(in_user, "friend_max", FriendMax);
 		mailBatchCnt = Utility.changeIntItem(in_user, "mail_count", mailBatchCnt);
 		itemMaxCnt = Utility.changeIntItem(in_user, "item_max", itemMaxCnt);
+		stamina_Expand_date = Utility.changeStringItem(in_user, "stamina_expand_date", stamina_Expand_date);
 		SetStaminaData(in_user);
 	}
 
@@ -99,6 +100,11 @@ public static class UserData
 	/// How many friends the user may have (user/getUser's friend_max).
 	/// </summary>
 	public static int FriendMax;
+
+	/// <summary>
+	/// Until when the heart limit is expanded (server time, "yyyy-MM-dd HH:mm:ss"), or empty.
+	/// </summary>
+	public static string stamina_Expand_date = string.Empty;
 
 	/// <summary>
 	/// The server's clock now.

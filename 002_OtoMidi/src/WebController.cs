@@ -1,9 +1,21 @@
+using UnityEngine;
+
 /// <summary>
-/// A web page screen with Twitter sign-in: TwitterSetActive (by page) starts it, a sign-in ends in
-/// successProc or failProc.
+/// The base of the screens that post to social sites: the screen shots they post, and the Twitter
+/// sign-in (TwitterSetActive, by page, starts it; a sign-in ends in successProc or failProc).
 /// </summary>
 public class WebController : common_Controller
 {
+	public const string SS_FILE_NAME_GACHA_JPG = "ss_gacha.jpg";
+
+	/// <summary>
+	/// Takes a screen shot into in_fileName (under the persistent data folder) for a later post.
+	/// </summary>
+	public static void CaptureSS(string in_fileName)
+	{
+		Application.CaptureScreenshot(in_fileName);
+	}
+
 	/// <summary>
 	/// A sign-in is running.
 	/// </summary>
