@@ -91,4 +91,9 @@ public static class UserData
 	{
 		get { return server_date_diff; }
 	}
+
+	/// <summary>
+	/// The user's name, as chosen in the tutorial (kept on the device as "USERNAME").
+	/// </summary>
+	public static string nickname = string.Empty;
 }

@@ -137,7 +137,10 @@ public class scene_Controller : common_Controller
 	void setVersionEnd()
 	{
 		Messages.DebugLog("boot: done");
-		setPanelMove(isNewUser ? ACTIVE_PANEL.TUTORIAL : ACTIVE_PANEL.HOME);
+		int step = PlayerPrefs.GetInt(TUTORIAL_KEY, isNewUser ? TUTORIAL_FIRST_STEP : TUTORIAL_END_STEP);
+		gameConfig.endTutorialMode = step > TUTORIAL_PHASE_END_STEP;
+		if (step < TUTORIAL_PHASE_END_STEP) startTutorial();
+		else setPanelMove(ACTIVE_PANEL.HOME);
 	}
 
 	/// <summary>
@@ -265,5 +268,56 @@ public class scene_Controller : common_Controller
 	public void changeRotateBG()
 	{
 		if (rotateBG != null) rotateBG.SetActive(true);
+	}
+
+	// ---------------------------------------------------------------
+	// First-run tutorial
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The tutorial's step, kept on the device by tutrial_Controller: 101 to 301 while its phases
+	/// run, 401 once the first deck is made (the first live is left: result_Controller sets 999
+	/// after it), 601 after a skip. The tutorial mode lasts until 401 is passed.
+	/// </summary>
+	public const string TUTORIAL_KEY = "TUTORIAL";
+	const int TUTORIAL_FIRST_STEP = 101;
+	const int TUTORIAL_PHASE_END_STEP = 401;
+	const int TUTORIAL_END_STEP = 999;
+
+	public GameObject header;
+
+	/// <summary>
+	/// Gets the scene banners (the tutorial's help images), then opens the tutorial panel and starts
+	/// its tutrial_Controller from the step kept.
+	/// </summary>
+	void startTutorial()
+	{
+		NewConnectObject<SceneControllerGetSceneBanner>("00_GetSceneBanner").GetSceneBannerData(openTutorial);
+	}
+
+	void openTutorial()
+	{
+		setPanelMove(ACTIVE_PANEL.TUTORIAL);
+		panelObject.GetComponent<tutrial_Controller>().setActive();
+	}
+
+	public void Header_Appear()
+	{
+		if (header != null) header.SetActive(true);
+	}
+
+	public void Header_Hide()
+	{
+		if (header != null) header.SetActive(false);
+	}
+
+	public void Fooder_Appear()
+	{
+		if (footerMenu != null) footerMenu.SetActive(true);
+	}
+
+	public void Fooder_Hide()
+	{
+		if (footerMenu != null) footerMenu.SetActive(false);
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game's native iOS bridge: there is no device here, so the music library is
-// empty and each call is logged.
+// empty and each of its calls is logged; a text's byte count is counted here as the device does.
+using System.Text;
 using UnityEngine;
 
 public static class Binding
@@ -14,4 +15,7 @@ public static class Binding
 	public static string GetMusicTitleLists() { return Empty("GetMusicTitleLists"); }
 	public static string GetMusicArtistLists() { return Empty("GetMusicArtistLists"); }
 	public static string GetMusicAlbamLists() { return Empty("GetMusicAlbamLists"); }
+
+	/// <summary>True when the text takes at most in_max bytes (Shift_JIS: a full-width letter takes two).</summary>
+	public static bool ChkStringByteCnt(string in_text, int in_max) { return Encoding.GetEncoding("Shift_JIS").GetByteCount(in_text) <= in_max; }
 }
