@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's WWW and WWWForm: real HTTP through HttpClient, run in the
 // background; a coroutine that yields the WWW resumes when the answer (or the error) is in.
-// HttpClient honours http_proxy, so runs point the game's hosts at the stand-in server.
+// HttpClient honours http_proxy, so runs point the game's hosts at the stand-in server. There is
+// no TLS here: an https address is asked over plain http, as the stand-in server answers.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -37,8 +38,8 @@ namespace UnityEngine
 					using (var client = new HttpClient { Timeout = Timeout })
 					{
 						HttpResponseMessage res = form == null
-							? await client.GetAsync(url)
-							: await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
+							? await client.GetAsync(PlainHttp(url))
+							: await client.PostAsync(PlainHttp(url), new FormUrlEncodedContent(form.fields));
 						body = await res.Content.ReadAsByteArrayAsync();
 						if (!res.IsSuccessStatusCode) failure = (int)res.StatusCode + " " + res.ReasonPhrase;
 					}
@@ -62,5 +63,10 @@ namespace UnityEngine
 		internal override bool KeepWaiting { get { return !isDone; } }
 		public void Dispose() { }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+
+		static string PlainHttp(string url)
+		{
+			return url.StartsWith("https://", StringComparison.OrdinalIgnoreCase) ? "http://" + url.Substring(8) : url;
+		}
 	}
 }
