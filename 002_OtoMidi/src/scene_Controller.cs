@@ -2,8 +2,9 @@
  * The main menu on the first scene's "Anchor". Start runs the boot: the user check (the id kept in
  * PlayerPrefs, or a new user from startup/createUser), the user data (user/getUser, item/getItem),
  * the master data when the cache has none, then the version check; when the version check ends
- * ("setVersionEnd") the home panel opens, or the tutorial panel for a new user. It also keeps the
- * open modal count, the header's items and the footer's badges, and moves between panels.
+ * ("setVersionEnd") the home panel opens, or the tutorial panel while the tutorial's phases are left
+ * (a new user). It also keeps the open modal count, the header's items and the footer's badges, and
+ * moves between panels.
  */
 using System.Collections.Generic;
 using UnityEngine;

@@ -49,8 +49,8 @@ public class story_Controller : common_Controller
 			story.text = Utility.changeStringItem(step, "text");
 			story.text_type = story.text.Length == 0 ? 0 : 1;
 			story.talking_chara = Utility.changeIntItem(step, "talking_chara");
-			story.chara1 = MakeChara(step, "chara1", before.chara1);
-			story.chara2 = MakeChara(step, "chara2", before.chara2);
+			story.chara1 = MakeChara(step, "chara1", before.chara1.chara_id);
+			story.chara2 = MakeChara(step, "chara2", before.chara2.chara_id);
 			storyList.Add(story);
 			before = story;
 		}
@@ -59,13 +59,12 @@ public class story_Controller : common_Controller
 		else EndStory();
 	}
 
-	StoryChara MakeChara(Dictionary<string, object> in_step, string in_key, StoryChara in_before)
+	StoryChara MakeChara(Dictionary<string, object> in_step, string in_key, int in_beforeId)
 	{
 		StoryChara chara = new StoryChara();
 		chara.chara_id = Utility.changeIntItem(in_step, in_key + "_id");
 		chara.chara_mask = Utility.changeIntItem(in_step, in_key + "_mask");
-		chara.before_chara_id = in_before.chara_id;
-		chara.before_chara_mask = in_before.chara_mask;
+		chara.before_chara_id = in_beforeId;
 		return chara;
 	}
 
