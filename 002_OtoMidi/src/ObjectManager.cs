@@ -64,4 +64,56 @@ public class ObjectManager : MonoBehaviour
 	{
 		get { return FindObjectOfType<BromideController>(); }
 	}
+
+	/// <summary>
+	/// What the Android back key does on the open full-screen page.
+	/// </summary>
+	public static readonly AndroidBackButtonHandler androidBackButtonHandler = new AndroidBackButtonHandler();
+
+	/// <summary>
+	/// The open friend panel, or null.
+	/// </summary>
+	public GameObject FriendRoot
+	{
+		get
+		{
+			FriendController friend = MainAnchor.GetComponentInChildren<FriendController>();
+			return friend != null ? friend.gameObject : null;
+		}
+	}
+
+	/// <summary>
+	/// The open release event screen under the anchor, or null.
+	/// </summary>
+	public GameObject ReleaseEventRoot
+	{
+		get
+		{
+			ReleaseEventController releaseEvent = MainAnchor.GetComponentInChildren<ReleaseEventController>();
+			return releaseEvent != null ? releaseEvent.gameObject : null;
+		}
+	}
+
+	/// <summary>
+	/// The scene's server-call objects.
+	/// </summary>
+	public ConnectManager cnctManager
+	{
+		get { return Utility.GetOrAddComponent<ConnectManager>(transform); }
+	}
+
+	/// <summary>
+	/// The open mission bingo, if any.
+	/// </summary>
+	public BingoPanelController BingoRoot
+	{
+		get { return FindObjectOfType<BingoPanelController>(); }
+	}
+
+	readonly BGMController bgmController = new BGMController();
+
+	public BGMController GetBGM()
+	{
+		return bgmController;
+	}
 }

@@ -2,15 +2,20 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Gets the scene banners (Index/getVariousImageAll) into SceneBannerData, then runs the end action.
+/// Gets the screens' banners (Index/getVariousImageAll) into SceneBannerData.
 /// </summary>
 public class SceneControllerGetSceneBanner : common_Controller
 {
-	Action endAction;
+	private Action callbackEnd;
 
-	public void GetSceneBannerData(Action in_endAction)
+	void Update()
 	{
-		endAction = in_endAction;
+		tsusinCheck();
+	}
+
+	public void GetSceneBannerData(Action in_callbackEnd)
+	{
+		callbackEnd = in_callbackEnd;
 		ConnectContainer con = new ConnectContainer();
 		con.url = serverConfig.home_dir + serverConfig.index_getVariousImageAll;
 		con.key_value.Add("user_id", UserData.id.ToString());
@@ -20,7 +25,6 @@ public class SceneControllerGetSceneBanner : common_Controller
 	public override void setJsonData(object i_json)
 	{
 		SceneBannerData.SetSceneBanner(i_json as List<object>);
-		if (endAction != null) endAction();
-		Destroy(gameObject);
+		if (callbackEnd != null) callbackEnd();
 	}
 }

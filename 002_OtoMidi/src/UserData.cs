@@ -42,11 +42,15 @@ public static class UserData
 	public static void set_User_Info(Dictionary<string, object> in_user)
 	{
 		id = Utility.changeIntItem(in_user, "user_id", id);
+		nickname = Utility.changeStringItem(in_user, "nickname", nickname);
+		user_level = Utility.changeIntItem(in_user, "user_level", user_level);
 		soundoll = Utility.changeIntItem(in_user, "soundoll", soundoll);
 		medal = Utility.changeIntItem(in_user, "medal", medal);
 		FriendCnt = Utility.changeIntItem(in_user, "friend_count", FriendCnt);
+		FriendMax = Utility.changeIntItem(in_user, "friend_max", FriendMax);
 		mailBatchCnt = Utility.changeIntItem(in_user, "mail_count", mailBatchCnt);
 		itemMaxCnt = Utility.changeIntItem(in_user, "item_max", itemMaxCnt);
+		stamina_Expand_date = Utility.changeStringItem(in_user, "stamina_expand_date", stamina_Expand_date);
 		SetStaminaData(in_user);
 	}
 
@@ -93,7 +97,31 @@ public static class UserData
 	}
 
 	/// <summary>
+	/// How many friends the user may have (user/getUser's friend_max).
+	/// </summary>
+	public static int FriendMax;
+
+	/// <summary>
+	/// Until when the heart limit is expanded (server time, "yyyy-MM-dd HH:mm:ss"), or empty.
+	/// </summary>
+	public static string stamina_Expand_date = string.Empty;
+
+	/// <summary>
+	/// The server's clock now.
+	/// </summary>
+	public static DateTime server_date
+	{
+		get { return DateTime.Now + server_date_diff; }
+	}
+
+	/// <summary>
 	/// The user's name, as chosen in the tutorial (kept on the device as "USERNAME").
 	/// </summary>
 	public static string nickname = string.Empty;
+	public static int user_level;
+
+	/// <summary>
+	/// The user has got cards since the card list was read (it is read again when shown).
+	/// </summary>
+	public static bool checkCardHaving;
 }

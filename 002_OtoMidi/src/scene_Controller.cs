@@ -1,10 +1,10 @@
 /*
  * The main menu on the first scene's "Anchor". Start runs the boot: the user check (the id kept in
- * PlayerPrefs, or a new user from startup/createUser), the user data (user/getUser, item/getItem),
- * the master data when the cache has none, then the version check; when the version check ends
- * ("setVersionEnd") the home panel opens, or the tutorial panel while the tutorial's phases are left
- * (a new user). It also keeps the open modal count, the header's items and the footer's badges, and
- * moves between panels.
+ * PlayerPrefs "USERID"; none for a new user, whom the tutorial makes), the user data (user/getUser,
+ * item/getItem) of a known user, the master data when the cache has none, then the version check;
+ * when the version check ends ("setVersionEnd") the home panel opens, or the tutorial panel while
+ * the tutorial's phases are left (a new user). It also keeps the open modal count, the header's
+ * items and the footer's badges, and moves between panels.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,6 +20,14 @@ public class scene_Controller : common_Controller
 		MUMON,
 		TOUR,
 		TOUR_EVENT,
+		EPISODE,
+		PRESENT,
+		ROOM,
+		P_HELP,
+		P_UPDATE,
+		P_TERMS,
+		P_GACHA_EXEC,
+		P_BINGO,
 	}
 
 	public const string USER_ID_KEY = "USERID";
@@ -63,36 +71,26 @@ public class scene_Controller : common_Controller
 	// ---------------------------------------------------------------
 
 	/// <summary>
-	/// Uses the user id kept on the device, or asks the server for a new user.
+	/// Uses the user id kept on the device (the tutorial keeps it there when it makes the user);
+	/// a new user has none and goes on without user data.
 	/// </summary>
 	public void checkUserID()
 	{
 		Messages.DebugLog("boot: user check");
-		if (PlayerPrefs.HasKey(USER_ID_KEY))
+		if (!PlayerPrefs.HasKey("UUID"))
 		{
-			UserData.id = PlayerPrefs.GetInt(USER_ID_KEY);
-			UserData.uuid = PlayerPrefs.GetString("UUID");
-			getUserData();
+			PlayerPrefs.SetString("UUID", System.Guid.NewGuid().ToString());
+			PlayerPrefs.Save();
+		}
+		UserData.uuid = PlayerPrefs.GetString("UUID");
+		int.TryParse(PlayerPrefs.GetString(USER_ID_KEY, "0"), out UserData.id);
+		isNewUser = UserData.id == 0;
+		if (isNewUser)
+		{
+			Messages.DebugLog("boot: new user");
+			setItemData(null);
 			return;
 		}
-		UserData.uuid = System.Guid.NewGuid().ToString();
-		ConnectContainer con = new ConnectContainer();
-		con.url = serverConfig.home_dir + serverConfig.startup_createUser;
-		con.key_value.Add("uuid", UserData.uuid);
-		con.key_value.Add("device_os", serverConfig.device_os);
-		con.SuccessedCallBack = setNewUser;
-		updData(con);
-	}
-
-	void setNewUser(object i_json)
-	{
-		Dictionary<string, object> user = i_json as Dictionary<string, object>;
-		UserData.id = Utility.changeIntItem(user, "user_id");
-		isNewUser = true;
-		PlayerPrefs.SetInt(USER_ID_KEY, UserData.id);
-		PlayerPrefs.SetString("UUID", UserData.uuid);
-		PlayerPrefs.Save();
-		Messages.DebugLog("boot: new user " + UserData.id);
 		getUserData();
 	}
 
@@ -118,8 +116,11 @@ public class scene_Controller : common_Controller
 
 	void setItemData(object i_json)
 	{
-		gameObject.AddComponent<scene_Controller_UserDat>().set_Item_Info(i_json as List<object>);
-		SetHeaderItems();
+		if (i_json != null)
+		{
+			Utility.GetOrAddComponent<scene_Controller_UserDat>(transform).set_Item_Info(i_json as List<object>);
+			SetHeaderItems();
+		}
 		if (scene_Controller_MasterDat.IsMasterMissing())
 		{
 			Messages.DebugLog("boot: master data");
@@ -272,6 +273,90 @@ public class scene_Controller : common_Controller
 	}
 
 	// ---------------------------------------------------------------
+	// Event pages' panels, header and footer
+	// ---------------------------------------------------------------
+
+	public GameObject header;
+
+	/// <summary>
+	/// The episode panel; with in_isEvent it opens on the events' episodes.
+	/// </summary>
+	public void onPushPanelEpisode(bool in_isEvent)
+	{
+		SelectStageData.nextDispMenu = in_isEvent ? SelectStageData.DISP_MENU.EPISODE_EVENT : SelectStageData.DISP_MENU.NONE;
+		setPanelMove(ACTIVE_PANEL.EPISODE);
+	}
+
+	public void onPushPanelPresent()
+	{
+		setPanelMove(ACTIVE_PANEL.PRESENT);
+	}
+
+	/// <summary>
+	/// The room panel (in_isFriendRoom: a friend's room; the room panel reads whose).
+	/// </summary>
+	public void onPushRoom(bool in_isFriendRoom)
+	{
+		setPanelMove(ACTIVE_PANEL.ROOM);
+	}
+
+	public void Header_Hide()
+	{
+		if (header != null) header.SetActive(false);
+	}
+
+	public void Header_Appear()
+	{
+		if (header != null) header.SetActive(true);
+	}
+
+	public void Fooder_Hide()
+	{
+		if (footerMenu != null) footerMenu.SetActive(false);
+	}
+
+	public void Fooder_Appear()
+	{
+		if (footerMenu != null) footerMenu.SetActive(true);
+	}
+
+	// ---------------------------------------------------------------
+	// Header and footer around full-screen scenes (gacha reveals)
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// in_anim: the header slides in; here it shows at once.
+	/// </summary>
+	public void TourHeader_Appear(bool in_anim)
+	{
+		TourHeader_Appear();
+	}
+
+	public void TourHeader_Hide(bool in_anim)
+	{
+		TourHeader_Hide();
+	}
+
+	/// <summary>
+	/// The footer's buttons take no touch; with in_backButton the header's back button neither.
+	/// </summary>
+	public void DisableFooterButtons(bool in_backButton = true)
+	{
+		SetFooterButtons(false, in_backButton);
+	}
+
+	public void ActiveFooterButtons(bool in_backButton = true)
+	{
+		SetFooterButtons(true, in_backButton);
+	}
+
+	void SetFooterButtons(bool in_enabled, bool in_backButton)
+	{
+		if (footerMenu != null) foreach (Collider c in footerMenu.GetComponentsInChildren<Collider>(true)) c.enabled = in_enabled;
+		if (in_backButton && backButton != null) foreach (Collider c in backButton.GetComponentsInChildren<Collider>(true)) c.enabled = in_enabled;
+	}
+
+	// ---------------------------------------------------------------
 	// First-run tutorial
 	// ---------------------------------------------------------------
 
@@ -284,8 +369,6 @@ public class scene_Controller : common_Controller
 	const int TUTORIAL_FIRST_STEP = 101;
 	const int TUTORIAL_PHASE_END_STEP = 401;
 	const int TUTORIAL_END_STEP = 999;
-
-	public GameObject header;
 
 	/// <summary>
 	/// Gets the scene banners (the tutorial's help images), then opens the tutorial panel and starts
@@ -300,25 +383,5 @@ public class scene_Controller : common_Controller
 	{
 		setPanelMove(ACTIVE_PANEL.TUTORIAL);
 		panelObject.GetComponent<tutrial_Controller>().setActive();
-	}
-
-	public void Header_Appear()
-	{
-		if (header != null) header.SetActive(true);
-	}
-
-	public void Header_Hide()
-	{
-		if (header != null) header.SetActive(false);
-	}
-
-	public void Fooder_Appear()
-	{
-		if (footerMenu != null) footerMenu.SetActive(true);
-	}
-
-	public void Fooder_Hide()
-	{
-		if (footerMenu != null) footerMenu.SetActive(false);
 	}
 }

@@ -18,4 +18,11 @@ public static class Binding
 
 	/// <summary>True when the text takes at most in_max bytes (Shift_JIS: a full-width letter takes two).</summary>
 	public static bool ChkStringByteCnt(string in_text, int in_max) { return Encoding.GetEncoding("Shift_JIS").GetByteCount(in_text) <= in_max; }
+
+	/// <summary>The library holds the song with all these keys: it holds none.</summary>
+	public static bool GetMusicWithAllKeys(string artist, string album, string title, string trackNum)
+	{
+		Empty("GetMusicWithAllKeys " + title);
+		return false;
+	}
 }

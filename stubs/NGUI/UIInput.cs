@@ -1,7 +1,13 @@
-// Stand-in for NGUI's text input: no keyboard, so it keeps the text the game (or a test) sets.
+// Stand-in for NGUI's text input: the typed text is the text of its label (no keyboard here).
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	public string text = string.Empty;
+	public UILabel label;
+
+	public string text
+	{
+		get { return label.text; }
+		set { label.text = value; }
+	}
 }

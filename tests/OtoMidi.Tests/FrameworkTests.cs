@@ -49,14 +49,21 @@ public class FrameworkTests
 		int from = Debug.Lines.Count;
 		Player.LoadFirstScene();
 		Assert.True(RunUntil(() => Asked("Prefabs/D_ConnectObjects/00_ReGetMast")));
-
-		List<string> steps = Debug.Lines.Skip(from).Where(l => l.StartsWith("boot:")).ToList();
-		Assert.Equal(new[] { "boot: user check", "boot: new user 1", "boot: user data of 1", "boot: master data", "boot: version check" }, steps);
-		Assert.Equal(1, PlayerPrefs.GetInt(scene_Controller.USER_ID_KEY));
+		Assert.Equal(new[] { "boot: user check", "boot: new user", "boot: master data", "boot: version check" }, BootSteps(from));
 		Assert.Equal(5, Cache.mst.attr.Length);
+
+		// a known user (the tutorial keeps the id): user data, the master kept, the version check
+		PlayerPrefs.SetString(scene_Controller.USER_ID_KEY, "1");
+		Engine.Reset();
+		from = Debug.Lines.Count;
+		Player.LoadFirstScene();
+		Assert.True(RunUntil(() => Asked("Prefabs/D_ConnectObjects/00_ReGetMast")));
+		Assert.Equal(new[] { "boot: user check", "boot: user data of 1", "boot: version check" }, BootSteps(from));
 		Assert.True(UserData.stamina_max > 0);
 		Assert.Contains(UserData.itemList, i => i.id == 3);
 	}
+
+	static List<string> BootSteps(int from) { return Debug.Lines.Skip(from).Where(l => l.StartsWith("boot:")).ToList(); }
 
 	[Theory]
 	[InlineData(100, "Prefabs/D_ConnectObjects/00_ReGetMast")]

@@ -117,15 +117,19 @@ public class TutorialTests : IDisposable
 		Assert.False(gameConfig.endTutorialMode);
 		Assert.Equal("help_05.png", SceneBannerData.GetSceneBanner(ScreenID.HELP, 5).url);
 
-		// phase 1: the story, then (the boot made the user) index/initRenewal2 and the step 102
+		// phase 1: the story, the name, index/init makes the user, index/initRenewal2 and the step 102
 		tutrial_Controller tutorial = MakeTutorial();
 		NextPhase(tutorial, 101, "991_TutrialPhase1");
 		var phase1 = Make<tutrial_Controller_Phase1>("991_TutrialPhase1", tutorial.transform);
 		UpToMissingPrefab(phase1.SetActive);
 		Assert.True(Asked("Prefabs/C_StoryItems/C9_StoryScene"));
 		phase1.EndMovieEvent();
+		phase1.inputName.text = "Taro";
+		phase1.SendMessage("RecvNameCheckOK");
 		NextPhase(tutorial, 102, "991_TutrialPhase2");
 		Assert.True(Said("/1/index/initRenewal2"));
+		Assert.Equal("2", PlayerPrefs.GetString(scene_Controller.USER_ID_KEY));
+		Assert.Equal("Taro", PlayerPrefs.GetString("USERNAME"));
 
 		// phase 2: the story's question, answered yes (hear the rhythm game's tutorial)
 		var phase2 = Make<tutrial_Controller_Phase2>("991_TutrialPhase2", tutorial.transform);
@@ -177,8 +181,7 @@ public class TutorialTests : IDisposable
 	[Theory]
 	[InlineData("", "文字が入力されていません")]
 	[InlineData("とても長いバンドマスターの名前", "文字数が長過ぎます")]
-	[InlineData("Taro", "Taro\n\nこの名前でよろしいですか？")]
-	public void WithoutAUserIdTheNameIsCheckedAndTheUserMadeWithIt(string name, string window)
+	public void AnEmptyOrTooLongNameIsRefused(string name, string window)
 	{
 		Scene();
 		tutrial_Controller tutorial = MakeTutorial();
@@ -188,14 +191,6 @@ public class TutorialTests : IDisposable
 		phase1.inputName.text = name;
 		UpToMissingPrefab(() => phase1.SendMessage("onPushNameDecide"));
 		Assert.True(Said("window: " + window));
-		if (name != "Taro") return;
-
-		// the window's OK: index/init makes the user, then index/initRenewal2 and the step 102
-		phase1.SendMessage("RecvNameCheckOK");
-		Assert.True(RunUntil(() => PlayerPrefs.GetInt(scene_Controller.TUTORIAL_KEY) == 102));
-		Assert.Equal(2, UserData.id);
-		Assert.Equal("2", PlayerPrefs.GetString(scene_Controller.USER_ID_KEY));
-		Assert.Equal("Taro", PlayerPrefs.GetString("USERNAME"));
 	}
 
 	[Fact]
