@@ -114,6 +114,9 @@ public static class UserData
 		get { return DateTime.Now + server_date_diff; }
 	}
 
+	/// <summary>
+	/// The user's name, as chosen in the tutorial (kept on the device as "USERNAME").
+	/// </summary>
 	public static string nickname = string.Empty;
 	public static int user_level;
 

@@ -1,9 +1,10 @@
 /*
  * The main menu on the first scene's "Anchor". Start runs the boot: the user check (the id kept in
- * PlayerPrefs, or a new user from startup/createUser), the user data (user/getUser, item/getItem),
- * the master data when the cache has none, then the version check; when the version check ends
- * ("setVersionEnd") the home panel opens, or the tutorial panel for a new user. It also keeps the
- * open modal count, the header's items and the footer's badges, and moves between panels.
+ * PlayerPrefs "USERID"; none for a new user, whom the tutorial makes), the user data (user/getUser,
+ * item/getItem) of a known user, the master data when the cache has none, then the version check;
+ * when the version check ends ("setVersionEnd") the home panel opens, or the tutorial panel while
+ * the tutorial's phases are left (a new user). It also keeps the open modal count, the header's
+ * items and the footer's badges, and moves between panels.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -70,36 +71,26 @@ public class scene_Controller : common_Controller
 	// ---------------------------------------------------------------
 
 	/// <summary>
-	/// Uses the user id kept on the device, or asks the server for a new user.
+	/// Uses the user id kept on the device (the tutorial keeps it there when it makes the user);
+	/// a new user has none and goes on without user data.
 	/// </summary>
 	public void checkUserID()
 	{
 		Messages.DebugLog("boot: user check");
-		if (PlayerPrefs.HasKey(USER_ID_KEY))
+		if (!PlayerPrefs.HasKey("UUID"))
 		{
-			UserData.id = PlayerPrefs.GetInt(USER_ID_KEY);
-			UserData.uuid = PlayerPrefs.GetString("UUID");
-			getUserData();
+			PlayerPrefs.SetString("UUID", System.Guid.NewGuid().ToString());
+			PlayerPrefs.Save();
+		}
+		UserData.uuid = PlayerPrefs.GetString("UUID");
+		int.TryParse(PlayerPrefs.GetString(USER_ID_KEY, "0"), out UserData.id);
+		isNewUser = UserData.id == 0;
+		if (isNewUser)
+		{
+			Messages.DebugLog("boot: new user");
+			setItemData(null);
 			return;
 		}
-		UserData.uuid = System.Guid.NewGuid().ToString();
-		ConnectContainer con = new ConnectContainer();
-		con.url = serverConfig.home_dir + serverConfig.startup_createUser;
-		con.key_value.Add("uuid", UserData.uuid);
-		con.key_value.Add("device_os", serverConfig.device_os);
-		con.SuccessedCallBack = setNewUser;
-		updData(con);
-	}
-
-	void setNewUser(object i_json)
-	{
-		Dictionary<string, object> user = i_json as Dictionary<string, object>;
-		UserData.id = Utility.changeIntItem(user, "user_id");
-		isNewUser = true;
-		PlayerPrefs.SetInt(USER_ID_KEY, UserData.id);
-		PlayerPrefs.SetString("UUID", UserData.uuid);
-		PlayerPrefs.Save();
-		Messages.DebugLog("boot: new user " + UserData.id);
 		getUserData();
 	}
 
@@ -125,8 +116,11 @@ public class scene_Controller : common_Controller
 
 	void setItemData(object i_json)
 	{
-		gameObject.AddComponent<scene_Controller_UserDat>().set_Item_Info(i_json as List<object>);
-		SetHeaderItems();
+		if (i_json != null)
+		{
+			Utility.GetOrAddComponent<scene_Controller_UserDat>(transform).set_Item_Info(i_json as List<object>);
+			SetHeaderItems();
+		}
 		if (scene_Controller_MasterDat.IsMasterMissing())
 		{
 			Messages.DebugLog("boot: master data");
@@ -145,7 +139,10 @@ public class scene_Controller : common_Controller
 	void setVersionEnd()
 	{
 		Messages.DebugLog("boot: done");
-		setPanelMove(isNewUser ? ACTIVE_PANEL.TUTORIAL : ACTIVE_PANEL.HOME);
+		int step = PlayerPrefs.GetInt(TUTORIAL_KEY, isNewUser ? TUTORIAL_FIRST_STEP : TUTORIAL_END_STEP);
+		gameConfig.endTutorialMode = step > TUTORIAL_PHASE_END_STEP;
+		if (step < TUTORIAL_PHASE_END_STEP) startTutorial();
+		else setPanelMove(ACTIVE_PANEL.HOME);
 	}
 
 	/// <summary>
@@ -363,4 +360,33 @@ public class scene_Controller : common_Controller
 	/// The running tutorial, told when a screen's tutorial step ends (null outside the tutorial).
 	/// </summary>
 	public ITutorialCallback tutorialController;
+
+	// ---------------------------------------------------------------
+	// First-run tutorial
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The tutorial's step, kept on the device by tutrial_Controller: 101 to 301 while its phases
+	/// run, 401 once the first deck is made (the first live is left: result_Controller sets 999
+	/// after it), 601 after a skip. The tutorial mode lasts until 401 is passed.
+	/// </summary>
+	public const string TUTORIAL_KEY = "TUTORIAL";
+	const int TUTORIAL_FIRST_STEP = 101;
+	const int TUTORIAL_PHASE_END_STEP = 401;
+	const int TUTORIAL_END_STEP = 999;
+
+	/// <summary>
+	/// Gets the scene banners (the tutorial's help images), then opens the tutorial panel and starts
+	/// its tutrial_Controller from the step kept.
+	/// </summary>
+	void startTutorial()
+	{
+		NewConnectObject<SceneControllerGetSceneBanner>("00_GetSceneBanner").GetSceneBannerData(openTutorial);
+	}
+
+	void openTutorial()
+	{
+		setPanelMove(ACTIVE_PANEL.TUTORIAL);
+		panelObject.GetComponent<tutrial_Controller>().setActive();
+	}
 }

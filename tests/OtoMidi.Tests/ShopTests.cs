@@ -234,6 +234,7 @@ public class ShopTests
 	public void ShopMenuShowsItsBannerWhichOpensTheHappyBags()
 	{
 		Scene();
+		SceneBannerData.SetSceneBanner(null);
 		ShopMenu shop = Make<ShopMenu>("ShopMenu");
 		shop.SetActive(false, false, false, null, null);
 		UITexture banner = shop.bannerTexture;
