@@ -131,4 +131,17 @@ public class BandInfo
 	{
 		return "logo" + id.ToString().PadLeft(4, '0');
 	}
+
+	/// <summary>
+	/// Sets the band's id, tension, level, max level, exp and soul.
+	/// </summary>
+	public void SetBandParamator(int in_id, int in_hp, int in_level, int in_maxLevel, int in_exp, int in_soul)
+	{
+		id = in_id;
+		hp = in_hp;
+		level = in_level;
+		maxLevel = in_maxLevel;
+		exp = in_exp;
+		soul = in_soul;
+	}
 }

@@ -34,4 +34,12 @@ public class BossInfo
 	{
 		return "Images/Boss/Banner/";
 	}
+
+	/// <summary>
+	/// The folder of the boss's pictures.
+	/// </summary>
+	public string getImageFolder()
+	{
+		return "Images/Boss/";
+	}
 }

@@ -46,4 +46,12 @@ public class CharaInfo
 	{
 		return "chara_" + id.ToString().PadLeft(4, '0');
 	}
+
+	/// <summary>
+	/// The picture's file name, of the small picture (in_small, "_s") or the full one.
+	/// </summary>
+	public string getImage_name(bool in_small)
+	{
+		return getImage_name() + (in_small ? "_s" : string.Empty);
+	}
 }

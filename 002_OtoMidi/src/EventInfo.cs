@@ -168,4 +168,18 @@ public class EventInfo
 	{
 		return key_text;
 	}
+
+	/// <summary>
+	/// The event's booster shop (by shop item id) and the boosters the user holds, as a play's result sent them.
+	/// </summary>
+	public Dictionary<int, EventBoosterShopInfo> boosterShopList = new Dictionary<int, EventBoosterShopInfo>();
+	public Dictionary<int, EventBoosterUserInfo> boosterUserList = new Dictionary<int, EventBoosterUserInfo>();
+
+	/// <summary>
+	/// The event has the Halloween look (it has the boss appear type).
+	/// </summary>
+	public bool IsHalloween()
+	{
+		return event_types.ContainsKey((int)EventTypeInfo.EVENT_TYPE.BOSS_APPEAR);
+	}
 }

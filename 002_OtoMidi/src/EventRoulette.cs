@@ -43,4 +43,12 @@ public class EventRoulette : common_Controller
 		textIndex = (textIndex + 1) % texts.Length;
 		labelText.text = texts[textIndex];
 	}
+
+	/// <summary>
+	/// The reel is not rolling (it was stopped on its text).
+	/// </summary>
+	public bool IsFinished()
+	{
+		return !isRoll;
+	}
 }

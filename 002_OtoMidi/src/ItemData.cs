@@ -50,4 +50,12 @@ public class ItemData
 	{
 		return in_itemType == 13 ? AtlasUtility.NAME_OF_COMMON_ICON_ATLAS_SPRITE.Friend01 : AtlasUtility.NAME_OF_COMMON_ICON_ATLAS_SPRITE.NONE;
 	}
+
+	/// <summary>
+	/// A label's text with the unit of an item type's count after it.
+	/// </summary>
+	public static string GetItemUnitText(int in_itemType, UILabel in_label)
+	{
+		return in_label.text + Messages.GetItemUnit(in_itemType, 0, true);
+	}
 }

@@ -7,7 +7,10 @@ public static class Messages
 	public static void DebugLog(string message)
 	{
 		if (Debug.isDebugBuild)
+		{
 			Debug.Log(message);
+			debugMsg.AppendLine(message);
+		}
 	}
 
 	public static void DebugLogError(string message)
@@ -85,5 +88,15 @@ public static class Messages
 	{
 		if (!in_isCount) return string.Empty;
 		return in_itemType == (int)MstItemData.ITEM_TYPE.MUSIC_SHEET ? "枚" : "個";
+	}
+
+	static readonly System.Text.StringBuilder debugMsg = new System.Text.StringBuilder();
+
+	/// <summary>
+	/// The debug messages logged in this session, one a line.
+	/// </summary>
+	public static string GetDebugMsg()
+	{
+		return debugMsg.ToString();
 	}
 }

@@ -7,4 +7,9 @@ public static class OptionData
 	/// Version of the shared atlas bundles (jackets, band logos); 0 takes the cached copy.
 	/// </summary>
 	public static float i_version;
+
+	/// <summary>
+	/// The voice chosen in the options (the index of a voice in each voice list).
+	/// </summary>
+	public static int voiceType;
 }

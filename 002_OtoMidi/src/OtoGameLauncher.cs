@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Starts the music game with a stage's settings, which the game scene reads from here, and keeps
-/// the result of the stage played last.
+/// the result of the stage played last; the game scene goes on to the conclusion scene when the
+/// play ends.
 /// </summary>
 public class OtoGameLauncher
 {
@@ -17,14 +18,21 @@ public class OtoGameLauncher
 		}
 	}
 
+	public enum ERROR
+	{
+		NONE,
+	}
+
 	public OtoStageResult StageResult;
 
 	public string OtoGameSceneName = "OtoGame";
+	public string ConclusionSceneName = string.Empty;
 	public OtoStageConf StageConf;
 
-	public void LaunchOtoGame(OtoStageConf in_conf)
+	public ERROR LaunchOtoGame(OtoStageConf in_conf)
 	{
 		StageConf = in_conf;
 		Application.LoadLevel(OtoGameSceneName);
+		return ERROR.NONE;
 	}
 }

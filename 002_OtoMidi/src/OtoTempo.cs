@@ -26,4 +26,8 @@ public class OtoTempo
 	public float TicksPerBeat { get { return TicksPerQuarterNote * _quarterNotesPerBeat; } }
 
 	public float BeatsPerMinute { get { return 60f * 1000f * 1000f / (_microsecPerQuarterNote * _quarterNotesPerBeat); } }
+
+	public double SecondsPerBeat { get { return 60.0 / BeatsPerMinute; } }
+
+	public double InvSecondsPerBeat { get { return BeatsPerMinute / 60.0; } }
 }

@@ -17,7 +17,6 @@ public class ReleaseEventStageInfo : StageInfoBase
 	public int challengePoint;
 	public int stamina_type;
 	public int use_stamina;
-	public int max_score;
 	public bool mastercombo_flg;
 	public bool fullcombo_flg;
 	public bool firstChallengeClear_flag;
@@ -114,5 +113,14 @@ public class ReleaseEventStageInfo : StageInfoBase
 		if (stamina_type == STAMINA_TYPE_HEART && UserData.stamina < use_stamina) return -1;
 		if (stamina_type == STAMINA_TYPE_SOUNDOLL && UserData.soundoll < use_stamina) return -2;
 		return 1;
+	}
+
+	public ReleaseEventStageInfo()
+	{
+	}
+
+	public ReleaseEventStageInfo(Dictionary<string, object> in_data)
+	{
+		setStageOne(in_data);
 	}
 }

@@ -21,4 +21,12 @@ public class RewardInfo
 		giftItemCount = (int)in_data["item_count"];
 		if (in_data.ContainsKey("item_name")) giftName = (string)in_data["item_name"];
 	}
+
+	/// <summary>
+	/// The kinds of reward list, named as the server's keys.
+	/// </summary>
+	public enum GIFT_TYPE
+	{
+		quest_gift,
+	}
 }

@@ -13,6 +13,7 @@ public class RouletteTextData
 		public int enemyId;
 		public int trackNumber;
 		public string text = string.Empty;
+		public int eventId;
 	}
 
 	public class RouletteChallenge
@@ -37,12 +38,7 @@ public class RouletteTextData
 		{
 			foreach (Dictionary<string, object> row in list)
 			{
-				RouletteMusic music = new RouletteMusic();
-				music.id = Utility.changeIntItem(row, "event_roulette_stage_id");
-				music.musicId = Utility.changeIntItem(row, "music_id");
-				music.enemyId = Utility.changeIntItem(row, "enemy_id");
-				music.trackNumber = Utility.changeIntItem(row, "track_number");
-				music.text = Utility.changeStringItem(row, "text");
+				RouletteMusic music = MusicRow(row);
 				musicList.Add(music);
 				if (music.id == choiceMusicId) choiceMusic = music;
 			}
@@ -51,11 +47,7 @@ public class RouletteTextData
 		{
 			foreach (Dictionary<string, object> row in list)
 			{
-				RouletteChallenge challenge = new RouletteChallenge();
-				challenge.id = Utility.changeIntItem(row, "challenge_id");
-				challenge.clearType = Utility.changeIntItem(row, "clear_type");
-				challenge.clearScore = Utility.changeIntItem(row, "clear_score");
-				challenge.text = Utility.changeStringItem(row, "text");
+				RouletteChallenge challenge = ChallengeRow(row);
 				challengeList.Add(challenge);
 				if (challenge.id == choiceChallengeId) choiceChallenge = challenge;
 			}
@@ -70,5 +62,79 @@ public class RouletteTextData
 	public string[] GetChallengeTextArray()
 	{
 		return challengeList.ConvertAll(c => c.text).ToArray();
+	}
+
+	// ---------------------------------------------------------------
+	// Lists sent as maps of rows (a boss roulette of a play's result, a roulette stage chosen)
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The bosses a boss roulette turns over (enemy_id, text), and the one it stops on.
+	/// </summary>
+	public List<RouletteMusic> bossList = new List<RouletteMusic>();
+	public RouletteMusic choiceBoss;
+
+	public void SetBossList(Dictionary<string, object> in_data)
+	{
+		bossList = new List<RouletteMusic>();
+		if (in_data == null) return;
+		foreach (KeyValuePair<string, object> row in in_data) bossList.Add(MusicRow(row.Value as Dictionary<string, object>));
+	}
+
+	public void SetMusicList(Dictionary<string, object> in_data)
+	{
+		musicList = new List<RouletteMusic>();
+		if (in_data == null) return;
+		foreach (KeyValuePair<string, object> row in in_data) musicList.Add(MusicRow(row.Value as Dictionary<string, object>));
+	}
+
+	public void SetChallengeList(Dictionary<string, object> in_data)
+	{
+		challengeList = new List<RouletteChallenge>();
+		foreach (KeyValuePair<string, object> row in in_data) challengeList.Add(ChallengeRow(row.Value as Dictionary<string, object>));
+	}
+
+	public void SetChoiceMusic(int in_id)
+	{
+		choiceMusic = musicList.Find(m => m.id == in_id);
+	}
+
+	public void SetChoiceChallenge(int in_id)
+	{
+		choiceChallenge = challengeList.Find(c => c.id == in_id);
+	}
+
+	public string[] GetBossTextArray()
+	{
+		return bossList.ConvertAll(b => b.text).ToArray();
+	}
+
+	/// <summary>
+	/// A music (or boss) row: event_roulette_stage_id, music_id, enemy_id, track_number, text, and
+	/// the boss stage it is (event_enemy_stage_id).
+	/// </summary>
+	static RouletteMusic MusicRow(Dictionary<string, object> in_row)
+	{
+		RouletteMusic music = new RouletteMusic();
+		music.id = Utility.changeIntItem(in_row, "event_roulette_stage_id");
+		music.musicId = Utility.changeIntItem(in_row, "music_id");
+		music.enemyId = Utility.changeIntItem(in_row, "enemy_id");
+		music.trackNumber = Utility.changeIntItem(in_row, "track_number");
+		music.text = Utility.changeStringItem(in_row, "text");
+		music.eventId = Utility.changeIntItem(in_row, "event_enemy_stage_id");
+		return music;
+	}
+
+	/// <summary>
+	/// A challenge row: challenge_id, clear_type, clear_score, text.
+	/// </summary>
+	static RouletteChallenge ChallengeRow(Dictionary<string, object> in_row)
+	{
+		RouletteChallenge challenge = new RouletteChallenge();
+		challenge.id = Utility.changeIntItem(in_row, "challenge_id");
+		challenge.clearType = Utility.changeIntItem(in_row, "clear_type");
+		challenge.clearScore = Utility.changeIntItem(in_row, "clear_score");
+		challenge.text = Utility.changeStringItem(in_row, "text");
+		return challenge;
 	}
 }

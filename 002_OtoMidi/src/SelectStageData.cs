@@ -53,4 +53,32 @@ public static class SelectStageData
 	/// </summary>
 	public static int panelPieceId;
 	public static int rouletteStageId;
+
+	// ---------------------------------------------------------------
+	// The result of a play
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The stage played, the event type and area it was played in, and the version of the event's images.
+	/// </summary>
+	public static int stage_id;
+	public static int event_type;
+	public static int area_id;
+	public static float version_id;
+
+	/// <summary>
+	/// The music to play when the stage select opens again.
+	/// </summary>
+	public static string bgmFileName = string.Empty;
+
+	/// <summary>
+	/// Forgets the stage chosen (after the tutorial's first live).
+	/// </summary>
+	public static void reset_SelectData()
+	{
+		stage = null;
+		stage_id = 0;
+		band_id = 1;
+		stage_mode = string.Empty;
+	}
 }

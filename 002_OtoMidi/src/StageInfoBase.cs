@@ -56,4 +56,10 @@ public class StageInfoBase
 	/// </summary>
 	public string music_title = string.Empty;
 	public int boss_id;
+
+	/// <summary>
+	/// The user's best score on the stage, and whether the stage was just opened (its list shows it new).
+	/// </summary>
+	public int max_score;
+	public bool new_stage_effect;
 }

@@ -20,7 +20,6 @@ public class TourStageInfo : StageInfoBase
 	public bool isNew;
 	public bool new_stage_effect;
 	public int maxGrade;
-	public int max_score;
 
 	/// <summary>
 	/// The last stage of its area (the boss stage).

@@ -141,4 +141,12 @@ public static class UserData
 	{
 		get { return !gameConfig.endTutorialMode; }
 	}
+
+	/// <summary>
+	/// When the app went to sleep and when the last play started (server time), and whether the
+	/// user has a music store account set (the result tells of the song's store page).
+	/// </summary>
+	public static DateTime sleap_date;
+	public static DateTime oto_play_date;
+	public static bool itunes_set_flg;
 }

@@ -19,4 +19,12 @@ public class booster_Controller : common_Controller
 	{
 		called_obj.SendMessage("onBooster_Hide", SendMessageOptions.DontRequireReceiver);
 	}
+
+	/// <summary>
+	/// The booster page for a retry of the stage just played (no support chosen).
+	/// </summary>
+	public void setActive(StageInfoBase in_stage, int in_band_id, GameObject in_obj)
+	{
+		setActive(in_stage, in_band_id, null, in_obj);
+	}
 }

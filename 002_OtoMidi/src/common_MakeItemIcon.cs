@@ -34,4 +34,9 @@ public class common_MakeItemIcon : common_MakeIconBase
 		GameObject modal = InstantiateObjects("Prefabs/C_CommonItems/", "C7_Modal_ItemDetail", ObjectManager.Instance.MainAnchor);
 		modal.GetComponent<common_Controller_ItemModal>().setActive(myItem, gameObject);
 	}
+
+	/// <summary>
+	/// The item was just got (a result's list of gifts).
+	/// </summary>
+	public bool kakutoku_flg;
 }

@@ -109,4 +109,9 @@ public static class gameConfig
 	public static string AvatarAnimationAssetBundlePath = "BundlesAndroid/RoomAnimation/Avatar/";
 	public static string ItemAnimationAssetBundlePath = "BundlesAndroid/RoomAnimation/Item/";
 	public static string AvatarAssetBundlePath = "BundlesAndroid/Avatar/";
+
+	/// <summary>
+	/// The green of a stamina booster's reward.
+	/// </summary>
+	public static Color COLOR_STAMINA_BOOSTER = new Color(110f / 255f, 200f / 255f, 40f / 255f, 1f);
 }

@@ -25,4 +25,7 @@ public static class Binding
 		Empty("GetMusicWithAllKeys " + title);
 		return false;
 	}
+
+	/// <summary>Shows or hides the device's status bar: there is none.</summary>
+	public static void SetStatusBar(bool in_show) { Empty("SetStatusBar " + in_show); }
 }

@@ -76,3 +76,13 @@ public class TweenAlpha : UITweener
 		if (widget != null) widget.alpha = Mathf.Lerp(from, to, t);
 	}
 }
+
+public class TweenColor : UITweener
+{
+	public Color from = Color.white, to = Color.white;
+	protected override void OnUpdate(float t)
+	{
+		UIWidget widget = GetComponent<UIWidget>();
+		if (widget != null) widget.color = Color.Lerp(from, to, t);
+	}
+}

@@ -7,9 +7,10 @@ namespace UnityEngine
 		public void SetInteger(string name, int value) { }
 		public void SetTrigger(string name) { }
 		public void SetBool(string name, bool value) { }
+		public void Play(string stateName) { }
 	}
 
-	public class Animation : Behaviour
+	public class Animation : Behaviour, System.Collections.IEnumerable
 	{
 		public bool isPlaying { get; private set; }
 		public bool Play() { isPlaying = true; return true; }
@@ -24,10 +25,12 @@ namespace UnityEngine
 			get
 			{
 				AnimationState state;
-				if (!states.TryGetValue(name, out state)) states[name] = state = new AnimationState();
+				if (!states.TryGetValue(name, out state)) states[name] = state = new AnimationState { name = name };
 				return state;
 			}
 		}
+		public System.Collections.IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
+		public void Sample() { }
 	}
 
 	public class ParticleSystem : Component
@@ -41,9 +44,18 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
+		public string name { get; set; }
+		public bool enabled { get; set; }
+		public float time { get; set; }
+		public float speed { get; set; } = 1f;
+		public float length { get; set; }
+		public float weight { get; set; }
+		public AnimationBlendMode blendMode { get; set; }
 		public int layer { get; set; }
 		public WrapMode wrapMode { get; set; }
 	}
+
+	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's assets: textures (with real pixels), sprites, text assets,
-// materials and shaders, and Resources (which finds no asset: the project holds none).
+// materials and shaders, scriptable objects (made in code), and Resources (which finds no asset: the project holds none).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -115,6 +115,11 @@ namespace UnityEngine
 		public Vector3 size { get { return extents * 2f; } set { extents = value / 2f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
 	}
 
 	public class TextAsset : Object

@@ -14,6 +14,7 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
+		public void PlayDelayed(float delay) { Play(); }
 		public void PlayOneShot(AudioClip c) { }
 		public void Stop() { isPlaying = false; }
 	}

@@ -1,5 +1,5 @@
 // The engine's part of the stand-in for Unity: the list of live GameObjects, the life-cycle calls
-// (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke, the
+// (Awake, OnEnable, Start, Update, LateUpdate, OnGUI, OnDisable, OnDestroy), coroutines, Invoke, the
 // end-of-frame Destroy, and the frame loop that the player (stubs/Player) or a test drives.
 using System;
 using System.Collections;
@@ -47,7 +47,7 @@ namespace UnityEngine
 			Application.OpenedURLs.Clear();
 		}
 
-		/// <summary>Runs one frame: Start, Update, coroutines and Invoke, LateUpdate, then the Destroy calls due.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines and Invoke, LateUpdate, OnGUI, then the Destroy calls due.</summary>
 		public static void Step()
 		{
 			Frame++;
@@ -76,6 +76,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Guard(() => CallMethod(mb, "LateUpdate", null));
+			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Guard(() => CallMethod(mb, "OnGUI", null));
 
 			foreach (var d in destroyQueue.ToArray())
 				if (d.time <= Time.time) { destroyQueue.Remove(d); d.obj.DestroyNow(); }

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The user's place in an event's ranking after a play ("user_rank"): the rank and the event points in all.
+/// </summary>
+public class EventUserRank
+{
+	public int userRank;
+	public int userScore;
+
+	public EventUserRank()
+	{
+	}
+
+	/// <summary>
+	/// Reads rank and score.
+	/// </summary>
+	public EventUserRank(Dictionary<string, object> in_data)
+	{
+		userRank = Utility.changeIntItem(in_data, "rank");
+		userScore = Utility.changeIntItem(in_data, "score");
+	}
+}

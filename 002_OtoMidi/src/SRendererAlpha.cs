@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The alpha of the object's SpriteRenderer (a sprite library keeps it beside its renderer).
+/// </summary>
+public class SRendererAlpha : MonoBehaviour
+{
+}
