@@ -29,6 +29,8 @@ public class ResultTests
 		BandData.bandList[1] = band;
 		MusicData.musicList[101] = new MusicInfo { id = 101, band_id = 1, title = "Song 101", jacket_name = "jacket_101" };
 		SelectStageData.band_id = 1;
+		TestScene.WriteTable("MAST", "item", "{\"m_item\":[{\"item_type\":4,\"item_id\":0,\"item_name\":\"Dollar\",\"item_img\":\"item_dollar\"},"
+			+ "{\"item_type\":5,\"item_id\":0,\"item_name\":\"Medal\",\"item_img\":\"item_medal\"},{\"item_type\":14,\"item_id\":901,\"item_name\":\"Candy\",\"item_img\":\"item_candy\"}]}");
 		return anchor;
 	}
 
@@ -151,5 +153,94 @@ public class ResultTests
 		Assert.True(RunUntil(() => Calls(from).Contains("game/resultGame")));
 		Assert.Equal("quest/getStageOne", Calls(from)[0]);
 		Assert.Equal(rank, play.Rank);
+	}
+
+	// ---------------------------------------------------------------
+	// Job 2: the boss appear event's result
+	// ---------------------------------------------------------------
+
+	// an answer of a boss appear stage: the play, its gifts (clear, play, first challenge), the event
+	// points and rank, the boss meter with the boss appearing, the gacha item and the boss roulette
+	const string BOSS_RESULT = "{\"user_data\":{\"user_level\":12},\"add_friend_point\":10,\"add_exp\":50,\"clear_flg\":1,\"high_score_flg\":1,"
+		+ "\"combo_count\":300,\"score\":700000,\"full_combo_flg\":1,\"grade\":4,\"band_add_exp\":120,\"user_band\":{\"band_level\":11,\"band_exp\":30},"
+		+ "\"challenge_result\":{\"result\":1,\"gift\":{\"gift_data\":[{\"gift_type\":4,\"item_type\":4,\"item_count\":200,\"item_name\":\"Dollar\"}]}},"
+		+ "\"stage_result\":{\"gift\":{\"gift_data\":[{\"gift_type\":2,\"item_type\":4,\"item_count\":100},{\"gift_type\":1,\"item_type\":4,\"item_count\":50}]}},"
+		+ "\"point_list\":{\"clear_point\":100,\"rank_point\":40,\"combo_point\":30,\"difficulty_point\":20,\"play_point\":190},\"user_rank\":{\"rank\":5,\"score\":1390},"
+		+ "\"user_event_info\":{\"enemy_id\":7,\"enemy_info\":{\"enemy_id\":7,\"enemy_name\":\"Ghost\"},\"enemy_flag\":1,\"enemy_gauge_before\":60,\"enemy_gauge\":100,"
+		+ "\"item_info\":{\"item_id\":901,\"item_count\":3,\"total_item_count\":15,\"item_name\":\"Candy\"},\"event_enemy_stage_id\":351},"
+		+ "\"lot_enemy_list\":{\"1\":{\"enemy_id\":6,\"text\":\"Witch\"},\"2\":{\"enemy_id\":7,\"text\":\"Ghost\"}},"
+		+ "\"lot_enemy_stage_list\":{\"1\":{\"event_enemy_stage_id\":350,\"text\":\"Song 101\"},\"2\":{\"event_enemy_stage_id\":351,\"text\":\"Song 102\"}}}";
+
+	// the boss appear type's stage chosen in an event
+	static EventInfo BossAppearEvent()
+	{
+		EventInfo info = new EventInfo();
+		info.event_types[3] = new EventTypeInfo(Dict("{\"event_type\":3}"));
+		info.userItemInfoList[901] = new UserItemInfo(Dict("{\"item_id\":901,\"total_item_count\":12}"));
+		SelectStageData.eventInfo = info;
+		SelectStageData.event_id = 3;
+		SelectStageData.event_type = 3;
+		SelectStageData.stage = new ReleaseEventStageInfo { id = 311, stage_type = StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR };
+		return info;
+	}
+
+	[Fact]
+	public void BossAppearResultIsReadIntoTheEventAndShownWithItsPointsRankAndItem()
+	{
+		Anchor();
+		EventInfo info = BossAppearEvent();
+		UserData.user_level = 11;
+		ResultBossAppear result = new ResultBossAppear(Dict(BOSS_RESULT));
+		Assert.True(result.isClear && result.isHiScore && result.isFullCombo && result.isChallengeClear && result.isChallengeFirstClear && result.isExistChallengeGift);
+		Assert.True(result.isUserLevelUp);
+		Assert.Equal(new[] { 10, 11 }, new[] { result.prevBand.level, BandData.bandList[1].level });
+		Assert.Equal(3, result.getGiftList.Count);
+		Assert.Equal(150, result.getSoundoll);
+		Assert.Equal(new[] { "Ghost", "Ghost", "Song 102" }, new[] { result.bossInfo.name, result.roulette.choiceBoss.text, result.roulette.choiceMusic.text });
+		Assert.Equal(15, result.eventGift.totalItemCount);
+		Assert.Equal(new[] { 5, 1390, 15 }, new[] { info.event_types[3].user_rank, info.event_types[3].user_score, info.userItemInfoList[901].total_item_count });
+		Assert.True(info.bossAppearFlg);
+		Assert.Equal(7, info.appearBossID);
+
+		ResultDispBossAppearPoint point = Make<ResultDispBossAppearPoint>();
+		point.SetActive(result);
+		Assert.True(point.isDisplayFinished);
+		Assert.Equal(new[] { "100", "190", "5", "1390" }, new[] { point.labelClearPoint.text, point.labelPlayPoint.text, point.userRank.labelRank.text, point.userRank.labelPoint.text });
+
+		ResultDispBossAppearBoss boss = Make<ResultDispBossAppearBoss>();
+		boss.SetActive(result);
+		Assert.True(Engine.Run(() => boss.isDisplayFinished, 600));
+		Assert.True(boss.labelTitleWin.activeSelf && !boss.labelTitleLose.activeSelf);
+		Assert.Equal(new[] { "30", "190", "Candy", "現在 15コ" }, new[] { boss.labelComboBonus.text, boss.labelGetPoint.text, boss.eventItem.labelItemName.text, boss.eventItem.labelTotalItemCount.text });
+		Assert.Equal("item_candy", boss.eventItem.spriteRewardItem.spriteName);
+	}
+
+	[Fact]
+	public void BossAppearPagesShowThePointsMeterAndItemThenTheRouletteOfTheBossAndItsSong()
+	{
+		Anchor();
+		BossAppearEvent();
+		ResultBossAppear result = new ResultBossAppear(Dict(BOSS_RESULT));
+		bool finished = false;
+		ResultDispBossAppearNormal pages = Make<ResultDispBossAppearNormal>();
+		pages.objectFade.AddComponent<BoxCollider>();
+		UpToMissingPrefab(() => pages.SetActive(result, () => finished = true));
+		Assert.True(Asked("Prefabs/6_ResultItems/EventResult/Halloween/" + ResultDispBossAppearNormal_Page01.PREFAB_NAME));
+
+		// page 1 as its prefab would be: the points, the item got, the meter up to the boss, then a fade to page 2
+		ResultDispBossAppearNormal_Page01 page1 = Make<ResultDispBossAppearNormal_Page01>(pages.gameObject);
+		typeof(ResultDispBossAppearNormal).GetField("page1", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pages, page1);
+		page1.SetActive(pages);
+		Assert.Equal(new[] { "190", "ゴーストメーター", "60%" }, new[] { page1.labelGetPoint.text, page1.bossMeter.labelTitle.text, page1.bossMeter.labelMeter.text });
+		Assert.True(Engine.Run(() => Asked("Prefabs/6_ResultItems/EventResult/Halloween/" + ResultDispBossAppearNormal_Page02.PREFAB_NAME), 1000));
+		Assert.Equal(new[] { "100%", "Candy" }, new[] { page1.bossMeter.labelMeter.text, page1.eventItem.labelItemName.text });
+
+		// page 2: both reels roll until the stop button, stop on the boss and the song chosen, and the result ends
+		ResultDispBossAppearNormal_Page02 page2 = Make<ResultDispBossAppearNormal_Page02>(pages.gameObject);
+		page2.SetActive(pages);
+		Assert.True(RunUntil(() => page2.textureBackground.mainTexture != null && !page2.rouletteMusic.IsFinished()));
+		page2.SendMessage("OnStopButton");
+		Assert.True(Engine.Run(() => finished, 600));
+		Assert.Equal(new[] { "Ghost", "Song 102" }, new[] { page2.rouletteBoss.labelText.text, page2.rouletteMusic.labelText.text });
 	}
 }
