@@ -11,9 +11,12 @@ using Xunit;
 // project holds no prefabs: a screen's own object is made here with every widget it names (Make), and
 // where its code asks for a prefab the test checks the request and drives the logic under it.
 [Collection("server")]
-public class ResultTests
+public class ResultTests : IDisposable
 {
 	public ResultTests(ServerFixture server) { }
+
+	// the item icons' atlas is the game's for the session: other tests start without it
+	public void Dispose() { gameConfig.ItemAtlas = null; }
 
 	const string RESULT_PATH = "Prefabs/6_ResultItems/";
 
@@ -29,6 +32,8 @@ public class ResultTests
 		BandData.bandList[1] = band;
 		MusicData.musicList[101] = new MusicInfo { id = 101, band_id = 1, title = "Song 101", jacket_name = "jacket_101" };
 		SelectStageData.band_id = 1;
+		gameConfig.ItemAtlas = new GameObject("ItemAtlas").AddComponent<UIAtlas>();
+		gameConfig.ItemAtlas.spriteMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));
 		TestScene.WriteTable("MAST", "item", "{\"m_item\":[{\"item_type\":4,\"item_id\":0,\"item_name\":\"Dollar\",\"item_img\":\"item_dollar\"},"
 			+ "{\"item_type\":5,\"item_id\":0,\"item_name\":\"Medal\",\"item_img\":\"item_medal\"},{\"item_type\":14,\"item_id\":901,\"item_name\":\"Candy\",\"item_img\":\"item_candy\"}]}");
 		return anchor;
@@ -242,5 +247,86 @@ public class ResultTests
 		page2.SendMessage("OnStopButton");
 		Assert.True(Engine.Run(() => finished, 600));
 		Assert.Equal(new[] { "Ghost", "Song 102" }, new[] { page2.rouletteBoss.labelText.text, page2.rouletteMusic.labelText.text });
+	}
+
+	// ---------------------------------------------------------------
+	// Job 3: event points and rewards on the result
+	// ---------------------------------------------------------------
+
+	static ResultEventInfo EventResult(int in_userScore)
+	{
+		SelectStageData.event_id = 5;
+		SelectStageData.event_type = 2;
+		return new ResultSpChallengeInfo
+		{
+			isClear = true,
+			scoreItems = new ScoreItems(Dict("{\"clear_point\":100,\"rank_point\":40,\"combo_point\":30,\"difficulty_point\":20,\"play_point\":190}")),
+			eventData = new EventUserRank(Dict("{\"rank\":8,\"score\":" + in_userScore + "}")),
+		};
+	}
+
+	// the point rewards of the event's point types (bonus type 2) in Event/bonusList: the next is the
+	// first whose points the user has not passed
+	[Theory]
+	[InlineData(500, "『Dollar』", "500")]
+	[InlineData(1200, "『Medal』", "1800")]
+	[InlineData(3000, "『Medal』", "0")]
+	[InlineData(3001, "", "")]
+	public void PointEventResultShowsThePointsAndTheNextPointReward(int userScore, string nextReward, string needPoint)
+	{
+		Anchor();
+		ResultItemPointEvent point = Make<ResultItemPointEvent>();
+		point.objectGetItem.AddComponent<ItemIcon>();
+		point.texturePointToNextArea = null;
+		point.setActive(EventResult(userScore), false);
+		Assert.True(RunUntil(() => point.isDispEnd));
+		Assert.Equal(new[] { "100", "40", "190", userScore.ToString(), "8" }, new[] { point.labelClearPoint.text, point.labelEvalPoint.text, point.labelPlayPoint.text, point.labelSumPoint.text, point.labelCurrentMyRanking.text });
+		Assert.Equal(new[] { nextReward, needPoint }, new[] { point.labelNextRewardItemName.text, point.labelNextRewardNeedPoint.text });
+		Assert.Equal(nextReward == "", point.transformEventRanking.localPosition.y == -120);
+	}
+
+	[Fact]
+	public void SpChallengeResultMultipliesThePointsAndShowsTheRewardTheyGot()
+	{
+		Anchor();
+		ResultSpChallengeInfo result = (ResultSpChallengeInfo)EventResult(1200);
+		result.challengeRate = 3;
+		result.clear_type = 1;
+		result.clear_score = 500000;
+		result.getPointGift = new EventGift(Dict("{\"item_type\":4,\"item_id\":0,\"item_count\":500,\"item_name\":\"Dollar\"}"));
+		ResultDispSpChallengeInfo challenge = Make<ResultDispSpChallengeInfo>();
+		challenge.labelPoint.gameObject.AddComponent<UILabel>();
+		challenge.objectGetItem.AddComponent<ItemIcon>();
+		challenge.stringRewardSoundoll = "{0} Dollar";
+		challenge.SetStageInfo(SelectStageData.stage, result, new OtoStageResult());
+		Assert.Equal(new[] { "190", "1200", "8", "スコア500000以上", "3bai" }, new[] { challenge.getPointLabel.text, challenge.totalPointLabel.text, challenge.labelCurrentMyRanking.text, challenge.clearText.text, challenge.rateSprite.spriteName });
+		Assert.True(RunUntil(() => challenge.isDispEnd));
+		Engine.Run(60);
+		Assert.Equal(new[] { "success", "570", "500", "500 Dollar" }, new[] { challenge.judgeSprite.spriteName, challenge.labelPoint.GetComponent<UILabel>().text, challenge.labelGetItemCount.text, challenge.labelGetRewardText.text });
+		Assert.Equal(4, challenge.objectGetItem.GetComponent<ItemIcon>().itemType);
+		Assert.Equal(new[] { 1000, 3000 }, result.pointGiftList.Select(g => g.variable));
+	}
+
+	[Fact]
+	public void PanelEventResultShowsThePiecesMissionAndCommonInfoShowsTheStage()
+	{
+		Anchor();
+		ResultEventInfo result = EventResult(1200);
+		result.panelInfo = new EventPanelData(Dict("{\"event_panel_piece_list\":{"
+			+ "\"1\":{\"panel_piece_play_type\":0,\"clear_score\":3,\"clear_score_unit\":2,\"mission_text\":\"Clear 3 times\",\"user_data\":{\"status\":0,\"target_clear_count\":1},"
+			+ "\"gift\":{\"1\":{\"item_type\":4,\"item_id\":0,\"item_count\":100,\"item_name\":\"Dollar\"}}},"
+			+ "\"2\":{\"user_data\":{\"status\":2}},\"3\":{\"user_data\":{\"status\":0}}}}"));
+		SelectStageData.panelPieceId = 1;
+		ResultDispPanelEventEveryone panel = Make<ResultDispPanelEventEveryone>();
+		panel.SetActive(result);
+		Assert.True(panel.objectMissionClear.activeSelf);
+		Assert.Equal(new[] { "Clear 3 times", "2", "回", "1 / 3" }, new[] { panel.labelMissionText.text, panel.labelMissionClearCount.text, panel.labelMissionClearCountUnit.text, panel.labelPanelClearCount.text });
+		Assert.Equal(4, panel.itemIcon.itemType);
+		Assert.True(Engine.Run(() => panel.isDisplayFinished, 200));
+
+		ExtraStages.ex_gift_stage = new Dictionary<int, ExtraStageInfo>();
+		ResultDispCommonInfo info = Make<ResultDispCommonInfo>();
+		info.SetInformation(new StageInfo { id = 1001, music_id = 101 }, true, 1);
+		Assert.Equal(new[] { "Band 1", "Song 101", "jacket_101" }, new[] { info.bandname.text, info.musicname.text, info.jacket.spriteName });
 	}
 }
