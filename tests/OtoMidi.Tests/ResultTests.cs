@@ -329,4 +329,163 @@ public class ResultTests : IDisposable
 		info.SetInformation(new StageInfo { id = 1001, music_id = 101 }, true, 1);
 		Assert.Equal(new[] { "Band 1", "Song 101", "jacket_101" }, new[] { info.bandname.text, info.musicname.text, info.jacket.spriteName });
 	}
+
+	// ---------------------------------------------------------------
+	// Job 4: the play launch and its text harness
+	// ---------------------------------------------------------------
+
+	// the harness's stage selection with a stage tapped (the GUI takes no input here)
+	class TappedTitle : OtoTextTitleSceneController
+	{
+		public void Tap(int in_stage) { _selectedStage = in_stage; }
+	}
+
+	// the harness's result screen, with the texts it shows
+	class ShownResult : OtoTextResultSceneController
+	{
+		public string Shown { get { return _stageConfText + _resultText; } }
+	}
+
+	[Fact]
+	public void TextHarnessLaunchesTheStageTappedWithItsChartTrackAndShowsThePlaysResult()
+	{
+		TestScene.New();
+		OtoJsonContainer chart = ScriptableObject.CreateInstance<OtoJsonContainer>();
+		chart.Sequences = new[] { new OtoEventData.EventSequence { clockFrequency = 48000 }, new OtoEventData.EventSequence { clockFrequency = 44100 } };
+		OtoStageConf stage = ScriptableObject.CreateInstance<OtoStageConf>();
+		stage.Title = "Stage 1";
+		stage.TrackNumber = 2;
+		stage.MusicalScore = chart;
+		OtoStageConf bandDefault = ScriptableObject.CreateInstance<OtoStageConf>();
+		bandDefault.Title = "Band stage";
+		bandDefault.BgmName = "song_101";
+		TappedTitle title = new GameObject("OtoTextTitle").AddComponent<TappedTitle>();
+		title.Stages = new[] { stage };
+		title.StageBandDefault = bandDefault;
+		Engine.Step();
+		Assert.Empty(Application.LoadedLevels);
+		title.Tap(0);
+		Engine.Step();
+		Assert.Equal(new[] { "OtoGame" }, Application.LoadedLevels);
+		OtoStageConf conf = OtoGameLauncher.Instance.StageConf;
+		Assert.NotSame(stage, conf);
+		Assert.Equal(new[] { "Stage 1", "song_101", "OtoTextResult" }, new[] { conf.Title, conf.BgmName, OtoGameLauncher.Instance.ConclusionSceneName });
+		Assert.Equal(44100, conf.ExpandedMusicalScore.clockFrequency);
+		Assert.True(conf.EnableDebug && conf.EnableTapArea && !conf.EnableDebugMonitor);
+
+		// the play (the engine's scene, not written here) leaves its result for the conclusion scene
+		OtoGameLauncher.Instance.StageResult = new OtoStageResult { Title = conf.Title, BgmName = conf.BgmName, ScoreBase = 500000, BonusScore = 10000, Rank = OtoStageResult.RANK.A, StageCleared = true, NumGreatPerformance = 200, NumGoodPerformance = 10, NumMissed = 3 };
+		ShownResult result = new GameObject("OtoTextResult").AddComponent<ShownResult>();
+		Engine.Step();
+		foreach (string line in new[] { "conf.Title = Stage 1", "conf.BgmName = song_101", "Score = 510000", "Rank = A", "StageCleared = True", "NumSucceeded = 210", "NumMissed = 3" })
+			Assert.Contains(line + "\n", result.Shown);
+	}
+
+	// ---------------------------------------------------------------
+	// Job 5: beat-synced animations
+	// ---------------------------------------------------------------
+
+	[Fact]
+	public void AnimationKickerPlaysEachAnimationOverItsSpanOfTheSongInTimeOrInBeats()
+	{
+		TestScene.New();
+		OtoBeatSyncBehaviour.SongTempo = OtoTempo.CreateOtoTempo(48000, 480, 500000, 4, 4);
+		OtoBeatSyncBehaviour.SongPosition = 0;
+		GameObject go = new GameObject("kicker");
+		go.SetActive(false);
+		Animation animation = go.AddComponent<Animation>();
+		animation["jump"].length = 1f;
+		animation["walk"].length = 0.5f;
+		OtoAnimationKicker kicker = go.AddComponent<OtoAnimationKicker>();
+		kicker.Entries = new[] { new OtoAnimationEntry { AnimationName = "idle" }, new OtoAnimationEntry { AnimationName = "jump" }, new OtoAnimationEntry { AnimationName = "walk", SyncWithBeat = true } };
+		go.SetActive(true);
+		Engine.Step();
+
+		// jump: one second of the song (48000 samples) from sample 48000; walk: half a beat (a beat is 24000 samples at 120 bpm) from 0
+		kicker.PlayFrom(1, 48000);
+		kicker.PlayFrom(2, 0);
+		OtoBeatSyncBehaviour.SongPosition = 6000;
+		Engine.Step();
+		Assert.False(animation["jump"].enabled);
+		Assert.True(animation["walk"].enabled);
+		Assert.Equal(new[] { 0.25f, 2f }, new[] { animation["walk"].time, animation["walk"].speed });
+		OtoBeatSyncBehaviour.SongPosition = 60000;
+		Engine.Step();
+		Assert.Equal(new[] { true, false }, new[] { animation["jump"].enabled, animation["walk"].enabled });
+		Assert.Equal(new[] { 0.25f, 1f }, new[] { animation["jump"].time, animation["jump"].speed });
+		Assert.True(kicker.IsPlaying(1, 60000) && kicker.IsFinished(2, 60000));
+
+		// past its span an animation stops at its end; Stop ends it at once
+		OtoBeatSyncBehaviour.SongPosition = 100000;
+		Engine.Step();
+		Assert.False(animation["jump"].enabled);
+		Assert.Equal(1f, animation["jump"].time);
+		kicker.Stop(1);
+		Assert.False(kicker.IsFinished(1, 100000));
+	}
+
+	// ---------------------------------------------------------------
+	// Job 6: item and reward icons, event quest data, sprite library
+	// ---------------------------------------------------------------
+
+	[Fact]
+	public void ItemIconsShowAnItemWithItsCountNameAndEffectAndTellTheirPush()
+	{
+		Anchor();
+		ItemIconPush push = Make<ItemIconPush>();
+		ItemData pushed = null;
+		ItemData dollar = new ItemData();
+		dollar.SetInfo(Dict("{\"item_type\":4,\"item_id\":0,\"item_count\":1500,\"item_name\":\"Dollar\"}"));
+		push.SetActive(dollar, item => pushed = item);
+		Assert.Equal(new[] { "item_dollar", "1,500", "Dollar" }, new[] { push.itemSprite.spriteName, push.itemCount.text, push.itemName.text });
+		push.SendMessage("OnPushItem");
+		Assert.Same(dollar, pushed);
+
+		ItemIconRenewalType01 renewal = Make<ItemIconRenewalType01>();
+		renewal.SetActive(5, 0, 10, "Medal", Color.red);
+		Assert.Equal(new[] { "item_medal", "x 10個", "Medal" }, new[] { renewal.itemSprite.spriteName, renewal.itemCount.text, renewal.itemNameAndIcon.labelMain.text });
+		Assert.Equal(Color.red, renewal.spriteBackGround.color);
+
+		ItemBase reward = Make<ItemBase>();
+		TweenColor glow = reward.spriteItemBg.gameObject.AddComponent<TweenColor>();
+		reward.SetActive(14, 901, 3, "Candy", ItemBase.EFFECT_TYPE.STAMINA_BST_REWARD);
+		Assert.Equal(new[] { "item_candy", "Candy", "個" }, new[] { reward.itemData.itemSprite.spriteName, reward.itemData.itemName.text, reward.lblUnderInfo.text });
+		Assert.True(glow.enabled);
+		Assert.Equal(gameConfig.COLOR_STAMINA_BOOSTER, glow.from);
+	}
+
+	[Fact]
+	public void EventQuestsAreReadForAnAreaWithTheirClearStateKeyQuestAndReward()
+	{
+		EQuestData quests = new EQuestData(Dict("{"
+			+ "\"1\":{\"event_quest_id\":1,\"event_area_id\":11,\"quest_name\":\"Play 3 times\",\"clear_value\":3,\"value\":3,\"key_flg\":1,\"status\":1,"
+			+ "\"quest_gift\":[{\"item_type\":4,\"item_id\":0,\"item_count\":300,\"item_name\":\"Dollar\"}]},"
+			+ "\"2\":{\"event_quest_id\":2,\"event_area_id\":11,\"clear_type\":1,\"clear_value\":500000,\"value\":120000},"
+			+ "\"3\":{\"event_quest_id\":3,\"event_area_id\":12,\"key_flg\":1,\"status\":1},\"total\":3}"), 11);
+		Assert.Equal(new[] { 1, 2 }, quests.eventQuestList.Keys);
+		Assert.Equal("Play 3 times", quests.GetQuestInfo().quest_name);
+		Assert.Equal(new[] { true, false, false }, new[] { quests.GetQuestClearFlg(1), quests.GetQuestClearFlg(2), quests.GetQuestClearFlg(3) });
+		Assert.True(quests.CheckKeyQuestClear());
+		Assert.Equal(new[] { true, false }, new[] { quests.GetQuestInfo(1).isClear, quests.GetQuestInfo(2).isClear });
+		Assert.Equal(300, quests.GetQuestInfo(1).GetRewardList().Single().giftItemCount);
+		Assert.Empty(quests.GetQuestInfo(2).GetRewardList());
+	}
+
+	[Fact]
+	public void SpriteLibrarySwapsTheRenderersSpriteByName()
+	{
+		TestScene.New();
+		GameObject go = new GameObject("sprites");
+		go.SetActive(false);
+		SpriteRenderer renderer = go.AddComponent<SpriteRenderer>();
+		renderer.sprite = new Sprite { name = "face_normal" };
+		SpriteLibrary library = go.AddComponent<SpriteLibrary>();
+		library.Sprites = new[] { renderer.sprite, new Sprite { name = "face_smile" } };
+		go.SetActive(true);
+		Assert.Same(library.Sprites[1], library.SetSprite("face_smile"));
+		Assert.Equal("face_smile", library.nowSpriteName);
+		Assert.Null(library.SetSprite("face_angry"));
+		Assert.Null(renderer.sprite);
+		Assert.Contains("name:face_angry", Debug.Lines.Last());
+	}
 }
