@@ -18,7 +18,6 @@ public class TourStageInfo : StageInfoBase
 
 	public bool isOpen;
 	public bool isNew;
-	public bool new_stage_effect;
 	public int maxGrade;
 
 	/// <summary>

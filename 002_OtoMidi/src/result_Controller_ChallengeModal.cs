@@ -12,17 +12,13 @@ public class result_Controller_ChallengeModal : common_Controller
 	GameObject result_obj;
 
 	/// <summary>
-	/// in_challenges: the stage's challenges to list besides (the result gives none).
+	/// in_challenges: the stage's challenges besides those cleared (the result passes none, and
+	/// the modal shows only what was cleared).
 	/// </summary>
 	public void setActive(ChallengeInfo[] in_challenges, Dictionary<int, ChallengeInfo> in_newClears, string in_newInfo, GameObject in_result)
 	{
 		result_obj = in_result;
 		string message = string.Empty;
-		if (in_challenges != null) {
-			foreach (ChallengeInfo challenge in in_challenges) {
-				message += challenge.title + "\n";
-			}
-		}
 		foreach (ChallengeInfo challenge in in_newClears.Values) {
 			message += challenge.get_message;
 		}

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's assets: textures (with real pixels), sprites, text assets,
-// materials and shaders, scriptable objects (made in code), and Resources (which finds no asset: the project holds none).
+// materials and shaders, scriptable objects (made in code), and Resources (which finds no
+// asset: the project holds none).
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -160,6 +160,50 @@ public class ResultTests : IDisposable
 		Assert.Equal(rank, play.Rank);
 	}
 
+	// the result panel, told when the result effects end
+	class ResultPanel : MonoBehaviour
+	{
+		public bool ended;
+		void endResultEffects() { ended = true; }
+	}
+
+	[Fact]
+	public void ResultEffectsShowTheStageCountTheScoreUpShowTheComboBonusAndTellTheResultWhenDone()
+	{
+		Anchor();
+		ExtraStages.ex_gift_stage = new Dictionary<int, ExtraStageInfo>();
+		OtoStageResult play = Played(650000, true);
+		play.IsPerfectCombo = true;
+		play.BonusScore = gameConfig.FULL_COMBO_BONUS;
+		SelectStageData.stage.max_score = 500000;
+		ResultPanel panel = new GameObject("06_PanelResult").AddComponent<ResultPanel>();
+		result_MakeEffects effects = Make<result_MakeEffects>(panel.gameObject);
+		result_MakeMainInfo info = effects.MainInfo.AddComponent<result_MakeMainInfo>();
+		Wire(info, 1);
+		info.difficult_sprit_name = new[] { "diff_normal", "diff_hard", "diff_boss" };
+		effects.label_norma_normal.AddComponent<UILabel>();
+		foreach (GameObject score in new[] { effects.lbl_nowscore_normal, effects.lbl_hiscore }) { score.AddComponent<UILabel>(); score.AddComponent<common_ActNumberAppear>(); }
+		foreach (result_MakeComboLabelEff judged in new[] { effects.effLabels_perfect, effects.effLabels_good, effects.effLabels_bad, effects.effLabels_miss }) judged.gameObject.AddComponent<UILabel>();
+		effects.full_combo_obj.AddComponent<result_MakeComboIcon>();
+
+		effects.DisplayResult(SelectStageData.stage, play);
+		effects.setSoundoll(300);
+		Assert.Equal(new[] { "Band 1", "Song 101", "diff_normal", "100000点以上を獲得", "300" }, new[] { info.bandname.text, info.musicname.text, info.difficult.spriteName, effects.label_norma_normal.GetComponent<UILabel>().text, effects.soundoll.text });
+		Assert.True(effects.win_lights.activeSelf && !effects.boss_info.activeSelf);
+
+		// the header's animation ends: the judgements and the score count up, the full combo and its bonus, then the rank
+		effects.SendMessage("DispHeadEnd");
+		Assert.True(Engine.Run(() => Asked(RESULT_PATH + "result"), 600));
+		Assert.Equal(new[] { "300", "2", "660000", "670000", "+10,000" }, new[] { effects.effLabels_perfect.GetComponent<UILabel>().text, effects.effLabels_good.GetComponent<UILabel>().text,
+			effects.lbl_nowscore_normal.GetComponent<UILabel>().text, effects.lbl_hiscore.GetComponent<UILabel>().text, effects.label_Combo_Normal.labelBonus.text });
+		Assert.Equal(670000, SelectStageData.stage.max_score);
+
+		// the rank's animation ends: a new record, then the result is told
+		UpToMissingPrefab(() => effects.RankEnd());
+		Assert.True(Asked(RESULT_PATH + "new_record"));
+		Assert.True(Engine.Run(() => panel.ended, 60));
+	}
+
 	// ---------------------------------------------------------------
 	// Job 2: the boss appear event's result
 	// ---------------------------------------------------------------
