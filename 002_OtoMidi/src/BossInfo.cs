@@ -13,6 +13,7 @@ public class BossInfo
 		name = Utility.changeStringItem(in_data, "enemy_name");
 		zokusei_id = Utility.changeIntItem(in_data, "zokusei_id");
 		version_id = Utility.changeFloatItem(in_data, "version_id");
+		hp = Utility.changeIntItem(in_data, "hp");
 	}
 
 	public string name = string.Empty;
@@ -33,5 +34,15 @@ public class BossInfo
 	public string getBannerImageFolder()
 	{
 		return "Images/Boss/Banner/";
+	}
+
+	public int hp;
+
+	/// <summary>
+	/// The folder of the boss's pictures.
+	/// </summary>
+	public string getImageFolder()
+	{
+		return "Images/Boss/";
 	}
 }

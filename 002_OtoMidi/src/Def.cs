@@ -34,4 +34,9 @@ public static class Def
 	public const string PATH_TOUR_PREFAB = "Prefabs/1_TourItems/new/";
 	public const string PX_SUPPORT_SELECT = "13_SupportSelect";
 	public const string PX_TOUR_START = "14_TourStart";
+
+	// Old weekend and weekday events
+	public const string PX_D_DAT_EVENT = "00_DatEvent";
+	public const string PATH_EVENT_ITEMS = "Prefabs/8_EventItems/";
+	public const string PX_EVENT_LIST = "80_EventList";
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// An area of an event type (EventTypeNN/getAreaList): its name, whether it is open and cleared,
@@ -35,6 +36,7 @@ public class EventAreaInfo
 		isOpen = Utility.changeIntItem(in_data, "open_flg") == 1;
 		isClear = Utility.changeIntItem(in_data, "clear_flg") == 1;
 		area_mode = Utility.changeStringItem(in_data, "area_mode");
+		release_point = Utility.changeIntItem(in_data, "release_point");
 		Dictionary<string, object> episode;
 		if (Utility.CheckAndGetDictinaryData(in_data, "episode", out episode))
 		{
@@ -56,5 +58,40 @@ public class EventAreaInfo
 			eventStageList[stageInfo.id] = stageInfo;
 		}
 		isGetStageData = true;
+	}
+
+	/// <summary>
+	/// The event points that open the area ("release_point").
+	/// </summary>
+	public int release_point;
+
+	/// <summary>
+	/// The states of an area whose effect is shown once (its opening).
+	/// </summary>
+	public enum AreaState
+	{
+		OPEN = 1,
+	}
+
+	/// <summary>
+	/// The area is in the state in_state and the user has not seen its effect yet.
+	/// </summary>
+	public bool IsPlayAreaEffect(AreaState in_state)
+	{
+		return isOpen && PlayerPrefs.GetInt(AreaEffectKey(), 0) < (int)in_state;
+	}
+
+	/// <summary>
+	/// The effect of the area's state has been seen (kept on the device).
+	/// </summary>
+	public void SetPlayAreaEffectFinish()
+	{
+		PlayerPrefs.SetInt(AreaEffectKey(), (int)AreaState.OPEN);
+		PlayerPrefs.Save();
+	}
+
+	string AreaEffectKey()
+	{
+		return "EventAreaEffect_" + event_area_id;
 	}
 }

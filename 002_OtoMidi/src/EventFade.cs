@@ -70,4 +70,14 @@ public class EventFade : common_Controller
 		fadeWidget.alpha = in_from;
 		Fade(in_time, in_to, in_isHide);
 	}
+
+	/// <summary>
+	/// The shade's collider: while it is on, the page under the shade takes no touch.
+	/// </summary>
+	public BoxCollider wall;
+
+	public void SetWall(bool in_isWall)
+	{
+		wall.enabled = in_isWall;
+	}
 }

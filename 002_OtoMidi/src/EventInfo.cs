@@ -105,6 +105,7 @@ public class EventInfo
 				userItemInfoList[itemInfo.item_id] = itemInfo;
 			}
 		}
+		SetBoosterShopList(in_data);
 		if (event_types.ContainsKey((int)EventTypeInfo.EVENT_TYPE.BOSS_APPEAR))
 		{
 			Event03_UserInfo boss = event_types[(int)EventTypeInfo.EVENT_TYPE.BOSS_APPEAR].userEventInfo as Event03_UserInfo;
@@ -167,5 +168,69 @@ public class EventInfo
 	public string GetEventTypeKeyText()
 	{
 		return key_text;
+	}
+
+	// ---------------------------------------------------------------
+	// The booster shop before a play, and reading the pages' data again
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The boosters on sale, by shop item id ("event_booster_item": each its "shop_data").
+	/// </summary>
+	public Dictionary<int, EventBoosterShopInfo> boosterShopList = new Dictionary<int, EventBoosterShopInfo>();
+
+	/// <summary>
+	/// How the booster shop opens for the next play (an extra area's shop).
+	/// </summary>
+	public ReleaseEventBoosterSelect.ShopOption boosterShopOption;
+
+	void SetBoosterShopList(Dictionary<string, object> in_data)
+	{
+		Dictionary<string, object> boosters;
+		if (!Utility.CheckAndGetDictinaryData(in_data, "event_booster_item", out boosters)) return;
+		boosterShopList.Clear();
+		foreach (KeyValuePair<string, object> booster in boosters)
+		{
+			Dictionary<string, object> shopData;
+			if (!Utility.CheckAndGetDictinaryData(booster.Value as Dictionary<string, object>, "shop_data", out shopData)) continue;
+			EventBoosterShopInfo shop = new EventBoosterShopInfo();
+			shop.SetShopData(shopData);
+			boosterShopList[shop.shop_item_id] = shop;
+		}
+	}
+
+	/// <summary>
+	/// The booster shop opens before a play of the type in_eventType: boosters are on sale for it.
+	/// </summary>
+	public bool IsDisplayBoosterShop(EventTypeInfo.EVENT_TYPE in_eventType)
+	{
+		foreach (EventBoosterShopInfo shop in boosterShopList.Values)
+		{
+			if (shop.event_type == (int)in_eventType) return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// A booster of the kind in_type is chosen for the next play.
+	/// </summary>
+	public bool IsUseBooster(EventBoosterInfo.BoosterType in_type)
+	{
+		foreach (EventBoosterShopInfo shop in boosterSelectList.Values)
+		{
+			if (shop.booster_type == in_type) return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// The areas and stages read are forgotten: the pages read them again when they open.
+	/// </summary>
+	public void ClearGetEventState()
+	{
+		foreach (EventTypeInfo type in event_types.Values)
+		{
+			type.isGetAreaData = false;
+		}
 	}
 }

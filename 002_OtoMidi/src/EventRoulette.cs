@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -13,13 +12,15 @@ public class EventRoulette : common_Controller
 	string choiceText = string.Empty;
 	int textIndex;
 	bool isRoll;
-	Action onStop;
 
-	public void SetActive(string[] in_texts, string in_choiceText, Action in_onStop = null)
+	/// <summary>
+	/// in_texts null: the reel shows only the text chosen. in_musicIds: the music of each text
+	/// (the reel's jackets, which the project does not draw).
+	/// </summary>
+	public void SetActive(string[] in_texts, string in_choiceText, int[] in_musicIds = null)
 	{
-		texts = in_texts;
+		texts = in_texts ?? new string[0];
 		choiceText = in_choiceText;
-		onStop = in_onStop;
 		textIndex = 0;
 		isRoll = false;
 		labelText.text = texts.Length > 0 ? texts[0] : choiceText;
@@ -34,7 +35,6 @@ public class EventRoulette : common_Controller
 	{
 		isRoll = false;
 		labelText.text = choiceText;
-		if (onStop != null) onStop();
 	}
 
 	void Update()

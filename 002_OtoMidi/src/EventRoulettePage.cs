@@ -32,7 +32,7 @@ public class EventRoulettePage : common_Controller
 	/// <summary>
 	/// Reads the back picture roulette_back&lt;in_suffix&gt;.png of the event.
 	/// </summary>
-	protected void CreateBackground(EventBannerInfo in_eventBannerInfo, string in_suffix)
+	public void CreateBackground(EventBannerInfo in_eventBannerInfo, string in_suffix)
 	{
 		getImageData(in_eventBannerInfo.GetFilePath(), TEXTURE_NAME_ROULETTE_BACK + in_suffix + ".png", in_eventBannerInfo.version_id);
 	}

@@ -85,6 +85,10 @@ public class EventTypeInfo
 			return new Event03_UserInfo(in_data);
 		case EVENT_TYPE.PANEL_MISSION:
 			return new Event05_UserInfo(in_data);
+		case (EVENT_TYPE)9:
+			return new Event09_UserInfo(in_data);
+		case (EVENT_TYPE)10:
+			return new Event10_UserInfo(in_data);
 		default:
 			return new UserEventInfo(in_data);
 		}
@@ -142,5 +146,28 @@ public class EventTypeInfo
 			EventRewardInfo reward = getNextPointGift();
 			return reward != null ? reward.baseNum - user_score : 0;
 		}
+	}
+
+	/// <summary>
+	/// The points still needed to open the area in_areaId (0: the next area of the chain still
+	/// closed); 0 when it is open or every area is.
+	/// </summary>
+	public int GetNextAreaReleasePoint(int in_areaId)
+	{
+		foreach (int areaId in event_area_ids)
+		{
+			EventAreaInfo area = areaList[areaId];
+			bool isTarget = in_areaId == 0 ? !area.isOpen && area.open_type != 2 : areaId == in_areaId;
+			if (isTarget) return area.isOpen ? 0 : Math.Max(area.release_point - user_score, 0);
+		}
+		return 0;
+	}
+
+	/// <summary>
+	/// The user's score has changed: next_reward_point is counted from it when read, so nothing
+	/// is kept here.
+	/// </summary>
+	public void SetNextRewardPoint()
+	{
 	}
 }

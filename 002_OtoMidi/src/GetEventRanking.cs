@@ -213,4 +213,12 @@ public class GetEventRanking : common_Controller
 			in_rankingList[i].index = in_isAll ? in_rankingList[i].rank : i + 1;
 		}
 	}
+
+	/// <summary>
+	/// The user's rank and points in an event type (those of Event/rankingData).
+	/// </summary>
+	public void GetEventMyRanking(int in_eventId, int in_eventType, Action<int, int> in_end)
+	{
+		GetEventTotalRanking(in_eventId, in_eventType, (rank, point, all, friends) => in_end(rank, point));
+	}
 }

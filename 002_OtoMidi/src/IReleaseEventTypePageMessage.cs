@@ -17,4 +17,9 @@ public interface IReleaseEventTypePageMessage
 	/// The event has ended while its pages were open.
 	/// </summary>
 	void OnEventEnded();
+
+	/// <summary>
+	/// The pages want the event gacha (from the area in_areaId, 0: from the map).
+	/// </summary>
+	void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId);
 }

@@ -164,4 +164,17 @@ public class ReleaseEventController : common_Controller, IReleaseEventTypePageMe
 	{
 		popOKWindow("イベントは終了しました。", OnEventTypePageExit);
 	}
+
+	/// <summary>
+	/// The event gacha takes the place of a type's pages, with the user's count of its item.
+	/// </summary>
+	public void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId)
+	{
+		EventGachaData gacha = eventInfo.eventGachaData[eventInfo.event_gacha_id];
+		int haveAmount = eventInfo.userItemInfoList.ContainsKey(gacha.gacha_item_id) ? eventInfo.userItemInfoList[gacha.gacha_item_id].total_item_count : 0;
+		string folder = GetEventFolder(in_eventType);
+		ChangeActiveObject(InstantiateObjects(PATH_RELEASE_EVENT + folder + "/", "EventGachaPanel", gameObject));
+		// 2: opened from the event's pages, as the boss stage select opens it
+		activeObject.GetComponent<HalloweenGachaController>().SetActive(2, haveAmount, eventInfo, eventBannerInfo, gacha, ObjectManager.Instance.sceneCon.onPushPanelPresent);
+	}
 }

@@ -75,6 +75,7 @@ public class ReleaseEventStageInfo : StageInfoBase
 		stamina_type = Utility.changeIntItem(in_data, "stamina_type", STAMINA_TYPE_HEART);
 		use_stamina = Utility.changeIntItem(in_data, "use_stamina");
 		max_score = Utility.changeIntItem(in_data, "max_score");
+		image_id = Utility.changeIntItem(in_data, "image_id");
 		isCleard = Utility.changeIntItem(in_data, "clear_flg") == 1;
 		mastercombo_flg = Utility.changeIntItem(in_data, "mastercombo_flg") == 1;
 		fullcombo_flg = Utility.changeIntItem(in_data, "fullcombo_flg") == 1;
@@ -114,5 +115,19 @@ public class ReleaseEventStageInfo : StageInfoBase
 		if (stamina_type == STAMINA_TYPE_HEART && UserData.stamina < use_stamina) return -1;
 		if (stamina_type == STAMINA_TYPE_SOUNDOLL && UserData.soundoll < use_stamina) return -2;
 		return 1;
+	}
+
+	/// <summary>
+	/// The number of the stage's pictures (its button, its roulette's back).
+	/// </summary>
+	public int image_id;
+
+	public ReleaseEventStageInfo()
+	{
+	}
+
+	public ReleaseEventStageInfo(Dictionary<string, object> in_data)
+	{
+		setStageOne(in_data);
 	}
 }

@@ -7,4 +7,11 @@ public class ReleaseEventTypePageBase : PageBase
 	{
 		get { return pageSequencer as ReleaseEventTypePageController; }
 	}
+
+	/// <summary>
+	/// The page checks again what it shows (the event may have ended, a stage's time passed).
+	/// </summary>
+	public virtual void UpdateEventPageState()
+	{
+	}
 }

@@ -180,4 +180,24 @@ public class ReleaseEventTypePageController : PageSequencerBase
 		}
 		eventReceiver.OnEventTypePageExit();
 	}
+
+	/// <summary>
+	/// The screen the pages report to (eventReceiver).
+	/// </summary>
+	protected IReleaseEventTypePageMessage messenger
+	{
+		get { return eventReceiver; }
+	}
+
+	/// <summary>
+	/// The pages ask for the event gacha: the page shown slides out and the screen opens it.
+	/// </summary>
+	public virtual void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId = 0)
+	{
+		if (activePage != null)
+		{
+			onMoveItem_End(activePage.gameObject);
+		}
+		eventReceiver.OnMoveGachaPage(in_eventType, in_areaId);
+	}
 }

@@ -13,6 +13,12 @@ public class RouletteTextData
 		public int enemyId;
 		public int trackNumber;
 		public string text = string.Empty;
+
+		/// <summary>
+		/// The song's speed is multiplied by it (0: its own speed), and the damage a miss does.
+		/// </summary>
+		public float bpmSpeed;
+		public int damageCount;
 	}
 
 	public class RouletteChallenge
@@ -37,12 +43,8 @@ public class RouletteTextData
 		{
 			foreach (Dictionary<string, object> row in list)
 			{
-				RouletteMusic music = new RouletteMusic();
+				RouletteMusic music = ReadMusic(row);
 				music.id = Utility.changeIntItem(row, "event_roulette_stage_id");
-				music.musicId = Utility.changeIntItem(row, "music_id");
-				music.enemyId = Utility.changeIntItem(row, "enemy_id");
-				music.trackNumber = Utility.changeIntItem(row, "track_number");
-				music.text = Utility.changeStringItem(row, "text");
 				musicList.Add(music);
 				if (music.id == choiceMusicId) choiceMusic = music;
 			}
@@ -51,11 +53,8 @@ public class RouletteTextData
 		{
 			foreach (Dictionary<string, object> row in list)
 			{
-				RouletteChallenge challenge = new RouletteChallenge();
+				RouletteChallenge challenge = ReadChallenge(row);
 				challenge.id = Utility.changeIntItem(row, "challenge_id");
-				challenge.clearType = Utility.changeIntItem(row, "clear_type");
-				challenge.clearScore = Utility.changeIntItem(row, "clear_score");
-				challenge.text = Utility.changeStringItem(row, "text");
 				challengeList.Add(challenge);
 				if (challenge.id == choiceChallengeId) choiceChallenge = challenge;
 			}
@@ -70,5 +69,71 @@ public class RouletteTextData
 	public string[] GetChallengeTextArray()
 	{
 		return challengeList.ConvertAll(c => c.text).ToArray();
+	}
+
+	static RouletteMusic ReadMusic(Dictionary<string, object> in_row)
+	{
+		RouletteMusic music = new RouletteMusic();
+		music.musicId = Utility.changeIntItem(in_row, "music_id");
+		music.enemyId = Utility.changeIntItem(in_row, "enemy_id");
+		music.trackNumber = Utility.changeIntItem(in_row, "track_number");
+		music.text = Utility.changeStringItem(in_row, "text");
+		music.bpmSpeed = Utility.changeFloatItem(in_row, "bpm_speed");
+		music.damageCount = Utility.changeIntItem(in_row, "damage_count");
+		return music;
+	}
+
+	static RouletteChallenge ReadChallenge(Dictionary<string, object> in_row)
+	{
+		RouletteChallenge challenge = new RouletteChallenge();
+		challenge.clearType = Utility.changeIntItem(in_row, "clear_type");
+		challenge.clearScore = Utility.changeIntItem(in_row, "clear_score");
+		challenge.text = Utility.changeStringItem(in_row, "text");
+		return challenge;
+	}
+
+	/// <summary>
+	/// The music of each music row, in their order.
+	/// </summary>
+	public int[] GetMusicIdArray()
+	{
+		return musicList.ConvertAll(m => m.musicId).ToArray();
+	}
+
+	// ---------------------------------------------------------------
+	// A roulette already stopped (a map event's "roulette_stage_data"): its rows by roulette id,
+	// each with its "music" and its "challenge"
+	// ---------------------------------------------------------------
+
+	public void SetMusicList(Dictionary<string, object> in_data)
+	{
+		musicList.Clear();
+		foreach (KeyValuePair<string, object> row in in_data)
+		{
+			RouletteMusic music = ReadMusic((row.Value as Dictionary<string, object>)["music"] as Dictionary<string, object>);
+			music.id = int.Parse(row.Key);
+			musicList.Add(music);
+		}
+	}
+
+	public void SetChallengeList(Dictionary<string, object> in_data)
+	{
+		challengeList.Clear();
+		foreach (KeyValuePair<string, object> row in in_data)
+		{
+			RouletteChallenge challenge = ReadChallenge((row.Value as Dictionary<string, object>)["challenge"] as Dictionary<string, object>);
+			challenge.id = int.Parse(row.Key);
+			challengeList.Add(challenge);
+		}
+	}
+
+	public void SetChoiceMusic(int in_id)
+	{
+		choiceMusic = musicList.Find(m => m.id == in_id);
+	}
+
+	public void SetChoiceChallenge(int in_id)
+	{
+		choiceChallenge = challengeList.Find(c => c.id == in_id);
 	}
 }

@@ -53,4 +53,27 @@ public static class SelectStageData
 	/// </summary>
 	public static int panelPieceId;
 	public static int rouletteStageId;
+
+	// ---------------------------------------------------------------
+	// The stage's quest stage, event type and pictures
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The quest stage chosen (0: a stage outside the quests).
+	/// </summary>
+	public static int stage_id;
+
+	/// <summary>
+	/// The event type of the stage played (selected_event_type).
+	/// </summary>
+	public static int event_type
+	{
+		get { return selected_event_type; }
+		set { selected_event_type = value; }
+	}
+
+	/// <summary>
+	/// The version of the event's pictures (its banner's).
+	/// </summary>
+	public static float version_id;
 }

@@ -56,4 +56,13 @@ public class StageInfoBase
 	/// </summary>
 	public string music_title = string.Empty;
 	public int boss_id;
+
+	/// <summary>
+	/// The stage_status of a stage a roulette chose: a play with its challenge, or a boss battle.
+	/// </summary>
+	public enum TOUR_TYPE
+	{
+		ONE_PLAY = 2,
+		BOSS_BATTLE = 3,
+	}
 }

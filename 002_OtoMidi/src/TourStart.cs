@@ -42,6 +42,7 @@ public class TourStart : common_Controller
 	{
 		SelectStageData.eventInfo = in_eventInfo;
 		SelectStageData.event_id = in_eventInfo.event_id;
+		SelectStageData.version_id = in_eventBannerInfo.version_id;
 		SetActive(in_stage, in_support, in_isFriend, in_isEvent, in_isEventBooster);
 	}
 }

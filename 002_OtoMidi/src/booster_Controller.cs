@@ -19,4 +19,12 @@ public class booster_Controller : common_Controller
 	{
 		called_obj.SendMessage("onBooster_Hide", SendMessageOptions.DontRequireReceiver);
 	}
+
+	/// <summary>
+	/// A play without a support (the old events' stages).
+	/// </summary>
+	public void setActive(StageInfoBase in_stage, int in_band_id, GameObject in_obj)
+	{
+		setActive(in_stage, in_band_id, null, in_obj);
+	}
 }

@@ -812,4 +812,25 @@ public class common_Controller : MonoBehaviour
 	{
 		popOKCancelWindow(in_message, in_okText, in_cancelText, in_ok, null, "");
 	}
+
+	// ---------------------------------------------------------------
+	// Song previews of the old event pages
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The sound is in the cache already (playAudioData plays it at once).
+	/// </summary>
+	public bool checkPlayAudio(string in_path, string in_name, float in_version)
+	{
+		return UtilityIO.CheckItemSaved(in_path + UtilityIO.GetCacheFileName(in_name, in_version > 0f ? in_version.ToString() : string.Empty));
+	}
+
+	/// <summary>
+	/// The screen's music again a moment after a preview was stopped.
+	/// </summary>
+	public IEnumerator playBGM_withWait()
+	{
+		yield return new WaitForSeconds(0.5f);
+		playBGM();
+	}
 }

@@ -109,4 +109,12 @@ public static class gameConfig
 	public static string AvatarAnimationAssetBundlePath = "BundlesAndroid/RoomAnimation/Avatar/";
 	public static string ItemAnimationAssetBundlePath = "BundlesAndroid/RoomAnimation/Item/";
 	public static string AvatarAssetBundlePath = "BundlesAndroid/Avatar/";
+
+	/// <summary>
+	/// Sets the sprite a button shows (its image button's).
+	/// </summary>
+	public static void setButtonSprite(GameObject in_button, string in_spriteName)
+	{
+		in_button.GetComponent<UIImageButton>().target.spriteName = in_spriteName;
+	}
 }

@@ -28,6 +28,8 @@ public class quest_StartOtoGame : common_Controller
 		case StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR:
 		case StageInfoBase.STAGE_TYPE.EVENT_SP_CHALLENGE:
 		case StageInfoBase.STAGE_TYPE.PANEL_EVENT:
+		case StageInfoBase.STAGE_TYPE.POINT_RENEW:
+		case StageInfoBase.STAGE_TYPE.BOSS_RENEW:
 			exec = AddReleaseEventExecGame(in_stage.event_type);
 			if (exec != null) break;
 			Messages.DebugLogError("no ExecGame for event type " + in_stage.event_type);
@@ -56,6 +58,8 @@ public class quest_StartOtoGame : common_Controller
 		case 3: return gameObject.AddComponent<Event03_ExecGame>();
 		case 4: return gameObject.AddComponent<Event04_ExecGame>();
 		case 5: return gameObject.AddComponent<Event05_ExecGame>();
+		case 9: return gameObject.AddComponent<Event09_ExecGame>();
+		case 10: return gameObject.AddComponent<Event10_ExecGame>();
 		default: return null;
 		}
 	}

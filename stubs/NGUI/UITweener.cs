@@ -1,16 +1,18 @@
 // Stand-in for NGUI's tweens: a tween moves its value from "from" to "to" over duration seconds
-// while it is enabled (EaseInOut eased, Linear straight), then stops and sends callWhenFinished to
-// eventReceiver.
+// while it is enabled (EaseInOut and EaseIn eased, Linear straight; its delay and animation curve
+// are kept, not applied), then stops and sends callWhenFinished to eventReceiver.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseInOut }
+	public enum Method { Linear, EaseInOut, EaseIn }
 	public enum Style { Once }
 
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
 	public float duration = 1f;
+	public float delay;
+	public AnimationCurve animationCurve;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
 
@@ -49,6 +51,7 @@ public abstract class UITweener : MonoBehaviour
 	void Sample(float t)
 	{
 		if (method == Method.EaseInOut) t = t * t * (3f - 2f * t);
+		if (method == Method.EaseIn) t = t * t;
 		OnUpdate(t);
 	}
 

@@ -3,6 +3,10 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
+	/// <summary>The point of the widget its position is taken at.</summary>
+	public enum Pivot { Left, Right }
+
+	public Pivot pivot;
 	public Color color = Color.white;
 	public int depth;
 	public int width = 100;

@@ -32,6 +32,7 @@ public class Events1Tests
 		public void OnMoveFriendScene() { got.Add("friend"); }
 		public void OnEventTypePageExit() { got.Add("exit"); }
 		public void OnEventEnded() { got.Add("ended"); }
+		public void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId) { got.Add("gacha"); }
 	}
 
 	static GameObject Anchor()
