@@ -45,7 +45,7 @@ public class Event_Controller_Tp2_3_music : common_Controller {
 		difficult = i_difficult;
 		myband = i_band;
 
-		CharaItem.setActive(0, true);
+		CharaItem.setActive(i_band.id, true);
 		
 		bandLogo.spriteName = myband.getLogoImage();
 		bandName.text = myband.name;

@@ -412,7 +412,8 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Closes this modal window.
+	/// Closes this modal window: it goes when this frame is over, unless the window keeps itself
+	/// for what it still does (endFlg set back to false) and sets endFlg again when that is done.
 	/// </summary>
 	public virtual void onModal_Hide()
 	{
@@ -420,7 +421,14 @@ public class common_Controller : MonoBehaviour
 		{
 			ObjectManager.Instance.sceneCon.modalCount--;
 		}
-		Destroy(gameObject);
+		endFlg = true;
+		StartCoroutine(HideEnd());
+	}
+
+	IEnumerator HideEnd()
+	{
+		yield return null;
+		if (endFlg) Destroy(gameObject);
 	}
 
 	/// <summary>

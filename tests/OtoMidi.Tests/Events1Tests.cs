@@ -14,7 +14,7 @@ public class Events1Tests
 {
 	public Events1Tests(ServerFixture server) { }
 
-	const string EVENT_PATH = "Prefabs/2_TourEventItem/ReleaseEvent/";
+	internal const string EVENT_PATH = "Prefabs/2_TourEventItem/ReleaseEvent/";
 
 	// what a quest button tells its page
 	class QuestReceiver : IEventQuestButton
@@ -26,7 +26,7 @@ public class Events1Tests
 	}
 
 	// what an event type's pages tell the screen
-	class Messenger : IReleaseEventTypePageMessage
+	internal class Messenger : IReleaseEventTypePageMessage
 	{
 		public readonly List<string> got = new List<string>();
 		public void OnMoveFriendScene() { got.Add("friend"); }
@@ -35,7 +35,7 @@ public class Events1Tests
 		public void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId) { got.Add("gacha"); }
 	}
 
-	static GameObject Anchor()
+	internal static GameObject Anchor()
 	{
 		TestScene.New();
 		GameObject anchor = new GameObject("Anchor");
@@ -53,7 +53,7 @@ public class Events1Tests
 		return anchor;
 	}
 
-	static readonly EventBannerInfo Banner = new EventBannerInfo { event_id = 5 };
+	internal static readonly EventBannerInfo Banner = new EventBannerInfo { event_id = 5 };
 
 	static EventInfo ReadEvent()
 	{
@@ -64,7 +64,7 @@ public class Events1Tests
 	}
 
 	// a screen as its prefab holds it: each widget, object and part it names, under it
-	static T Make<T>(GameObject parent = null) where T : Component
+	internal static T Make<T>(GameObject parent = null) where T : Component
 	{
 		GameObject go = new GameObject(typeof(T).Name);
 		if (parent != null) go.transform.parent = parent.transform;
@@ -95,7 +95,7 @@ public class Events1Tests
 	}
 
 	// runs code that goes on until the first prefab the project does not hold
-	static void UpToMissingPrefab(Action action)
+	internal static void UpToMissingPrefab(Action action)
 	{
 		try { action(); }
 		catch (Exception e)
@@ -105,11 +105,11 @@ public class Events1Tests
 		}
 	}
 
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
+	internal static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
 
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
+	internal static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
 
-	static List<string> Calls(int from) { return Debug.Lines.Skip(from).Where(l => l.StartsWith("connect ")).ToList(); }
+	internal static List<string> Calls(int from) { return Debug.Lines.Skip(from).Where(l => l.StartsWith("connect ")).ToList(); }
 
 	// ---------------------------------------------------------------
 	// Job 1: the release-event frame
