@@ -11,10 +11,7 @@ public class EventInfo_Daily
 
 	public EventInfo_Daily(Dictionary<string, object> in_data)
 	{
-		Dictionary<string, object> row;
-		Utility.CheckAndGetDictinaryData(in_data, "stage", out row);
-		stage = new EventStageInfo(row ?? new Dictionary<string, object>());
-		Utility.CheckAndGetDictinaryData(in_data, "ex_stage", out row);
-		ex_stage = new EventStageInfo(row ?? new Dictionary<string, object>());
+		stage = new EventStageInfo(in_data["stage"] as Dictionary<string, object>);
+		ex_stage = new EventStageInfo(in_data["ex_stage"] as Dictionary<string, object>);
 	}
 }

@@ -44,14 +44,13 @@ public class EventStageInfo : StageInfo
 	}
 
 	/// <summary>
-	/// The stage as it is played: an event stage of its music's band.
+	/// The stage as it is played, by its music's band.
 	/// </summary>
 	public StageInfo toStage()
 	{
 		StageInfo stage = new StageInfo();
 		stage.id = id;
 		stage.name = name;
-		stage.stage_type = STAGE_TYPE.EVENT;
 		stage.music_id = music_id;
 		stage.band_id = MusicData.getBandID(music_id);
 		stage.stage_difficult = stage_difficult;

@@ -2,8 +2,7 @@ using System;
 
 /// <summary>
 /// The booster shop page before a play of an event type, shown when boosters are on sale for the
-/// type (EventInfo.IsDisplayBoosterShop): the boosters chosen go with the play
-/// (EventInfo.boosterSelectList), and its next button goes on to the support select.
+/// type (EventInfo.IsDisplayBoosterShop); its next button goes on to the support select.
 /// </summary>
 public class ReleaseEventBoosterSelect : ReleaseEventTypePageBase
 {

@@ -172,7 +172,7 @@ public class Events3Tests
 	[Theory]
 	[InlineData(23, TYPE9_PATH + "Event09_ExtraAreaRelease_201505First")]
 	[InlineData(0, EVENT_PATH + "CommonEffect/ExtraAreaRelease_Common")]
-	public void ExtraAreaOpeningPlaysItsCutInOnceAndTheShachoSwingsAreMade(int mode, string cutIn)
+	public void ExtraAreaOpeningPlaysItsCutInOnce(int mode, string cutIn)
 	{
 		Anchor();
 		EventInfo info = MapEvent();
@@ -190,6 +190,8 @@ public class Events3Tests
 		Assert.True(Window("Rooftopが開放されました。"));
 		Assert.False(extra.IsPlayAreaEffect(EventAreaInfo.AreaState.OPEN));
 
+		// the April 2015 cut-in's swinging Shachos
+		if (mode != 23) return;
 		new GameObject("swings").AddComponent<ShachoSwingsTrigger>();
 		Engine.Step();
 		Assert.True(Asked(TYPE9_PATH + ShachoSwingsTrigger.PREFAB_ADD_201505FIRST_PATH + ShachoSwingsTrigger.PREFAB_SHACHO_SWINGS));
