@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// サンタ曳航引き軌跡用パーティクルエミッター.
 /// </summary>
-public class Event06_SantaLocus : DRADATIXBehaviour
+public class Event06_SantaLocus : SBRBehaviour
 {
 	/// <summary>
 	/// 参照するパーティクル.

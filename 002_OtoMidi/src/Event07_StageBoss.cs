@@ -56,7 +56,7 @@ public class Event07_StageBoss : Event07_SelectPageBase , IEventQuestButton
 		}
 	}
 
-	public void OnStageRankingButton( ReleaseEventStageInfo in_stage )
+	public void OnStageRankingButton()
 	{}
 
 	// ƒXƒe[ƒWƒZƒŒƒNƒgƒ{ƒ^ƒ“‰Ÿ‰º

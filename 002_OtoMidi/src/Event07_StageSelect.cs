@@ -68,7 +68,7 @@ public class Event07_StageSelect : ReleaseEventStageSelect
 		foreach( KeyValuePair<int, ReleaseEventStageInfo> val in  areaInfo.eventStageList ){
 			if( val.Value.StageOnDisplay( nowTime ) == true && CheckStageData(val.Value) == true){
 				GameObject objectQuestButton = InstantiateObjects( "Prefabs/2_TourEventItem/ReleaseEvent/Items/", "EventQuestButton", parentStage);
-				CreateEventQuestButton questButton = objectQuestButton.GetComponent<CreateEventQuestButton>();
+				EventQuestButton questButton = objectQuestButton.GetComponent<EventQuestButton>();
 				questButton.SetActive( this, eventInfo, counter, jacketAtlas, eventType, val.Value, areaInfo );
 				++counter;
 			}

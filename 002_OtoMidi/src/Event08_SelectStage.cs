@@ -33,7 +33,7 @@ public class Event08_SelectStage : ReleaseEventStageSelect
             if (CheckStageData(stageInfo.Value))
             {
                 GameObject insObject = InstantiateObjects("Prefabs/2_TourEventItem/ReleaseEvent/Items/", "EventQuestButton", parentStage);
-                CreateEventQuestButton button = insObject.GetComponent<CreateEventQuestButton>();
+                EventQuestButton button = insObject.GetComponent<EventQuestButton>();
 
                 button.SetActive(this, eventInfo, sortId, jacketAtlas, eventType, stageInfo.Value, _areaInfo);
                 sortId++;

@@ -10,15 +10,17 @@ public class EventEpisodeModal : common_Controller
 	public UILabel labelTitle;
 
 	Action onMoveEpisode;
+	Action onClose;
 
 	void Update()
 	{
 		checkEnd();
 	}
 
-	public void SetActive(string in_eventName, Episode in_episode, Action in_onMoveEpisode)
+	public void SetActive(string in_eventName, Episode in_episode, Action in_onMoveEpisode, Action in_onClose = null)
 	{
 		onMoveEpisode = in_onMoveEpisode;
+		onClose = in_onClose;
 		labelEventName.text = in_eventName;
 		labelTitle.text = in_episode.title;
 		onModal_Appear();
@@ -33,5 +35,6 @@ public class EventEpisodeModal : common_Controller
 	void OnPushClose()
 	{
 		onModal_Hide();
+		if (onClose != null) onClose();
 	}
 }

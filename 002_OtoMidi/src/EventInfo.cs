@@ -52,7 +52,7 @@ public class EventInfo
 	public Dictionary<int, EventBoosterShopInfo> boosterSelectList = new Dictionary<int, EventBoosterShopInfo>();
 
 	/// <summary>
-	/// The boss of the boss appear type has appeared, and its enemy id.
+	/// The boss of the boss appear type (or of the season type) has appeared, and its enemy id.
 	/// </summary>
 	public bool bossAppearFlg;
 	public int appearBossID;
@@ -73,6 +73,7 @@ public class EventInfo
 			top_img_url = Utility.changeStringItem(ev, "top_img_url");
 			key_text = Utility.changeStringItem(ev, "key_text");
 			event_gacha_id = Utility.changeIntItem(ev, "event_gacha_id");
+			readEvents[event_id] = this;
 		}
 		List<object> list;
 		if (Utility.CheckAndGetListData(in_data, "event_type_list", out list))
@@ -110,6 +111,12 @@ public class EventInfo
 			Event03_UserInfo boss = event_types[(int)EventTypeInfo.EVENT_TYPE.BOSS_APPEAR].userEventInfo as Event03_UserInfo;
 			bossAppearFlg = boss.bossAppearFlg;
 			appearBossID = boss.bossInfo.id;
+		}
+		if (event_types.ContainsKey((int)EventTypeInfo.EVENT_TYPE.SEASON_BOSS))
+		{
+			Event07_UserInfo seasonBoss = event_types[(int)EventTypeInfo.EVENT_TYPE.SEASON_BOSS].userEventInfo as Event07_UserInfo;
+			bossAppearFlg = seasonBoss.bossAppearFlg;
+			appearBossID = seasonBoss.bossInfo.id;
 		}
 	}
 
@@ -167,5 +174,52 @@ public class EventInfo
 	public string GetEventTypeKeyText()
 	{
 		return key_text;
+	}
+
+	// ---------------------------------------------------------------
+	// Release events 06-08
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The release events read (EventManager/topOpen), by id: the floor event's slider asks by the
+	/// event's id for its look.
+	/// </summary>
+	static readonly Dictionary<int, EventInfo> readEvents = new Dictionary<int, EventInfo>();
+
+	public EventInfo()
+	{
+	}
+
+	/// <summary>
+	/// The event as an event type's own data gives it ("event_info" of EventType08/getEventData).
+	/// </summary>
+	public EventInfo(Dictionary<string, object> in_data)
+	{
+		event_id = Utility.changeIntItem(in_data, "event_id");
+		event_name = Utility.changeStringItem(in_data, "event_name");
+		close_date = Utility.changeStringItem(in_data, "close_date");
+	}
+
+	/// <summary>
+	/// The event read with in_eventId has a floor type in a Christmas mode (Event06_PageController.MODE_CHRISTMAS_01/02).
+	/// </summary>
+	public static bool IsChristmas(int in_eventId)
+	{
+		EventInfo info;
+		if (!readEvents.TryGetValue(in_eventId, out info)) return false;
+		foreach (EventTypeInfo type in info.event_types.Values)
+		{
+			if (type.event_mode_id == Event06_PageController.MODE_CHRISTMAS_01 || type.event_mode_id == Event06_PageController.MODE_CHRISTMAS_02) return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// The key text of the event read with in_eventId (empty when it has not been read).
+	/// </summary>
+	public static string GetEventTypeKeyText(int in_eventId)
+	{
+		EventInfo info;
+		return readEvents.TryGetValue(in_eventId, out info) ? info.key_text : string.Empty;
 	}
 }

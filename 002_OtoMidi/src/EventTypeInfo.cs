@@ -15,6 +15,8 @@ public class EventTypeInfo
 		EventMusic = 2,
 		BOSS_APPEAR = 3,
 		PANEL_MISSION = 5,
+		// the season event with a boss gauge (Event07)
+		SEASON_BOSS = 7,
 	}
 
 	public EVENT_TYPE event_type;
@@ -85,6 +87,8 @@ public class EventTypeInfo
 			return new Event03_UserInfo(in_data);
 		case EVENT_TYPE.PANEL_MISSION:
 			return new Event05_UserInfo(in_data);
+		case EVENT_TYPE.SEASON_BOSS:
+			return new Event07_UserInfo(in_data);
 		default:
 			return new UserEventInfo(in_data);
 		}
@@ -142,5 +146,13 @@ public class EventTypeInfo
 			EventRewardInfo reward = getNextPointGift();
 			return reward != null ? reward.baseNum - user_score : 0;
 		}
+	}
+
+	/// <summary>
+	/// The areas' ids in their order.
+	/// </summary>
+	public List<int> getOrderAreaIds
+	{
+		get { return event_area_ids; }
 	}
 }

@@ -9,7 +9,7 @@ public class GetReleaseEventStage : common_Controller
 	Action<int, List<object>> onGetStageEnd;
 	int areaId;
 
-	public void GetStage(Action<int, List<object>> in_end, int in_eventType, int in_areaId)
+	public void GetStage(Action<int, List<object>> in_end, int in_eventType, int in_areaId, Action<object> in_onMissed = null)
 	{
 		onGetStageEnd = in_end;
 		areaId = in_areaId;
@@ -18,6 +18,7 @@ public class GetReleaseEventStage : common_Controller
 		con.key_value.Add("user_id", UserData.id.ToString());
 		con.key_value.Add("event_area_id", in_areaId.ToString());
 		con.SuccessedCallBack = SetStageData;
+		con.MissedCallBack = in_onMissed;
 		getJson(con);
 	}
 

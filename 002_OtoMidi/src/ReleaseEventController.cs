@@ -94,6 +94,11 @@ public class ReleaseEventController : common_Controller, IReleaseEventTypePageMe
 		{
 			panelPages.onCallbackPageExit = OnPageExit;
 		}
+		Event08_PageController animePages = pages as Event08_PageController;
+		if (animePages != null)
+		{
+			animePages.onCallbackPageExit = OnPageExit;
+		}
 		pages.SetActive(in_eventType, eventInfo, eventBannerInfo, 1, 0, this);
 	}
 

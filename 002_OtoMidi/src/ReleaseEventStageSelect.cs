@@ -114,4 +114,20 @@ public class ReleaseEventStageSelect : ReleaseEventTypePageBase, IEventQuestButt
 			popOKWindow("配信期間が終了しています。");
 		}
 	}
+
+	/// <summary>
+	/// With no stage on show, the stages are read again.
+	/// </summary>
+	protected void CheckDispStageObjects()
+	{
+		if (parentStage.transform.childCount == 0)
+		{
+			OnStageReload();
+		}
+	}
+
+	protected virtual void OnStageReload()
+	{
+		sequencer.OnTopOpenReload();
+	}
 }

@@ -7,4 +7,11 @@ public class ReleaseEventTypePageBase : PageBase
 	{
 		get { return pageSequencer as ReleaseEventTypePageController; }
 	}
+
+	/// <summary>
+	/// The game has come back to the front: a page whose content ends with time checks it again.
+	/// </summary>
+	public virtual void UpdateEventPageState()
+	{
+	}
 }

@@ -180,4 +180,20 @@ public class ReleaseEventTypePageController : PageSequencerBase
 		}
 		eventReceiver.OnEventTypePageExit();
 	}
+
+	/// <summary>
+	/// A page's gacha banner: the event's gacha panel opens over the event screen with the user's
+	/// count of the gacha's item (in_areaId: the area whose gacha, for the types that have one each).
+	/// </summary>
+	public virtual void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId = 0)
+	{
+		EventGachaData gacha = eventInfo.eventGachaData[eventInfo.event_gacha_id];
+		int itemCount = 0;
+		if (eventInfo.userItemInfoList.ContainsKey(gacha.gacha_item_id))
+		{
+			itemCount = eventInfo.userItemInfoList[gacha.gacha_item_id].total_item_count;
+		}
+		GameObject gachaPanel = InstantiateObjects("Prefabs/2_TourEventItem/ReleaseEvent/Event03/", "EventGachaPanel", ObjectManager.Instance.ReleaseEventRoot);
+		gachaPanel.GetComponent<HalloweenGachaController>().SetActive(2, itemCount, eventInfo, eventBannerInfo, gacha, ObjectManager.Instance.sceneCon.onPushPanelPresent);
+	}
 }

@@ -603,11 +603,11 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Going forward: in_new slides in from the right, in_old out to the left.
+	/// Going forward: in_new slides in from the right, oldPageItems out to the left.
 	/// </summary>
-	public void onMoveItems_StartMove(GameObject in_new, GameObject in_old)
+	public void onMoveItems_StartMove(GameObject in_new, GameObject oldPageItems)
 	{
-		SlideScreens(in_new, in_old, hidePosition, endPosition);
+		SlideScreens(in_new, oldPageItems, hidePosition, endPosition);
 	}
 
 	/// <summary>
@@ -639,12 +639,12 @@ public class common_Controller : MonoBehaviour
 
 	/// <summary>
 	/// Shows in_title in the header and points its back button at in_function of this screen
-	/// (in_active false hides the button; in_footer shows the footer menu).
+	/// (in_active false hides the button; isActiveMenuButton shows the footer menu).
 	/// </summary>
-	public void callBackButton(string in_title, string in_function, bool in_active, bool in_footer)
+	public void callBackButton(string in_title, string in_function, bool in_active, bool isActiveMenuButton)
 	{
 		if (ObjectManager.Instance == null || ObjectManager.Instance.sceneCon == null) return;
-		ObjectManager.Instance.sceneCon.setHeader(in_title, gameObject, in_function, in_active, in_footer);
+		ObjectManager.Instance.sceneCon.setHeader(in_title, gameObject, in_function, in_active, isActiveMenuButton);
 	}
 
 	/// <summary>

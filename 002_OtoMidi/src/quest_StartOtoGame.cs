@@ -28,6 +28,7 @@ public class quest_StartOtoGame : common_Controller
 		case StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR:
 		case StageInfoBase.STAGE_TYPE.EVENT_SP_CHALLENGE:
 		case StageInfoBase.STAGE_TYPE.PANEL_EVENT:
+		case StageInfoBase.STAGE_TYPE.ANIME_ONAIR:
 			exec = AddReleaseEventExecGame(in_stage.event_type);
 			if (exec != null) break;
 			Messages.DebugLogError("no ExecGame for event type " + in_stage.event_type);
@@ -56,6 +57,9 @@ public class quest_StartOtoGame : common_Controller
 		case 3: return gameObject.AddComponent<Event03_ExecGame>();
 		case 4: return gameObject.AddComponent<Event04_ExecGame>();
 		case 5: return gameObject.AddComponent<Event05_ExecGame>();
+		case 6: return gameObject.AddComponent<Event06_ExecGame>();
+		case 7: return gameObject.AddComponent<Event07_ExecGame>();
+		case 8: return gameObject.AddComponent<Event08_ExecGame>();
 		default: return null;
 		}
 	}

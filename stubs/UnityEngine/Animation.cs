@@ -37,6 +37,15 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
+	// the old particle emitter: keeps whether it emits and the sizes and life set
+	public class ParticleEmitter : Component
+	{
+		public bool emit { get; set; }
+		public float minSize { get; set; }
+		public float maxSize { get; set; }
+		public float maxEnergy { get; set; }
+	}
+
 	public class AnimationClip : Object { }
 
 	public class AnimationState

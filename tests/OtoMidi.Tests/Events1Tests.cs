@@ -134,7 +134,7 @@ public class Events1Tests
 	{
 		Anchor();
 		EventInfo info = ReadEvent();
-		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, info.event_type_ids);
+		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, info.event_type_ids);
 		Assert.False(info.IsEventClose());
 		EventTypeInfo point = info.event_types[2];
 		Assert.Equal(800, point.getNextPointGift().baseNum);
@@ -243,7 +243,7 @@ public class Events1Tests
 	{
 		Anchor();
 		EventInfo info = ReadEvent();
-		foreach (int type in new[] { 1, 3, 4, 5 }) info.event_types.Remove(type);
+		foreach (int type in new[] { 1, 3, 4, 5, 6, 7, 8 }) info.event_types.Remove(type);
 		ReleaseEventRewardModalController modal = Make<ReleaseEventRewardModalController>();
 		UpToMissingPrefab(() => modal.SetActive((int)tab, info, 1f));
 		Assert.True(Asked(EVENT_PATH + "Common/RewardItem"));
