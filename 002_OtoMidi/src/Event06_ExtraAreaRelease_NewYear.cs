@@ -71,7 +71,7 @@ public class Event06_ExtraAreaRelease_NewYear : Event06_ExtraAreaReleaseBase {
 
 	
 	private IEnumerator ShachoFaceAnimation_Down() {
-		while(shachoFaceAnimationCount <= SHACHO_FACE_ANIMATION_NUM) {
+		while(shachoFaceAnimationCount < SHACHO_FACE_ANIMATION_NUM) {
 			shachoFaceAnimationTimer += Time.deltaTime;
 			if(shachoFaceAnimationTimer > shachoFaceAnimationSpeed) {
 				shachoFaceAnimationTimer = 0;
