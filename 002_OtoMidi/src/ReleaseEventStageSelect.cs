@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The stage select page of an event type: a quest button for each stage of the chosen area that is
 /// on show now and whose music the game has, under parentStage (a grid in a clipped panel). The
-/// jacket atlas is read first. A chosen stage goes to the page controller.
+/// jacket atlas is read first. A chosen stage goes to the page controller, as one of the page's event type.
 /// </summary>
 public class ReleaseEventStageSelect : ReleaseEventTypePageBase, IEventQuestButton
 {
@@ -90,6 +90,7 @@ public class ReleaseEventStageSelect : ReleaseEventTypePageBase, IEventQuestButt
 
 	public void OnQuestSelectButton(StageInfoBase in_selectStage)
 	{
+		in_selectStage.event_type = (int)eventType;
 		sequencer.OnStageSelect(in_selectStage);
 	}
 
@@ -116,13 +117,17 @@ public class ReleaseEventStageSelect : ReleaseEventTypePageBase, IEventQuestButt
 	}
 
 	/// <summary>
-	/// With no stage on show, the stages are read again.
+	/// A stage shown has ended its time on show: the stages are read again.
 	/// </summary>
 	protected void CheckDispStageObjects()
 	{
-		if (parentStage.transform.childCount == 0)
+		foreach (EventQuestButton button in parentStage.GetComponentsInChildren<EventQuestButton>())
 		{
-			OnStageReload();
+			if (!button.DispStage())
+			{
+				OnStageReload();
+				return;
+			}
 		}
 	}
 

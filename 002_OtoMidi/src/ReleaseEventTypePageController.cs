@@ -182,8 +182,9 @@ public class ReleaseEventTypePageController : PageSequencerBase
 	}
 
 	/// <summary>
-	/// A page's gacha banner: the event's gacha panel opens over the event screen with the user's
-	/// count of the gacha's item (in_areaId: the area whose gacha, for the types that have one each).
+	/// A page's gacha banner: the event's gacha panel (the one the Halloween page opens) comes over the
+	/// event screen with the user's count of the gacha's item (in_areaId: the area whose gacha, for
+	/// the types that have one each).
 	/// </summary>
 	public virtual void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId = 0)
 	{

@@ -317,32 +317,46 @@ public class Events2Tests : IDisposable
 	// ---------------------------------------------------------------
 
 	[Fact]
-	public void SeasonPagesShowTheBossGaugeAndTheOpenAreasThenAnAreasStages()
+	public void SeasonPagesOpenANewlyClearedAreaWithItsEpisodeThenShowTheOpenAreasAndTheBossGauge()
 	{
 		Anchor();
 		EventInfo info = ReadEvent();
 		string season = EVENT_PATH + "Event07/";
 		Hold<Event07_AreaSelect>(season + Event07_AreaSelect.PREFAB_NAME).objectParentSelectList.AddComponent<UIGrid>();
 		Hold<Event07_AreaButton>(season + Event07_AreaButton.PREFAB_NAME);
+		Hold<Event07_StageSelect>(season + Event07_StageSelect.PREFAB_NAME);
+		Hold<EventEpisodeModal>(EVENT_PATH + "Items/EventEpisodeModal");
 		Hold<CreateEventGachaBanner>(EVENT_PATH + "Items/EventGachaBanner");
 
+		// the rooftop has just been cleared: the pages go straight to its stages and its episode, once
 		Event07_PageController pages = new GameObject("pages").AddComponent<Event07_PageController>();
 		pages.SetActive((EventTypeInfo.EVENT_TYPE)7, info, Banner, (int)Event07_PageController.PageType.SELECT_AREA, 0, new Messenger());
+		Assert.True(RunUntil(() => pages.activePage is Event07_StageSelect));
+		Event07_StageSelect stages = (Event07_StageSelect)pages.activePage;
+		Assert.Equal(73, pages.selectAreaId);
+		Assert.Equal(0.6f, stages.bossMeter.spriteMeter.fillAmount, 3);
+		Assert.Equal("On the roof", stages.GetComponentInChildren<EventEpisodeModal>().labelTitle.text);
+		Assert.False(info.event_types[7].areaList[73].IsPlayAreaEffect(EventAreaInfo.AreaState.CLEAR));
+
+		// back on the area page: the gauge, the rank, the gacha banner and a button for each open area
+		pages.SendMessage("OnPageBackButton");
 		Assert.True(RunUntil(() => pages.activePage is Event07_AreaSelect));
 		Event07_AreaSelect select = (Event07_AreaSelect)pages.activePage;
 		Assert.Equal(0.6f, select.bossMeter.spriteMeter.fillAmount, 3);
 		Assert.Equal(new[] { "5", "300" }, new[] { select.labelUserRank.text, select.labelUserPoint.text });
-		Assert.NotNull(select.objectParentGachaBanner.GetComponentInChildren<CreateEventGachaBanner>());
+		Event07_AreaButton[] buttons = select.objectParentSelectList.GetComponentsInChildren<Event07_AreaButton>();
+		Assert.Equal(new[] { "00_AreaButton_71", "02_AreaButton_73" }, buttons.Select(b => b.name));
+		// the station shows the points it still needs once its picture has come
+		Assert.True(RunUntil(() => buttons[0].labelAreaName.text == "Station"));
+		Assert.Equal("700", buttons[0].labelClearPoint.text);
+		Assert.True(buttons[0].objectPlayText.activeSelf);
 
-		// a button for the open area only, showing the points it still needs once its picture has come
-		Event07_AreaButton button = select.objectParentSelectList.GetComponentsInChildren<Event07_AreaButton>().Single();
-		Assert.True(RunUntil(() => button.labelAreaName.text == "Station"));
-		Assert.Equal("700", button.labelClearPoint.text);
-		Assert.True(button.objectPlayText.activeSelf);
+		CreateEventGachaBanner gacha = select.objectParentGachaBanner.GetComponentInChildren<CreateEventGachaBanner>();
+		UpToMissingPrefab(() => gacha.SendMessage("OnPushBanner"));
+		Assert.True(Asked(EVENT_PATH + "Event03/EventGachaPanel"));
 
-		button.SendMessage("OnSelectArea");
-		Assert.True(RunUntil(() => Asked(season + Event07_StageSelect.PREFAB_NAME)));
-		Assert.Equal(71, pages.selectAreaId);
+		buttons[0].SendMessage("OnSelectArea");
+		Assert.True(RunUntil(() => pages.activePage is Event07_StageSelect && pages.selectAreaId == 71));
 		Assert.Equal(new[] { 711 }, info.event_types[7].areaList[71].eventStageList.Keys);
 	}
 
@@ -421,6 +435,7 @@ public class Events2Tests : IDisposable
 		Hold<Event08_PageController>(anime + "Event08_PageController");
 		Hold<Event08_BasePage>(anime + Event08_BasePage.PREFAB_NAME);
 		Hold<Event08_SelectArea>(anime + Event08_SelectArea.PREFAB_NAME);
+		Hold<Event08_SelectStage>(anime + Event08_SelectStage.PREFAB_NAME);
 		ReleaseEventController screen = Make<ReleaseEventController>(anchor);
 		screen.SetActive(Banner);
 		Assert.True(RunUntil(() => screen.activeObject != null && screen.activeObject.name == "EventTop"));
@@ -443,10 +458,12 @@ public class Events2Tests : IDisposable
 		Assert.Equal(new[] { "jacket_102", "Band 1", "Song 102" }, new[] { button.spriteJacket.spriteName, button.labelBandName.text, button.labelMusicName.text });
 		button.SendMessage("OnSelectArea");
 		pages.activePage.SendMessage("OnSelectArea", chosen);
-		Assert.True(RunUntil(() => Asked(anime + Event08_SelectStage.PREFAB_NAME)));
+		Assert.True(RunUntil(() => pages.activePage is Event08_SelectStage));
 		Assert.Same(episode, pages.selectAreaInfo);
-		pages.OnStageSelect(episode.eventStageList[811]);
+		ReleaseEventStageInfo stage = episode.eventStageList[811];
+		((Event08_SelectStage)pages.activePage).OnQuestSelectButton(stage);
 		Assert.True(RunUntil(() => Asked(ReleaseEventTypePageController.PATH_TOUR_ITEMS + "13_SupportSelect")));
+		Assert.Equal((EventTypeInfo.EVENT_TYPE)8, stage.event_type);
 
 		// back to the area page, then out: the event screen reads the event again and shows its top
 		pages.NextSequence((int)Event08_PageController.PageType.SELECT_AREA);
