@@ -121,7 +121,7 @@ public class Events2Tests : IDisposable
 
 	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
 
-	static bool Said(string line) { return Debug.Lines.Any(l => l.Contains(line)); }
+	static bool Said(int from, string line) { return Debug.Lines.Skip(from).Any(l => l.Contains(line)); }
 
 	static List<string> Calls(int from) { return Debug.Lines.Skip(from).Where(l => l.StartsWith("connect ")).Select(c => c.Substring(c.IndexOf("/1/") + 3)).ToList(); }
 
@@ -161,13 +161,14 @@ public class Events2Tests : IDisposable
 		Assert.Equal(1, slider.GetSliderActiveIndex());
 		Assert.True(extra.touchCutObject.activeSelf);
 		Event06_ExtraAreaRelease_Christmas cutIn = ObjectManager.Instance.MainAnchor.GetComponentInChildren<Event06_ExtraAreaRelease_Christmas>();
+		int from = Debug.Lines.Count;
 		cutIn.OnAnimationFinished();
-		Assert.True(Said("window: Sleighが開放されました。"));
+		Assert.True(Said(from, "window: Sleighが開放されました。"));
 		Assert.False(extra.touchCutObject.activeSelf);
 		Assert.False(sleigh.IsPlayAreaEffect(EventAreaInfo.AreaState.OPEN));
 
 		// the area chosen opens with its effect, its stages are read and its stage page follows
-		int from = Debug.Lines.Count;
+		from = Debug.Lines.Count;
 		slider.SendMessage("OnAreaSelectButton");
 		Assert.True(RunUntil(() => extra.tweenScale.enabled));
 		Assert.True(RunUntil(() => Asked(floor + Event06_StageSelect.PREFAB_NAME)));
@@ -204,10 +205,9 @@ public class Events2Tests : IDisposable
 		Engine.Run(40);
 		Assert.True(christmas.particleEmitter == null);
 
-		// the second New Year showing has its own voices; the president's face turns down and up
+		// the president's face turns down to its last frame and back up
 		Event06_ExtraAreaRelease_NewYear newYear = Make<Event06_ExtraAreaRelease_NewYear>();
-		newYear.effectVoice01 = new AudioClip[0];
-		newYear.SetActive(null, Banner, 12);
+		newYear.SetActive(null, Banner, Event06_PageController.MODE_NEW_YEAR_01);
 		newYear.OnStartShachoFaceAnimation_Down(0.01f);
 		Engine.Run(30);
 		Assert.Equal("event06_shacho_face15", newYear.spriteShachoFace.spriteName);
@@ -237,12 +237,17 @@ public class Events2Tests : IDisposable
 		Event06_ExtraAreaDecorate decorate = Hold<Event06_ExtraAreaDecorate>(floor + Event06_ExtraAreaDecorate.PREFAB_NAME);
 		decorate.tweenAlpha.duration = 0.5f;
 		Hold<UISprite>("Prefabs/C_CommonItems/PagingMark");
+		Hold<message_Controller>(MESSAGE_MODAL);
 		EventAreaInfo tree = Area(61, 1, 1, 1);
 		Event06_AreaSlider slider = Make<Event06_AreaSlider>();
 		slider.SetActive(null, Event06_PageController.MODE_CHRISTMAS_01, new[] { tree, Area(62, 2, 0, 0) }, Banner);
 		Event06_AreaSliderEntityExtra extra = slider.GetComponentInChildren<Event06_AreaSliderEntityExtra>();
 		Assert.Equal(1, slider.GetSliderActiveIndex());
 		Assert.True(extra.touchCutObject.activeSelf);
+		// the extra area is still shut: choosing it tells how it opens
+		int from = Debug.Lines.Count;
+		slider.SendMessage("OnAreaSelectButton");
+		Assert.True(Said(from, "window: 他のエリア内のステージをすべてクリアすると"));
 
 		// the decoration of the cleared tree fades in once its picture has come, then the slider goes to the tree
 		Event06_ExtraAreaDecorate shown = extra.parentEffect.GetComponentInChildren<Event06_ExtraAreaDecorate>();
@@ -486,10 +491,11 @@ public class Events2Tests : IDisposable
 		pages.SetActive((EventTypeInfo.EVENT_TYPE)8, info, Banner, 0, 0, new Messenger());
 		Assert.True(RunUntil(() => pages.GetComponentInChildren<Event08_BasePage>() != null));
 
+		int from = Debug.Lines.Count;
 		pages.NextSequence((int)Event08_PageController.PageType.EVENT_RELOAD);
 		Engine.Run(1);
-		Assert.True(Said("window: 配信期間が終了しています。楽曲を更新します。"));
-		int from = Debug.Lines.Count;
+		Assert.True(Said(from, "window: 配信期間が終了しています。楽曲を更新します。"));
+		from = Debug.Lines.Count;
 		ObjectManager.Instance.MainAnchor.GetComponentInChildren<message_Controller>().onPushOK();
 		Assert.True(RunUntil(() => pages.GetComponentsInChildren<Event08_BasePage>().Any(p => p.name.EndsWith("_old"))));
 		Assert.Equal(new[] { "EventType08/getEventData" }, Calls(from));
