@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A banner picture: SetActive reads the picture in_fileName of the folder in_path and shows it.
+/// A banner picture of an event (the boss's on its stage page): the event's image of that name.
 /// </summary>
 public class CreateBanner : common_Controller
 {

@@ -2,27 +2,28 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The event gacha's explanation: the event's picture of it over the page until it is closed.
+/// What an event's gacha gives, opened from a page's gacha tutorial button: the event's picture of
+/// it; closing it tells in_onEnd (when given).
 /// </summary>
 public class ReleaseEventGachaTutorial : common_Controller
 {
 	public const string PREFAB_NAME = "ReleaseEventGachaTutorial";
-	const string IMAGE_GACHA_TUTORIAL = "gacha_tutorial.png";
+	public const string TEXTURE_NAME = "gacha_tutorial.png";
 
 	public UITexture textureTutorial;
 
-	Action onFinished;
+	Action onEnd;
 
 	void Update()
 	{
 		checkEnd();
 	}
 
-	public void SetActive(Action in_onFinished, EventInfo in_eventInfo, EventBannerInfo in_eventBannerInfo, EventTypeInfo.EVENT_TYPE in_eventType)
+	public void SetActive(Action in_onEnd, EventInfo in_eventInfo, EventBannerInfo in_eventBannerInfo, EventTypeInfo.EVENT_TYPE in_eventType)
 	{
-		onFinished = in_onFinished;
+		onEnd = in_onEnd;
+		getImageData(in_eventInfo.GetFilePath(), TEXTURE_NAME, in_eventBannerInfo.version_id);
 		onModal_Appear();
-		getImageData(in_eventInfo.GetFilePath(), IMAGE_GACHA_TUTORIAL, in_eventBannerInfo.version_id);
 	}
 
 	public override void setImageData(Texture2D img)
@@ -34,6 +35,6 @@ public class ReleaseEventGachaTutorial : common_Controller
 	void OnPushClose()
 	{
 		onModal_Hide();
-		onFinished();
+		if (onEnd != null) onEnd();
 	}
 }

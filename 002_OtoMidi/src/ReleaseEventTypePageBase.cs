@@ -9,7 +9,7 @@ public class ReleaseEventTypePageBase : PageBase
 	}
 
 	/// <summary>
-	/// The page checks again what it shows (the event may have ended, a stage's time passed).
+	/// The game has come back to the front: a page whose content ends with time checks it again.
 	/// </summary>
 	public virtual void UpdateEventPageState()
 	{

@@ -190,14 +190,11 @@ public class ReleaseEventTypePageController : PageSequencerBase
 	}
 
 	/// <summary>
-	/// The pages ask for the event gacha: the page shown slides out and the screen opens it.
+	/// A page's gacha banner: the screen opens the event's gacha over the pages (in_areaId: the area
+	/// whose gacha, for the types that have one each).
 	/// </summary>
 	public virtual void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId = 0)
 	{
-		if (activePage != null)
-		{
-			onMoveItem_End(activePage.gameObject);
-		}
 		eventReceiver.OnMoveGachaPage(in_eventType, in_areaId);
 	}
 }

@@ -265,7 +265,7 @@ public class Events3Tests
 		select.SetActive(pages);
 		Assert.True(RunUntil(() => select.mapGachaButton.buttonScale.enabled));
 		UpToMissingPrefab(() => select.mapGachaButton.SendMessage("OnGachaButton"));
-		Assert.True(Asked(EVENT_PATH + "Event10/EventGachaPanel"));
+		Assert.True(Asked(EVENT_PATH + "Event03/EventGachaPanel"));
 	}
 
 	// ---------------------------------------------------------------

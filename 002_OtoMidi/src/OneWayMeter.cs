@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// A gauge that fills one way: SetMeter shows a share (0 to 1) as the fill of its sprite.
+/// A gauge filled one way (the boss gauge of a season event): SetMeter fills its sprite to the
+/// share given, 0 to 1.
 /// </summary>
-public class OneWayMeter : MonoBehaviour
+public class OneWayMeter : common_Controller
 {
 	public UISprite spriteMeter;
 
