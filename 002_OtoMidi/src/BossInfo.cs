@@ -13,6 +13,7 @@ public class BossInfo
 		name = Utility.changeStringItem(in_data, "enemy_name");
 		zokusei_id = Utility.changeIntItem(in_data, "zokusei_id");
 		version_id = Utility.changeFloatItem(in_data, "version_id");
+		hp = Utility.changeIntItem(in_data, "hp");
 	}
 
 	public string name = string.Empty;
@@ -34,6 +35,8 @@ public class BossInfo
 	{
 		return "Images/Boss/Banner/";
 	}
+
+	public int hp;
 
 	/// <summary>
 	/// The folder of the boss's pictures.

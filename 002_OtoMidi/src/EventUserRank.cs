@@ -13,11 +13,11 @@ public class EventUserRank
 	}
 
 	/// <summary>
-	/// Reads rank and score.
+	/// Reads user_rank and user_score (as Event/rankingData's "user_rank").
 	/// </summary>
 	public EventUserRank(Dictionary<string, object> in_data)
 	{
-		userRank = Utility.changeIntItem(in_data, "rank");
-		userScore = Utility.changeIntItem(in_data, "score");
+		userRank = Utility.changeIntItem(in_data, "user_rank");
+		userScore = Utility.changeIntItem(in_data, "user_score");
 	}
 }

@@ -94,6 +94,11 @@ public class ReleaseEventController : common_Controller, IReleaseEventTypePageMe
 		{
 			panelPages.onCallbackPageExit = OnPageExit;
 		}
+		Event08_PageController animePages = pages as Event08_PageController;
+		if (animePages != null)
+		{
+			animePages.onCallbackPageExit = OnPageExit;
+		}
 		pages.SetActive(in_eventType, eventInfo, eventBannerInfo, 1, 0, this);
 	}
 
@@ -163,5 +168,18 @@ public class ReleaseEventController : common_Controller, IReleaseEventTypePageMe
 	public void OnEventEnded()
 	{
 		popOKWindow("イベントは終了しました。", OnEventTypePageExit);
+	}
+
+	/// <summary>
+	/// A type's pages ask for the event gacha: its panel (the one the Halloween page opens) comes over
+	/// the pages with the user's count of the gacha's item.
+	/// </summary>
+	public void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId)
+	{
+		EventGachaData gacha = eventInfo.eventGachaData[eventInfo.event_gacha_id];
+		int haveAmount = eventInfo.userItemInfoList.ContainsKey(gacha.gacha_item_id) ? eventInfo.userItemInfoList[gacha.gacha_item_id].total_item_count : 0;
+		GameObject gachaPanel = InstantiateObjects(PATH_RELEASE_EVENT + "Event03/", "EventGachaPanel", gameObject);
+		// 2: opened from the event's pages, as the boss stage select opens it
+		gachaPanel.GetComponent<HalloweenGachaController>().SetActive(2, haveAmount, eventInfo, eventBannerInfo, gacha, ObjectManager.Instance.sceneCon.onPushPanelPresent);
 	}
 }

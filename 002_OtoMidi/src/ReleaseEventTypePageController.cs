@@ -180,4 +180,21 @@ public class ReleaseEventTypePageController : PageSequencerBase
 		}
 		eventReceiver.OnEventTypePageExit();
 	}
+
+	/// <summary>
+	/// The screen the pages report to (eventReceiver).
+	/// </summary>
+	protected IReleaseEventTypePageMessage messenger
+	{
+		get { return eventReceiver; }
+	}
+
+	/// <summary>
+	/// A page's gacha banner: the screen opens the event's gacha over the pages (in_areaId: the area
+	/// whose gacha, for the types that have one each).
+	/// </summary>
+	public virtual void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId = 0)
+	{
+		eventReceiver.OnMoveGachaPage(in_eventType, in_areaId);
+	}
 }

@@ -13,6 +13,16 @@ public class RouletteTextData
 		public int enemyId;
 		public int trackNumber;
 		public string text = string.Empty;
+
+		/// <summary>
+		/// The song's speed is multiplied by it (0: its own speed), and the damage a miss does.
+		/// </summary>
+		public float bpmSpeed;
+		public int damageCount;
+
+		/// <summary>
+		/// The boss stage it is (a boss roulette's row).
+		/// </summary>
 		public int eventId;
 	}
 
@@ -38,7 +48,8 @@ public class RouletteTextData
 		{
 			foreach (Dictionary<string, object> row in list)
 			{
-				RouletteMusic music = MusicRow(row);
+				RouletteMusic music = ReadMusic(row);
+				music.id = Utility.changeIntItem(row, "event_roulette_stage_id");
 				musicList.Add(music);
 				if (music.id == choiceMusicId) choiceMusic = music;
 			}
@@ -47,7 +58,8 @@ public class RouletteTextData
 		{
 			foreach (Dictionary<string, object> row in list)
 			{
-				RouletteChallenge challenge = ChallengeRow(row);
+				RouletteChallenge challenge = ReadChallenge(row);
+				challenge.id = Utility.changeIntItem(row, "challenge_id");
 				challengeList.Add(challenge);
 				if (challenge.id == choiceChallengeId) choiceChallenge = challenge;
 			}
@@ -64,34 +76,62 @@ public class RouletteTextData
 		return challengeList.ConvertAll(c => c.text).ToArray();
 	}
 
-	// ---------------------------------------------------------------
-	// Lists sent as maps of rows (a boss roulette of a play's result, a roulette stage chosen)
-	// ---------------------------------------------------------------
+	static RouletteMusic ReadMusic(Dictionary<string, object> in_row)
+	{
+		RouletteMusic music = new RouletteMusic();
+		music.musicId = Utility.changeIntItem(in_row, "music_id");
+		music.enemyId = Utility.changeIntItem(in_row, "enemy_id");
+		music.trackNumber = Utility.changeIntItem(in_row, "track_number");
+		music.text = Utility.changeStringItem(in_row, "text");
+		music.bpmSpeed = Utility.changeFloatItem(in_row, "bpm_speed");
+		music.damageCount = Utility.changeIntItem(in_row, "damage_count");
+		music.eventId = Utility.changeIntItem(in_row, "event_enemy_stage_id");
+		return music;
+	}
+
+	static RouletteChallenge ReadChallenge(Dictionary<string, object> in_row)
+	{
+		RouletteChallenge challenge = new RouletteChallenge();
+		challenge.clearType = Utility.changeIntItem(in_row, "clear_type");
+		challenge.clearScore = Utility.changeIntItem(in_row, "clear_score");
+		challenge.text = Utility.changeStringItem(in_row, "text");
+		return challenge;
+	}
 
 	/// <summary>
-	/// The bosses a boss roulette turns over (enemy_id, text), and the one it stops on.
+	/// The music of each music row, in their order.
 	/// </summary>
-	public List<RouletteMusic> bossList = new List<RouletteMusic>();
-	public RouletteMusic choiceBoss;
-
-	public void SetBossList(Dictionary<string, object> in_data)
+	public int[] GetMusicIdArray()
 	{
-		bossList = new List<RouletteMusic>();
-		if (in_data == null) return;
-		foreach (KeyValuePair<string, object> row in in_data) bossList.Add(MusicRow(row.Value as Dictionary<string, object>));
+		return musicList.ConvertAll(m => m.musicId).ToArray();
 	}
+
+	// ---------------------------------------------------------------
+	// A roulette already stopped (a map event's "roulette_stage_data", a boss roulette's
+	// "lot_enemy_stage_list"): its rows by roulette id, each with its "music" and its "challenge"
+	// ---------------------------------------------------------------
 
 	public void SetMusicList(Dictionary<string, object> in_data)
 	{
-		musicList = new List<RouletteMusic>();
+		musicList.Clear();
 		if (in_data == null) return;
-		foreach (KeyValuePair<string, object> row in in_data) musicList.Add(MusicRow(row.Value as Dictionary<string, object>));
+		foreach (KeyValuePair<string, object> row in in_data)
+		{
+			RouletteMusic music = ReadMusic((row.Value as Dictionary<string, object>)["music"] as Dictionary<string, object>);
+			music.id = int.Parse(row.Key);
+			musicList.Add(music);
+		}
 	}
 
 	public void SetChallengeList(Dictionary<string, object> in_data)
 	{
-		challengeList = new List<RouletteChallenge>();
-		foreach (KeyValuePair<string, object> row in in_data) challengeList.Add(ChallengeRow(row.Value as Dictionary<string, object>));
+		challengeList.Clear();
+		foreach (KeyValuePair<string, object> row in in_data)
+		{
+			RouletteChallenge challenge = ReadChallenge((row.Value as Dictionary<string, object>)["challenge"] as Dictionary<string, object>);
+			challenge.id = int.Parse(row.Key);
+			challengeList.Add(challenge);
+		}
 	}
 
 	public void SetChoiceMusic(int in_id)
@@ -104,37 +144,25 @@ public class RouletteTextData
 		choiceChallenge = challengeList.Find(c => c.id == in_id);
 	}
 
+	// ---------------------------------------------------------------
+	// A boss roulette of a play's result ("lot_enemy_list": its rows enemy_id, text)
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The bosses a boss roulette turns over, and the one it stops on.
+	/// </summary>
+	public List<RouletteMusic> bossList = new List<RouletteMusic>();
+	public RouletteMusic choiceBoss;
+
+	public void SetBossList(Dictionary<string, object> in_data)
+	{
+		bossList.Clear();
+		if (in_data == null) return;
+		foreach (KeyValuePair<string, object> row in in_data) bossList.Add(ReadMusic(row.Value as Dictionary<string, object>));
+	}
+
 	public string[] GetBossTextArray()
 	{
 		return bossList.ConvertAll(b => b.text).ToArray();
-	}
-
-	/// <summary>
-	/// A music (or boss) row: event_roulette_stage_id, music_id, enemy_id, track_number, text, and
-	/// the boss stage it is (event_enemy_stage_id).
-	/// </summary>
-	static RouletteMusic MusicRow(Dictionary<string, object> in_row)
-	{
-		RouletteMusic music = new RouletteMusic();
-		music.id = Utility.changeIntItem(in_row, "event_roulette_stage_id");
-		music.musicId = Utility.changeIntItem(in_row, "music_id");
-		music.enemyId = Utility.changeIntItem(in_row, "enemy_id");
-		music.trackNumber = Utility.changeIntItem(in_row, "track_number");
-		music.text = Utility.changeStringItem(in_row, "text");
-		music.eventId = Utility.changeIntItem(in_row, "event_enemy_stage_id");
-		return music;
-	}
-
-	/// <summary>
-	/// A challenge row: challenge_id, clear_type, clear_score, text.
-	/// </summary>
-	static RouletteChallenge ChallengeRow(Dictionary<string, object> in_row)
-	{
-		RouletteChallenge challenge = new RouletteChallenge();
-		challenge.id = Utility.changeIntItem(in_row, "challenge_id");
-		challenge.clearType = Utility.changeIntItem(in_row, "clear_type");
-		challenge.clearScore = Utility.changeIntItem(in_row, "clear_score");
-		challenge.text = Utility.changeStringItem(in_row, "text");
-		return challenge;
 	}
 }

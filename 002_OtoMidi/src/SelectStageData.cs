@@ -55,16 +55,36 @@ public static class SelectStageData
 	public static int rouletteStageId;
 
 	// ---------------------------------------------------------------
+	// The stage's quest stage, event type and pictures
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The quest stage chosen (0: a stage outside the quests).
+	/// </summary>
+	public static int stage_id;
+
+	/// <summary>
+	/// The event type of the stage played (selected_event_type).
+	/// </summary>
+	public static int event_type
+	{
+		get { return selected_event_type; }
+		set { selected_event_type = value; }
+	}
+
+	/// <summary>
+	/// The version of the event's pictures (its banner's).
+	/// </summary>
+	public static float version_id;
+
+	// ---------------------------------------------------------------
 	// The result of a play
 	// ---------------------------------------------------------------
 
 	/// <summary>
-	/// The stage played, the event type and area it was played in, and the version of the event's images.
+	/// The area the stage was played in.
 	/// </summary>
-	public static int stage_id;
-	public static int event_type;
 	public static int area_id;
-	public static float version_id;
 
 	/// <summary>
 	/// The music to play when the stage select opens again.

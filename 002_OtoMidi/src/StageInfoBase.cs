@@ -58,6 +58,15 @@ public class StageInfoBase
 	public int boss_id;
 
 	/// <summary>
+	/// The stage_status of a stage a roulette chose: a play with its challenge, or a boss battle.
+	/// </summary>
+	public enum TOUR_TYPE
+	{
+		ONE_PLAY = 2,
+		BOSS_BATTLE = 3,
+	}
+
+	/// <summary>
 	/// The user's best score on the stage, and whether the stage was just opened (its list shows it new).
 	/// </summary>
 	public int max_score;

@@ -21,7 +21,7 @@ public class booster_Controller : common_Controller
 	}
 
 	/// <summary>
-	/// The booster page for a retry of the stage just played (no support chosen).
+	/// A play without a support (the old events' stages, a retry of the stage just played).
 	/// </summary>
 	public void setActive(StageInfoBase in_stage, int in_band_id, GameObject in_obj)
 	{

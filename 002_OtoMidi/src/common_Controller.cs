@@ -412,7 +412,8 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Closes this modal window.
+	/// Closes this modal window: it goes when this frame is over, unless the window keeps itself
+	/// for what it still does (endFlg set back to false) and sets endFlg again when that is done.
 	/// </summary>
 	public virtual void onModal_Hide()
 	{
@@ -420,7 +421,14 @@ public class common_Controller : MonoBehaviour
 		{
 			ObjectManager.Instance.sceneCon.modalCount--;
 		}
-		Destroy(gameObject);
+		endFlg = true;
+		StartCoroutine(HideEnd());
+	}
+
+	IEnumerator HideEnd()
+	{
+		yield return null;
+		if (endFlg) Destroy(gameObject);
 	}
 
 	/// <summary>
@@ -603,11 +611,11 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Going forward: in_new slides in from the right, in_old out to the left.
+	/// Going forward: in_new slides in from the right, oldPageItems out to the left.
 	/// </summary>
-	public void onMoveItems_StartMove(GameObject in_new, GameObject in_old)
+	public void onMoveItems_StartMove(GameObject in_new, GameObject oldPageItems)
 	{
-		SlideScreens(in_new, in_old, hidePosition, endPosition);
+		SlideScreens(in_new, oldPageItems, hidePosition, endPosition);
 	}
 
 	/// <summary>
@@ -639,12 +647,12 @@ public class common_Controller : MonoBehaviour
 
 	/// <summary>
 	/// Shows in_title in the header and points its back button at in_function of this screen
-	/// (in_active false hides the button; in_footer shows the footer menu).
+	/// (in_active false hides the button; isActiveMenuButton shows the footer menu).
 	/// </summary>
-	public void callBackButton(string in_title, string in_function, bool in_active, bool in_footer)
+	public void callBackButton(string in_title, string in_function, bool in_active, bool isActiveMenuButton)
 	{
 		if (ObjectManager.Instance == null || ObjectManager.Instance.sceneCon == null) return;
-		ObjectManager.Instance.sceneCon.setHeader(in_title, gameObject, in_function, in_active, in_footer);
+		ObjectManager.Instance.sceneCon.setHeader(in_title, gameObject, in_function, in_active, isActiveMenuButton);
 	}
 
 	/// <summary>
@@ -811,5 +819,26 @@ public class common_Controller : MonoBehaviour
 	public void popOKCancelWindow(string in_message, string in_okText, string in_cancelText, Action in_ok)
 	{
 		popOKCancelWindow(in_message, in_okText, in_cancelText, in_ok, null, "");
+	}
+
+	// ---------------------------------------------------------------
+	// Song previews of the old event pages
+	// ---------------------------------------------------------------
+
+	/// <summary>
+	/// The sound is in the cache already (playAudioData plays it at once).
+	/// </summary>
+	public bool checkPlayAudio(string in_path, string in_name, float in_version)
+	{
+		return UtilityIO.CheckItemSaved(in_path + UtilityIO.GetCacheFileName(in_name, in_version > 0f ? in_version.ToString() : string.Empty));
+	}
+
+	/// <summary>
+	/// The screen's music again a moment after a preview was stopped.
+	/// </summary>
+	public IEnumerator playBGM_withWait()
+	{
+		yield return new WaitForSeconds(0.5f);
+		playBGM();
 	}
 }

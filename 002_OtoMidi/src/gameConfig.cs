@@ -111,6 +111,14 @@ public static class gameConfig
 	public static string AvatarAssetBundlePath = "BundlesAndroid/Avatar/";
 
 	/// <summary>
+	/// Sets the sprite a button shows (its image button's).
+	/// </summary>
+	public static void setButtonSprite(GameObject in_button, string in_spriteName)
+	{
+		in_button.GetComponent<UIImageButton>().target.spriteName = in_spriteName;
+	}
+
+	/// <summary>
 	/// The green of a stamina booster's reward.
 	/// </summary>
 	public static Color COLOR_STAMINA_BOOSTER = new Color(110f / 255f, 200f / 255f, 40f / 255f, 1f);

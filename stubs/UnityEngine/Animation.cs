@@ -40,6 +40,15 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
+	// the old particle emitter: keeps whether it emits and the sizes and life set
+	public class ParticleEmitter : Component
+	{
+		public bool emit { get; set; }
+		public float minSize { get; set; }
+		public float maxSize { get; set; }
+		public float maxEnergy { get; set; }
+	}
+
 	public class AnimationClip : Object { }
 
 	public class AnimationState
@@ -60,4 +69,23 @@ namespace UnityEngine
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
+
+	/// <summary>A curve through its keys (tweens keep it; nothing is evaluated here).</summary>
+	public class AnimationCurve
+	{
+		public Keyframe[] keys;
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+	}
+
+	public struct Keyframe
+	{
+		public float time, value, inTangent, outTangent;
+		public Keyframe(float time, float value, float inTangent, float outTangent)
+		{
+			this.time = time;
+			this.value = value;
+			this.inTangent = inTangent;
+			this.outTangent = outTangent;
+		}
+	}
 }

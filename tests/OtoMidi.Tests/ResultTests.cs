@@ -214,11 +214,11 @@ public class ResultTests : IDisposable
 		+ "\"combo_count\":300,\"score\":700000,\"full_combo_flg\":1,\"grade\":4,\"band_add_exp\":120,\"user_band\":{\"band_level\":11,\"band_exp\":30},"
 		+ "\"challenge_result\":{\"result\":1,\"gift\":{\"gift_data\":[{\"gift_type\":4,\"item_type\":4,\"item_count\":200,\"item_name\":\"Dollar\"}]}},"
 		+ "\"stage_result\":{\"gift\":{\"gift_data\":[{\"gift_type\":2,\"item_type\":4,\"item_count\":100},{\"gift_type\":1,\"item_type\":4,\"item_count\":50}]}},"
-		+ "\"point_list\":{\"clear_point\":100,\"rank_point\":40,\"combo_point\":30,\"difficulty_point\":20,\"play_point\":190},\"user_rank\":{\"rank\":5,\"score\":1390},"
+		+ "\"point_list\":{\"clear_point\":100,\"rank_point\":40,\"combo_point\":30,\"difficulty_point\":20,\"play_point\":190},\"user_rank\":{\"user_rank\":5,\"user_score\":1390},"
 		+ "\"user_event_info\":{\"enemy_id\":7,\"enemy_info\":{\"enemy_id\":7,\"enemy_name\":\"Ghost\"},\"enemy_flag\":1,\"enemy_gauge_before\":60,\"enemy_gauge\":100,"
 		+ "\"item_info\":{\"item_id\":901,\"item_count\":3,\"total_item_count\":15,\"item_name\":\"Candy\"},\"event_enemy_stage_id\":351},"
 		+ "\"lot_enemy_list\":{\"1\":{\"enemy_id\":6,\"text\":\"Witch\"},\"2\":{\"enemy_id\":7,\"text\":\"Ghost\"}},"
-		+ "\"lot_enemy_stage_list\":{\"1\":{\"event_enemy_stage_id\":350,\"text\":\"Song 101\"},\"2\":{\"event_enemy_stage_id\":351,\"text\":\"Song 102\"}}}";
+		+ "\"lot_enemy_stage_list\":{\"1\":{\"music\":{\"event_enemy_stage_id\":350,\"text\":\"Song 101\"}},\"2\":{\"music\":{\"event_enemy_stage_id\":351,\"text\":\"Song 102\"}}}}";
 
 	// the boss appear type's stage chosen in an event
 	static EventInfo BossAppearEvent()
@@ -305,7 +305,7 @@ public class ResultTests : IDisposable
 		{
 			isClear = true,
 			scoreItems = new ScoreItems(Dict("{\"clear_point\":100,\"rank_point\":40,\"combo_point\":30,\"difficulty_point\":20,\"play_point\":190}")),
-			eventData = new EventUserRank(Dict("{\"rank\":8,\"score\":" + in_userScore + "}")),
+			eventData = new EventUserRank(Dict("{\"user_rank\":8,\"user_score\":" + in_userScore + "}")),
 		};
 	}
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The bands' quests by quest id, with their stages.
+/// The quests read, keyed by quest id, with their stages.
 /// </summary>
 public static class QuestData
 {

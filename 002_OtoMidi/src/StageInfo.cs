@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// A stage of a band's quest (quest/getQuest, a play's "stage_result"), with the user's full and master combo.
+/// A stage played as a quest stage (a quest's stages, an old event's stage to play; quest/getQuest, a play's
+/// "stage_result"), with the user's full and master combo.
 /// </summary>
 public class StageInfo : StageInfoBase
 {
