@@ -358,6 +358,7 @@ public class common_Controller : MonoBehaviour
 	/// </summary>
 	public AudioClip bgm;
 	static AudioSource bgmSource;
+	static AudioSource seSource;
 
 	static AudioSource BgmSource
 	{
@@ -382,7 +383,8 @@ public class common_Controller : MonoBehaviour
 
 	public void playSE(AudioClip in_clip)
 	{
-		if (in_clip != null) BgmSource.PlayOneShot(in_clip);
+		if (seSource == null) seSource = new GameObject("SE").AddComponent<AudioSource>();
+		if (in_clip != null) seSource.PlayOneShot(in_clip);
 	}
 
 	public void stopMusic()
@@ -804,13 +806,11 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stops the sound effects still playing: they play on the music's source, so the music starts
-	/// again after it.
+	/// Stops the sound effects still playing.
 	/// </summary>
 	public void StopPlaySeAll()
 	{
-		BgmSource.Stop();
-		BgmSource.Play();
+		if (seSource != null) seSource.Stop();
 	}
 
 	/// <summary>
