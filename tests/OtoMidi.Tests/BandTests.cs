@@ -1,36 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
-// The band, member, card and archive screens against the stand-in server. Their prefabs are not in
-// the project: a screen is made here as an object with its script, each unset UI field given an
-// object of its own as the prefab would, and where a screen asks for a prefab the test checks the
-// request and drives what comes after.
+// The band, member, card and archive screens against the stand-in server.
 [Collection("server")]
 public class BandTests
 {
 	public BandTests(ServerFixture server) { }
 
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
-
-	static int linesFrom;
-
-	static bool Said(string text) { lock (Debug.Lines) return Debug.Lines.Skip(linesFrom).Any(l => l.Contains(text)); }
-
 	// the main scene without its boot, the user's data and the bands from the server
 	static void Scene(bool withBands = true)
 	{
-		TestScene.New();
-		linesFrom = Debug.Lines.Count;
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = 1;
+		Anchor();
 		UserData.soundoll = 1000;
 		BandData.CreateBandList();
 		DeckData.deckList = new List<DeckInfo>();
@@ -38,45 +22,6 @@ public class BandTests
 		new GameObject("items").AddComponent<scene_Controller_GetItemList>().getItemList(() => items = true);
 		if (withBands) new GameObject("00_DatMaster").AddComponent<scene_Controller_MasterDat>().get_chara_list(Make<Receiver>("bands").gameObject);
 		Assert.True(RunUntil(() => items && (bands || BandData.bandList.Count > 0)));
-	}
-
-	public class Receiver : MonoBehaviour
-	{
-		public object last;
-		void setAllCharaList(CharaInfo[] charas) { last = charas; }
-	}
-
-	// a screen object; each unset UI field gets an object of its own under it
-	static T Make<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = parent;
-		T c = obj.AddComponent<T>();
-		Fill(c, 1);
-		return c;
-	}
-
-	static void Fill(Component c, int depth)
-	{
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (f.GetValue(c) != null) continue;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(c, f.Name));
-			else if (f.FieldType == typeof(Transform)) f.SetValue(c, Child(c, f.Name).transform);
-			else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
-			{
-				Component part = Child(c, f.Name).AddComponent(f.FieldType);
-				if (depth > 0) Fill(part, depth - 1);
-				f.SetValue(c, part);
-			}
-		}
-	}
-
-	static GameObject Child(Component c, string name)
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = c.transform;
-		return obj;
 	}
 
 	// the member picture of a member detail
@@ -361,7 +306,7 @@ public class BandTests
 		Scene(false);
 		EnchantController4_EnchantEffect effect = Make<EnchantController4_EnchantEffect>(EnchantController4_EnchantEffect.PREFAB_NAME);
 		EnchantController4_ExpModal exp = effect.enchantExpModal.AddComponent<EnchantController4_ExpModal>();
-		Fill(exp, 0);
+		Wire(exp, 0);
 		exp.dispTime = 0.1f;
 		CardInfo card = new CardInfo { level = newLevel, exp = 200, growth_type = 1 };
 		CardInfo back = null;
@@ -374,13 +319,13 @@ public class BandTests
 	[Fact]
 	public void DeckSoulBonusCountsTheStagesBandAndItsSkills()
 	{
-		TestScene.New();
+		scene_Controller scene = Anchor().GetComponent<scene_Controller>();
 		string deck = "{\"deck_id\":1," +
 			"\"card_1\":{\"card_id\":11,\"band_id\":1,\"attribute\":1,\"red_soul\":1000,\"leader_skill\":{\"name\":\"Lead\",\"effect\":[{\"skill_type\":15,\"act_power_rational\":0.1},{\"skill_type\":19,\"act_power_rational\":0.1}]}}," +
 			"\"card_2\":{\"card_id\":12,\"band_id\":1,\"attribute\":2,\"blue_soul\":500,\"normal_skill\":{\"name\":\"Boost\",\"effect\":[{\"skill_type\":74,\"act_power_rational\":0.05}]}}," +
 			"\"card_3\":{\"card_id\":13,\"band_id\":2,\"attribute\":3,\"green_soul\":800}}";
 		DeckInfo info = new DeckInfo();
-		info.setDeckData(MiniJSON.Json.Deserialize(deck) as Dictionary<string, object>);
+		info.setDeckData(Dict(deck));
 		StageInfoBase stage = new StageInfoBase { band_id = 1 };
 		Assert.Equal(0.65f, info.GetBbbAddValue(), 3);
 		Assert.Equal((1000 + 500) * 0.65f, info.GetSoulBBB(stage), 1);
@@ -393,10 +338,6 @@ public class BandTests
 		info.SetSkillListSupport(rows, new SupportInfo { leaderCard = new CardInfo(), isFriend = true }, SkillInfo.SKILL_TYPE.PASSIVE);
 		Assert.Equal(new[] { "Lead", "------------" }, new[] { rows[1].topRowCellArg.textMain, rows[1].underRowCellArg.textMain });
 		Assert.Equal(2, rows.Count);
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		scene_Controller scene = anchor.AddComponent<scene_Controller>();
-		scene.enabled = false;
 		scene.modalCount = 1;
 		info.ViewActiveSkillPopupModal(null, scene);
 		Assert.False(Asked("Prefabs/C_CommonItems/modal/PopupModal/PopupModal"));

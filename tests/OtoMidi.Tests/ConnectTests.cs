@@ -17,8 +17,7 @@ public class ConnectTests
 
 	static Probe NewProbe()
 	{
-		TestScene.New();
-		new GameObject("Anchor").AddComponent<ObjectManager>();
+		TestScene.Anchor();
 		return new GameObject("probe").AddComponent<Probe>();
 	}
 

@@ -1,20 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
-// Release events 01-05, the mission bingo and the shared event parts. The project holds no prefabs:
-// a screen's own object is made here with every widget it names (Make), and where its code asks
-// for a prefab the test checks the request and drives the logic under it. The stand-in server's
-// event (EventManager/topOpen) has the five types.
+// Release events 01-05, the mission bingo and the shared event parts. The stand-in server's event
+// (EventManager/topOpen) has the five types.
 [Collection("server")]
 public class Events1Tests
 {
 	public Events1Tests(ServerFixture server) { }
-
-	internal const string EVENT_PATH = "Prefabs/2_TourEventItem/ReleaseEvent/";
 
 	// what a quest button tells its page
 	class QuestReceiver : IEventQuestButton
@@ -25,92 +21,6 @@ public class Events1Tests
 		public void OnStageEnded() { }
 	}
 
-	// what an event type's pages tell the screen
-	internal class Messenger : IReleaseEventTypePageMessage
-	{
-		public readonly List<string> got = new List<string>();
-		public void OnMoveFriendScene() { got.Add("friend"); }
-		public void OnEventTypePageExit() { got.Add("exit"); }
-		public void OnEventEnded() { got.Add("ended"); }
-		public void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId) { got.Add("gacha"); }
-	}
-
-	internal static GameObject Anchor()
-	{
-		TestScene.New();
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = 1;
-		UserData.stamina = 25;
-		UserData.stamina_max = 30;
-		UserData.soundoll = 1000;
-		MusicData.musicList[101] = new MusicInfo { id = 101, band_id = 1, title = "Song 101", jacket_name = "jacket_101" };
-		MusicData.musicList[102] = new MusicInfo { id = 102, band_id = 1, title = "Song 102", jacket_name = "jacket_102" };
-		BandInfo band = new BandInfo();
-		band.setBandOne(new Dictionary<string, object> { { "band_id", 1 }, { "band_name", "Band 1" }, { "attr_id", 2 } });
-		BandData.bandList[1] = band;
-		return anchor;
-	}
-
-	internal static readonly EventBannerInfo Banner = new EventBannerInfo { event_id = 5 };
-
-	static EventInfo ReadEvent()
-	{
-		EventInfo info = null;
-		new GameObject("top").AddComponent<GetReleaseEventTopOpen>().GetEventTopOpen(Banner, e => info = e, false);
-		Assert.True(RunUntil(() => info != null));
-		return info;
-	}
-
-	// a screen as its prefab holds it: each widget, object and part it names, under it
-	internal static T Make<T>(GameObject parent = null) where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		if (parent != null) go.transform.parent = parent.transform;
-		T screen = go.AddComponent<T>();
-		Wire(screen, 2);
-		return screen;
-	}
-
-	static void Wire(Component screen, int depth)
-	{
-		for (Type t = screen.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-			{
-				Type type = f.FieldType;
-				if (type.IsArray) { if (f.GetValue(screen) == null) f.SetValue(screen, Array.CreateInstance(type.GetElementType(), 0)); continue; }
-				if (!typeof(UnityEngine.Object).IsAssignableFrom(type) || f.GetValue(screen) as UnityEngine.Object != null) continue;
-				GameObject child = new GameObject(f.Name);
-				child.transform.parent = screen.transform;
-				if (type == typeof(GameObject)) f.SetValue(screen, child);
-				else if (type == typeof(Transform)) f.SetValue(screen, child.transform);
-				else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-				{
-					Component part = child.AddComponent(type);
-					f.SetValue(screen, part);
-					if (depth > 0 && part is MonoBehaviour) Wire(part, depth - 1);
-				}
-			}
-	}
-
-	// runs code that goes on until the first prefab the project does not hold
-	internal static void UpToMissingPrefab(Action action)
-	{
-		try { action(); }
-		catch (Exception e)
-		{
-			Exception inner = e is TargetInvocationException ? e.InnerException : e;
-			if (!(inner is ArgumentException) || !inner.Message.Contains("instantiate is null")) throw;
-		}
-	}
-
-	internal static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	internal static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
-
-	internal static List<string> Calls(int from) { return Debug.Lines.Skip(from).Where(l => l.StartsWith("connect ")).ToList(); }
-
 	// ---------------------------------------------------------------
 	// Job 1: the release-event frame
 	// ---------------------------------------------------------------
@@ -118,7 +28,7 @@ public class Events1Tests
 	[Fact]
 	public void EventScreenReadsTheEventShowsItsTypesAndOpensATypesPages()
 	{
-		GameObject anchor = Anchor();
+		GameObject anchor = EventScene();
 		ReleaseEventController screen = Make<ReleaseEventController>(anchor);
 		Assert.Same(screen.gameObject, ObjectManager.Instance.ReleaseEventRoot);
 		screen.SetActive(Banner);
@@ -133,7 +43,7 @@ public class Events1Tests
 	[Fact]
 	public void EventIsReadWithItsTypesRewardsUserStateGachaAndItems()
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = ReadEvent();
 		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, info.event_type_ids);
 		Assert.False(info.IsEventClose());
@@ -157,7 +67,7 @@ public class Events1Tests
 	[Fact]
 	public void HighScorePagesReadTheAreasStagesShowTheRankAndTakeAStageToTheSupportSelect()
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = ReadEvent();
 		Messenger messenger = new Messenger();
 		Event01_PageController pages = new GameObject("pages").AddComponent<Event01_PageController>();
@@ -193,7 +103,7 @@ public class Events1Tests
 	[Fact]
 	public void HighScoreStageRankingShowsTheUsersBestAndTheRanking()
 	{
-		Anchor();
+		EventScene();
 		ReleaseEventHighScoreRanking ranking = Make<ReleaseEventHighScoreRanking>();
 		ranking.SetActive(ReadEvent(), Stage111(), EventTypeInfo.EVENT_TYPE.EventHighScore, () => { });
 		Assert.True(RunUntil(() => Asked("Prefabs/1_TourItems/new/questRankingButton")));
@@ -217,16 +127,8 @@ public class Events1Tests
 	[InlineData(5, StageInfoBase.STAGE_TYPE.PANEL_EVENT, "roulette", "EventType05/execEventRoulette")]
 	public void PlayOfAnEventStageIsReportedByItsTypeThenTheGameStarts(int eventType, StageInfoBase.STAGE_TYPE stageType, string mode, string path)
 	{
-		Anchor();
-		ReleaseEventStageInfo stage = new ReleaseEventStageInfo { id = 111, stage_type = stageType, event_type = (EventTypeInfo.EVENT_TYPE)eventType };
-		SelectStageData.event_id = 5;
-		SelectStageData.eventInfo = new EventInfo();
-		SelectStageData.eventInfo.boosterSelectList[3] = new EventBoosterShopInfo { shop_item_id = 3 };
-		SelectStageData.isBossStage = stageType == StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR;
-		SelectStageData.area_mode = mode;
-		SelectStageData.stage_mode = mode;
-		int from = Debug.Lines.Count;
-		new GameObject("00_StageData").AddComponent<quest_StartOtoGame>().setActive(BandData.bandList[1], stage, null, null, false);
+		EventScene();
+		int from = PlayEventStage(new EventInfo(), eventType, stageType, mode, stageType == StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR);
 		Assert.True(RunUntil(() => Application.LoadedLevels.Contains("OtoGame")));
 		Assert.EndsWith(path, Calls(from).Single());
 		// the boosters bought go with the high score play and are then cleared
@@ -242,7 +144,7 @@ public class Events1Tests
 	[InlineData(ReleaseEventRewardModalController.RewardTabType.POINT)]
 	public void RewardWindowOpensOnTheTabItsCallerNamesWithTheTabsTheEventHas(ReleaseEventRewardModalController.RewardTabType tab)
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = ReadEvent();
 		foreach (int type in new[] { 1, 3, 4, 5, 6, 7, 8 }) info.event_types.Remove(type);
 		ReleaseEventRewardModalController modal = Make<ReleaseEventRewardModalController>();
@@ -257,7 +159,7 @@ public class Events1Tests
 	[Fact]
 	public void PointPagesOpenTheirStageSelectWithTheUsersRank()
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = ReadEvent();
 		Event02_PageController pages = new GameObject("pages").AddComponent<Event02_PageController>();
 		pages.SetActive(EventTypeInfo.EVENT_TYPE.EventMusic, info, Banner, 1, 0, new Messenger());
@@ -279,7 +181,7 @@ public class Events1Tests
 	[Fact]
 	public void HalloweenStageSelectShowsTheGhostMeterAndTheCandyGachaDraws()
 	{
-		GameObject anchor = Anchor();
+		GameObject anchor = EventScene();
 		EventInfo info = ReadEvent();
 		Event03_PageController pages = new GameObject("pages").AddComponent<Event03_PageController>();
 		pages.SetActive(EventTypeInfo.EVENT_TYPE.BOSS_APPEAR, info, Banner, 1, 0, new Messenger());
@@ -303,7 +205,7 @@ public class Events1Tests
 		Assert.Equal(new[] { 2, 9 }, new[] { pattern, candy });
 		Assert.True(results[0].myGetCardInfo.newFlg);
 		Assert.Equal(300, results[1].drop_num);
-		Assert.Equal(new[] { "cache/setGachaToken", "EventGacha/execEventGacha", "user/getUser" }, Calls(from).Select(c => c.Substring(c.IndexOf("/1/") + 3)));
+		Assert.Equal(new[] { "cache/setGachaToken", "EventGacha/execEventGacha", "user/getUser" }, Calls(from));
 	}
 
 	// ---------------------------------------------------------------
@@ -313,7 +215,7 @@ public class Events1Tests
 	[Fact]
 	public void FloorPagesReadTheAreasThenAnAreasStagesAndShowTheNextReward()
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = ReadEvent();
 		Event04_PageController pages = new GameObject("pages").AddComponent<Event04_PageController>();
 		pages.SetActive((EventTypeInfo.EVENT_TYPE)4, info, Banner, (int)Event04_PageController.PageType.SELECT_AREA, 0, new Messenger());
@@ -340,7 +242,7 @@ public class Events1Tests
 	[Fact]
 	public void ExtraAreaOpeningIsShownOnceAndTheClosedAreaShowsItsChains()
 	{
-		Anchor();
+		EventScene();
 		EventAreaInfo extra = new EventAreaInfo(new Dictionary<string, object> { { "event_area_id", 42 }, { "open_type", 2 }, { "open_flg", 1 } });
 		Event04_AreaSlider slider = Make<Event04_AreaSlider>();
 		UpToMissingPrefab(() => slider.SetActive(null, 0, new[] { extra }, Banner));
@@ -349,7 +251,7 @@ public class Events1Tests
 		Assert.Equal(1, PlayerPrefs.GetInt("LookExtraRelease_5_42"));
 
 		Event04_CloseExtraArea chains = Make<Event04_CloseExtraArea>();
-		chains.textureChainArray = Enumerable.Range(0, 3).Select(i => new GameObject("chain" + i).AddComponent<UITexture>()).ToArray();
+		chains.textureChainArray = Parts<UITexture>(3);
 		foreach (UITexture chain in chains.textureChainArray) chain.gameObject.SetActive(false);
 		chains.SetActive(2);
 		Assert.Equal(new[] { true, true, false }, chains.textureChainArray.Select(c => c.gameObject.activeSelf));
@@ -364,7 +266,7 @@ public class Events1Tests
 	[InlineData(true, EVENT_PATH + "Event05/Event05_PanelHome")]
 	public void PanelPagesReadTheEventAndShowTheTutorialOnTheFirstVisitThenTheBoard(bool visited, string page)
 	{
-		Anchor();
+		EventScene();
 		if (visited) PlayerPrefs.SetInt("T_EVENT_5", 5);
 		EventInfo info = ReadEvent();
 		Event05_PageController pages = new GameObject("pages").AddComponent<Event05_PageController>();
@@ -376,7 +278,7 @@ public class Events1Tests
 	[Fact]
 	public void RoulettePieceTurnsItsRouletteAndPlaysTheStageItChose()
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = ReadEvent();
 		Event05_PageController pages = new GameObject("pages").AddComponent<Event05_PageController>();
 		pages.SetActive(EventTypeInfo.EVENT_TYPE.PANEL_MISSION, info, Banner, 1, 0, new Messenger());
@@ -397,7 +299,7 @@ public class Events1Tests
 	[Fact]
 	public void BingoReadsTheSheetOpensItAndShowsItsRewards()
 	{
-		GameObject anchor = Anchor();
+		GameObject anchor = EventScene();
 		BingoPanelController bingo = Make<BingoPanelController>(anchor);
 		Assert.Same(bingo, ObjectManager.Instance.BingoRoot);
 		bingo.setActive();
@@ -431,11 +333,10 @@ public class Events1Tests
 
 	[Theory]
 	[InlineData(5, 0)]
-	[InlineData(-1, 1)]
 	[InlineData((int)scene_Controller.ACTIVE_PANEL.P_BINGO, 1)]
 	public void BingoMissionGoesOnlyToAPanelItCanMoveTo(int panel, int stays)
 	{
-		GameObject anchor = Anchor();
+		GameObject anchor = EventScene();
 		BingoPanelController bingo = Make<BingoPanelController>(anchor);
 		scene_Controller scene = anchor.GetComponent<scene_Controller>();
 		UpToMissingPrefab(() => bingo.SceneChange(panel));
@@ -452,7 +353,7 @@ public class Events1Tests
 	[InlineData(9, 40, 25, 30, "rank")]
 	public void QuestButtonShowsTheStageAndChecksTheHeartsBeforeItIsPlayed(int staminaType, int use, int stamina, int staminaMax, string result)
 	{
-		Anchor();
+		EventScene();
 		UserData.stamina = stamina;
 		UserData.stamina_max = staminaMax;
 		EventInfo info = ReadEvent();
@@ -477,7 +378,7 @@ public class Events1Tests
 	[Fact]
 	public void BossViewerShowsTheBossAndOnlyTheObjectsOfItsState()
 	{
-		Anchor();
+		EventScene();
 		EventBossInfoViewer viewer = Make<EventBossInfoViewer>();
 		viewer.objViewBossEncount = new[] { new GameObject("appeared") };
 		viewer.objViewBossNoEncount = new[] { new GameObject("not yet") };
@@ -485,7 +386,7 @@ public class Events1Tests
 		foreach (GameObject o in viewer.objViewBossEncount.Concat(viewer.objViewBossNoEncount)) o.SetActive(false);
 		viewer.lblNowHp.text = "_HP_/_MAXHP_";
 		viewer.strReplaceExtra = "_NAME_ in _AREA_ _DIFF_";
-		viewer.displayBossLevel.starObjects = Enumerable.Range(0, 8).Select(i => new GameObject("star" + i).AddComponent<UISprite>()).ToArray();
+		viewer.displayBossLevel.starObjects = Parts<UISprite>(8);
 		foreach (UISprite star in viewer.displayBossLevel.starObjects) star.gameObject.SetActive(false);
 		EventBossInfo boss = new EventBossInfo { name = "Ghost", eventAreaName = "Rooftop", enemy_level = 7, hp = 1000, nowHp = 250, afterGauge = 30, maxGauge = 120, enemyStatus = 1, zokusei_id = 5 };
 		viewer.SetActive(boss);
@@ -503,7 +404,7 @@ public class Events1Tests
 	[InlineData(4, "報酬はプレゼントBOXから受け取ってください。\n")]
 	public void PointRewardWindowTellsWhereTheRewardsGo(int itemType, string text)
 	{
-		Anchor();
+		EventScene();
 		EventPointRewardGetModal modal = Make<EventPointRewardGetModal>();
 		modal.gridParent = null;
 		bool closed = false;

@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
-// Release events 06-08 and the floor sliders. The project holds no prefabs: a test puts the pages
-// and parts a flow asks for in Resources.Held (Hold), each made with every widget it names, and
-// drives the flow through them; where a flow asks for one it does not hold, the request is checked.
-// The stand-in server's event (EventManager/topOpen) has the floor type 6 in a Christmas mode, the
-// season type 7 with its boss gauge and the anime tie-in type 8.
+// Release events 06-08 and the floor sliders. A test puts the pages and parts a flow asks for in
+// Resources.Held (Hold) and drives the flow through them; where a flow asks for one it does not hold,
+// the request is checked. The stand-in server's event (EventManager/topOpen) has the floor type 6 in a
+// Christmas mode, the season type 7 with its boss gauge and the anime tie-in type 8.
 [Collection("server")]
 public class Events2Tests : IDisposable
 {
@@ -17,78 +16,18 @@ public class Events2Tests : IDisposable
 
 	public void Dispose() { Resources.Held.Clear(); }
 
-	const string EVENT_PATH = "Prefabs/2_TourEventItem/ReleaseEvent/";
 	const string MESSAGE_MODAL = common_Controller.PATH_COMMON_ITEMS + common_Controller.PX_MESSAGE_MODAL;
-
-	static readonly EventBannerInfo Banner = new EventBannerInfo { event_id = 5 };
-
-	// what an event type's pages tell the screen
-	class Messenger : IReleaseEventTypePageMessage
-	{
-		public readonly List<string> got = new List<string>();
-		public void OnMoveFriendScene() { got.Add("friend"); }
-		public void OnEventTypePageExit() { got.Add("exit"); }
-		public void OnEventEnded() { got.Add("ended"); }
-		public void OnMoveGachaPage(EventTypeInfo.EVENT_TYPE in_eventType, int in_areaId) { got.Add("gacha"); }
-	}
 
 	// where the prefabs a test holds wait, out of the running scene
 	static GameObject shelf;
 
 	static GameObject Anchor()
 	{
-		TestScene.New();
+		GameObject anchor = EventScene();
 		Resources.Held.Clear();
 		shelf = new GameObject("prefabs");
 		shelf.SetActive(false);
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = 1;
-		MusicData.musicList[101] = new MusicInfo { id = 101, band_id = 1, title = "Song 101", jacket_name = "jacket_101" };
-		MusicData.musicList[102] = new MusicInfo { id = 102, band_id = 1, title = "Song 102", jacket_name = "jacket_102" };
-		BandInfo band = new BandInfo();
-		band.setBandOne(new Dictionary<string, object> { { "band_id", 1 }, { "band_name", "Band 1" }, { "attr_id", 2 } });
-		BandData.bandList[1] = band;
 		return anchor;
-	}
-
-	static EventInfo ReadEvent()
-	{
-		EventInfo info = null;
-		new GameObject("top").AddComponent<GetReleaseEventTopOpen>().GetEventTopOpen(Banner, e => info = e, false);
-		Assert.True(RunUntil(() => info != null));
-		return info;
-	}
-
-	// a screen as its prefab holds it: each widget, object and part it names, under it
-	static T Make<T>(GameObject parent = null) where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		if (parent != null) go.transform.parent = parent.transform;
-		T screen = go.AddComponent<T>();
-		Wire(screen, 2);
-		return screen;
-	}
-
-	static void Wire(Component screen, int depth)
-	{
-		for (Type t = screen.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-			{
-				Type type = f.FieldType;
-				if (!typeof(UnityEngine.Object).IsAssignableFrom(type) || f.GetValue(screen) as UnityEngine.Object != null) continue;
-				GameObject child = new GameObject(f.Name);
-				child.transform.parent = screen.transform;
-				if (type == typeof(GameObject)) f.SetValue(screen, child);
-				else if (type == typeof(Transform)) f.SetValue(screen, child.transform);
-				else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-				{
-					Component part = child.AddComponent(type);
-					f.SetValue(screen, part);
-					if (depth > 0 && part is MonoBehaviour) Wire(part, depth - 1);
-				}
-			}
 	}
 
 	// a prefab the flow asks for by path
@@ -106,25 +45,6 @@ public class Events2Tests : IDisposable
 		setup(prefab);
 		return UnityEngine.Object.Instantiate(prefab);
 	}
-
-	// runs code that goes on until the first prefab the project does not hold
-	static void UpToMissingPrefab(Action action)
-	{
-		try { action(); }
-		catch (Exception e)
-		{
-			Exception inner = e is TargetInvocationException ? e.InnerException : e;
-			if (!(inner is ArgumentException) || !inner.Message.Contains("instantiate is null")) throw;
-		}
-	}
-
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
-
-	static bool Said(int from, string line) { return Debug.Lines.Skip(from).Any(l => l.Contains(line)); }
-
-	static List<string> Calls(int from) { return Debug.Lines.Skip(from).Where(l => l.StartsWith("connect ")).Select(c => c.Substring(c.IndexOf("/1/") + 3)).ToList(); }
 
 	static EventAreaInfo Area(int id, int openType, int open, int clear)
 	{
@@ -416,14 +336,7 @@ public class Events2Tests : IDisposable
 	public void PlayOfAnEventStageIsReportedByItsTypeThenTheGameStarts(int eventType, StageInfoBase.STAGE_TYPE stageType, string mode, string path)
 	{
 		Anchor();
-		ReleaseEventStageInfo stage = new ReleaseEventStageInfo { id = 111, stage_type = stageType, event_type = (EventTypeInfo.EVENT_TYPE)eventType };
-		SelectStageData.event_id = 5;
-		SelectStageData.eventInfo = new EventInfo();
-		SelectStageData.eventInfo.boosterSelectList[3] = new EventBoosterShopInfo { shop_item_id = 3 };
-		SelectStageData.isBossStage = stageType == StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR;
-		SelectStageData.area_mode = mode;
-		int from = Debug.Lines.Count;
-		new GameObject("00_StageData").AddComponent<quest_StartOtoGame>().setActive(BandData.bandList[1], stage, null, null, false);
+		int from = PlayEventStage(new EventInfo(), eventType, stageType, mode, stageType == StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR);
 		Assert.True(RunUntil(() => Application.LoadedLevels.Contains("OtoGame")));
 		Assert.Equal(new[] { path }, Calls(from));
 		// the boosters bought go with the floor and season plays and are then cleared

@@ -2,15 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using MiniJSON;
 using UnityEngine;
 using Xunit;
-using static Events1Tests;
+using static TestScene;
 
 // Release events 09 (roulette map) and 10 (roulette map with a boss), the SP challenge after an
-// event play, and the old weekend and weekday events. Screens are made as Events1Tests does (Make);
-// the event's types 09 and 10 are read here from the answer below, the stand-in server answers
-// their areas, stages, roulettes and plays (EventType09/…, EventType10/…).
+// event play, and the old weekend and weekday events. The event's types 09 and 10 are read here from
+// the answer below, the stand-in server answers their areas, stages, roulettes and plays
+// (EventType09/…, EventType10/…).
 [Collection("server")]
 public class Events3Tests
 {
@@ -40,7 +39,7 @@ public class Events3Tests
 			+ "'user_item_list':[{'item_id':901,'total_item_count':4}]"
 			+ (in_boosters ? ",'event_booster_item':{'1':{'shop_data':{'shop_item_id':3,'event_type':9,'booster_type':1}}}" : "") + "}";
 		EventInfo info = new EventInfo();
-		info.SetTopOpenData(Json.Deserialize(json.Replace('\'', '"')) as Dictionary<string, object>, false);
+		info.SetTopOpenData(Dict(json.Replace('\'', '"')), false);
 		return info;
 	}
 
@@ -51,7 +50,7 @@ public class Events3Tests
 		return pages;
 	}
 
-	static bool Window(string in_text) { return Debug.Lines.Any(l => l.StartsWith("window: ") && l.Contains(in_text)); }
+	static bool Window(string in_text) { lock (Debug.Lines) return Debug.Lines.Skip(linesFrom).Any(l => l.StartsWith("window: ") && l.Contains(in_text)); }
 
 	// ---------------------------------------------------------------
 	// Job 1: the roulette map event
@@ -60,7 +59,7 @@ public class Events3Tests
 	[Fact]
 	public void MapPagesReadTheAreasAClosedAreaTellsThePointsLeftAndAnOpenOneShowsItsStages()
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = MapEvent();
 		Event09_PageController pages = Pages<Event09_PageController>(MAP, info, (int)Event09_PageController.PageType.SELECT_AREA);
 		Assert.True(RunUntil(() => Asked(TYPE9_PATH + "Event09_SelectArea")));
@@ -83,7 +82,7 @@ public class Events3Tests
 	[InlineData(3000, "")]
 	public void StageIsPlayedOnlyWithWhatItCostsAndAfterTheRouletteIsConfirmed(int soundoll, string window)
 	{
-		Anchor();
+		EventScene();
 		UserData.soundoll = soundoll;
 		EventInfo info = MapEvent();
 		Event09_PageController pages = Pages<Event09_PageController>(MAP, info, (int)Event09_PageController.PageType.SELECT_STAGE);
@@ -113,7 +112,7 @@ public class Events3Tests
 	[InlineData(10, false, SUPPORT_SELECT)]
 	public void RouletteTurnsForSongAndChallengeAndTheStageItStopsOnGoesToTheBoosterShopOrTheSupport(int type, bool boosters, string next)
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = MapEvent(boosters);
 		ReleaseEventStageInfo stage = new ReleaseEventStageInfo { id = 911, image_id = 1 };
 		ReleaseEventTypePageController pages;
@@ -141,7 +140,7 @@ public class Events3Tests
 		Assert.True(RunUntil(() => Asked(next)));
 		Assert.Equal(new[] { "Song 102", "Full combo" }, new[] { page.roulette.rouletteMusic.labelText.text, page.roulette.rouletteChallenge.labelText.text });
 		Assert.Equal(new[] { 102, 7, 2, 3, 5 }, new[] { stage.music_id, stage.boss_id, stage.track_number, stage.stage_status, stage.clearType });
-		Assert.Equal(new[] { "getStageRoulette", "stopStageRoulette" }.Select(m => string.Format("EventType{0:D2}/", type) + m), Calls(from).Where(c => c.Contains("Roulette")).Select(c => c.Substring(c.IndexOf("/1/") + 3)));
+		Assert.Equal(new[] { "getStageRoulette", "stopStageRoulette" }.Select(m => string.Format("EventType{0:D2}/", type) + m), Calls(from).Where(c => c.Contains("Roulette")));
 	}
 
 	[Theory]
@@ -149,7 +148,7 @@ public class Events3Tests
 	[InlineData("2026-01-02 00:00:00", false)]
 	public void RouletteStoppedBeforeStartsThePagesOnItsStageWhileTheStageIsOnShow(string end, bool onShow)
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = MapEvent(false, Confirmed(end));
 		Event09_UserInfo user = (Event09_UserInfo)info.event_types[9].userEventInfo;
 		Event09_PageController pages = Pages<Event09_PageController>(MAP, info, (int)Event09_PageController.PageType.SELECT_AREA);
@@ -174,7 +173,7 @@ public class Events3Tests
 	[InlineData(0, EVENT_PATH + "CommonEffect/ExtraAreaRelease_Common")]
 	public void ExtraAreaOpeningPlaysItsCutInOnce(int mode, string cutIn)
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = MapEvent();
 		EventTypeInfo map = info.event_types[9];
 		map.event_mode_id = mode;
@@ -205,15 +204,8 @@ public class Events3Tests
 	[InlineData(10, StageInfoBase.STAGE_TYPE.BOSS_RENEW, "", true, "EventType10/execEventSp")]
 	public void PlayOfAMapStageIsReportedByItsKindThenTheGameStarts(int type, StageInfoBase.STAGE_TYPE stageType, string mode, bool boss, string path)
 	{
-		Anchor();
-		SelectStageData.eventInfo = MapEvent();
-		SelectStageData.eventInfo.boosterSelectList[3] = new EventBoosterShopInfo { shop_item_id = 3 };
-		SelectStageData.event_id = 5;
-		SelectStageData.area_mode = mode;
-		SelectStageData.isBossStage = boss;
-		ReleaseEventStageInfo stage = new ReleaseEventStageInfo { id = 911, stage_type = stageType, event_type = (EventTypeInfo.EVENT_TYPE)type };
-		int from = Debug.Lines.Count;
-		new GameObject("00_StageData").AddComponent<quest_StartOtoGame>().setActive(BandData.bandList[1], stage, null, null, false);
+		EventScene();
+		int from = PlayEventStage(MapEvent(), type, stageType, mode, boss);
 		Assert.True(RunUntil(() => Application.LoadedLevels.Contains("OtoGame")));
 		Assert.EndsWith(path, Calls(from).Single());
 		Assert.Empty(SelectStageData.eventInfo.boosterSelectList);
@@ -228,7 +220,7 @@ public class Events3Tests
 	[InlineData(1, (int)Event10_PageController.PageType.BOSS_APPEAR)]
 	public void BossMapShowsTheBossMeterAndOpensOnTheBossOnceItHasAppeared(int bossFlag, int firstPage)
 	{
-		Anchor();
+		EventScene();
 		EventInfo info = MapEvent(false, "{}", bossFlag);
 		Event10_PageController pages = Pages<Event10_PageController>(BOSS_MAP, info, (int)Event10_PageController.PageType.SELECT_AREA);
 		Assert.True(Asked(EVENT_PATH + "Event10/Event10_HeaderBossMeter"));
@@ -254,7 +246,7 @@ public class Events3Tests
 	[Fact]
 	public void MapGachaButtonOpensTheEventGachaInThePagesPlace()
 	{
-		GameObject anchor = Anchor();
+		GameObject anchor = EventScene();
 		ReleaseEventController screen = Make<ReleaseEventController>(anchor);
 		screen.SetActive(Banner);
 		Assert.True(RunUntil(() => Asked(EVENT_PATH + "Event01/Event01_TopButton")));
@@ -291,7 +283,7 @@ public class Events3Tests
 	// a play's result that earned the challenge, with the roulette the server answers for type 09
 	static ResultEventInfo PlayResult()
 	{
-		Dictionary<string, object> answer = (Dictionary<string, object>)Json.Deserialize(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data/1/EventType09/getStageRoulette.json")));
+		Dictionary<string, object> answer = Dict(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data/1/EventType09/getStageRoulette.json")));
 		RouletteTextData roulette = new RouletteTextData();
 		roulette.SetRouletteData((Dictionary<string, object>)answer["data"]);
 		ResultEventInfo result = new ResultEventInfo { roulette = roulette, challengeRate = 4 };
@@ -302,7 +294,7 @@ public class Events3Tests
 	[Fact]
 	public void SpChallengeTakenTurnsItsRouletteAndGivesTheChallengeStage()
 	{
-		Anchor();
+		EventScene();
 		SpChallengeController challenge = SpChallenge();
 		StageInfoBase played = null;
 		int challengeId = 0, closedPoint = 0;
@@ -333,7 +325,7 @@ public class Events3Tests
 	[Fact]
 	public void SpChallengeDeclinedTakesTheUsersNewRankAndCloses()
 	{
-		Anchor();
+		EventScene();
 		PlayerPrefs.SetInt("T_EVENT2_5", 5);
 		SpChallengeController challenge = SpChallenge();
 		bool cancelled = false;
@@ -345,7 +337,7 @@ public class Events3Tests
 		Assert.True(RunUntil(() => cancelled));
 		EventTypeInfo map = SelectStageData.eventInfo.event_types[9];
 		Assert.Equal(new[] { 2, 900 }, new[] { map.user_rank, map.user_score });
-		Assert.Equal(new[] { "EventType09/choiceSpChallenge", "Event/rankingData" }, Calls(from).Select(c => c.Substring(c.IndexOf("/1/") + 3)));
+		Assert.Equal(new[] { "EventType09/choiceSpChallenge", "Event/rankingData" }, Calls(from));
 	}
 
 	// ---------------------------------------------------------------
@@ -354,7 +346,7 @@ public class Events3Tests
 
 	static GameObject OldEvents()
 	{
-		GameObject anchor = Anchor();
+		GameObject anchor = EventScene();
 		Event_Controller events = Make<Event_Controller>(anchor);
 		UpToMissingPrefab(events.setActive);
 		Assert.True(Asked(Def.PATH_D_CONNECT_OBJECTS + Def.PX_D_DAT_EVENT));
@@ -394,7 +386,7 @@ public class Events3Tests
 		Assert.Equal(new[] { true, false, false }, weekend.stage.Select(s => s.checkTouchFlg()));
 		Event_MakeEvent1_List row = Make<Event_MakeEvent1_List>();
 		new GameObject("Background").AddComponent<UISprite>().transform.parent = row.play_Button.transform;
-		row.difficults = Enumerable.Range(0, 5).Select(i => new GameObject("star").AddComponent<UISprite>()).ToArray();
+		row.difficults = Parts<UISprite>(5);
 		row.setActive(1, "Band 1", weekend.stage[1], page.gameObject);
 		Assert.Equal(Color.gray, row.play_Button.transform.Find("Background").GetComponent<UISprite>().color);
 		Assert.Equal(new[] { "story_star_on", "story_star_blank" }, new[] { row.difficults[3].spriteName, row.difficults[4].spriteName });

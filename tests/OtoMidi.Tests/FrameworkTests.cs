@@ -4,43 +4,19 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 [Collection("server")]
 public class FrameworkTests
 {
 	public FrameworkTests(ServerFixture server) { }
 
-	// what a screen is told by the server-call objects
-	public class Receiver : MonoBehaviour
-	{
-		public readonly List<string> got = new List<string>();
-		public object last;
-		void Note(string name, object value) { got.Add(name); last = value; }
-		void setReturnStr(string s) { Note("setReturnStr", s); }
-		void setReturnFriendCnt(int n) { Note("setReturnFriendCnt", n); }
-		void UpdateActionReturn(object v) { Note("UpdateActionReturn", v); }
-		void TransferIdMatched(string id) { Note("TransferIdMatched", id); }
-		void EndHeartCheck() { Note("EndHeartCheck", null); }
-		void getBannerInfo(TitleBannerInfo[] banners) { Note("getBannerInfo", banners); }
-		void setChallenge(ChallengeInfo[] list) { Note("setChallenge", list); }
-		void receiveMailEnd(MailInfo mail) { Note("receiveMailEnd", mail); }
-		void successedDeviceToken() { Note("successedDeviceToken", null); }
-	}
-
 	// the main scene without its boot, a receiver and a server-call object
 	static (Receiver, T) Scene<T>() where T : common_Controller
 	{
-		TestScene.New();
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = 1;
+		Anchor();
 		return (new GameObject("receiver").AddComponent<Receiver>(), new GameObject("call").AddComponent<T>());
 	}
-
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
 
 	[Fact]
 	public void BootRunsAgainstTheServerUpToTheFirstMissingPrefab()

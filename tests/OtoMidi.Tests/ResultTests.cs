@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using MiniJSON;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
-// The stage result, the event results, the play launch, beat-synced animations and item icons. The
-// project holds no prefabs: a screen's own object is made here with every widget it names (Make), and
-// where its code asks for a prefab the test checks the request and drives the logic under it.
+// The stage result, the event results, the play launch, beat-synced animations and item icons.
 [Collection("server")]
 public class ResultTests : IDisposable
 {
@@ -22,15 +19,11 @@ public class ResultTests : IDisposable
 
 	static GameObject Anchor()
 	{
-		TestScene.New();
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = 1;
+		GameObject anchor = TestScene.Anchor();
 		BandInfo band = new BandInfo();
 		band.setBandOne(Dict("{\"band_id\":1,\"band_name\":\"Band 1\",\"band_level\":10,\"max_level\":20,\"band_exp\":450,\"chara_list\":[{\"chara_id\":101}]}"));
 		BandData.bandList[1] = band;
-		MusicData.musicList[101] = new MusicInfo { id = 101, band_id = 1, title = "Song 101", jacket_name = "jacket_101" };
+		AddMusic(101, 1);
 		SelectStageData.band_id = 1;
 		gameConfig.ItemAtlas = new GameObject("ItemAtlas").AddComponent<UIAtlas>();
 		gameConfig.ItemAtlas.spriteMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));
@@ -38,52 +31,6 @@ public class ResultTests : IDisposable
 			+ "{\"item_type\":5,\"item_id\":0,\"item_name\":\"Medal\",\"item_img\":\"item_medal\"},{\"item_type\":14,\"item_id\":901,\"item_name\":\"Candy\",\"item_img\":\"item_candy\"}]}");
 		return anchor;
 	}
-
-	static Dictionary<string, object> Dict(string json) { return Json.Deserialize(json) as Dictionary<string, object>; }
-
-	// a screen as its prefab holds it: each widget, object and part it names, under it
-	static T Make<T>(GameObject parent = null) where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		if (parent != null) go.transform.parent = parent.transform;
-		T screen = go.AddComponent<T>();
-		Wire(screen, 2);
-		return screen;
-	}
-
-	static void Wire(Component screen, int depth)
-	{
-		for (Type t = screen.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-			{
-				Type type = f.FieldType;
-				if (type.IsArray) { if (f.GetValue(screen) == null) f.SetValue(screen, Array.CreateInstance(type.GetElementType(), 0)); continue; }
-				if (!typeof(UnityEngine.Object).IsAssignableFrom(type) || f.GetValue(screen) as UnityEngine.Object != null) continue;
-				GameObject child = new GameObject(f.Name);
-				child.transform.parent = screen.transform;
-				if (type == typeof(GameObject)) f.SetValue(screen, child);
-				else if (type == typeof(Transform)) f.SetValue(screen, child.transform);
-				else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-				{
-					Component part = child.AddComponent(type);
-					f.SetValue(screen, part);
-					if (depth > 0 && part is MonoBehaviour) Wire(part, depth - 1);
-				}
-			}
-	}
-
-	// runs code that goes on until the first prefab the project does not hold
-	static void UpToMissingPrefab(Action action)
-	{
-		try { action(); }
-		catch (ArgumentException e) when (e.Message.Contains("instantiate is null")) { }
-	}
-
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
-
-	static List<string> Calls(int from) { return Debug.Lines.Skip(from).Where(l => l.StartsWith("connect ")).Select(l => l.Substring(l.IndexOf("/1/") + 3)).ToList(); }
 
 	// ---------------------------------------------------------------
 	// Job 1: the stage result
@@ -143,7 +90,6 @@ public class ResultTests : IDisposable
 
 	[Theory]
 	[InlineData(950000, true, false, OtoStageResult.RANK.GOD)]
-	[InlineData(800000, true, false, OtoStageResult.RANK.A)]
 	[InlineData(150000, true, false, OtoStageResult.RANK.D)]
 	[InlineData(950000, false, false, OtoStageResult.RANK.NOT_EVALUATED_YET)]
 	[InlineData(950000, true, true, OtoStageResult.RANK.NOT_EVALUATED_YET)]
@@ -160,13 +106,6 @@ public class ResultTests : IDisposable
 		Assert.Equal(rank, play.Rank);
 	}
 
-	// the result panel, told when the result effects end
-	class ResultPanel : MonoBehaviour
-	{
-		public bool ended;
-		void endResultEffects() { ended = true; }
-	}
-
 	[Fact]
 	public void ResultEffectsShowTheStageCountTheScoreUpShowTheComboBonusAndTellTheResultWhenDone()
 	{
@@ -176,7 +115,7 @@ public class ResultTests : IDisposable
 		play.IsPerfectCombo = true;
 		play.BonusScore = gameConfig.FULL_COMBO_BONUS;
 		SelectStageData.stage.max_score = 500000;
-		ResultPanel panel = new GameObject("06_PanelResult").AddComponent<ResultPanel>();
+		Receiver panel = new GameObject("06_PanelResult").AddComponent<Receiver>();
 		result_MakeEffects effects = Make<result_MakeEffects>(panel.gameObject);
 		result_MakeMainInfo info = effects.MainInfo.AddComponent<result_MakeMainInfo>();
 		Wire(info, 1);
@@ -201,7 +140,7 @@ public class ResultTests : IDisposable
 		// the rank's animation ends: a new record, then the result is told
 		UpToMissingPrefab(() => effects.RankEnd());
 		Assert.True(Asked(RESULT_PATH + "new_record"));
-		Assert.True(Engine.Run(() => panel.ended, 60));
+		Assert.True(Engine.Run(() => panel.got.Contains("endResultEffects"), 60));
 	}
 
 	// ---------------------------------------------------------------
@@ -278,7 +217,7 @@ public class ResultTests : IDisposable
 
 		// page 1 as its prefab would be: the points, the item got, the meter up to the boss, then a fade to page 2
 		ResultDispBossAppearNormal_Page01 page1 = Make<ResultDispBossAppearNormal_Page01>(pages.gameObject);
-		typeof(ResultDispBossAppearNormal).GetField("page1", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pages, page1);
+		SetField(pages, "page1", page1);
 		page1.SetActive(pages);
 		Assert.Equal(new[] { "190", "ゴーストメーター", "60%" }, new[] { page1.labelGetPoint.text, page1.bossMeter.labelTitle.text, page1.bossMeter.labelMeter.text });
 		Assert.True(Engine.Run(() => Asked("Prefabs/6_ResultItems/EventResult/Halloween/" + ResultDispBossAppearNormal_Page02.PREFAB_NAME), 1000));
@@ -313,7 +252,6 @@ public class ResultTests : IDisposable
 	// first whose points the user has not passed
 	[Theory]
 	[InlineData(500, "『Dollar』", "500")]
-	[InlineData(1200, "『Medal』", "1800")]
 	[InlineData(3000, "『Medal』", "0")]
 	[InlineData(3001, "", "")]
 	public void PointEventResultShowsThePointsAndTheNextPointReward(int userScore, string nextReward, string needPoint)

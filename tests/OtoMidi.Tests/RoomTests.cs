@@ -1,26 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
-// The room and avatar screens against the stand-in server. Their prefabs are not in the project:
-// a screen is made here as an object with its script, each unset UI field given an object of its
-// own as the prefab would; where the code asks for a prefab the test checks the request and
-// drives what comes after.
+// The room and avatar screens against the stand-in server.
 [Collection("server")]
 public class RoomTests
 {
 	public RoomTests(ServerFixture server) { }
-
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
-
-	static int linesFrom;
-
-	static bool Said(string text) { lock (Debug.Lines) return Debug.Lines.Skip(linesFrom).Any(l => l.Contains(text)); }
 
 	const string ROOM_ITEMS = "{\"m_room_item\":["
 		+ "{\"room_item_id\":101,\"name\":\"Chair\",\"width\":1,\"depth\":1,\"height\":1,\"ride_type\":3,\"sale_price\":100,\"category_list\":[1,11]},"
@@ -32,12 +21,7 @@ public class RoomTests
 	// the main scene without its boot, the room master, and the room, which opens on user 1's own
 	static RoomContext Room()
 	{
-		TestScene.New();
-		linesFrom = Debug.Lines.Count;
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = 1;
+		Anchor();
 		UserData.soundoll = 1000;
 		UserData.medal = 30;
 		gameConfig.endTutorialMode = true;
@@ -50,71 +34,14 @@ public class RoomTests
 		return room;
 	}
 
-	// a screen object; each unset UI field gets an object of its own under it
-	static T Make<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = parent;
-		T c = obj.AddComponent<T>();
-		Fill(c, 2);
-		return c;
-	}
+	static string Text(Component screen, string label) { return Field<UILabel>(screen, label).text; }
 
-	static IEnumerable<FieldInfo> UiFields(Type type)
-	{
-		for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
-		{
-			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-			{
-				if (f.IsPublic || f.IsDefined(typeof(SerializeField))) yield return f;
-			}
-		}
-	}
-
-	static void Fill(Component c, int depth)
-	{
-		foreach (FieldInfo f in UiFields(c.GetType()))
-		{
-			if (f.GetValue(c) != null || f.FieldType == typeof(RoomContext)) continue;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(c, f.Name));
-			else if (f.FieldType == typeof(Transform)) f.SetValue(c, Child(c, f.Name).transform);
-			else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
-			{
-				Component part = Child(c, f.Name).AddComponent(f.FieldType);
-				if (depth > 0) Fill(part, depth - 1);
-				f.SetValue(c, part);
-			}
-		}
-	}
-
-	static GameObject Child(Component c, string name)
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = c.transform;
-		return obj;
-	}
-
-	static FieldInfo FieldOf(object target, string name)
-	{
-		for (Type t = target.GetType(); ; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-			if (f != null) return f;
-		}
-	}
-
-	static object GetField(object target, string name) { return FieldOf(target, name).GetValue(target); }
-
-	static void SetField(object target, string name, object value) { FieldOf(target, name).SetValue(target, value); }
-
-	static string Text(Component screen, string label) { return ((UILabel)GetField(screen, label)).text; }
-
-	static bool Shown(Component screen, string obj) { return ((GameObject)GetField(screen, obj)).activeSelf; }
+	static bool Shown(Component screen, string obj) { return Field<GameObject>(screen, obj).activeSelf; }
 
 	// the items a list window shows, by item id
 	static int[] Listed(Component window)
 	{
-		var pool = (PoolPrefabStrageGrid)GetField(window, "poolStrage");
+		var pool = Field<PoolPrefabStrageGrid>(window, "poolStrage");
 		return pool.contentsInfoList.Select(i => i.data is RoomShopItemData s ? s.item_id : ((UserRoomItemData)i.data).item_id).ToArray();
 	}
 
@@ -131,7 +58,7 @@ public class RoomTests
 
 	static RoomShopItemData ShopItem(RoomShopItemModal shop, int itemId)
 	{
-		return ((List<RoomShopItemData>)GetField(shop, "shopItemList")).First(i => i.item_id == itemId);
+		return Field<List<RoomShopItemData>>(shop, "shopItemList").First(i => i.item_id == itemId);
 	}
 
 	// Job 1: the shop's tabs list the items of their filter
@@ -232,12 +159,12 @@ public class RoomTests
 		RoomContext room = Room();
 		RoomShopItemModal shop = Shop(room);
 		shop.OnTabBtn(9);
-		var tab = (RoomExtensionModal)GetField(shop, "roomExtension");
+		var tab = Field<RoomExtensionModal>(shop, "roomExtension");
 		Assert.Equal(new[] { "Room S", "Room M", "3000" }, new[] { Text(tab, "beforeItemName"), Text(tab, "afterItemName"), Text(tab, "txtNormalConsumeNum") });
 		Assert.False(Shown(shop, "contentsItem"));
 
 		RoomShopRoomInfoModal extension = Make<RoomShopRoomInfoModal>("extension", room.modalParent);
-		extension.SetActive(room, (RoomExtensionData)GetField(shop, "before"), (RoomExtensionData)GetField(shop, "after"), shop);
+		extension.SetActive(room, Field<RoomExtensionData>(shop, "before"), Field<RoomExtensionData>(shop, "after"), shop);
 		Assert.Equal(new[] { "Room M", "床 8x8", "08/08/18/18" }, new[] { Text(extension, "txtItemName"), Text(extension, "txtItemArea"), Text(extension, "txtPossessionValue") });
 		Assert.ThrowsAny<Exception>(() => extension.OnPurchaseRoom());
 		Assert.True(Asked("Prefabs/Room/Modal/Error/ShortPurchaseErrorModal"));
@@ -258,7 +185,7 @@ public class RoomTests
 	static T Furniture<T>(string name, Transform parent) where T : RoomFurnitureBase
 	{
 		T furniture = Make<T>(name, parent);
-		var pictures = new List<SpriteRenderer> { Child(furniture, "lf").AddComponent<SpriteRenderer>(), Child(furniture, "rf").AddComponent<SpriteRenderer>() };
+		var pictures = new List<SpriteRenderer> { Make<SpriteRenderer>("lf", furniture.transform), Make<SpriteRenderer>("rf", furniture.transform) };
 		SetField(furniture, "rendererList", pictures);
 		return furniture;
 	}
@@ -396,7 +323,7 @@ public class RoomTests
 		Assert.True(Asked("Prefabs/Room/Modal/Visit/RoomVisitResultModal"));
 		Assert.False(Shown(owner, "btnObjLike"));
 
-		var reward = (RoomActLikeReward)GetField(owner, "actLikeReward");
+		var reward = Field<RoomActLikeReward>(owner, "actLikeReward");
 		RoomVisitResultModal result = Make<RoomVisitResultModal>("result", room.modalParent);
 		result.SetActive(reward, reward.item_count, RoomVisitResultModal.REWARD_TYPE.FRIENDPOINT, 0);
 		Assert.Equal(new[] { "20pt", "You got friend points", "Likes today: 1/5" }, new[] { Text(result, "txtChangeValueInfo"), Text(result, "txtRewardMessage"), Text(result, "txtCountMessage") });
@@ -409,12 +336,12 @@ public class RoomTests
 	{
 		RoomContext room = Visited();
 		RoomUserProfileModal profile = Make<RoomUserProfileModal>("profile", room.modalParent);
-		SetField(profile, "deckCards", Enumerable.Range(0, 5).Select(i => Make<BromideMakeCardOne>("card" + i, profile.transform)).ToArray());
-		SetField(profile, "soul", Enumerable.Range(0, 5).Select(i => Make<UILabel>("soul" + i, profile.transform)).ToArray());
+		SetField(profile, "deckCards", Parts<BromideMakeCardOne>(5, profile.transform));
+		SetField(profile, "soul", Parts<UILabel>(5, profile.transform));
 		profile.SetActive(room, 4, false);
 		Assert.True(RunUntil(() => Text(profile, "user_nickName") == "Player 4"));
-		Assert.Equal(new[] { "21", "Rookie", "50" }, new[] { Text(profile, "user_rank"), Text(profile, "user_degree"), ((UILabel[])GetField(profile, "soul"))[0].text });
-		Assert.Equal("water", ((UISprite)GetField(profile, "leaderAttributeSprite")).spriteName);
+		Assert.Equal(new[] { "21", "Rookie", "50" }, new[] { Text(profile, "user_rank"), Text(profile, "user_degree"), Field<UILabel[]>(profile, "soul")[0].text });
+		Assert.Equal("water", Field<UISprite>(profile, "leaderAttributeSprite").spriteName);
 		Assert.True(Shown(profile, "guestObjects"));
 
 		profile.RequestFriend();
@@ -500,7 +427,7 @@ public class RoomTests
 		shelf.Alignment(room.gridFloorManager.GetGrid(3, 5));
 		Assert.Equal((1, 5), (shelf.direction, shelf.cell.x));
 		Assert.True(shelf.wallRect.left >= room.roomSize.width);
-		Assert.True(((List<SpriteRenderer>)GetField(shelf, "rendererList"))[1].enabled);
+		Assert.True(Field<List<SpriteRenderer>>(shelf, "rendererList")[1].enabled);
 		Assert.False(room.furnitureManager.ngIcon.activeSelf);
 		Assert.True(room.contentChaser.menu.items.Single(i => i.id == 6).enable);
 
@@ -575,8 +502,7 @@ public class RoomTests
 	[Fact]
 	public void AtlasIsCutByItsLayoutAndBundlesAreLoadedBeforeTheirCallbacks()
 	{
-		TestScene.New();
-		new GameObject("Anchor").AddComponent<ObjectManager>();
+		Anchor();
 		Texture2D atlas = new Texture2D(64, 32);
 		List<ImagePack.PackerInfo> layout = RoomMaker.LoadInfo(atlas, "{\"lf_101\":[0,0,16,32],\"rf_101\":[16,0,16,32]}");
 		Sprite[] sprites;
@@ -610,10 +536,7 @@ public class RoomTests
 	// cap, the hair and a shirt that is for women
 	static AvatarEditContext Avatar()
 	{
-		TestScene.New();
-		linesFrom = Debug.Lines.Count;
-		new GameObject("Anchor").AddComponent<ObjectManager>();
-		UserData.id = 1;
+		Anchor();
 		gameConfig.endTutorialMode = true;
 		TestScene.WriteTable("MAST", "avatarItem,avatarParts", "{\"m_avatar_item\":[" + string.Join(",",
 			AvatarItem(301, "Hat", AvatarDefine.GROUP.HAT, AvatarEditDefine.GENDER_TYPE.MIX, 11), AvatarItem(302, "Cap", AvatarDefine.GROUP.HAT, AvatarEditDefine.GENDER_TYPE.MALE, 11),
@@ -647,7 +570,7 @@ public class RoomTests
 	{
 		AvatarEditContext avatar = Avatar();
 		AvatarClosetItemModal closet = Closet(avatar);
-		var wearable = (Dictionary<string, List<UserAvatarItemData>>)GetField(closet, "avaiable_item");
+		var wearable = Field<Dictionary<string, List<UserAvatarItemData>>>(closet, "avaiable_item");
 		Assert.Equal(new[] { "301", "302", "305" }, wearable.Keys);
 		Assert.Equal(2, wearable["301"].Count);
 		Assert.Equal("302", closet.beforeClosetItemIdList[AvatarDefine.GROUP.HAT]);
@@ -736,7 +659,7 @@ public class RoomTests
 			Assert.Equal(!tutorial, button.enabled);
 
 			RoomShopItemModal shop = Shop(room);
-			Assert.Equal(tabs, ((RoomModalCategoryTab)GetField(shop, "categoryTab")).GetCategoryTab().Keys);
+			Assert.Equal(tabs, Field<RoomModalCategoryTab>(shop, "categoryTab").GetCategoryTab().Keys);
 			Assert.Equal(tutorial, Asked("Prefabs/Tutorial/TutorialMask"));
 			if (tutorial) Assert.ThrowsAny<Exception>(() => room.tutorial.SetActive());
 			else room.tutorial.SetActive();

@@ -1,104 +1,29 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
-// The gacha reveals, the shop and its purchases against the stand-in server. Their prefabs are not
-// in the project: a screen is made here as an object with its script, each unset UI field (public or
-// serialized) given an object of its own as the prefab would; where a screen asks for a prefab the
-// test checks the request and drives what comes after. The stores answer every purchase unpaid.
+// The gacha reveals, the shop and its purchases against the stand-in server. The stores answer every
+// purchase unpaid.
 [Collection("server")]
 public class ShopTests
 {
 	public ShopTests(ServerFixture server) { }
 
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
-
-	static int linesFrom;
-
-	static bool Said(string text) { lock (Debug.Lines) return Debug.Lines.Skip(linesFrom).Any(l => l.Contains(text)); }
-
 	// the main scene without its boot, with a header and a footer
 	static scene_Controller Scene()
 	{
-		TestScene.New();
-		linesFrom = Debug.Lines.Count;
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		scene_Controller scene = anchor.AddComponent<scene_Controller>();
-		scene.enabled = false;
+		scene_Controller scene = Anchor().GetComponent<scene_Controller>();
 		scene.footerMenu = new GameObject("footer");
 		scene.tourHeader = new GameObject("tourHeader");
-		UserData.id = 1;
 		UserData.medal = 50;
 		UserData.stamina = 25;
 		UserData.stamina_max = 30;
 		UserData.FriendMax = 30;
 		UserData.stamina_Expand_date = string.Empty;
 		return scene;
-	}
-
-	public class Receiver : MonoBehaviour
-	{
-		public readonly List<string> got = new List<string>();
-		public object last;
-		void musicCheckEnd() { got.Add("musicCheckEnd"); }
-		void onPushBuy(ShopItemInfo item) { got.Add("onPushBuy"); last = item; }
-	}
-
-	// a screen object; each unset UI field, public or serialized, gets an object of its own under it
-	static T Make<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = parent;
-		T c = obj.AddComponent<T>();
-		Fill(c, 3);
-		return c;
-	}
-
-	static void Fill(Component c, int depth)
-	{
-		for (Type t = c.GetType(); t != typeof(common_Controller) && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
-		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-			{
-				if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null) continue;
-				if (!f.FieldType.IsArray) f.SetValue(c, Part(c, f.Name, f.FieldType, depth));
-				else if (Part(c, f.Name, f.FieldType.GetElementType(), 0) != null)
-				{
-					Array parts = Array.CreateInstance(f.FieldType.GetElementType(), 10);
-					for (int i = 0; i < parts.Length; i++) parts.SetValue(Part(c, f.Name + i, f.FieldType.GetElementType(), depth), i);
-					f.SetValue(c, parts);
-				}
-			}
-		}
-	}
-
-	static object Part(Component c, string name, Type type, int depth)
-	{
-		if (type == typeof(AnimationClip)) return new AnimationClip { name = name };
-		if (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) return null;
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = c.transform;
-		if (type == typeof(GameObject)) return obj;
-		if (type == typeof(Transform)) return obj.transform;
-		Component part = obj.AddComponent(type);
-		if (depth > 0) Fill(part, depth - 1);
-		return part;
-	}
-
-	static T Field<T>(object o, string name)
-	{
-		for (Type t = o.GetType(); t != null; t = t.BaseType)
-		{
-			FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-			if (f != null) return (T)f.GetValue(o);
-		}
-		throw new ArgumentException(name);
 	}
 
 	static GetCardInfo Card(int id, int rare, bool isNew = false)
@@ -219,10 +144,10 @@ public class ShopTests
 		Field<GameObject>(meter, "loveObject").AddComponent<MeshRenderer>().materials = new[] { new Material((Shader)null) };
 		LoveMeterAnimation heart = new LoveMeterAnimation();
 		UITexture texture = Make<UITexture>("heart");
-		typeof(LoveMeterAnimation).GetField("texture", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(heart, texture);
-		typeof(LoveGachaMeter).GetField("loveMeterAnimation", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(meter, new[] { heart });
+		SetField(heart, "texture", texture);
+		SetField(meter, "loveMeterAnimation", new[] { heart });
 		foreach (var (name, value) in new (string, object)[] { ("addScaleAll", 0.5f), ("addAlphaAll", 0.25f), ("limitTimeAll", 2), ("waitTimeAll", 1), ("colorAll", Color.white) })
-			typeof(LoveGachaMeter).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(meter, value);
+			SetField(meter, name, value);
 		Engine.Run(3);
 		Assert.Equal(1.5f, texture.transform.localScale.x);
 		Assert.Equal(0.75f, texture.color.a);

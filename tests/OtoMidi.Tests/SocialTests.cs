@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using com.adjust.sdk;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
-// The friend, mail, account, web and analytics parts against the stand-in server. Their prefabs are
-// not in the project: a screen is made here as an object with its script, each unset UI field given
-// an object of its own as the prefab would; where a screen asks for a prefab or a window the test
-// checks the request and drives what comes after.
+// The friend, mail, account, web and analytics parts against the stand-in server.
 [Collection("server")]
 public class SocialTests
 {
@@ -17,61 +14,20 @@ public class SocialTests
 
 	const string FRIEND_ITEMS = "Prefabs/4_FriendItems/";
 
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
-
-	static int linesFrom;
-
-	static int Said(string text) { lock (Debug.Lines) return Debug.Lines.Skip(linesFrom).Count(l => l.Contains(text)); }
-
 	// a window the game opens: its prefab is not held, so opening it fails after the message is logged
 	static void Window(Action push, string message)
 	{
 		Assert.ThrowsAny<Exception>(push);
-		Assert.Equal(1, Said("window: " + message));
+		Assert.Equal(1, TimesSaid("window: " + message));
 	}
 
 	// the main scene without its boot, with the friend panel open
 	static FriendController Scene()
 	{
-		TestScene.New();
-		linesFrom = Debug.Lines.Count;
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = 1;
+		GameObject anchor = Anchor();
 		UserData.FriendCnt = 2;
 		UserData.FriendMax = 30;
 		return Make<FriendController>("Panel_Friend", anchor.transform);
-	}
-
-	// a screen object; each unset UI field gets an object of its own under it
-	static T Make<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = parent;
-		T c = obj.AddComponent<T>();
-		Fill(c, 1);
-		return c;
-	}
-
-	static void Fill(Component c, int depth)
-	{
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (f.GetValue(c) != null) continue;
-			GameObject part = new GameObject(f.Name);
-			part.transform.parent = c.transform;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(c, part);
-			else if (f.FieldType == typeof(Transform)) f.SetValue(c, part.transform);
-			else if (typeof(Component).IsAssignableFrom(f.FieldType))
-			{
-				Component comp = part.AddComponent(f.FieldType);
-				if (depth > 0) Fill(comp, depth - 1);
-				f.SetValue(c, comp);
-			}
-		}
 	}
 
 	static FriendInfo Friend(int friendCount)
@@ -100,7 +56,7 @@ public class SocialTests
 		FriendSearchList list = Make<FriendSearchList>(FriendSearchList.PREFAB_NAME, panel.transform);
 		list.OnListAddButton();
 		Assert.True(RunUntil(() => Asked(FRIEND_ITEMS + FriendListRecord.PREFAB_NAME)));
-		Assert.Equal(2, Said("player/searchUserByNickname"));
+		Assert.Equal(2, TimesSaid("player/searchUserByNickname"));
 
 		// back to the search: an ID is 9 characters; the error window's OK lets the buttons work again
 		list.SendMessage("onPushBackButton");
@@ -109,16 +65,16 @@ public class SocialTests
 		search.SendMessage("OnErrorModalClose");
 		search.inputId.text = "123456789";
 		search.SendMessage("OnFriendSearchIDButton");
-		Assert.True(RunUntil(() => Said("InstantiateObjects " + FRIEND_ITEMS + FriendSearchList.PREFAB_NAME) == 2));
-		Assert.Equal(1, Said("player/searchUserByInviteCode"));
+		Assert.True(RunUntil(() => TimesSaid("InstantiateObjects " + FRIEND_ITEMS + FriendSearchList.PREFAB_NAME) == 2));
+		Assert.Equal(1, TimesSaid("player/searchUserByInviteCode"));
 
 		// the chosen player, and the request
 		FriendSearchRequestModal modal = Make<FriendSearchRequestModal>(FriendSearchRequestModal.PREFAB_NAME, panel.transform);
 		modal.setActive(Friend(10));
 		Assert.Equal(new[] { "Friend 2", "fire", "Red soul up", "3 日前" }, new[] { modal.nameLabel.text, modal.soulIcon.spriteName, modal.skillTextLabel.text, modal.labelLastLogin.text });
 		modal.SendMessage("OnRequestButton");
-		Assert.True(RunUntil(() => Said("window: フレンド申請しました") == 1));
-		Assert.Equal(1, Said("FriendFunction/applyFriend"));
+		Assert.True(RunUntil(() => TimesSaid("window: フレンド申請しました") == 1));
+		Assert.Equal(1, TimesSaid("FriendFunction/applyFriend"));
 	}
 
 	[Theory]
@@ -132,7 +88,7 @@ public class SocialTests
 		modal.setActive(Friend(theirFriends));
 		Window(() => modal.SendMessage("OnRequestButton"), message);
 		Engine.Run(5);
-		Assert.Equal(0, Said("FriendFunction/applyFriend"));
+		Assert.Equal(0, TimesSaid("FriendFunction/applyFriend"));
 	}
 
 	[Fact]
@@ -185,21 +141,21 @@ public class SocialTests
 		Window(() => send.SendMessage("OnSendButton"), "メッセージが未入力です");
 		send.labelMessage.text = "See you!";
 		send.SendMessage("OnSendButton");
-		Assert.True(RunUntil(() => Said("window: メッセージを送信しました") == 1));
+		Assert.True(RunUntil(() => TimesSaid("window: メッセージを送信しました") == 1));
 
 		// deleted (the window's yes): the list is got again
 		show = Make<ShowMailModal>(ShowMailModal.PREFAB_NAME, panel.transform);
 		show.setActive(record);
 		show._onDeleteMailButton = list.OnDeleteMailButton;
 		show.SendMessage("OnPopWindowOK_DeleteMail");
-		Assert.True(RunUntil(() => Said("InstantiateObjects " + FRIEND_ITEMS + MailRecord.PREFAB_NAME) == 2));
-		Assert.Equal(new[] { 1, 3 }, new[] { Said("present/deletePresent"), Said("FriendMail/getMessageList") });
+		Assert.True(RunUntil(() => TimesSaid("InstantiateObjects " + FRIEND_ITEMS + MailRecord.PREFAB_NAME) == 2));
+		Assert.Equal(new[] { 1, 3 }, new[] { TimesSaid("present/deletePresent"), TimesSaid("FriendMail/getMessageList") });
 		Assert.True(record == null);
 
 		// the sent mail
 		box.setActive();
 		box.SendMessage("OnSendListButton");
-		Assert.True(RunUntil(() => Said("present/getSendMessage") == 1 && Said("InstantiateObjects " + FRIEND_ITEMS + MailRecord.PREFAB_NAME) == 3));
+		Assert.True(RunUntil(() => TimesSaid("present/getSendMessage") == 1 && TimesSaid("InstantiateObjects " + FRIEND_ITEMS + MailRecord.PREFAB_NAME) == 3));
 	}
 
 	// the stand-in server has no TLS: the account calls go to the secure address over plain HTTP
@@ -233,8 +189,8 @@ public class SocialTests
 			Window(() => change.SendMessage("OnChangePassword"), "パスワードは半角英数字8～16文字で入力してください。");
 			change.checkInputForm.inputPasswordLabel.text = "longer1234";
 			change.SendMessage("OnChangePassword");
-			Assert.True(RunUntil(() => Said("window: パスワードを変更しました。") == 1));
-			Assert.Equal(1, Said("connect http://auth.app.example/1/sbrPortal/changePassword"));
+			Assert.True(RunUntil(() => TimesSaid("window: パスワードを変更しました。") == 1));
+			Assert.Equal(1, TimesSaid("connect http://auth.app.example/1/sbrPortal/changePassword"));
 		}
 		finally { serverConfig._currentServer = null; }
 	}
@@ -245,7 +201,7 @@ public class SocialTests
 		Scene();
 		// LINE: through the Android bridge, which has no device here
 		new LinePlugin().Post_Android("A new stage!", new GameObject("callback"));
-		Assert.Equal(1, Said("LineAccess.Post (no device)"));
+		Assert.Equal(1, TimesSaid("LineAccess.Post (no device)"));
 
 		// the campaign's Twitter re-post: no user is signed in, so the user is asked, and the sign-in fails
 		GameObject campaign = new GameObject("campaign");
@@ -253,8 +209,8 @@ public class SocialTests
 		WebTwitterBefregController web = campaign.AddComponent<WebTwitterBefregController>();
 		Window(() => web.SendMessage("TwitterSetActive"), "Twitter認証をしますか？");
 		web.SendMessage("TwitterConnectCallBack");
-		Assert.Equal(1, Said("## WebTwitterBefregController Failed"));
-		Assert.Equal(0, Said("Twitter: post"));
+		Assert.Equal(1, TimesSaid("## WebTwitterBefregController Failed"));
+		Assert.Equal(0, TimesSaid("Twitter: post"));
 
 		// the debug web view sits inside its frame; the page's "close" closes it
 		DebugDispWebview view = Make<DebugDispWebview>("webview");
@@ -295,13 +251,13 @@ public class SocialTests
 			AdjustManager adjust = AdjustManager.Instance;
 			adjust.AdjustTutorial(1);
 			adjust.AdjustTutorial(2);
-			Assert.Equal(1, Said("track adjust name : TutorialStep_"));
+			Assert.Equal(1, TimesSaid("track adjust name : TutorialStep_"));
 
 			// the first purchase is tracked twice, once as the first
 			adjust.AdjustWallet("stone_120", 120);
 			adjust.AdjustWallet("stone_120", 120);
-			Assert.Equal(1, Said("track adjust name : first_stone_120 token : t_first_stone_120 is wallet : True price : 120"));
-			Assert.Equal(2, Said("track adjust name : stone_120 "));
+			Assert.Equal(1, TimesSaid("track adjust name : first_stone_120 token : t_first_stone_120 is wallet : True price : 120"));
+			Assert.Equal(2, TimesSaid("track adjust name : stone_120 "));
 
 			// a user counts once a day and once a month
 			PlayerPrefs.SetString("LoginDateTimeDAU", UserData.server_date.AddDays(-1).ToString("yyyy/MM/dd"));
@@ -309,8 +265,8 @@ public class SocialTests
 			adjust.AdjustDAU();
 			adjust.AdjustDAU();
 			adjust.AdjustMAU();
-			Assert.Equal(1, Said("track adjust name : DAU"));
-			Assert.Equal(0, Said("track adjust name : MAU"));
+			Assert.Equal(1, TimesSaid("track adjust name : DAU"));
+			Assert.Equal(0, TimesSaid("track adjust name : MAU"));
 		}
 		finally { Resources.Held.Remove("Adjust/AdjustSettings"); }
 	}

@@ -1,84 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
-// Quest and tour screens. The project holds no prefabs: a screen's own object is made here with
-// every widget it names (Make), and where its code asks for a prefab the test checks the request
-// and drives the logic under it.
+// Quest and tour screens against the stand-in server.
 [Collection("server")]
 public class TourTests
 {
 	public TourTests(ServerFixture server) { }
 
-	public class Receiver : MonoBehaviour
-	{
-		public readonly List<string> got = new List<string>();
-		public object last;
-		void Note(string name, object value) { got.Add(name); last = value; }
-		void EndGetExtraStage() { Note("EndGetExtraStage", null); }
-		void execShowStory(int id) { Note("execShowStory", id); }
-		void endSetMapObject() { Note("endSetMapObject", null); }
-	}
-
 	static GameObject Anchor()
 	{
-		TestScene.New();
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = 1;
+		GameObject anchor = TestScene.Anchor();
 		BandData.CreateBandList();
 		return anchor;
 	}
-
-	// a screen as its prefab holds it: each widget, object and part it names, under it
-	static T Make<T>(GameObject parent = null) where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		if (parent != null) go.transform.parent = parent.transform;
-		T screen = go.AddComponent<T>();
-		Wire(screen, 2);
-		return screen;
-	}
-
-	static void Wire(Component screen, int depth)
-	{
-		for (Type t = screen.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-			{
-				Type type = f.FieldType;
-				if (type.IsArray) { if (f.GetValue(screen) == null) f.SetValue(screen, Array.CreateInstance(type.GetElementType(), 0)); continue; }
-				if (!typeof(UnityEngine.Object).IsAssignableFrom(type) || f.GetValue(screen) as UnityEngine.Object != null) continue;
-				GameObject child = new GameObject(f.Name);
-				child.transform.parent = screen.transform;
-				if (type == typeof(GameObject)) f.SetValue(screen, child);
-				else if (type == typeof(Transform)) f.SetValue(screen, child.transform);
-				else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
-				{
-					Component part = child.AddComponent(type);
-					f.SetValue(screen, part);
-					if (depth > 0 && part is MonoBehaviour) Wire(part, depth - 1);
-				}
-			}
-	}
-
-	// runs code that goes on until the first prefab the project does not hold
-	static void UpToMissingPrefab(Action action)
-	{
-		try { action(); }
-		catch (Exception e)
-		{
-			Exception inner = e is TargetInvocationException ? e.InnerException : e;
-			if (!(inner is ArgumentException) || !inner.Message.Contains("instantiate is null")) throw;
-		}
-	}
-
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
 
 	static void AddBand(int id, bool open)
 	{
@@ -86,11 +24,6 @@ public class TourTests
 		List<object> charas = new List<object> { new Dictionary<string, object> { { "chara_id", id * 10 + 1 } }, new Dictionary<string, object> { { "chara_id", id * 10 + 2 } } };
 		band.setBandOne(new Dictionary<string, object> { { "band_id", id }, { "band_name", "Band " + id }, { "attr_id", 1 }, { "profile", "Profile " + id }, { "tension", 900 }, { "open_idx", open ? 1 : 0 }, { "open_flg", open ? 1 : 0 }, { "chara_list", charas } });
 		BandData.addBandList(band);
-	}
-
-	static void AddMusic(int id, int band_id)
-	{
-		MusicData.musicList[id] = new MusicInfo { id = id, band_id = band_id, title = "Song " + id, jacket_name = "jacket_" + id };
 	}
 
 	// ---------------------------------------------------------------
@@ -455,7 +388,7 @@ public class TourTests
 	{
 		TourStageInfo stage = RankedStage();
 		TourRanking ranking = Make<TourRanking>();
-		ranking.starGrid.stars = new[] { new GameObject().AddComponent<UISprite>(), new GameObject().AddComponent<UISprite>(), new GameObject().AddComponent<UISprite>(), new GameObject().AddComponent<UISprite>() };
+		ranking.starGrid.stars = Parts<UISprite>(4);
 		ranking.SetActive(stage, () => { });
 		Assert.Equal("Band 1", ranking.bandNameLabel.text);
 		Assert.Equal(new[] { "hosi", "hosi", "hosi", "hosi_2" }, ranking.starGrid.stars.Select(s => s.spriteName));

@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 [Collection("server")]
 public class TrainingTests
 {
 	public TrainingTests(ServerFixture server) { }
-
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static int Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Count(p => p == prefab); }
 
 	static Dictionary<int, StudioInfo> Studios { get { return ObjectManager.Instance.dataManager.studioDat.studioList; } }
 
@@ -26,11 +22,7 @@ public class TrainingTests
 	// enrolled, 3 not released) and three songs (102 not the user's)
 	static void Scene()
 	{
-		TestScene.New();
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
-		UserData.id = 1;
+		Anchor();
 		BandData.CreateBandList();
 		BandData.addBandList(new List<object> { Band(1, 30, 1, 1, true), Band(2, 5, 2, 2, false), Band(3, 1, 3, 0, false) });
 		MusicData.musicList.Clear();
@@ -43,27 +35,10 @@ public class TrainingTests
 		Assert.True(RunUntil(() => studios));
 	}
 
-	static T Make<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		return go.AddComponent<T>();
-	}
-
-	static T[] Sprites<T>(int count) where T : UIWidget
-	{
-		return Enumerable.Range(0, count).Select(i => Make<T>("w" + i)).ToArray();
-	}
-
 	// the call stops at a prefab the project does not hold
 	static void StopsAtPrefab(Action call)
 	{
 		Assert.IsType<ArgumentException>(Record.Exception(call)?.GetBaseException());
-	}
-
-	static void SetPrivate(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 	}
 
 	// Job 1: band → studio → music → start, after the studios, the training list and the grades
@@ -78,7 +53,7 @@ public class TrainingTests
 		training.getMusicGrade = Make<GetMusicGradeData>("grade");
 
 		training.setActive(1, new StageInfoBase { id = stageId }, 101);
-		Assert.True(RunUntil(() => Asked("Prefabs/2_BandItems/1_Training/" + screen) == 1));
+		Assert.True(RunUntil(() => TimesAsked("Prefabs/2_BandItems/1_Training/" + screen) == 1));
 		Assert.Equal(4, MusicGradeData.GetDifficultyID(3, 101));
 		// a reserved studio that exists is set up for the song, in the band's attribute
 		bool reserved = Studios.ContainsKey(stageId);
@@ -91,14 +66,9 @@ public class TrainingTests
 	{
 		Scene();
 		CreateStudioItem item = Make<CreateStudioItem>("121_StudioItem");
-		item.studioNameLabel = Make<UILabel>("name");
-		item.baseSoulLabel = Make<UILabel>("soul");
-		item.playCountLabel = Make<UILabel>("count");
-		item.needSoundollLabel = Make<UILabel>("need");
-		item.diffucultStars = Sprites<UISprite>(3);
-		item.effectRankStars = Sprites<UISprite>(3);
+		item.diffucultStars = Parts<UISprite>(3);
+		item.effectRankStars = Parts<UISprite>(3);
 		item.studioColors = new[] { Color.white, Color.red };
-		item.studioTexture = Make<UITexture>("texture");
 		bool pushed = false;
 		item.SetActive(1, Studios[2], () => pushed = true);
 		Assert.Equal("121_StudioItem0002", item.name);
@@ -111,10 +81,7 @@ public class TrainingTests
 
 		TestScene.WriteTable("MAST", "musicGrade", "{\"m_music_grade\":[{\"music_id\":101,\"truck_number\":2,\"difficulty_id\":3}]}");
 		CreateMusicButton button = Make<CreateMusicButton>("13_1_MusicButton");
-		button.myJacketSprite = Make<UISprite>("jacket");
-		button.musicTitleLabel = Make<UILabel>("title");
-		button.starGrid = Make<DisplayStarGrid>("stars");
-		button.starGrid.stars = Sprites<UISprite>(5);
+		button.starGrid.stars = Parts<UISprite>(5);
 		MusicInfo picked = null;
 		button.SetActive(7, null, MusicData.musicList[101], 2, m => picked = m);
 		Assert.Equal("13_1_MusicButton0007", button.name);
@@ -137,13 +104,13 @@ public class TrainingTests
 		BandInfo selected = null;
 		// the members' bundles are downloaded through the download window, a prefab
 		StopsAtPrefab(() => rolling.SetActive(b => selected = b, null, null));
-		Assert.Equal(1, Asked("Prefabs/C_DownloadItems/DownloadMenu"));
+		Assert.Equal(1, TimesAsked("Prefabs/C_DownloadItems/DownloadMenu"));
 
 		// the enrolling object is a prefab
 		Action push = () => rolling.SendMessage("OnPushTraining", BandData.bandList[bandId]);
 		if (enrolls) StopsAtPrefab(push); else push();
 		Assert.Equal(trains ? BandData.bandList[bandId] : null, selected);
-		Assert.Equal(enrolls ? 1 : 0, Asked("Prefabs/D_ConnectObjects/00_EnrollBand"));
+		Assert.Equal(enrolls ? 1 : 0, TimesAsked("Prefabs/D_ConnectObjects/00_EnrollBand"));
 		Assert.Equal(bandId, SelectStageData.band_id);
 	}
 
@@ -153,13 +120,7 @@ public class TrainingTests
 		Scene();
 		TrainingBandLogo logo = Make<TrainingBandLogo>("BandLogoRolling");
 		logo.gameObject.AddComponent<TweenScale>();
-		logo.spriteBandLogo = Make<UISprite>("logo");
-		logo.spriteLogoBG = Make<UITexture>("bg");
-		logo.spriteLogoElementIcon = Make<UISprite>("element");
-		logo.spriteLogoElemnts = Sprites<UISprite>(2);
-		logo.labelBandName = Make<UILabel>("name");
-		logo.labelBandLevel = Make<UILabel>("level");
-		logo.labelReleaseRequirement = new GameObject("release");
+		logo.spriteLogoElemnts = Parts<UISprite>(2);
 		logo.bigScale = new Vector3(2f, 2f, 2f);
 		int shown = 0;
 		logo.SetActive(null, 4, 0, () => shown++);
@@ -174,7 +135,7 @@ public class TrainingTests
 
 		// the evolution button is lit only at the band's max level
 		TrainingMenuSelectModal menu = Make<TrainingMenuSelectModal>("menu");
-		menu.bandEvolutionSprite = Sprites<UISprite>(1);
+		menu.bandEvolutionSprite = Parts<UISprite>(1);
 		BandInfo evolved = null;
 		menu.SetActive(BandData.bandList[2], null, b => evolved = b);
 		Assert.Equal(Color.gray, menu.bandEvolutionSprite[0].color);
@@ -185,9 +146,8 @@ public class TrainingTests
 
 		// the grid picker makes a logo button for each shown band
 		TrainingBandSelect grid = Make<TrainingBandSelect>("grid");
-		grid.t_BandLogoParent = new GameObject("logos").transform;
 		StopsAtPrefab(() => grid.SetActive(b => { }));
-		Assert.Equal(1, Asked("Prefabs/2_BandItems/BandLogo"));
+		Assert.Equal(1, TimesAsked("Prefabs/2_BandItems/BandLogo"));
 	}
 
 	// Job 3: a studio is picked only with enough soundoll
@@ -202,14 +162,12 @@ public class TrainingTests
 		slider.t_DraggablePanel = Make<UIPanel>("panel").transform;
 		slider.t_DraggablePanel.gameObject.AddComponent<UIDraggablePanel>();
 		slider.studioParentObj = Make<UIGrid>("studios").gameObject;
-		slider.prevStudioButton = new GameObject("prev");
-		slider.nextStudioButton = new GameObject("next");
 		StudioInfo selected = null;
 		// each studio's item is a prefab: the list is given as the items would have made it
 		Dictionary<int, StudioInfo> studios = new Dictionary<int, StudioInfo>(Studios);
 		Studios.Clear();
 		slider.SetActive(s => selected = s);
-		SetPrivate(slider, "myStudioArray", studios.Values.ToArray());
+		SetField(slider, "myStudioArray", studios.Values.ToArray());
 
 		slider.activeStudioIndex = index;
 		int from = Debug.Lines.Count;
@@ -242,12 +200,7 @@ public class TrainingTests
 		Scene();
 		TrainingStart start = Make<TrainingStart>("14_Start");
 		start.gameObject.AddComponent<common_MoveItem>();
-		start.musicTitle = Make<UILabel>("title");
-		start.studioName = Make<UILabel>("studio");
-		start.needSoundoll = Make<UILabel>("need");
-		start.trackSelect = Make<TrackSelect>("tracks");
-		start.trackSelect.difficultItems = Sprites<UISprite>(4);
-		start.musicButton = Make<CreateMusicButton>("button");
+		start.trackSelect.difficultItems = Parts<UISprite>(4);
 		StudioInfo studio = Studios[2];
 		studio.music_id = 101;
 		studio.needSoundoll = 12345;
@@ -265,7 +218,7 @@ public class TrainingTests
 		// the game's stage object is a prefab; a second press asks for none
 		StopsAtPrefab(() => start.SendMessage("OnPushStartButton"));
 		start.SendMessage("OnPushStartButton");
-		Assert.Equal(1, Asked("Prefabs/D_ConnectObjects/00_StageData"));
+		Assert.Equal(1, TimesAsked("Prefabs/D_ConnectObjects/00_StageData"));
 		Assert.Same(studio, SelectStageData.stage);
 		Assert.Equal(1, SelectStageData.band_id);
 	}
@@ -282,7 +235,7 @@ public class TrainingTests
 		game.setActive(BandData.bandList[1], studio, null, null, false);
 		Assert.True(RunUntil(() => Application.LoadedLevels.Contains("OtoGame")));
 		Assert.Equal(2, OtoGameLauncher.Instance.StageConf.TrackNumber);
-		List<string> calls = Debug.Lines.Skip(from).Where(l => l.StartsWith("connect ")).ToList();
+		List<string> calls = Calls(from);
 		Assert.EndsWith("cache/setTrainigToken", calls[0]);
 		Assert.EndsWith("TrainingNew/execTraining", calls[1]);
 	}
@@ -300,9 +253,6 @@ public class TrainingTests
 		training_Controller_2_ChapterSel chapter = Make<training_Controller_2_ChapterSel>("12_MusicSelect");
 		chapter.t_grid = Make<UIGrid>("grid").transform;
 		training_Make_2_MusicButton song = Make<training_Make_2_MusicButton>("music");
-		song.jacket_sprt = Make<UISprite>("jacket", song.transform);
-		song.lbl_music_title = Make<UILabel>("title", song.transform);
-		song.show_story_button = new GameObject("story");
 		chapter.musicPrefab = song.gameObject;
 		chapter.setActive(1);
 		training_Make_2_MusicButton[] songs = chapter.t_grid.GetComponentsInChildren<training_Make_2_MusicButton>();
@@ -310,30 +260,15 @@ public class TrainingTests
 
 		training_Controller_3_StudioSel studioSel = Make<training_Controller_3_StudioSel>("13_StadioSelect");
 		studioSel.gameObject.AddComponent<common_MoveItem>();
-		studioSel.header = new GameObject("header").transform;
 		foreach (string path in new[] { "jacket/jacket1/sprite", "jacket/jacket2/sprite" })
 		{
 			Transform parent = studioSel.header;
 			foreach (string part in path.Split('/')) parent = parent.Find(part) ?? new GameObject(part) { transform = { parent = parent } }.transform;
 			parent.gameObject.AddComponent<UISprite>();
 		}
-		studioSel.Label_musicName = Make<UILabel>("music");
-		studioSel.bandInfo = Make<training_Make_1_BandInfoBandSel>("band");
-		studioSel.bandInfo.bandName = Make<UILabel>("name");
-		studioSel.bandInfo.bandLevel = Make<UILabel>("level");
-		studioSel.bandInfo.nowExp = Make<UILabel>("now");
-		studioSel.bandInfo.nextExp = Make<UILabel>("next");
-		studioSel.stagioRoot = new GameObject("studios").transform;
 		training_Make_3_StudioItem item = Make<training_Make_3_StudioItem>("studio");
-		item.lblStudioName = Make<UILabel>("name", item.transform);
-		item.lblNeedSoul = Make<UILabel>("soul", item.transform);
-		item.lblPlayCount = Make<UILabel>("count", item.transform);
 		item.difficult_stars = new UISprite[0];
 		item.effectRank_stars = new UISprite[0];
-		item.nextPointer = new GameObject("next");
-		item.backPointer = new GameObject("back");
-		item.nextPointer.transform.parent = item.transform;
-		item.backPointer.transform.parent = item.transform;
 		studioSel.studio_prfb = item.gameObject;
 		studioSel.setActive(2, 201);
 		// the studio with the highest id is picked; the band's next level needs 300

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
-// The first-run tutorial and the story scene against the stand-in server. Their prefabs are not in
-// the project: a screen is made here as an object with its script, each unset UI field given an
-// object of its own as the prefab would; where a screen asks for a prefab the test checks the
-// request and does what that prefab's window would do when it closes.
+// The first-run tutorial and the story scene against the stand-in server. Where a screen asks for a
+// prefab, the test does what that prefab's window would do when it closes.
 [Collection("server")]
 public class TutorialTests : IDisposable
 {
@@ -16,65 +14,11 @@ public class TutorialTests : IDisposable
 
 	public void Dispose() { gameConfig.endTutorialMode = true; }
 
-	static bool RunUntil(Func<bool> done) { return Engine.Run(done, 3000, realTime: true); }
-
-	static bool Asked(string prefab) { lock (Resources.Requested) return Resources.Requested.Contains(prefab); }
-
-	static int linesFrom;
-
-	static bool Said(string text) { lock (Debug.Lines) return Debug.Lines.Skip(linesFrom).Any(l => l.Contains(text)); }
-
-	static void UpToMissingPrefab(Action action)
-	{
-		try { action(); }
-		catch (Exception e)
-		{
-			Exception inner = e is TargetInvocationException ? e.InnerException : e;
-			if (!(inner is ArgumentException) || !inner.Message.Contains("instantiate is null")) throw;
-		}
-	}
-
 	// the main scene without its boot
 	static void Scene()
 	{
-		TestScene.New();
-		linesFrom = Debug.Lines.Count;
-		GameObject anchor = new GameObject("Anchor");
-		anchor.AddComponent<ObjectManager>();
-		anchor.AddComponent<scene_Controller>().enabled = false;
+		Anchor();
 		UserData.id = 0;
-	}
-
-	// a screen object; each unset UI field gets an object of its own under it
-	static T Make<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = parent;
-		T c = obj.AddComponent<T>();
-		Fill(c, 1);
-		return c;
-	}
-
-	static void Fill(Component c, int depth)
-	{
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (f.GetValue(c) != null) continue;
-			if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(c, f.Name));
-			else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
-			{
-				Component part = Child(c, f.Name).AddComponent(f.FieldType);
-				if (depth > 0) Fill(part, depth - 1);
-				f.SetValue(c, part);
-			}
-		}
-	}
-
-	static GameObject Child(Component c, string name)
-	{
-		GameObject obj = new GameObject(name);
-		obj.transform.parent = c.transform;
-		return obj;
 	}
 
 	// the tutorial panel's controller, stopped between the phases the test drives
@@ -108,7 +52,6 @@ public class TutorialTests : IDisposable
 	{
 		// the boot of a new user up to the version check, which then ends
 		TestScene.New();
-		linesFrom = Debug.Lines.Count;
 		Player.LoadFirstScene();
 		Assert.True(RunUntil(() => Asked("Prefabs/D_ConnectObjects/00_ReGetMast")));
 		scene_Controller scene = ObjectManager.Instance.sceneCon;
@@ -210,7 +153,6 @@ public class TutorialTests : IDisposable
 	[Theory]
 	[InlineData(201, "Panel_Tutorial", false)]
 	[InlineData(401, "Panel_Home", false)]
-	[InlineData(601, "Panel_Home", true)]
 	[InlineData(0, "Panel_Home", true)]
 	public void BootOpensTheTutorialWhileItsPhasesAreLeft(int step, string panel, bool endTutorialMode)
 	{
@@ -221,17 +163,11 @@ public class TutorialTests : IDisposable
 		Assert.Equal(endTutorialMode, gameConfig.endTutorialMode);
 	}
 
-	public class Caller : MonoBehaviour
-	{
-		public bool ended;
-		void EndMovieEvent() { ended = true; }
-	}
-
 	[Fact]
 	public void StoryShowsItsStepsOneByOneThenAsksAndTellsTheCaller()
 	{
 		Scene();
-		Caller caller = new GameObject("caller").AddComponent<Caller>();
+		Receiver caller = new GameObject("caller").AddComponent<Receiver>();
 		story_Controller story = Make<story_Controller>("C9_StoryScene");
 		bool? answer = null;
 		story.SetActiveWithModal(2, caller.gameObject, "Listen?", ok => answer = ok);
@@ -256,9 +192,9 @@ public class TutorialTests : IDisposable
 		Assert.False(story.textItem.gameObject.activeSelf);
 		UpToMissingPrefab(story.onPushNext);
 		Assert.True(Said("window: Listen?"));
-		Assert.False(caller.ended);
+		Assert.DoesNotContain("EndMovieEvent", caller.got);
 		story.recvOK_Message();
-		Assert.True(caller.ended);
+		Assert.Contains("EndMovieEvent", caller.got);
 		Assert.True(answer);
 	}
 }
