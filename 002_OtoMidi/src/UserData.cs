@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 public static class UserData
 {
-	public static int id;
+	public static long id;
 	public static string uuid = string.Empty;
 
 	/// <summary>
@@ -41,7 +41,7 @@ public static class UserData
 	/// </summary>
 	public static void set_User_Info(Dictionary<string, object> in_user)
 	{
-		id = Utility.changeIntItem(in_user, "user_id", id);
+		id = Utility.changeLongItem(in_user, "user_id", id);
 		nickname = Utility.changeStringItem(in_user, "nickname", nickname);
 		user_level = Utility.changeIntItem(in_user, "user_level", user_level);
 		soundoll = Utility.changeIntItem(in_user, "soundoll", soundoll);

@@ -83,7 +83,7 @@ public class scene_Controller : common_Controller
 			PlayerPrefs.Save();
 		}
 		UserData.uuid = PlayerPrefs.GetString("UUID");
-		int.TryParse(PlayerPrefs.GetString(USER_ID_KEY, "0"), out UserData.id);
+		long.TryParse(PlayerPrefs.GetString(USER_ID_KEY, "0"), out UserData.id);
 		isNewUser = UserData.id == 0;
 		if (isNewUser)
 		{

@@ -29,7 +29,7 @@ public class tutrial_Controller : RootController
 	}
 		
 	public void setActive(){
-        UserData.id = int.Parse(PlayerPrefs.GetString("USERID", "0"));
+        UserData.id = long.Parse(PlayerPrefs.GetString("USERID", "0"));
         if (UserData.id == 0) {
             PlayerPrefs.SetInt("TUTORIAL", 101);
             PlayerPrefs.Save();

@@ -118,7 +118,7 @@ public class tutrial_Controller_Phase1 : common_Controller {
     private void setUserID_NAME(Dictionary<string, System.Object> i_user)
     {
         Debug.Log(i_user);
-        UserData.id = Utility.changeIntItem((i_user["user"] as Dictionary<string, System.Object>)["user_id"]);
+        UserData.id = Utility.changeLongItem((i_user["user"] as Dictionary<string, System.Object>)["user_id"]);
     }
     void ErroredUpdateInit1(System.Object i_json)
     {
