@@ -681,9 +681,10 @@ public class RoomTests
 		Assert.Equal(2, factory.userMaterialList.Count);
 
 		factory.Update(MiniJsonData.Deserialize("{\"factory_item_list\":{\"1\":{\"factory_item_id\":11},\"3\":{\"factory_item_id\":13}},\"user_material_list\":{\"1\":{}},"
-			+ "\"point_data\":{\"point_gift\":[{\"item_type\":5,\"item_id\":0,\"item_count\":10}],\"next_point_gift\":{\"item_type\":4,\"item_id\":0,\"item_count\":1000}}}"));
+			+ "\"point_data\":{\"point_gift\":[{\"item_type\":10,\"item_id\":7,\"item_count\":10,\"card_info\":{\"card_id\":7}}],\"next_point_gift\":{\"item_type\":4,\"item_id\":0,\"item_count\":1000}}}"));
 		Assert.Equal(new[] { 11, 12 }, factory.recipeHash.Keys);
 		Assert.Equal(new[] { 10 }, factory.getEventRewardList.Select(r => r.giftItemCount));
+		Assert.Equal(7, factory.getEventRewardList[0].giftCard.myCard.card_id);
 		Assert.Equal(1000, factory.eventRewardData.reward.giftItemCount);
 		Assert.Single(factory.userMaterialList);
 		Assert.Equal(3, factory.completeReward.user_total_count);
