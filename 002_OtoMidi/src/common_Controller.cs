@@ -92,14 +92,14 @@ public class common_Controller : MonoBehaviour
 
 	void StartConnect(ConnectContainer in_con, bool in_isUpdate, int in_masterKind)
 	{
-		lastContainer = in_con;
-		lastIsUpdate = in_isUpdate;
-		lastMasterKind = in_masterKind;
 		if (connecting != null)
 		{
 			StopCoroutine(connecting);
-			CloseConnectModal(in_con);
+			CloseConnectModal(lastContainer);
 		}
+		lastContainer = in_con;
+		lastIsUpdate = in_isUpdate;
+		lastMasterKind = in_masterKind;
 		connecting = StartCoroutine(Connect(in_con, in_isUpdate, in_masterKind));
 	}
 

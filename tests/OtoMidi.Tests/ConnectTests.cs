@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,21 @@ public class ConnectTests
 		con.SuccessedCallBack = data => viaCallback = data;
 		probe.getJson(con);
 		Assert.True(Engine.Run(() => viaCallback != null, 3000, realTime: true));
+	}
+
+	[Fact]
+	public void RequestReplacedWhileConnectingClosesItsConnectingWindow()
+	{
+		Probe probe = NewProbe();
+		// no window left open by the requests of earlier scenes
+		typeof(common_Controller).GetField("connectingCount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+		probe.getJson(Request("index/checkVersion"));
+		Assert.True(common_Controller.connectModal.activeSelf);
+		ConnectContainer silent = Request("index/checkVersion");
+		silent.disp_flg = false;
+		probe.getJson(silent);
+		Assert.True(Engine.Run(() => probe.got != null, 3000, realTime: true));
+		Assert.False(common_Controller.connectModal.activeSelf);
 	}
 
 	[Fact]
