@@ -1,15 +1,13 @@
 using System;
 
 /// <summary>
-/// Holds what the Android back key does on the open full-screen page (a gacha reveal); null: nothing.
+/// Where pages set what the Android back key does on the open full-screen page (a gacha reveal);
+/// null: nothing. Nothing here runs the back action, so nothing is kept.
 /// </summary>
 public class AndroidBackButtonHandler
 {
-	private Action callbackButtonPage;
-
 	public void SetCallbackButtonPageAndroidOS(Action in_callback)
 	{
-		callbackButtonPage = in_callback;
 	}
 
 	/// <summary>
@@ -17,6 +15,5 @@ public class AndroidBackButtonHandler
 	/// </summary>
 	public void SetCallbackFuncButtonPageAndroidOS(Action in_callback)
 	{
-		callbackButtonPage = in_callback;
 	}
 }

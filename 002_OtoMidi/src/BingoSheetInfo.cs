@@ -7,9 +7,6 @@ using System.Collections.Generic;
 /// </summary>
 public class BingoSheetInfo
 {
-	public const int LINE_NEW_CLEAR = 1;
-	public const int LINE_CLEAR = 2;
-
 	public int sheet_id;
 	public Dictionary<int, BingoPieceInfo> pieceList = new Dictionary<int, BingoPieceInfo>();
 	public Dictionary<int, int> lineStatus = new Dictionary<int, int>();

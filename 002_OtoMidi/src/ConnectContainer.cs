@@ -16,7 +16,8 @@ public class ConnectContainer
 	public bool disp_flg = true;
 
 	/// <summary>
-	/// The answer does not trigger a master data re-get even when its master version is newer.
+	/// Set by calls whose answer must not trigger a master data re-get. No answer triggers one
+	/// here (only the version check does, through CommonReGetMaster), so nothing reads it.
 	/// </summary>
 	public bool isIgnoreRegetMaster;
 
