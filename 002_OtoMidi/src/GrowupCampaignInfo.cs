@@ -5,10 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 public class GrowupCampaignInfo
 {
-	public int seq_id;
-
 	public GrowupCampaignInfo(Dictionary<string, object> in_data)
 	{
-		seq_id = Utility.changeIntItem(in_data, "seq_id");
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Messages of the game: the debug log
+// Messages of the game: the debug log, and the texts shown for conditions, soul colours, counts and units
 public static class Messages
 {
 	// logs only in a debug build

@@ -6,11 +6,8 @@ using System.Collections.Generic;
 /// </summary>
 public class MusicGradeInfo
 {
-	public int music_grade_id;
-
 	public MusicGradeInfo(Dictionary<string, object> in_data)
 	{
-		music_grade_id = Utility.changeIntItem(in_data, "music_grade_id");
 		music_id = Utility.changeIntItem(in_data, "music_id");
 		track_number = Utility.changeIntItem(in_data, "truck_number");
 		difficulty_id = Utility.changeIntItem(in_data, "difficulty_id");
