@@ -1,6 +1,7 @@
 /*
  * A button of the menu beside furniture being placed or moved: its id, its place in the menu
- * (order), its picture and what it does. A disabled button does nothing.
+ * (order) and what it does. A disabled button does nothing. The menu is not drawn, so the
+ * picture's name it is made with is not kept.
  */
 using System;
 
@@ -8,7 +9,6 @@ public class RoomContentMenuItem
 {
 	public int id { get; private set; }
 	public int order { get; private set; }
-	public string spriteName { get; private set; }
 	public Action callback { get; private set; }
 	public bool enable = true;
 
@@ -16,7 +16,6 @@ public class RoomContentMenuItem
 	{
 		id = in_id;
 		order = in_order;
-		spriteName = in_spriteName;
 		callback = in_callback;
 	}
 }

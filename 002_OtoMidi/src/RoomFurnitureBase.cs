@@ -11,7 +11,7 @@ using UnityEngine;
 
 public class RoomFurnitureBase : RoomContentBase
 {
-	// menu buttons: their ids, places and pictures
+	// the ids of the menu buttons
 	protected const int MENU_CANCEL = 4;
 	protected const int MENU_ROTATE = 5;
 	protected const int MENU_INSTALLATION = 6;

@@ -29,7 +29,6 @@ public class RoomFurnitureFloorBase : RoomFurnitureBase
 	protected override void SetHeight()
 	{
 		cell.y = Mathf.Max(0, context.gridFloorManager.GetProperHeight(this));
-		context.gridFloorManager.SetHeight(cell.y);
 	}
 
 	public override void OnUpdateFloorGrid()
@@ -45,9 +44,8 @@ public class RoomFurnitureFloorBase : RoomFurnitureBase
 			menu.SetEnableItem(MENU_INSTALLATION, isStay);
 		}
 		context.furnitureManager.ngIcon.SetActive(!isStay);
-		SetColor(!isStay ? context.gridColor.reject : cell.y >= 1 ? context.gridColor.ride : context.gridColor.permit);
-
 		Color color = context.gridColor.GetProper(this, isStay);
+		SetColor(color);
 		foreach (RoomGridBase grid in GetGridsFromRect(true))
 		{
 			grid.SetHighlight(this, color);

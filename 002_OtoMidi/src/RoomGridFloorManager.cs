@@ -14,11 +14,6 @@ public class RoomGridFloorManager
 	readonly RoomContext context;
 	readonly RoomGridFloor[,] grids;
 
-	/// <summary>
-	/// The height the grid is lit at (that of the furniture moved).
-	/// </summary>
-	public int height { get; private set; }
-
 	public RoomGridFloorManager(RoomContext in_context)
 	{
 		context = in_context;
@@ -164,9 +159,11 @@ public class RoomGridFloorManager
 		return proper;
 	}
 
+	/// <summary>
+	/// The height of the furniture moved: the grid is lit the same at any height, so it is not kept.
+	/// </summary>
 	public void SetHeight(int in_height)
 	{
-		height = in_height;
 	}
 
 	/// <summary>

@@ -28,7 +28,6 @@ public class RoomModalBaseWithTab : RoomModalBase
 	protected Animator menuAnimator;
 
 	protected RoomContext context;
-	protected RoomModalSelecterBase.SELECT_TYPE selectType;
 	protected PoolPrefabHandler poolHandler;
 
 	// what to do once the window has slid out
@@ -51,7 +50,6 @@ public class RoomModalBaseWithTab : RoomModalBase
 	protected void SetActive(RoomContext in_context, RoomModalSelecterBase.SELECT_TYPE in_selectType)
 	{
 		context = in_context;
-		selectType = in_selectType;
 		sideMenuDraw = true;
 		poolStrage.Init(InitRoomShopItemDataView, in_selectType == RoomModalSelecterBase.SELECT_TYPE.SHOP ? PREFAB_SHOP_DATA_VIEW : PREFAB_STORAGE_DATA_VIEW);
 		poolStrage.SetArea();
