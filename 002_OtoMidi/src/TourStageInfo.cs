@@ -10,7 +10,6 @@ public class TourStageInfo : StageInfoBase
 	public int area_id;
 	public int spot_id;
 	public int next_id;
-	public int boss_id;
 	public int sort_id;
 	public int useStm;
 	public int challengeType;
@@ -29,7 +28,6 @@ public class TourStageInfo : StageInfoBase
 	/// Its place in the list shown, counted from the oldest stage.
 	/// </summary>
 	public int branch_number;
-	public string music_title = string.Empty;
 
 	public TourStageInfo()
 	{
