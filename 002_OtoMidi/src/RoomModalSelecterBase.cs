@@ -23,10 +23,6 @@ public class RoomModalSelecterBase : common_Controller
 	// the shop or storage window open
 	private RoomModalBaseWithTab openModal;
 
-	// the shop item chosen last and the tab it was chosen on
-	private RoomShopItemData selectShopItem;
-	private MstRoomCategoryData selectCategory;
-
 	// the item being placed, while it is
 	private RoomFurnitureBase entryFurniture;
 
@@ -59,10 +55,9 @@ public class RoomModalSelecterBase : common_Controller
 		}
 	}
 
+	// the shop item chosen and its tab: nothing here needs them
 	public void SetSelectData(RoomShopItemData in_itemData, MstRoomCategoryData in_selectCategoryTab)
 	{
-		selectShopItem = in_itemData;
-		selectCategory = in_selectCategoryTab;
 	}
 
 	/// <summary>

@@ -38,7 +38,7 @@ public class SceneBannerInfo
 	/// </summary>
 	public bool IsDisplay()
 	{
-		DateTime now = DateTime.Now.Add(UserData.server_date_diff);
+		DateTime now = UserData.server_date;
 		return start_date <= now && now < end_date;
 	}
 

@@ -17,8 +17,8 @@ public abstract class SupportChkModalBase : common_Controller
 	protected SupportInfo mySupport;
 
 	/// <summary>
-	/// in_attributeId is the leader card's attribute; in_decide and in_cancel are the actions of a
-	/// window that chooses a support (none here); in_appear shows the window as a counted modal.
+	/// in_attributeId is the leader card's attribute; in_decide, in_cancel and in_appear are for a
+	/// window that chooses a support (none here): the window that shows it appears by itself.
 	/// </summary>
 	public void SetActive(int in_attributeId, SupportInfo in_support, Action in_decide, Action in_cancel, bool in_appear)
 	{
@@ -26,10 +26,6 @@ public abstract class SupportChkModalBase : common_Controller
 		nameLabel.text = in_support.friend_name;
 		soulIcon.spriteName = AtlasUtility.GetSoulIconSprite(in_attributeId);
 		SetActiveObject();
-		if (in_appear)
-		{
-			onModal_Appear();
-		}
 	}
 
 	protected abstract void SetActiveObject();

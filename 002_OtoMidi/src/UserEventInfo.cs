@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The user's state in an event type ("user_event_info" of EventManager/topOpen). The common one
-/// keeps nothing more; the types that keep more (Event03 boss, Event05 panel) read it in their own
+/// keeps nothing more; the types that keep more (Event03, 05, 07, 09, 10) read it in their own
 /// class.
 /// </summary>
 public class UserEventInfo
