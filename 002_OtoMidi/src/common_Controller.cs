@@ -564,7 +564,8 @@ public class common_Controller : MonoBehaviour
 	public string header_title = string.Empty;
 
 	/// <summary>
-	/// Loading tips show in the connecting window of this screen's server calls.
+	/// Loading tips in the connecting window of this screen's server calls: screens pass it on,
+	/// and nothing reads it (the connecting window here shows no tips).
 	/// </summary>
 	public bool tip_flg;
 
@@ -740,7 +741,8 @@ public class common_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// What the device's back key does while this window is open.
+	/// What the device's back key does while this window is open: windows set it, and nothing
+	/// calls it (the build has no back key).
 	/// </summary>
 	public Action androidCallback;
 
@@ -830,7 +832,7 @@ public class common_Controller : MonoBehaviour
 	/// </summary>
 	public bool checkPlayAudio(string in_path, string in_name, float in_version)
 	{
-		return UtilityIO.CheckItemSaved(in_path + UtilityIO.GetCacheFileName(in_name, in_version > 0f ? in_version.ToString() : string.Empty));
+		return UtilityIO.CheckItemSaved(in_path, in_name, in_version);
 	}
 
 	/// <summary>

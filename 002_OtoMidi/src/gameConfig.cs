@@ -72,15 +72,7 @@ public static class gameConfig
 	/// </summary>
 	public static Color GetAttributeColor(int in_attribute, ATTRIBUTE_COLOR_TYPE in_type)
 	{
-		switch (in_attribute)
-		{
-			case 1: return COLOR_FIRE_ATTRIBUTE;
-			case 2: return COLOR_WATER_ATTRIBUTE;
-			case 3: return COLOR_WOOD_ATTRIBUTE;
-			case 4: return COLOR_LIGHT_ATTRIBUTE;
-			case 5: return COLOR_DARK_ATTRIBUTE;
-			default: return Color.white;
-		}
+		return in_attribute >= 1 && in_attribute <= 5 ? Utility.GetAttributeColor(in_attribute) : Color.white;
 	}
 
 	/// <summary>

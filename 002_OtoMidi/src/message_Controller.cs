@@ -21,8 +21,6 @@ public class message_Controller : MonoBehaviour
 	public GameObject okButton;
 	public GameObject cancelButton;
 
-	public MODAL_TYPE modalType { get; private set; }
-	public string message { get; private set; }
 	Action okAction;
 	Action ngAction;
 
@@ -33,8 +31,6 @@ public class message_Controller : MonoBehaviour
 
 	public void setActive(MODAL_TYPE in_type, string in_message, Action in_ok, Action in_ng, string in_title, bool in_isBackKey)
 	{
-		modalType = in_type;
-		message = in_message;
 		okAction = in_ok;
 		ngAction = in_ng;
 		if (titleLabel != null) titleLabel.text = in_title;

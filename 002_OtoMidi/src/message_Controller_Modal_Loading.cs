@@ -6,11 +6,9 @@ using UnityEngine;
 public class message_Controller_Modal_Loading : MonoBehaviour
 {
 	public UILabel textLabel;
-	public string text { get; private set; } = string.Empty;
 
 	public void setText(string in_text)
 	{
-		text = in_text;
 		if (textLabel != null) textLabel.text = in_text;
 	}
 

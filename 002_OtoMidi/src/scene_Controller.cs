@@ -108,7 +108,7 @@ public class scene_Controller : common_Controller
 	{
 		UserData.set_User_Info(i_json as Dictionary<string, object>);
 		ConnectContainer con = new ConnectContainer();
-		con.url = serverConfig.home_dir + "item/getItem";
+		con.url = serverConfig.home_dir + serverConfig.itm_getItemList;
 		con.key_value.Add("user_id", UserData.id.ToString());
 		con.SuccessedCallBack = setItemData;
 		getJson(con);
