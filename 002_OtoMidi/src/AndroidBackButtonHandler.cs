@@ -1,13 +1,15 @@
 using System;
 
 /// <summary>
-/// Where pages set what the Android back key does on the open full-screen page (a gacha reveal);
-/// null: nothing. Nothing here runs the back action, so nothing is kept.
+/// Holds what the Android back key does on the open full-screen page (a gacha reveal); null: nothing.
 /// </summary>
 public class AndroidBackButtonHandler
 {
+	private Action callbackButtonPage;
+
 	public void SetCallbackButtonPageAndroidOS(Action in_callback)
 	{
+		callbackButtonPage = in_callback;
 	}
 
 	/// <summary>
@@ -15,5 +17,6 @@ public class AndroidBackButtonHandler
 	/// </summary>
 	public void SetCallbackFuncButtonPageAndroidOS(Action in_callback)
 	{
+		callbackButtonPage = in_callback;
 	}
 }
