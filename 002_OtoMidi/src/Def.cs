@@ -8,7 +8,6 @@ public static class Def
 	/// </summary>
 	public static class CONNECT_STATE
 	{
-		public const int NONE = 0;
 		public const int TITLE = 1;
 	}
 

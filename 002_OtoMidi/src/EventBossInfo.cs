@@ -9,7 +9,6 @@ public class EventBossInfo : BossInfo
 	public string eventAreaName = string.Empty;
 	public string description = string.Empty;
 	public int enemy_level;
-	public int hp;
 	public int nowHp;
 	public int afterGauge;
 	public int maxGauge;

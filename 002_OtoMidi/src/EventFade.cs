@@ -51,9 +51,7 @@ public class EventFade : common_Controller
 
 	public void SetPositionZ(float in_z)
 	{
-		Vector3 pos = transform.localPosition;
-		pos.z = in_z;
-		transform.localPosition = pos;
+		transform.SetLocalPositionZ(in_z);
 	}
 
 	/// <summary>

@@ -158,7 +158,7 @@ public class EventInfo
 	{
 		System.DateTime close;
 		System.DateTime.TryParse(close_date, out close);
-		System.TimeSpan left = close - System.DateTime.Now.Add(UserData.seaver_date_diff);
+		System.TimeSpan left = Utility.GetTimeLimit(close);
 		if (left.Days > 0) return "あと" + left.Days + "日";
 		if (left.Hours > 0) return "あと" + left.Hours + "時間";
 		return "あと" + left.Minutes + "分";

@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// An item the user gets from an event (a gacha's drop …): its picture, name and count, shown by
-/// Play; isDisplayFinished once shown.
+/// the variant's Play; isDisplayFinished once shown.
 /// </summary>
-public class EventRewardItem : common_Controller
+public abstract class EventRewardItem : common_Controller
 {
 	public UISprite spriteRewardItem;
 	public UILabel labelGetItemCount;
@@ -36,14 +36,7 @@ public class EventRewardItem : common_Controller
 		Play();
 	}
 
-	protected virtual void Play()
-	{
-		labelGetItemCount.text = getItemCount.ToString();
-		objectGetItemBg.SetActive(true);
-		SetRewardItemImage();
-		playSE(seGetItem);
-		isDisplayFinished = true;
-	}
+	protected abstract void Play();
 
 	protected void SetRewardItemImage()
 	{

@@ -3,10 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// A roulette page of an event: its back picture is read (IsReady once it is shown), Play turns
-/// the roulette (StartRoulette) and the stop button stops it (StopRoulette), which tells the
-/// receiver.
+/// the roulette (StartRoulette) and the stop button (OnStopButton) stops it (StopRoulette), which
+/// tells the receiver; each page writes these for its own reels.
 /// </summary>
-public class EventRoulettePage : common_Controller
+public abstract class EventRoulettePage : common_Controller
 {
 	public const string TEXTURE_NAME_ROULETTE_BACK = "roulette_back";
 
@@ -54,27 +54,9 @@ public class EventRoulettePage : common_Controller
 		StartCoroutine(StartRoulette());
 	}
 
-	protected virtual IEnumerator StartRoulette()
-	{
-		objectStopButton.SetActive(true);
-		yield break;
-	}
+	protected abstract IEnumerator StartRoulette();
 
-	protected virtual IEnumerator StopRoulette()
-	{
-		if (eventReceiver != null)
-		{
-			eventReceiver.OnStopRoulette();
-		}
-		yield break;
-	}
+	protected abstract IEnumerator StopRoulette();
 
-	protected virtual void OnStopButton()
-	{
-		if (!isPushButtonOnce)
-		{
-			isPushButtonOnce = true;
-			StartCoroutine(StopRoulette());
-		}
-	}
+	protected abstract void OnStopButton();
 }
