@@ -14,5 +14,4 @@ public class UIAtlas : MonoBehaviour
 
 public class UISpriteData
 {
-	public string name = "";
 }

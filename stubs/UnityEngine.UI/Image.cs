@@ -5,7 +5,5 @@ namespace UnityEngine.UI
 	public class Image : Behaviour
 	{
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
-		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
 	}
 }

@@ -18,9 +18,7 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args) { Default<object>(className + "." + methodName); }
 		public T Call<T>(string methodName, params object[] args) { return Default<T>(className + "." + methodName); }
-		public T Get<T>(string fieldName) { return Default<T>(className + "." + fieldName); }
 		public T CallStatic<T>(string methodName, params object[] args) { return Default<T>(className + "." + methodName); }
-		public void CallStatic(string methodName, params object[] args) { Default<object>(className + "." + methodName); }
 		public T GetStatic<T>(string fieldName) { return Default<T>(className + "." + fieldName); }
 		public void Dispose() { }
 	}

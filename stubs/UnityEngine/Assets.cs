@@ -16,8 +16,6 @@ namespace UnityEngine
 		public virtual int width { get; protected set; }
 		public virtual int height { get; protected set; }
 		public int anisoLevel { get; set; } = 1;
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
 	}
 
 	public class Texture2D : Texture
@@ -33,7 +31,6 @@ namespace UnityEngine
 			pixels = new Color[Math.Max(0, width * height)];
 		}
 
-		public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
 		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
@@ -54,8 +51,6 @@ namespace UnityEngine
 			if (x < 0 || y < 0 || x + blockWidth > width || y + blockHeight > height) throw new ArgumentException("Texture rectangle is out of bounds");
 			for (int j = 0; j < blockHeight; j++) Array.Copy(colors, j * blockWidth, pixels, (y + j) * width + x, blockWidth);
 		}
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 		public bool Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
 
@@ -90,7 +85,6 @@ namespace UnityEngine
 			}
 			return rects;
 		}
-		public byte[] EncodeToPNG() { return new byte[0]; }
 	}
 
 	public class Sprite : Object
@@ -114,8 +108,6 @@ namespace UnityEngine
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size / 2f; }
 		public Vector3 size { get { return extents * 2f; } set { extents = value / 2f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
 	}
 
 	public class ScriptableObject : Object
@@ -125,10 +117,8 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		public TextAsset() { bytes = new byte[0]; }
 		public TextAsset(byte[] bytes) { this.bytes = bytes; }
 		public byte[] bytes { get; private set; }
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 	}
 
 	public class Shader : Object
@@ -139,7 +129,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
@@ -158,10 +147,7 @@ namespace UnityEngine
 		public static Object Load(string path) { lock (Requested) Requested.Add(path); Object held; return Held.TryGetValue(path, out held) ? held : null; }
 		public static Object Load(string path, Type systemTypeInstance) { return Load(path); }
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-		public static Object[] LoadAll(string path) { return new Object[0]; }
-		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-		public static void UnloadAsset(Object assetToUnload) { }
 
 		/// <summary>Assets a test puts in place of ones the project does not hold, by path.</summary>
 		public static readonly Dictionary<string, Object> Held = new Dictionary<string, Object>();
@@ -170,7 +156,5 @@ namespace UnityEngine
 	public static class Caching
 	{
 		public static bool CleanCache() { return true; }
-		public static bool ready { get { return true; } }
-		public static long maximumAvailableDiskSpace { get; set; } = long.MaxValue;
 	}
 }

@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		public float length { get; set; }
 	}
 
 	public class AudioSource : Behaviour
@@ -23,9 +22,7 @@ namespace UnityEngine
 	{
 		/// <summary>The bundle holds no asset here.</summary>
 		public Object LoadAsset(string assetName) { return null; }
-		public T LoadAsset<T>(string assetName) where T : Object { return null; }
 		public Object Load(string assetName) { return null; }
 		public string[] GetAllAssetNames() { return new string[0]; }
-		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 }

@@ -189,7 +189,6 @@ namespace UnityEngine
 			public readonly string method;
 			public float time;
 			public readonly float repeat;
-			public Invocation(string method, float time, float repeat) { this.method = method; this.time = time; this.repeat = repeat; }
 		}
 	}
 
@@ -223,7 +222,6 @@ namespace UnityEngine
 	public sealed class WaitWhile : CustomYieldInstruction
 	{
 		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
 		public override bool keepWaiting { get { return predicate(); } }
 	}
 
@@ -231,9 +229,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; } = true;
 		internal override bool KeepWaiting { get { return !isDone; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
 	/// <summary>A running coroutine: nested IEnumerators run in place, a yielded Coroutine is waited for.</summary>

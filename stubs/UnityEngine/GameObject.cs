@@ -31,8 +31,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy { get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool isStatic { get; set; }
 
 		public void SetActive(bool value)
 		{
@@ -42,13 +40,6 @@ namespace UnityEngine
 			bool after = activeInHierarchy;
 			if (before != after) Engine.ActiveChanged(this, after);
 		}
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform c in transform.ChildList()) c.gameObject.SetActiveRecursively(state);
-			SetActive(state);
-		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		// Transform is replaced when a RectTransform is added, as Unity does.
 		internal void ReplaceTransform(Transform t)
@@ -79,23 +70,11 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
-		public T[] GetComponents<T>() { return GetComponentsInChildren<T>(true, false); }
-		public Component[] GetComponents(Type type) { return Array.ConvertAll(GetComponentsInChildren(type, true, false), o => (Component)o); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			T[] all = GetComponentsInChildren<T>(includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
-		}
-		public Component GetComponentInChildren(Type type)
-		{
-			object[] all = GetComponentsInChildren(type, false, true);
-			return all.Length > 0 ? (Component)all[0] : null;
 		}
 		public T GetComponentInParent<T>()
 		{
@@ -170,12 +149,6 @@ namespace UnityEngine
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			for (Transform t = transform; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			if (!activeInHierarchy) return;
-			SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform t in transform.ChildList()) t.gameObject.BroadcastMessage(methodName, parameter, options);
 		}
 
 		internal GameObject CopyTree(Transform parent, Dictionary<Object, Object> map)

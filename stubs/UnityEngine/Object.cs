@@ -10,7 +10,6 @@ namespace UnityEngine
 	public class Object
 	{
 		public virtual string name { get; set; }
-		public HideFlags hideFlags { get; set; }
 		internal bool destroyed;
 
 		public static bool operator ==(Object a, Object b)
@@ -25,7 +24,6 @@ namespace UnityEngine
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		/// <summary>Destroyed at the end of the current frame, as Unity does.</summary>
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -33,11 +31,6 @@ namespace UnityEngine
 		{
 			if ((object)obj == null) return;
 			Engine.DestroyLater(obj, t);
-		}
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			if ((object)obj != null) obj.DestroyNow();
 		}
 		internal virtual void DestroyNow() { destroyed = true; }
 

@@ -15,10 +15,6 @@ namespace UnityEngine
 			}
 		}
 		public float orthographicSize { get; set; } = 1f;
-		public bool orthographic { get; set; } = true;
-		public float depth { get; set; }
-		public int cullingMask { get; set; } = -1;
-		public Color backgroundColor { get; set; }
 
 		// An orthographic camera centred on its position: orthographicSize world units fill half the screen height.
 		public Vector3 WorldToScreenPoint(Vector3 p)
@@ -40,10 +36,8 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public Material material { get; set; }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get; set; } = new Material[0];
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SpriteRenderer : Renderer
@@ -74,7 +68,6 @@ namespace UnityEngine
 			get { return paths.Count; }
 			set { while (paths.Count > value) paths.RemoveAt(paths.Count - 1); while (paths.Count < value) paths.Add(new Vector2[0]); }
 		}
-		public Vector2[] points { get { return GetPath(0); } set { SetPath(0, value); } }
 		public Vector2[] GetPath(int index) { return (Vector2[])paths[index].Clone(); }
 		public void SetPath(int index, Vector2[] points) { paths[index] = (Vector2[])points.Clone(); }
 		public int GetTotalPointCount() { int n = 0; foreach (Vector2[] p in paths) n += p.Length; return n; }

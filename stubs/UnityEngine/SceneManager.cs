@@ -3,7 +3,6 @@ namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
-		public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
 		public static void LoadScene(int sceneBuildIndex) { Application.LoadLevel(sceneBuildIndex); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return Application.LoadLevelAsync(sceneName); }
 	}

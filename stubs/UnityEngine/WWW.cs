@@ -14,11 +14,9 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return Encoding.UTF8.GetBytes(new FormUrlEncodedContent(fields).ReadAsStringAsync().Result); } }
 	}
 
-	public sealed class WWW : YieldInstruction, IDisposable
+	public sealed class WWW : YieldInstruction
 	{
 		/// <summary>Seconds a request may take before it fails with a timeout error.</summary>
 		public static TimeSpan Timeout = TimeSpan.FromSeconds(30);
@@ -50,7 +48,6 @@ namespace UnityEngine
 
 		public string url { get; private set; }
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get { return isDone ? failure : null; } }
 		public byte[] bytes { get { return isDone ? body ?? new byte[0] : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
@@ -58,11 +55,7 @@ namespace UnityEngine
 		{
 			get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; }
 		}
-		public AudioClip audioClip { get { return isDone && failure == null ? new AudioClip { name = url } : null; } }
-		public AssetBundle assetBundle { get { return isDone && failure == null ? new AssetBundle { name = url } : null; } }
 		internal override bool KeepWaiting { get { return !isDone; } }
-		public void Dispose() { }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 
 		static string PlainHttp(string url)
 		{
