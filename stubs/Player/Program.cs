@@ -1,8 +1,8 @@
 // The start of the game without Unity: plays the engine's part. Unity would load the first scene,
 // whose root object "Anchor" holds ObjectManager and the main menu's scene_Controller; this does
-// that, then runs frames in real time, printing what the game logs, until the time is up or the
-// game asks to quit. Options: --data <folder> (the device's data, kept between runs; default
-// ./PlayerData), --seconds <n> (default 20).
+// that, then runs frames in real time, printing what the game logs, until the time is up. Options:
+// --data <folder> (the device's data, kept between runs; default ./PlayerData), --seconds <n>
+// (default 20).
 using System;
 using System.IO;
 using UnityEngine;
@@ -30,7 +30,7 @@ public static class Player
 		Application.SetDataPath(data);
 		Console.WriteLine("player: data folder " + data + ", http_proxy=" + Environment.GetEnvironmentVariable("http_proxy"));
 		LoadFirstScene();
-		Engine.Run(() => Application.Quitting || Time.time >= seconds, int.MaxValue, realTime: true);
+		Engine.Run(() => Time.time >= seconds, int.MaxValue, realTime: true);
 		PlayerPrefs.Save();
 		Console.WriteLine("player: stopped after " + Time.time.ToString("F1") + " s of game time");
 		return 0;

@@ -39,21 +39,14 @@ namespace UnityEngine
 		/// <summary>URLs the game asked the device to open.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL " + url); }
-		public static bool Quitting { get; private set; }
 		/// <summary>Nothing is drawn, so no picture is taken.</summary>
 		public static void CaptureScreenshot(string filename) { }
 	}
-
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { English = 10, Japanese = 22, Korean = 23, Unknown = 42 }
 
 	public static class Time
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; } = 1f / 60f;
-		public static float realtimeSinceStartup { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
 	public static class Screen
@@ -61,8 +54,6 @@ namespace UnityEngine
 		public static int width { get; set; } = 640;
 		public static int height { get; set; } = 1136;
 	}
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public enum LogType { Error, Assert, Warning, Log, Exception }
 

@@ -11,11 +11,10 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
-		public void PlayDelayed(float delay) { Play(); }
+		public void Play() { }
+		public void PlayDelayed(float delay) { }
 		public void PlayOneShot(AudioClip c) { }
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	public class AssetBundle : Object

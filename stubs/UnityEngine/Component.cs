@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour: the parts of a GameObject.
 // MonoBehaviour runs its life cycle (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy)
-// through the Engine's frame loop, with coroutines and Invoke.
+// through the Engine's frame loop, with coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,14 +62,12 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
-		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
+		internal List<Coroutine> coroutines = new List<Coroutine>();
 
 		internal void ResetState()
 		{
 			awoken = false; started = false;
-			typeof(MonoBehaviour).GetField(nameof(coroutines), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, new List<Coroutine>());
-			typeof(MonoBehaviour).GetField(nameof(invokes), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(this, new List<Engine.Invocation>());
+			coroutines = new List<Coroutine>();
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -78,9 +76,9 @@ namespace UnityEngine
 			if (!gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
-				return new Coroutine(this, null, null);
+				return new Coroutine(null);
 			}
-			var co = new Coroutine(this, routine, null);
+			var co = new Coroutine(routine);
 			coroutines.Add(co);
 			co.Advance();
 			return co;
@@ -97,9 +95,5 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); coroutines.Clear(); }
-
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-
 	}
 }

@@ -1,5 +1,5 @@
 // The engine's part of the stand-in for Unity: the list of live GameObjects, the life-cycle calls
-// (Awake, OnEnable, Start, Update, LateUpdate, OnGUI, OnDisable, OnDestroy), coroutines, Invoke, the
+// (Awake, OnEnable, Start, Update, LateUpdate, OnGUI, OnDisable, OnDestroy), coroutines, the
 // end-of-frame Destroy, and the frame loop that the player (stubs/Player) or a test drives.
 using System;
 using System.Collections;
@@ -47,14 +47,12 @@ namespace UnityEngine
 			Application.OpenedURLs.Clear();
 		}
 
-		/// <summary>Runs one frame: Start, Update, coroutines and Invoke, LateUpdate, OnGUI, then the Destroy calls due.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines, LateUpdate, OnGUI, then the Destroy calls due.</summary>
 		public static void Step()
 		{
 			Frame++;
-			Time.frameCount = Frame;
 			Time.deltaTime = FrameTime;
 			Time.time += FrameTime;
-			Time.realtimeSinceStartup = Time.time;
 			Action[] posted;
 			lock (mainThreadQueue) { posted = mainThreadQueue.ToArray(); mainThreadQueue.Clear(); }
 			foreach (Action a in posted) Guard(a);
@@ -68,12 +66,6 @@ namespace UnityEngine
 				if (!mb.gameObject.activeInHierarchy || mb.destroyed) continue;
 				foreach (Coroutine co in mb.coroutines.ToArray()) if (!co.done) co.Tick();
 				mb.coroutines.RemoveAll(c => c.done);
-				foreach (Invocation inv in mb.invokes.ToArray())
-				{
-					if (inv.time > Time.time || !mb.invokes.Contains(inv)) continue;
-					if (inv.repeat < 0f) mb.invokes.Remove(inv); else inv.time += Math.Max(inv.repeat, FrameTime);
-					Guard(() => CallMethod(mb, inv.method, null));
-				}
 			}
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Guard(() => CallMethod(mb, "LateUpdate", null));
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Guard(() => CallMethod(mb, "OnGUI", null));
@@ -153,7 +145,6 @@ namespace UnityEngine
 			if (c is MonoBehaviour mb && mb.awoken)
 			{
 				mb.StopAllCoroutines();
-				mb.CancelInvoke();
 				if (wasActive && mb.enabled) Guard(() => CallMethod(mb, "OnDisable", null));
 				Guard(() => CallMethod(mb, "OnDestroy", null));
 			}
@@ -183,13 +174,6 @@ namespace UnityEngine
 			if (result is IEnumerator routine && c is MonoBehaviour mb && mb.gameObject.activeInHierarchy) mb.StartCoroutine(routine);
 			return true;
 		}
-
-		internal class Invocation
-		{
-			public readonly string method;
-			public float time;
-			public readonly float repeat;
-		}
 	}
 
 	public class YieldInstruction
@@ -203,8 +187,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -219,33 +201,20 @@ namespace UnityEngine
 		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
 		public override bool keepWaiting { get { return !predicate(); } }
 	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public override bool keepWaiting { get { return predicate(); } }
-	}
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get; internal set; } = true;
-		internal override bool KeepWaiting { get { return !isDone; } }
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	/// <summary>A running coroutine: nested IEnumerators run in place, a yielded Coroutine is waited for.</summary>
 	public sealed class Coroutine : YieldInstruction
 	{
-		readonly MonoBehaviour owner;
-		internal readonly IEnumerator routine;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal string methodName;
 		internal bool done;
 		object waitFor;
 		float resumeAt;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, Coroutine parent)
+		internal Coroutine(IEnumerator routine)
 		{
-			this.owner = owner;
-			this.routine = routine;
 			if (routine != null) stack.Push(routine); else done = true;
 		}
 

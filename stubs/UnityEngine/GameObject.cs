@@ -2,7 +2,6 @@
 // tag and layer; GameObject.Find, AddComponent (Awake/OnEnable as Unity calls them), SendMessage.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -58,8 +57,7 @@ namespace UnityEngine
 			if (c is Transform t) { ReplaceTransform(t); return t; }
 			components.Add(c);
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { r.m_Type0, r.m_Type1 })
-					if (need != null && GetComponent(need) == null) AddComponent(need);
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			if (activeInHierarchy) Engine.Awaken(c);
 			return c;
 		}
@@ -196,5 +194,4 @@ namespace UnityEngine
 	}
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

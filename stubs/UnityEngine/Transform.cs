@@ -102,6 +102,4 @@ namespace UnityEngine
 		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
-
-	public enum Space { World = 0, Self = 1 }
 }
