@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		public float length { get; set; }
 	}
 
 	public class AudioSource : Behaviour
@@ -12,20 +11,17 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
-		public void PlayDelayed(float delay) { Play(); }
+		public void Play() { }
+		public void PlayDelayed(float delay) { }
 		public void PlayOneShot(AudioClip c) { }
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	public class AssetBundle : Object
 	{
 		/// <summary>The bundle holds no asset here.</summary>
 		public Object LoadAsset(string assetName) { return null; }
-		public T LoadAsset<T>(string assetName) where T : Object { return null; }
 		public Object Load(string assetName) { return null; }
 		public string[] GetAllAssetNames() { return new string[0]; }
-		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 }
