@@ -62,14 +62,12 @@ namespace UnityEngine
 		/// <summary>Every line logged, for tests to read.</summary>
 		public static readonly List<string> Lines = new List<string>();
 		public static bool isDebugBuild { get { return true; } }
-		public static event Action<string, LogType> Logged;
 
 		static void Write(LogType type, object message)
 		{
 			string text = (type == LogType.Log ? "" : type + ": ") + message;
 			lock (Lines) Lines.Add(text);
 			Console.WriteLine(text);
-			Logged?.Invoke(message?.ToString(), type);
 		}
 		public static void Log(object message) { Write(LogType.Log, message); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }

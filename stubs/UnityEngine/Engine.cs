@@ -13,13 +13,10 @@ namespace UnityEngine
 	{
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<(Object obj, float time)> destroyQueue = new List<(Object, float)>();
-		static readonly List<Action> mainThreadQueue = new List<Action>();
 		internal const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		/// <summary>Seconds of game time that one frame takes.</summary>
 		public static float FrameTime = 1f / 60f;
-		/// <summary>Frames run so far.</summary>
-		public static int Frame { get; private set; }
 
 		static Engine()
 		{
@@ -30,17 +27,12 @@ namespace UnityEngine
 		internal static void Unregister(GameObject go) { lock (objects) objects.Remove(go); }
 		internal static List<GameObject> AllObjects() { lock (objects) return new List<GameObject>(objects); }
 
-		/// <summary>Runs an action on the main loop, at the start of the next frame (for worker threads).</summary>
-		public static void Post(Action action) { lock (mainThreadQueue) mainThreadQueue.Add(action); }
-
 		/// <summary>Removes every object and resets the clock: a new, empty scene.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in AllObjects()) if (go.transform.parent == null) go.DestroyNow();
 			lock (objects) objects.Clear();
 			destroyQueue.Clear();
-			lock (mainThreadQueue) mainThreadQueue.Clear();
-			Frame = 0;
 			Time.time = 0f;
 			lock (Resources.Requested) Resources.Requested.Clear();
 			Application.LoadedLevels.Clear();
@@ -50,13 +42,8 @@ namespace UnityEngine
 		/// <summary>Runs one frame: Start, Update, coroutines, LateUpdate, OnGUI, then the Destroy calls due.</summary>
 		public static void Step()
 		{
-			Frame++;
 			Time.deltaTime = FrameTime;
 			Time.time += FrameTime;
-			Action[] posted;
-			lock (mainThreadQueue) { posted = mainThreadQueue.ToArray(); mainThreadQueue.Clear(); }
-			foreach (Action a in posted) Guard(a);
-
 			List<MonoBehaviour> live = LiveBehaviours();
 			foreach (MonoBehaviour mb in live)
 				if (!mb.started && Runs(mb)) { mb.started = true; Guard(() => CallMethod(mb, "Start", null)); }
