@@ -12,7 +12,7 @@ public class ReleaseEventTopTutorial : common_Controller
 
 	public UITexture textureTutorial;
 
-	Action onEnd;
+	protected Action onEnd;
 
 	void Update()
 	{
