@@ -88,7 +88,7 @@ public class scene_Controller : common_Controller
 		if (isNewUser)
 		{
 			Messages.DebugLog("boot: new user");
-			setItemData(null);
+			getMasterData();
 			return;
 		}
 		getUserData();
@@ -107,20 +107,17 @@ public class scene_Controller : common_Controller
 	void setUserData(object i_json)
 	{
 		UserData.set_User_Info(i_json as Dictionary<string, object>);
-		ConnectContainer con = new ConnectContainer();
-		con.url = serverConfig.home_dir + serverConfig.itm_getItemList;
-		con.key_value.Add("user_id", UserData.id.ToString());
-		con.SuccessedCallBack = setItemData;
-		getJson(con);
+		NewConnectObject<scene_Controller_GetItemList>("00_getItemLiust").getItemList(setItemData);
 	}
 
-	void setItemData(object i_json)
+	void setItemData()
 	{
-		if (i_json != null)
-		{
-			Utility.GetOrAddComponent<scene_Controller_UserDat>(transform).set_Item_Info(i_json as List<object>);
-			SetHeaderItems();
-		}
+		SetHeaderItems();
+		getMasterData();
+	}
+
+	void getMasterData()
+	{
 		if (scene_Controller_MasterDat.IsMasterMissing())
 		{
 			Messages.DebugLog("boot: master data");
