@@ -20,7 +20,7 @@ public class TourData : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The newest stage (the highest id) of all areas, or null without stages.
+	/// The newest open stage (the highest id the user has open) of all areas, or null without one.
 	/// </summary>
 	public TourStageInfo GetMaxStage()
 	{
@@ -29,7 +29,7 @@ public class TourData : MonoBehaviour
 		{
 			foreach (TourStageInfo stage in area.stageList.Values)
 			{
-				if (max == null || stage.id > max.id) max = stage;
+				if (stage.isOpen && (max == null || stage.id > max.id)) max = stage;
 			}
 		}
 		return max;

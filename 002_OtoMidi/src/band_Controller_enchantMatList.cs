@@ -69,7 +69,8 @@ public class band_Controller_enchantMatList : common_Controller_ItemSelect {
 	{
 		int make_flg = 0;
 		
-		if (UserData.itemList[i].checkDisplayItem()) make_flg = base.checkItemMake(i, i_syurui);
+		// an evolution-only score (category 3) is shown (2) but refused as power-up material
+		if (UserData.itemList[i].checkDisplayItem()) make_flg = base.checkItemMake(i, i_syurui) * (UserData.itemList[i].syurui == 3 ? 2 : 1);
 		
 		return make_flg;
 		

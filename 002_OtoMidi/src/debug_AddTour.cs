@@ -124,7 +124,7 @@ public class debug_AddTour : common_Controller {
 		int nextStage 	= stageList[nowStageID].next_id;
 		nowStageID=nextStage;
 		nowIndex++;
-		if(nowIndex<=maxIndex){
+		if(nextStage!=0 && nowIndex<=maxIndex){
 			Messages.DebugLog("now:"+nowIndex+",stage:"+nowStageID);
 			SetResult(stageList[nowStageID]);
 		}else{

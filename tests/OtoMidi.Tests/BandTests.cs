@@ -100,13 +100,29 @@ public class BandTests
 	}
 
 	[Fact]
-	public void MaterialListShowsEachMaterialOfTheChosenAttribute()
+	public void MaterialListShowsEachCopyAndRefusesAnEvolutionOnlyScore()
 	{
 		Scene();
-		band_Controller_enchantMatList list = Make<band_Controller_enchantMatList>("222_Panel_enchantList");
-		list.t_grid.parent = Make<UIPanel>("panel").transform;
-		Assert.ThrowsAny<Exception>(() => list.setActive(BandData.bandList[1].charaList[101]));
-		Assert.True(Asked("Prefabs/2_BandItems/button_sozaiList"));
+		const string button = "Prefabs/2_BandItems/button_sozaiList";
+		common_MakeListButton_List prefab = Make<common_MakeListButton_List>("button_sozaiList");
+		new GameObject("CheckIcon").transform.parent = prefab.transform;
+		Make<UILabel>("label_cnt", prefab.transform);
+		Resources.Held[button] = prefab.gameObject;
+		try
+		{
+			band_Controller_enchantMatList list = Make<band_Controller_enchantMatList>("222_Panel_enchantList");
+			list.t_grid.parent = Make<UIPanel>("panel").transform;
+			list.tab_buttons.AddComponent<common_Controller_ElementTab>().tabs = new UISprite[0];
+			list.setActive(BandData.bandList[1].charaList[101]);
+			var buttons = list.t_grid.GetComponentsInChildren<common_MakeListButton_List>(true);
+			// the pick's two copies and the score's one
+			Assert.Equal(new[] { 21, 21, 101 }, buttons.Select(b => b.itemID));
+			UpToMissingPrefab(buttons[2].onPushButton);
+			Assert.True(Said("window: 進化専用アイテムなので、強化に使用出来ません。"));
+			buttons[0].onPushButton();
+			Assert.Equal(new[] { 21, 0 }, list.items.Take(2).Select(i => i.id));
+		}
+		finally { Resources.Held.Remove(button); }
 	}
 
 	[Theory]

@@ -487,11 +487,24 @@ public class TourTests
 	// ---------------------------------------------------------------
 
 	[Fact]
-	public void DebugAddTourReadsTheTourMasterThenAsksForTheTour()
+	public void DebugAddTourSendsAResultForEachStageFromTheNewestOpenOne()
 	{
 		Anchor();
-		debug_AddTour addTour = new GameObject("debug").AddComponent<debug_AddTour>();
-		addTour.SendMessage("OnClick");
-		Assert.True(RunUntil(() => Asked(Def.PATH_D_CONNECT_OBJECTS + Def.PX_D_DAT_TOUR)));
+		AddBand(1, true);
+		AddMusic(1, 1);
+		AddMusic(2, 1);
+		Resources.Held[Def.PATH_D_CONNECT_OBJECTS + Def.PX_D_DAT_TOUR] = new GameObject("tour").AddComponent<Scene_Controller_GetTour>().gameObject;
+		try
+		{
+			debug_AddTour addTour = new GameObject("debug").AddComponent<debug_AddTour>();
+			int from = Debug.Lines.Count;
+			addTour.SendMessage("OnClick");
+			// stage 4 is the newest open one (5 is locked); the chain ends at the tour's last stage
+			Assert.True(RunUntil(() => TimesAsked(Def.PATH_D_CONNECT_OBJECTS + Def.PX_D_DAT_TOUR) == 2));
+			Assert.True(Said(from, "nowStage:4"));
+			Assert.Equal(2, Calls(from).Count(c => c == serverConfig.tor_resultGame));
+			Assert.True(Said(from, "now:1,stage:5"));
+		}
+		finally { Resources.Held.Remove(Def.PATH_D_CONNECT_OBJECTS + Def.PX_D_DAT_TOUR); }
 	}
 }
