@@ -815,6 +815,42 @@ public class MasterDataPack : DataPack
 	}
 
 	// ---------------------------------------------------------------
+	// 楽曲
+	// ---------------------------------------------------------------
+
+	private Dictionary<int, MusicInfo> _music;
+
+	public Dictionary<int, MusicInfo> music
+	{
+		get { InitMusic(); return _music; }
+	}
+
+	private void InitMusic()
+	{
+		if (_music != null) { return; }
+
+		// Made before the load, so it is empty, not null, while the cache holds no music; saving the
+		// master data resets the pack, and the next read loads the songs.
+		_music = new Dictionary<int, MusicInfo>();
+		var tables = GetLocalFileMiniJson("music") as Dictionary<string, object>;
+		List<object> lstData;
+		if (tables != null && Utility.CheckAndGetListData(tables, "m_music", out lstData)) {
+			foreach (Dictionary<string, object> item_data in lstData) {
+				MusicInfo pData = new MusicInfo {
+					id = Utility.changeIntItem(item_data, "music_id"),
+					title = Utility.changeStringItem(item_data, "music_name"),
+					band_id = Utility.changeIntItem(item_data, "band_id"),
+					jacket_name = Utility.changeStringItem(item_data, "record_jacket"),
+					mp3_name = Utility.changeStringItem(item_data, "mp3_name"),
+					version = Utility.changeFloatItem(item_data, "version"),
+					base_speed = Utility.changeFloatItem(item_data, "base_speed", 1f),
+				};
+				_music.Add(pData.id, pData);
+			}
+		}
+	}
+
+	// ---------------------------------------------------------------
 	// 楽曲グレード
 	// ---------------------------------------------------------------
 	

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The music master by music id.
+/// The music master by music id: the m_music table of the master data.
 /// </summary>
 public static class MusicData
 {
-	public static Dictionary<int, MusicInfo> musicList = new Dictionary<int, MusicInfo>();
+	public static Dictionary<int, MusicInfo> musicList { get { return Cache.mst.music; } }
 
 	/// <summary>
 	/// The band that plays in_music_id (0 for a music not known).

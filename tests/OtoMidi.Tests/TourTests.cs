@@ -167,10 +167,11 @@ public class TourTests
 	{
 		GameObject anchor = Anchor();
 		AddBand(1, true);
-		AddMusic(1, 1);
 		tour_Controller tour = Make<tour_Controller>(anchor);
 		UpToMissingPrefab(() => tour.setActive());
 		Assert.True(RunUntil(() => Asked("Prefabs/1_TourItems/11_AreaSelect")));
+		// the tour's song (not in the server's master), once the master data the tour gets is in
+		AddMusic(1, 1);
 		AreaInfo area = ObjectManager.Instance.dataManager.tourDat.tourList[1];
 		Assert.Equal(new[] { 1, 2 }, area.stageIDs);
 		Assert.True(area.isCleard);
@@ -208,13 +209,13 @@ public class TourTests
 	{
 		GameObject anchor = Anchor();
 		AddBand(1, true);
-		AddMusic(1, 1);
-		AddMusic(2, 1);
 		TestScene.WriteTable("MAST", "enemy", "{\"m_enemy\":[{\"enemy_id\":1,\"enemy_name\":\"Boss 1\"}]}");
 		Scene_Controller_GetTour getTour = new GameObject("tour").AddComponent<Scene_Controller_GetTour>();
 		bool read = false;
 		getTour.getTourData(() => read = true);
 		Assert.True(RunUntil(() => read));
+		AddMusic(1, 1);
+		AddMusic(2, 1);
 		AreaInfo area = ObjectManager.Instance.dataManager.tourDat.tourList[1];
 
 		TourStageRotateItemController dial = Make<TourStageRotateItemController>(anchor);

@@ -18,18 +18,17 @@ public class TrainingTests
 			{ "attr_id", attr }, { "open_idx", openIdx }, { "open_flg", open ? 1 : 0 }, { "disp_flg", 1 } };
 	}
 
-	// the main scene without its boot, its studios, three bands (1 open at its max level, 2 not yet
-	// enrolled, 3 not released) and three songs (102 not the user's)
+	// the main scene after its boot, whose master data brings the server's songs (101, 102 of band 1,
+	// 201 of band 2), its studios and three bands (1 open at its max level, 2 not yet enrolled, 3 not
+	// released)
 	static void Scene()
 	{
-		Anchor();
+		TestScene.New();
+		Player.LoadFirstScene();
+		Assert.True(RunUntil(() => Asked("Prefabs/D_ConnectObjects/00_ReGetMast")));
+		Assert.Equal(new[] { 101, 102, 201 }, MusicData.musicList.Keys);
 		BandData.CreateBandList();
 		BandData.addBandList(new List<object> { Band(1, 30, 1, 1, true), Band(2, 5, 2, 2, false), Band(3, 1, 3, 0, false) });
-		MusicData.musicList.Clear();
-		foreach (int id in new[] { 101, 102, 201 })
-		{
-			MusicData.musicList[id] = new MusicInfo { id = id, band_id = id / 100, title = "Song " + id, jacket_name = "jk_" + id, mp3_name = "bgm_" + id, user_flg = id != 102 };
-		}
 		bool studios = false;
 		new GameObject("studio").AddComponent<scene_Controller_GetStudio>().getStudioData(() => studios = true);
 		Assert.True(RunUntil(() => studios));
@@ -85,7 +84,7 @@ public class TrainingTests
 		MusicInfo picked = null;
 		button.SetActive(7, null, MusicData.musicList[101], 2, m => picked = m);
 		Assert.Equal("13_1_MusicButton0007", button.name);
-		Assert.Equal("jk_101", button.myJacketSprite.spriteName);
+		Assert.Equal("jacket_0101", button.myJacketSprite.spriteName);
 		Assert.Equal(3, button.starGrid.stars.Count(s => s.spriteName == button.starGrid.activeStarName));
 		button.SendMessage("OnPushMusicButton");
 		Assert.Same(MusicData.musicList[101], picked);
@@ -205,7 +204,7 @@ public class TrainingTests
 		studio.music_id = 101;
 		studio.needSoundoll = 12345;
 		start.SetActive(BandData.bandList[1], studio, MusicData.musicList[101], 3);
-		Assert.Equal(new[] { "Song 101", "Studio B", "12,345" }, new[] { start.musicTitle.text, start.studioName.text, start.needSoundoll.text });
+		Assert.Equal(new[] { "Seaside Morning", "Studio B", "12,345" }, new[] { start.musicTitle.text, start.studioName.text, start.needSoundoll.text });
 		Assert.Equal(new[] { "button1", "button1", "button2", "button3" }, start.trackSelect.difficultItems.Select(s => s.spriteName));
 		// a track above the song's tracks is not taken
 		start.trackSelect.SendMessage("OnPushDifficult1");
@@ -213,7 +212,7 @@ public class TrainingTests
 		Assert.Equal(1, start.trackSelect.setTrackNum);
 		Assert.Equal("button2", start.trackSelect.difficultItems[0].spriteName);
 
-		Assert.True(RunUntil(() => GameObject.Find("BGM")?.GetComponent<AudioSource>().clip?.name == "bgm_101"));
+		Assert.True(RunUntil(() => GameObject.Find("BGM")?.GetComponent<AudioSource>().clip?.name == "bgm_0101"));
 
 		// the game's stage object is a prefab; a second press asks for none
 		StopsAtPrefab(() => start.SendMessage("OnPushStartButton"));
@@ -254,9 +253,11 @@ public class TrainingTests
 		chapter.t_grid = Make<UIGrid>("grid").transform;
 		training_Make_2_MusicButton song = Make<training_Make_2_MusicButton>("music");
 		chapter.musicPrefab = song.gameObject;
+		// the old flow lists the band's songs the user has, which no call of the game sets
+		MusicData.musicList[101].user_flg = MusicData.musicList[201].user_flg = true;
 		chapter.setActive(1);
 		training_Make_2_MusicButton[] songs = chapter.t_grid.GetComponentsInChildren<training_Make_2_MusicButton>();
-		Assert.Equal(new[] { "Song 101" }, songs.Select(s => s.lbl_music_title.text));
+		Assert.Equal(new[] { "Seaside Morning" }, songs.Select(s => s.lbl_music_title.text));
 
 		training_Controller_3_StudioSel studioSel = Make<training_Controller_3_StudioSel>("13_StadioSelect");
 		studioSel.gameObject.AddComponent<common_MoveItem>();
@@ -273,7 +274,7 @@ public class TrainingTests
 		studioSel.setActive(2, 201);
 		// the studio with the highest id is picked; the band's next level needs 300
 		Assert.Equal(2, studioSel.studio_id);
-		Assert.Equal(new[] { "Song 201", "jk_201", "300" }, new[] { studioSel.Label_musicName.text, studioSel.header.Find("jacket/jacket2/sprite").GetComponent<UISprite>().spriteName, studioSel.bandInfo.nextExp.text });
+		Assert.Equal(new[] { "Owl Lights", "jacket_0201", "300" }, new[] { studioSel.Label_musicName.text, studioSel.header.Find("jacket/jacket2/sprite").GetComponent<UISprite>().spriteName, studioSel.bandInfo.nextExp.text });
 		training_Make_3_StudioItem[] items = studioSel.stagioRoot.GetComponentsInChildren<training_Make_3_StudioItem>(true);
 		Assert.Equal(new[] { "Studio A", "Studio B" }, items.Select(i => i.lblStudioName.text));
 		Assert.Equal(new[] { true, false }, items.Select(i => i.nextPointer.activeSelf));
