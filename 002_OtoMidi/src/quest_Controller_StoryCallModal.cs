@@ -27,7 +27,7 @@ public class quest_Controller_StoryCallModal : common_Controller
 	{
 		myquest = i_quest;
 		called_obj = i_obj;
-		if (myquest.stageList[0].checkStageClear()) {
+		if (myquest.stageList[myquest.stageIDs[0]].checkStageClear()) {
 			st_story_button.SetActive (true);
 		} else {
 			st_story_button.SetActive (false);

@@ -348,6 +348,10 @@ public class result_Controller : RootController
     {
         band_id = SelectStageData.band_id;
         stage_id = SelectStageData.stage_id;
+        // ステージを持つクエスト
+        foreach (QuestInfo quest in QuestData.questList.Values) {
+            if (quest.stageList.ContainsKey(stage_id)) quest_id = quest.id;
+        }
 
         // ギフト情報
         makeGiftInformation((i_json as Dictionary<string, System.Object>)["gift"] as Dictionary<string, System.Object>);

@@ -12,8 +12,8 @@ public class ResultTests : IDisposable
 {
 	public ResultTests(ServerFixture server) { }
 
-	// the item icons' atlas is the game's for the session: other tests start without it
-	public void Dispose() { gameConfig.ItemAtlas = null; }
+	// the item icons' atlas is the game's for the session, the prefabs a test's: other tests start without them
+	public void Dispose() { gameConfig.ItemAtlas = null; Resources.Held.Clear(); }
 
 	const string RESULT_PATH = "Prefabs/6_ResultItems/";
 
@@ -55,19 +55,41 @@ public class ResultTests : IDisposable
 		return panel.AddComponent<result_Controller>();
 	}
 
+	// a page the result asks for, as its prefab would be, on a shelf out of the scene
+	static T Hold<T>(GameObject shelf, string name) where T : Component
+	{
+		T prefab = Make<T>(shelf);
+		Resources.Held[RESULT_PATH + name] = prefab.gameObject;
+		return prefab;
+	}
+
 	[Fact]
-	public void StageResultSendsThePlayTakesItsGiftsAndChallengesAndGoesBackToTheMainMenu()
+	public void FirstClearResultSendsThePlayTakesItsGiftsMarksTheNextStageNewTellsItsNewsAndGoesBackToTheMainMenu()
 	{
 		GameObject anchor = Anchor();
 		OtoStageResult play = Played(650000, true);
+		// the stage's quest as the quest screens read it, and the result's pages
+		QuestData.addQuestInfo(new List<object> { Dict("{\"quest_id\":1,\"music_id\":101,\"title_num\":\"Chapter 1\",\"stage_list\":[{\"stage_id\":1001}]}") });
+		ExtraStages.ex_gift_stage = new Dictionary<int, ExtraStageInfo>();
+		GameObject shelf = new GameObject("prefabs");
+		shelf.SetActive(false);
+		result_MakeEffects effects = Hold<result_MakeEffects>(shelf, "60_ResultEffect");
+		result_MakeMainInfo info = effects.MainInfo.AddComponent<result_MakeMainInfo>();
+		Wire(info, 1);
+		info.difficult_sprit_name = new[] { "diff_easy" };
+		effects.label_norma_normal.AddComponent<UILabel>();
+		effects.item_root.gameObject.AddComponent<UIGrid>();
+		Hold<common_MakeItemIcon>(shelf, "ItemButton");
+		Hold<result_Controller_ChallengeModal>(shelf, "ChallengeModal");
 		UserData.oto_play_date = DateTime.MinValue;
 		UserData.itemList = new[] { new ItemInfo { id = 3, name = "Pick", item_cnt = 2 } };
 		UserData.soundoll = 1000;
 		int from = Debug.Lines.Count;
 		result_Controller result = ResultScreen(anchor);
-		Assert.True(RunUntil(() => Asked(RESULT_PATH + "60_ResultEffect")));
+		Assert.True(RunUntil(() => QuestData.questList[1].stageIDs.Count == 2));
+		Assert.Equal("300", result.transform.Find("60_ResultEffect").GetComponent<result_MakeEffects>().soundoll.text);
 
-		// a play started long ago gets a new token first; the quest challenge cleared asks for the quests again
+		// a play started long ago gets a new token first; the next stage and the quest challenge cleared ask for the quests again
 		Assert.Equal(new[] { "index/start2", "quest/getStageOne", "game/resultGame", "band/getUserBandList", "quest/getQuest" }, Calls(from));
 		Assert.Null(OtoGameLauncher.Instance.StageResult);
 		Assert.Equal(OtoStageResult.RANK.A, play.Rank);
@@ -75,12 +97,20 @@ public class ResultTests : IDisposable
 		Assert.Equal(1300, UserData.soundoll);
 		Assert.Equal(new[] { 3, 3, 8, 1 }, UserData.itemList.SelectMany(i => new[] { i.id, i.item_cnt }));
 		Assert.Equal(new[] { "3", "8" }, File.ReadAllLines(Application.temporaryCachePath + "/StageItem/getList1001"));
-		Assert.Equal("Night Run", QuestData.questList[2].title_name);
+		Assert.True(QuestData.questList[1].stageList[1002].new_stage_effect);
 
-		// cleared: the challenges; lost: the loser modal, whose move goes back to the main menu
+		// the story window on the quest read: its first stage is cleared, not all of them
+		Receiver receiver = new GameObject("receiver").AddComponent<Receiver>();
+		quest_Controller_StoryCallModal story = Make<quest_Controller_StoryCallModal>();
+		story.setActive(QuestData.questList[1], receiver.gameObject);
+		Assert.True(story.st_story_button.activeSelf && !story.ed_story_button.activeSelf);
+		story.onPushStartStory();
+		Assert.Equal(10, receiver.last);
+
+		// cleared: the challenges and the news; lost: the loser modal, whose move goes back to the main menu
 		result.endResultEffects();
-		UpToMissingPrefab(() => result.onPushNext());
-		Assert.True(Asked(RESULT_PATH + "ChallengeModal"));
+		result.onPushNext();
+		Assert.Equal("Band 1 Chapter 2が追加されました。\nBand 1 Chapter 1 NORMALモードが追加されました", result.transform.Find("ChallengeModal").GetComponent<result_Controller_ChallengeModal>().labelMessage.text);
 		play.StageCleared = false;
 		UpToMissingPrefab(() => result.onPushNext());
 		Assert.True(Asked(RESULT_PATH + "62_LoserModal"));

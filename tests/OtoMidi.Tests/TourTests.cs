@@ -60,7 +60,7 @@ public class TourTests
 	}
 
 	[Fact]
-	public void QuestModalsShowTheBandReplayStoriesAndSendAFullItemBoxToTheItemScreen()
+	public void QuestModalsShowTheBandAndSendAFullItemBoxToTheItemScreen()
 	{
 		Anchor();
 		AddBand(1, true);
@@ -73,17 +73,6 @@ public class TourTests
 		band.setActive(2, band.gameObject);
 		Assert.Equal("logo_lock", band.band_logo.spriteName);
 		Assert.Equal("Profile 2", band.lbl_Description.text);
-
-		QuestInfo questInfo = new QuestInfo { id = 7 };
-		questInfo.stageList[0] = new StageInfoBase { isCleard = true };
-		questInfo.stageList[1] = new StageInfoBase();
-		Receiver receiver = new GameObject("receiver").AddComponent<Receiver>();
-		quest_Controller_StoryCallModal story = Make<quest_Controller_StoryCallModal>();
-		story.setActive(questInfo, receiver.gameObject);
-		Assert.True(story.st_story_button.activeSelf);
-		Assert.False(story.ed_story_button.activeSelf);
-		story.onPushEndStory();
-		Assert.Equal(71, receiver.last);
 
 		UpToMissingPrefab(() => Make<quest_Controller_ItemCheckModal>().onPushOK());
 		Assert.Equal(scene_Controller.ACTIVE_PANEL.MUMON, ObjectManager.Instance.sceneCon.activePanel);
