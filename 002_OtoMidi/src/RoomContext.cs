@@ -58,10 +58,12 @@ public class RoomContext : MonoBehaviour
 		getExtendRoomData = onLoaded => roomConnect.GetRoomData(ownerUserId, (appdata, status) => SetRoomData(appdata, onLoaded));
 	}
 
-	// the room opens on the user's own room
+	// the room opens on the user's own room, with its tutorial while the user is in the tutorial
 	void Start()
 	{
+		tutorial.Init(this);
 		Visit(UserData.id);
+		tutorial.SetActive();
 	}
 
 	public bool isOwner

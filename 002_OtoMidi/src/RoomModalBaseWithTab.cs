@@ -70,6 +70,7 @@ public class RoomModalBaseWithTab : RoomModalBase
 	{
 		categoryTab.SelectCategory(in_selectIndex);
 		ResetItemList();
+		context.tutorial.OnSelectShopTag(categoryTab, in_selectIndex);
 	}
 
 	/// <summary>

@@ -9,7 +9,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class scene_Controller : common_Controller
+public class scene_Controller : common_Controller, ITutorialCallback
 {
 	public enum ACTIVE_PANEL
 	{
@@ -138,6 +138,7 @@ public class scene_Controller : common_Controller
 		Messages.DebugLog("boot: done");
 		int step = PlayerPrefs.GetInt(TUTORIAL_KEY, isNewUser ? TUTORIAL_FIRST_STEP : TUTORIAL_END_STEP);
 		gameConfig.endTutorialMode = step > TUTORIAL_PHASE_END_STEP;
+		tutorialController = gameConfig.endTutorialMode ? null : this;
 		if (step < TUTORIAL_PHASE_END_STEP) startTutorial();
 		else setPanelMove(ACTIVE_PANEL.HOME);
 	}
@@ -354,9 +355,18 @@ public class scene_Controller : common_Controller
 	}
 
 	/// <summary>
-	/// The running tutorial, told when a screen's tutorial step ends (null outside the tutorial).
+	/// The running tutorial, told when a screen's tutorial step ends: this scene while the tutorial
+	/// mode lasts (setVersionEnd), null after it.
 	/// </summary>
 	public ITutorialCallback tutorialController;
+
+	/// <summary>
+	/// A screen's tutorial step (the room's) ended: the tutorial goes on from the home panel.
+	/// </summary>
+	public void EndStep()
+	{
+		setPanelMove(ACTIVE_PANEL.HOME);
+	}
 
 	// ---------------------------------------------------------------
 	// First-run tutorial

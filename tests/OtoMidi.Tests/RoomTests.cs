@@ -18,14 +18,16 @@ public class RoomTests
 		+ "{\"room_item_id\":104,\"name\":\"Lamp\",\"width\":1,\"depth\":1,\"height\":2,\"sale_price\":300,\"is_rare\":1,\"category_list\":[1,11]},"
 		+ "{\"room_item_id\":201,\"name\":\"Shelf\",\"content_type\":3,\"width\":2,\"depth\":1,\"height\":2,\"category_list\":[1,12]}]}";
 
-	// the main scene without its boot, the room master, and the room, which opens on user 1's own
-	static RoomContext Room()
+	// the main scene without its boot, the room master, what the test sets first, and the room, which
+	// opens on user 1's own
+	static RoomContext Room(Action in_before = null)
 	{
 		Anchor();
 		UserData.soundoll = 1000;
 		UserData.medal = 30;
 		gameConfig.endTutorialMode = true;
 		TestScene.WriteTable("MAST", "roomItem", ROOM_ITEMS);
+		in_before?.Invoke();
 		RoomContext room = Make<RoomContext>("Room");
 		room.gridUnit.imageSize = new Vector2(64f, 32f);
 		room.gridUnit.height = 32f;
@@ -642,18 +644,43 @@ public class RoomTests
 		Assert.Equal(!bought, Asked("Prefabs/Room/Modal/Error/ShortPurchaseErrorModal"));
 	}
 
-	// Job 7: in the tutorial the room tells about itself, points at the shop, turns off the buttons
-	// it does not allow and leaves out the new, sale and limited tabs
-	[Theory]
-	[InlineData(true, new[] { 1, 5, 9 })]
-	[InlineData(false, new[] { 1, 2, 3, 4, 5, 9 })]
-	public void TutorialLeadsTheRoomAndTurnsOffButtons(bool tutorial, int[] tabs)
+	// the newest message window's OK
+	static void Ok()
 	{
-		RoomContext room = Room();
-		gameConfig.endTutorialMode = !tutorial;
+		Engine.Step();
+		ObjectManager.Instance.MainAnchor.GetComponentInChildren<message_Controller>().onPushOK();
+	}
+
+	// Job 7: a room opened in the tutorial mode (step 401) tells about itself, points at the shop, whose
+	// new, sale and limited tabs are left out, and turns off the buttons it does not allow; a tab, a
+	// purchase, then the storage, effects and visit windows lead to its end, which goes home. After the
+	// tutorial (999) none of it shows.
+	[Theory]
+	[InlineData(401, new[] { 1, 5, 9 })]
+	[InlineData(999, new[] { 1, 2, 3, 4, 5, 9 })]
+	public void TutorialLeadsTheRoomFromTheShopToItsEnd(int step, int[] tabs)
+	{
+		bool tutorial = step == 401;
+		GameObject shelf = null;
+		void Hold<T>(string path) where T : Component { Resources.Held[path] = Make<T>(shelf).gameObject; }
 		try
 		{
-			room.tutorial.Init(room);
+			RoomContext room = Room(() =>
+			{
+				shelf = new GameObject("prefabs");
+				shelf.SetActive(false);
+				Hold<message_Controller>(common_Controller.PATH_COMMON_ITEMS + common_Controller.PX_MESSAGE_MODAL);
+				Hold<TutorialMaskController>("Prefabs/Tutorial/TutorialMask");
+				Hold<RoomShopResultModal>("Prefabs/Room/Modal/Shop/RoomShopResultModal");
+				Hold<RoomTutorialModal>("Prefabs/Room/Modal/RoomTutorialModal");
+				Resources.Held[scene_Controller.PATH_PANELS + "Panel_Home"] = new GameObject("Panel_Home");
+				PlayerPrefs.SetInt(scene_Controller.TUTORIAL_KEY, step);
+				ObjectManager.Instance.sceneCon.SendMessage("setVersionEnd");
+			});
+			Func<string, bool> pointed = button => room.tutorial.GetComponentInChildren<TutorialMaskController>()?.transform.Find(button + "(Clone)") != null;
+			Assert.Equal(tutorial, Said("window: 今日からここがあなたのお部屋です"));
+			if (tutorial) Ok();
+			Assert.Equal(tutorial, pointed("btnShop"));
 			BoxCollider button = Make<BoxCollider>("visit");
 			room.tutorial.DisableButton(new[] { button.gameObject });
 			Assert.Equal(!tutorial, button.enabled);
@@ -661,11 +688,30 @@ public class RoomTests
 			RoomShopItemModal shop = Shop(room);
 			Assert.Equal(tabs, Field<RoomModalCategoryTab>(shop, "categoryTab").GetCategoryTab().Keys);
 			Assert.Equal(tutorial, Asked("Prefabs/Tutorial/TutorialMask"));
-			if (tutorial) Assert.ThrowsAny<Exception>(() => room.tutorial.SetActive());
-			else room.tutorial.SetActive();
-			Assert.Equal(tutorial, Said("window: 今日からここがあなたのお部屋です"));
+			shop.OnTabBtn(1);
+			Engine.Step();
+			Assert.Null(room.tutorial.GetComponentInChildren<TutorialMaskController>());
+			room.selecter.OnPurchaseBtn(true, ShopItem(shop, 101));
+			Assert.True(RunUntil(() => room.modalParent.GetComponentInChildren<RoomShopResultModal>() != null));
+			room.modalParent.GetComponentInChildren<RoomShopResultModal>().OnCloas();
+			Assert.Equal(tutorial, Said("window: 購入した家具や配置していない家具を"));
+			Assert.Equal(tutorial, pointed("btnStorage"));
+			if (!tutorial) return;
+
+			Ok();
+			Assert.True(Said("window: 希に、特殊な効果が発生する家具があります"));
+			Ok();
+			RoomTutorialModal visit = room.modalParent.GetComponentInChildren<RoomTutorialModal>();
+			Assert.Equal("訪問について", Text(visit, "txtTitle"));
+			Assert.True(pointed("btnVisit") && pointed("btnRandomVisit"));
+			visit.HideModal();
+			Assert.Equal(2, TimesAsked(scene_Controller.PATH_PANELS + "Panel_Home"));
 		}
-		finally { gameConfig.endTutorialMode = true; }
+		finally
+		{
+			gameConfig.endTutorialMode = true;
+			Resources.Held.Clear();
+		}
 	}
 
 	// Job 7: the factory event's recipes, rewards and materials, and their update
