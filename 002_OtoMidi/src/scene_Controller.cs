@@ -368,6 +368,11 @@ public class scene_Controller : common_Controller, ITutorialCallback
 		setPanelMove(ACTIVE_PANEL.HOME);
 	}
 
+	// the interface's other forms end the step the same way
+	void ITutorialCallback.EndStep(bool isSkip) { EndStep(); }
+	void ITutorialCallback.EndStep(TutorialConfig.TUTORIAL_STEP endTutorialStep) { EndStep(); }
+	void ITutorialCallback.EndStep(System.Action cb) { EndStep(); cb(); }
+
 	// ---------------------------------------------------------------
 	// First-run tutorial
 	// ---------------------------------------------------------------

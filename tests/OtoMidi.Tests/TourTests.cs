@@ -159,8 +159,6 @@ public class TourTests
 		tour_Controller tour = Make<tour_Controller>(anchor);
 		UpToMissingPrefab(() => tour.setActive());
 		Assert.True(RunUntil(() => Asked("Prefabs/1_TourItems/11_AreaSelect")));
-		// the tour's song (not in the server's master), once the master data the tour gets is in
-		AddMusic(1, 1);
 		AreaInfo area = ObjectManager.Instance.dataManager.tourDat.tourList[1];
 		Assert.Equal(new[] { 1, 2 }, area.stageIDs);
 		Assert.True(area.isCleard);
@@ -203,8 +201,6 @@ public class TourTests
 		bool read = false;
 		getTour.getTourData(() => read = true);
 		Assert.True(RunUntil(() => read));
-		AddMusic(1, 1);
-		AddMusic(2, 1);
 		AreaInfo area = ObjectManager.Instance.dataManager.tourDat.tourList[1];
 
 		TourStageRotateItemController dial = Make<TourStageRotateItemController>(anchor);
@@ -217,7 +213,7 @@ public class TourTests
 		dial.setActive(area, n => { }, s => pushed = s);
 		Assert.True(RunUntil(() => dial.stageParent.childCount == 2));
 		TourStageRotateMakeItem second = dial.stageParent.GetChild(1).GetComponent<TourStageRotateMakeItem>();
-		Assert.Equal("Song 2", second.labelMusic.text);
+		Assert.Equal("Bell Tower Run", second.labelMusic.text);
 		Assert.Equal("スコア300000以上", second.labelClear.text);
 		second.OnPushed();
 		Assert.Same(area.stageList[2], pushed);
@@ -481,8 +477,6 @@ public class TourTests
 	{
 		Anchor();
 		AddBand(1, true);
-		AddMusic(1, 1);
-		AddMusic(2, 1);
 		Resources.Held[Def.PATH_D_CONNECT_OBJECTS + Def.PX_D_DAT_TOUR] = new GameObject("tour").AddComponent<Scene_Controller_GetTour>().gameObject;
 		try
 		{
