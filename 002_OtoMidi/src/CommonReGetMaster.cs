@@ -19,6 +19,8 @@ public class CommonReGetMaster : common_Controller
 	{
 		endAction = in_end;
 		string version = Utility.changeStringItem(in_version, "master_version", string.Empty);
+		// the boot saves the master data without a version (""): it is the server's data of now, so of this version
+		if (!scene_Controller_MasterDat.IsMasterMissing() && PlayerPrefs.GetString(scene_Controller_MasterDat.MASTER_VERSION_KEY) == string.Empty) PlayerPrefs.SetString(scene_Controller_MasterDat.MASTER_VERSION_KEY, version);
 		if (!scene_Controller_MasterDat.IsMasterMissing() && PlayerPrefs.GetString(scene_Controller_MasterDat.MASTER_VERSION_KEY) == version)
 		{
 			setMasterEnd();

@@ -501,7 +501,7 @@ public class common_Controller : MonoBehaviour
 
 	public GameObject popErrorWindow(string in_message, Action in_ok = null)
 	{
-		return popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, in_ok, null, "エラー").gameObject;
+		return popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, in_message, in_ok ?? recvNG_Message, null, "エラー").gameObject;
 	}
 
 	/// <summary>
@@ -799,12 +799,12 @@ public class common_Controller : MonoBehaviour
 
 	/// <summary>
 	/// An error window with the message of a server's error answer {"result":…,"message":…};
-	/// with in_restart its OK starts the game again.
+	/// with in_restart its OK starts the game again, else it calls recvNG_Message as any error window.
 	/// </summary>
 	public void popErrorWindow(Dictionary<string, object> in_json, bool in_restart)
 	{
 		string message = Utility.changeStringItem(in_json, "message", "通信エラーが発生しました。");
-		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, message, in_restart ? ReStart : (Action)null, null, "エラー");
+		popMessageWindow(message_Controller.MODAL_TYPE.MODAL_OK, message, in_restart ? ReStart : (Action)recvNG_Message, null, "エラー");
 	}
 
 	/// <summary>

@@ -23,9 +23,14 @@ public class FrameworkTests
 	{
 		TestScene.New();
 		int from = Debug.Lines.Count;
+		Resources.Held["Prefabs/D_ConnectObjects/00_ReGetMast"] = new GameObject("00_ReGetMast").AddComponent<CommonReGetMaster>().gameObject;
 		Player.LoadFirstScene();
-		Assert.True(RunUntil(() => Asked("Prefabs/D_ConnectObjects/00_ReGetMast")));
-		Assert.Equal(new[] { "boot: user check", "boot: new user", "boot: master data", "boot: version check" }, BootSteps(from));
+		bool done = RunUntil(() => Asked(scene_Controller.PATH_PANELS + "Panel_Tutorial"));
+		Resources.Held.Clear();
+		Assert.True(done);
+		Assert.Equal(new[] { "boot: user check", "boot: new user", "boot: master data", "boot: version check", "boot: done" }, BootSteps(from));
+		// the version check keeps the master data the boot got
+		Assert.Single(Calls(from), c => c == "master/getEnc");
 		Assert.Equal(5, Cache.mst.attr.Length);
 
 		// a known user (the tutorial keeps the id): user data, the master kept, the version check
@@ -138,6 +143,38 @@ public class FrameworkTests
 		transfer.Update_ModelChg_End(receiver.gameObject, "AB12CD34");
 		Assert.True(RunUntil(() => receiver.got.Contains("TransferIdMatched")));
 		Assert.Equal("1", receiver.last);
+	}
+
+	[Fact]
+	public void ErrorWindowsOkTakesTheScreensFailurePath()
+	{
+		var (receiver, onedari) = Scene<scene_Controller_CallONEDARI>();
+		GameObject shelf = new GameObject("prefabs");
+		shelf.SetActive(false);
+		Resources.Held[common_Controller.PATH_COMMON_ITEMS + common_Controller.PX_MESSAGE_MODAL] = Make<message_Controller>(shelf).gameObject;
+		Action ok = () => { ObjectManager.Instance.MainAnchor.GetComponentInChildren<message_Controller>().onPushOK(); Engine.Step(); };
+		try
+		{
+			// no friend to ask for hearts, an expired present
+			SetField(onedari, "called_obj", receiver.gameObject);
+			onedari.missedUpdate(Dict("{\"result\":-3}"));
+			ok();
+			var mail = new GameObject("mail").AddComponent<scene_Controller_MailReceive>();
+			SetField(mail, "called_obj", receiver.gameObject);
+			SetField(mail, "syori_type", scene_Controller_MailReceive.SYORI_TYPE.GET_PRESENT);
+			mail.missedUpdate(Dict("{\"result\":-3}"));
+			ok();
+			Assert.Equal(new[] { "end_Onedari_NG", "receivedMissData" }, receiver.got);
+
+			// the friend limit cannot be raised
+			bool raised = false;
+			FriendSpreadExpand friends = Make<FriendSpreadExpand>("303_FriendSpreadModal");
+			friends.SetActive(() => raised = true);
+			friends.failedUpdateData(null);
+			ok();
+			Assert.False(raised);
+		}
+		finally { Resources.Held.Clear(); }
 	}
 
 	[Fact]

@@ -219,6 +219,8 @@ public class Receiver : MonoBehaviour
 	void getBannerInfo(TitleBannerInfo[] banners) { Note("getBannerInfo", banners); }
 	void setChallenge(ChallengeInfo[] list) { Note("setChallenge", list); }
 	void receiveMailEnd(MailInfo mail) { Note("receiveMailEnd", mail); }
+	void receivedMissData() { Note("receivedMissData", null); }
+	void end_Onedari_NG() { Note("end_Onedari_NG", null); }
 	void successedDeviceToken() { Note("successedDeviceToken", null); }
 	void setAllCharaList(CharaInfo[] charas) { Note("setAllCharaList", charas); }
 	void EndGetExtraStage() { Note("EndGetExtraStage", null); }
