@@ -273,6 +273,12 @@ public class scene_Controller_FriendUpdate : common_Controller
 		Messages.DebugLog ("recvOK_Message");
 	}
 	
+	// the error windows' OK goes on where their error left off
+	public override void recvNG_Message ()
+	{
+		recvConnectUpdateError ();
+	}
+
 	public override void recvConnectUpdateError ()
 	{
 		

@@ -155,7 +155,7 @@ public class FrameworkTests
 		Action ok = () => { ObjectManager.Instance.MainAnchor.GetComponentInChildren<message_Controller>().onPushOK(); Engine.Step(); };
 		try
 		{
-			// no friend to ask for hearts, an expired present
+			// no friend to ask for hearts, an expired present, a friend request to nobody
 			SetField(onedari, "called_obj", receiver.gameObject);
 			onedari.missedUpdate(Dict("{\"result\":-3}"));
 			ok();
@@ -164,7 +164,12 @@ public class FrameworkTests
 			SetField(mail, "syori_type", scene_Controller_MailReceive.SYORI_TYPE.GET_PRESENT);
 			mail.missedUpdate(Dict("{\"result\":-3}"));
 			ok();
-			Assert.Equal(new[] { "end_Onedari_NG", "receivedMissData" }, receiver.got);
+			var friend = new GameObject("friend").AddComponent<scene_Controller_FriendUpdate>();
+			SetField(friend, "called_obj", receiver.gameObject);
+			SetField(friend, "syori_status", 11);
+			friend.missedUpdate(Dict("{\"result\":-99}"));
+			ok();
+			Assert.Equal(new[] { "end_Onedari_NG", "receivedMissData", "receivedMissData" }, receiver.got);
 
 			// the friend limit cannot be raised
 			bool raised = false;
