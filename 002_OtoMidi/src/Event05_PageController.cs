@@ -163,6 +163,7 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 		PageTransition("Prefabs/1_TourItems/new/", "14_TourStart");
 		TourStart tourStart = activePage as TourStart;
 		selectPanelPieceInfo.stageInfo.stage_type = StageInfoBase.STAGE_TYPE.PANEL_EVENT;
+		selectPanelPieceInfo.stageInfo.event_type = eventType;
 		SelectStageData.panelPieceId = selectPanelPieceInfo.panel_piece_id;
 		if (selectPanelPieceInfo.IsUseRoulette())
 		{

@@ -9,13 +9,15 @@ public abstract class ExecGameBase : common_Controller
 {
 	protected BandInfo bandInfo;
 	protected StageInfoBase stageInfo;
+	protected SupportInfo supportInfo;
 	protected List<BromideMakeCardOne> powCardList;
 	protected Action<List<BromideMakeCardOne>> onExecFinished;
 
-	public void ExecGame(BandInfo in_band, StageInfoBase in_stage, List<BromideMakeCardOne> in_cards, Action<List<BromideMakeCardOne>> in_finished)
+	public void ExecGame(BandInfo in_band, StageInfoBase in_stage, SupportInfo in_support, List<BromideMakeCardOne> in_cards, Action<List<BromideMakeCardOne>> in_finished)
 	{
 		bandInfo = in_band;
 		stageInfo = in_stage;
+		supportInfo = in_support;
 		powCardList = in_cards;
 		onExecFinished = in_finished;
 		IssueToken();

@@ -45,12 +45,18 @@ public class ReleaseEventStageInfo : StageInfoBase
 	}
 
 	/// <summary>
+	/// Its event type's boss stage (setBossStageOne), whatever stage_type its pages give it later.
+	/// </summary>
+	public bool isBossStage;
+
+	/// <summary>
 	/// A boss stage (event_enemy_stage_id).
 	/// </summary>
 	public void setBossStageOne(Dictionary<string, object> in_data)
 	{
 		id = Utility.changeIntItem(in_data, "event_enemy_stage_id");
 		stage_type = STAGE_TYPE.EVENT_BOSS_APPEAR;
+		isBossStage = true;
 		SetStageData(in_data);
 	}
 

@@ -128,12 +128,6 @@ public class ReleaseEventTypePageController : PageSequencerBase
 	public virtual void OnStageSelect(StageInfoBase in_stageInfo)
 	{
 		selectStageInfo = in_stageInfo as ReleaseEventStageInfo;
-		SelectStageData.isBossStage = selectStageInfo.stage_type == StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR;
-		SelectStageData.challenge_id = selectStageInfo.challenge_id;
-		if (eventTypeInfo.areaList.ContainsKey(selectStageInfo.area_id))
-		{
-			SelectStageData.area_mode = eventTypeInfo.areaList[selectStageInfo.area_id].area_mode;
-		}
 		SupportSelect supportSelect = PageTransition(PATH_TOUR_ITEMS, "13_SupportSelect") as SupportSelect;
 		supportSelect.SetActive(selectStageInfo.attribute, selectStageInfo.id, string.Empty, OnSelectSupport, false);
 	}

@@ -21,6 +21,9 @@ public class quest_StartOtoGame : common_Controller
 		ExecGameBase exec;
 		switch (in_stage.stage_type)
 		{
+		case StageInfoBase.STAGE_TYPE.NORMAL:
+			exec = gameObject.AddComponent<TourExecGame>();
+			break;
 		case StageInfoBase.STAGE_TYPE.TRAINING:
 			exec = gameObject.AddComponent<TrainingExecGame>();
 			break;
@@ -39,7 +42,7 @@ public class quest_StartOtoGame : common_Controller
 			Messages.DebugLogError("no ExecGame for " + in_stage.stage_type);
 			return;
 		}
-		exec.ExecGame(in_band, in_stage, in_cards, LaunchGame);
+		exec.ExecGame(in_band, in_stage, in_support, in_cards, LaunchGame);
 	}
 
 	private void LaunchGame(List<BromideMakeCardOne> in_cards)

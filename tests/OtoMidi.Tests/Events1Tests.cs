@@ -234,7 +234,10 @@ public class Events1Tests
 		Event04_PageController stages = new GameObject("stages").AddComponent<Event04_PageController>();
 		stages.SetActive((EventTypeInfo.EVENT_TYPE)4, info, Banner, (int)Event04_PageController.PageType.SELECT_STAGE, 42, new Messenger());
 		Assert.True(RunUntil(() => Asked(EVENT_PATH + "Event04/Event04_StageSelect")));
+		HoldDeckPage();
 		UpToMissingPrefab(() => stages.OnStageSelect(floor.areaList[42].eventStageList[421]));
+		stages.SendMessage("OnSelectSupport", new SupportInfo());
+		Resources.Held.Clear();
 		Assert.Equal("sp_challenge", SelectStageData.area_mode);
 		Assert.Equal(9, SelectStageData.challenge_id);
 	}

@@ -314,6 +314,8 @@ public class Events2Tests : IDisposable
 		UpToMissingPrefab(() => ((Event07_StageBoss)pages.activePage).OnQuestSelectButton(boss));
 		Assert.True(Asked(ReleaseEventTypePageController.PATH_TOUR_ITEMS + "13_SupportSelect"));
 		Assert.Equal((EventTypeInfo.EVENT_TYPE)7, boss.event_type);
+		HoldDeckPage();
+		pages.SendMessage("OnSelectSupport", new SupportInfo());
 		Assert.True(SelectStageData.isBossStage);
 
 		// with the boss out there is no area page to go back to

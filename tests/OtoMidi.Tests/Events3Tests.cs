@@ -438,4 +438,64 @@ public class Events3Tests
 		Assert.True(RunUntil(() => Asked("Prefabs/9_Booster/9_SkillBooster_Modal")));
 		Assert.Equal(102, daily.ex_stage.music_id);
 	}
+
+	// ---------------------------------------------------------------
+	// The deck page's start
+	// ---------------------------------------------------------------
+
+	// a Panel Mission roulette turns first, a closed stage tells its page, a type 09 stage goes to its
+	// area's mode and a type 10 boss to its boss exec, whatever another event's play left
+	[Theory]
+	[InlineData(5, "2099-12-31 23:59:59", "EventType05/execEventRoulette")]
+	[InlineData(9, "2026-01-02 00:00:00", null)]
+	[InlineData(9, "2099-12-31 23:59:59", "EventType09/execEvent")]
+	[InlineData(10, "2099-12-31 23:59:59", "EventType10/execEventSp")]
+	public void DeckPageStartPlaysTheEventStageItsPagesChose(int type, string end, string exec)
+	{
+		EventScene();
+		HoldDeckPage();
+		// left by another event's play
+		SelectStageData.area_mode = "sp_challenge";
+		SelectStageData.isBossStage = false;
+		EventInfo info = type == 5 ? ReadEvent() : MapEvent();
+		ReleaseEventTypePageController pages;
+		if (type == 5)
+		{
+			Event05_PageController panel = Pages<Event05_PageController>(EventTypeInfo.EVENT_TYPE.PANEL_MISSION, info, 1);
+			panel.selectPanelPieceInfo = ((Event05_UserInfo)info.event_types[5].userEventInfo).panelInfo.pieceList[2];
+			panel.NextSequence((int)Event05_PageController.PageType.SELECT_SUPPORT);
+			Assert.True(RunUntil(() => Asked(SUPPORT_SELECT)));
+			pages = panel;
+		}
+		else if (type == 9)
+		{
+			Event09_PageController map = Pages<Event09_PageController>(MAP, info, (int)Event09_PageController.PageType.SELECT_STAGE);
+			Assert.True(RunUntil(() => Asked(TYPE9_PATH + "Event09_SelectStage")));
+			ReleaseEventStageInfo stage = info.event_types[9].areaList[91].eventStageList[911];
+			stage.music_id = 101;
+			stage.end_date = DateTime.Parse(end);
+			map.selectStageInfo = stage;
+			pages = map;
+		}
+		else
+		{
+			Event10_PageController map = Pages<Event10_PageController>(BOSS_MAP, info, (int)Event10_PageController.PageType.SELECT_AREA);
+			map.selectStageInfo = ((Event10_UserInfo)info.event_types[10].userEventInfo).bossStage;
+			pages = map;
+		}
+		int from = Debug.Lines.Count;
+		pages.SendMessage("OnSelectSupport", new SupportInfo());
+		UpToMissingPrefab(() => pages.activePage.SendMessage("OnPushStartButton"));
+		Assert.Equal(exec == null, Window("配信期間が終了しています。"));
+		if (exec == null || type == 5) Assert.Empty(Calls(from));
+		if (type == 5)
+		{
+			Assert.True(Asked(EVENT_PATH + "Items/EventFade"));
+			((Event05_PageController)pages).OnStopRoulette();
+		}
+		Resources.Held.Clear();
+		if (exec == null) return;
+		Assert.True(RunUntil(() => Application.LoadedLevels.Contains("OtoGame")));
+		Assert.Equal(new[] { exec }, Calls(from));
+	}
 }

@@ -147,6 +147,23 @@ static class TestScene
 		throw new ArgumentException(name);
 	}
 
+	// the deck page before a play (14_TourStart), with the user's decks empty, and the stage object its start makes, held
+	public static void HoldDeckPage()
+	{
+		Resources.Held.Clear();
+		GameObject shelf = new GameObject("prefabs");
+		shelf.SetActive(false);
+		TourStart page = Make<TourStart>(shelf);
+		Wire(page.deckController.mySkill, 1);
+		BromideMakeCardOne card = Make<BromideMakeCardOne>(shelf);
+		card.myPicture.mainTexture = new Texture2D(1, 1);
+		page.deckController.deckPrefab = Make<BromideMakeDeckOne>(shelf).gameObject;
+		page.deckController.deckPrefab.GetComponent<BromideMakeDeckOne>().cardPrefab = card.gameObject;
+		DeckData.deckList = new List<DeckInfo>();
+		Resources.Held[ReleaseEventTypePageController.PATH_TOUR_ITEMS + "14_TourStart"] = page.gameObject;
+		Resources.Held["Prefabs/D_ConnectObjects/00_StageData"] = Make<quest_StartOtoGame>(shelf).gameObject;
+	}
+
 	// ---------------------------------------------------------------
 	// The release events (Events1-3 tests)
 	// ---------------------------------------------------------------

@@ -298,6 +298,28 @@ public class TourTests
 	}
 
 	[Theory]
+	[InlineData(0, "tour/execTour")]
+	[InlineData(3, "TourNew/execTour")]
+	public void TourDeckPageStartSendsTheTokenAndTheStagesExecThenAsksForTheGame(int spot, string exec)
+	{
+		GameObject anchor = Anchor();
+		AddBand(1, true);
+		AddMusic(1, 1);
+		HoldDeckPage();
+		TourStageInfo stage = new TourStageInfo { id = 101, music_id = 1, spot_id = spot };
+		TourController tour = Make<TourController>(anchor);
+		tour.setActive(false, 1, stage, new SupportInfo { id = 3 });
+		Assert.True(RunUntil(() => tour.GetComponentInChildren<TourStart>() != null));
+		int from = Debug.Lines.Count;
+		tour.GetComponentInChildren<TourStart>().SendMessage("OnPushStartButton");
+		Assert.True(RunUntil(() => Application.LoadedLevels.Contains("OtoGame")));
+		Resources.Held.Clear();
+		Assert.Equal(new[] { "cache/setTourToken", exec }, Calls(from));
+		Assert.Same(stage, SelectStageData.stage);
+		Assert.Equal(1, SelectStageData.band_id);
+	}
+
+	[Theory]
 	[InlineData("", "Band 1", "900")]
 	[InlineData("roulette", "???", "???")]
 	public void TourBandStatsAreHiddenForARouletteStage(string mode, string name, string tension)
