@@ -290,9 +290,8 @@ public class TourTests
 	{
 		GameObject anchor = Anchor();
 		AddBand(1, true);
-		AddMusic(1, 1);
 		HoldDeckPage();
-		TourStageInfo stage = new TourStageInfo { id = 101, music_id = 1, spot_id = spot };
+		TourStageInfo stage = new TourStageInfo { id = 101, music_id = 101, spot_id = spot };
 		TourController tour = Make<TourController>(anchor);
 		tour.setActive(false, 1, stage, new SupportInfo { id = 3 });
 		Assert.True(RunUntil(() => tour.GetComponentInChildren<TourStart>() != null));
