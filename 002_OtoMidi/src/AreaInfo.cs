@@ -46,7 +46,7 @@ public class AreaInfo
 	/// </summary>
 	public void SetEventAreaInfoOne(Dictionary<string, object> in_data)
 	{
-		id = Utility.changeIntItem(in_data, "tour_area_id");
+		setAreaInfoOneByMaster(in_data);
 	}
 
 	public enum AREA_TYPE

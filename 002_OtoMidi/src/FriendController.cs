@@ -22,6 +22,25 @@ public class FriendController : RootController
 	public UnityEngine.GameObject friendMenu;
 
 	/// <summary>
+	/// The friend menu's buttons: the friend search or the mail box opens under the panel in place of the menu.
+	/// </summary>
+	void OnPushFriendSearch()
+	{
+		OpenMenu(FriendSearch.PREFAB_NAME).GetComponent<FriendSearch>().setActive();
+	}
+
+	void OnPushMailBox()
+	{
+		OpenMenu(MailBox.PREFAB_NAME).GetComponent<MailBox>().setActive();
+	}
+
+	UnityEngine.GameObject OpenMenu(string in_name)
+	{
+		friendMenu.SetActive(false);
+		return MakeObject("Prefabs/4_FriendItems/", in_name);
+	}
+
+	/// <summary>
 	/// A friend screen closed: the friend menu shows again.
 	/// </summary>
 	public void BackFromMenu()

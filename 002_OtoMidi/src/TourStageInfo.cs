@@ -45,6 +45,7 @@ public class TourStageInfo : StageInfoBase
 		area_id = Utility.changeIntItem(in_master, "tour_area_id");
 		next_id = Utility.changeIntItem(in_master, "next_tour_stage_id");
 		music_id = Utility.changeIntItem(in_master, "music_id");
+		band_id = Utility.changeIntItem(in_master, "band_id", MusicData.getBandID(music_id));
 		track_number = Utility.changeIntItem(in_master, "truck_number");
 		stage_difficult = Utility.changeIntItem(in_master, "difficulty");
 		stage_status = Utility.changeIntItem(in_master, "stage_status", 1);

@@ -167,6 +167,22 @@ public class scene_Controller : common_Controller, ITutorialCallback
 		activePanel = in_panel;
 		string name = in_panel.ToString();
 		panelObject = InstantiateObjects(PATH_PANELS, "Panel_" + name.Substring(0, 1) + name.Substring(1).ToLower(), ObjectManager.Instance.MainAnchor);
+		startPanel();
+	}
+
+	/// <summary>
+	/// Starts the open panel's root screen (the friend panel's menu waits for its buttons, the room
+	/// starts itself, the tutorial's starts in openTutorial; the other panels hold no screen of their own).
+	/// </summary>
+	void startPanel()
+	{
+		switch (activePanel)
+		{
+		case ACTIVE_PANEL.MUMON: panelObject.GetComponent<BandController>().setActive(); break;
+		case ACTIVE_PANEL.TOUR: panelObject.GetComponent<TourController>().setActive(false); break;
+		case ACTIVE_PANEL.TOUR_EVENT: panelObject.GetComponent<TourEventController>().setActive(); break;
+		case ACTIVE_PANEL.P_BINGO: panelObject.GetComponent<BingoPanelController>().setActive(); break;
+		}
 	}
 
 	public void onPushPanelFriend()
