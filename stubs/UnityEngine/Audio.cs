@@ -19,9 +19,9 @@ namespace UnityEngine
 
 	public class AssetBundle : Object
 	{
-		/// <summary>The bundle holds no asset here.</summary>
-		public Object LoadAsset(string assetName) { return null; }
-		public Object Load(string assetName) { return null; }
+		/// <summary>The bundle holds no asset here (only what a test put in Resources.Held, by the asset's name).</summary>
+		public Object LoadAsset(string assetName) { return Resources.Load(assetName); }
+		public Object Load(string assetName) { return LoadAsset(assetName); }
 		public string[] GetAllAssetNames() { return new string[0]; }
 	}
 }

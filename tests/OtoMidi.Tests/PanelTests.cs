@@ -110,13 +110,16 @@ public class PanelTests : IDisposable
 		// an area opens the free music event on its stages; a stage of an open band goes on to the deck page
 		Hold<FreeMusicEventController>("Prefabs/2_TourEventItem/FreeMusicEvent");
 		Hold<TourEventFreeMusicSelect>("Prefabs/2_TourEventItem/25_FreeMusicSelect");
+		Hold<CreateQuestOne>("Prefabs/2_TourEventItem/QuestButton");
+		Hold<UIAtlas>("icons_Jacket").spriteMaterial = new Material(null);
 		buttons[2].SendMessage("OnPushBanner");
 		TourEventFreeMusicSelect select = panel.GetComponentInChildren<TourEventFreeMusicSelect>();
+		Assert.True(RunUntil(() => select.stageGridObj.childCount == 2));
+		CreateQuestOne[] stages = select.stageGridObj.GetComponentsInChildren<CreateQuestOne>();
+		Assert.Equal(new[] { "Blossom 2", "Blossom 1" }, stages.Select(s => s.stageNameLabel.text));
 		AreaInfo area = Field<AreaInfo>(select, "myArea");
-		Assert.Equal("Spring mini event", area.tour_area_name);
-		Assert.Equal(new[] { 1011, 1012 }, area.stageIDs);
 		Assert.Equal(new[] { 1, 2 }, area.stageIDs.Select(id => area.stageList[id].band_id));
-		UpToMissingPrefab(() => select.SendMessage("SelectStage", area.stageList[1012]));
+		UpToMissingPrefab(() => stages[0].SendMessage("OnPushStage"));
 		Assert.True(Asked("Prefabs/1_TourItems/new/14_TourStart"));
 
 		// a banner opens its release event's screen
