@@ -18,30 +18,17 @@ public class Events2Tests : IDisposable
 
 	const string MESSAGE_MODAL = common_Controller.PATH_COMMON_ITEMS + common_Controller.PX_MESSAGE_MODAL;
 
-	// where the prefabs a test holds wait, out of the running scene
-	static GameObject shelf;
-
 	static GameObject Anchor()
 	{
 		GameObject anchor = EventScene();
 		Resources.Held.Clear();
-		shelf = new GameObject("prefabs");
-		shelf.SetActive(false);
 		return anchor;
-	}
-
-	// a prefab the flow asks for by path
-	static T Hold<T>(string path) where T : Component
-	{
-		T prefab = Make<T>(shelf);
-		Resources.Held[path] = prefab.gameObject;
-		return prefab;
 	}
 
 	// a part made from its prefab: its Awake sees what setup gave it
 	static T Spawn<T>(Action<T> setup) where T : Component
 	{
-		T prefab = Make<T>(shelf);
+		T prefab = Make<T>(Shelf());
 		setup(prefab);
 		return UnityEngine.Object.Instantiate(prefab);
 	}

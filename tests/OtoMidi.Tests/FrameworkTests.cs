@@ -149,9 +149,7 @@ public class FrameworkTests
 	public void ErrorWindowsOkTakesTheScreensFailurePath()
 	{
 		var (receiver, onedari) = Scene<scene_Controller_CallONEDARI>();
-		GameObject shelf = new GameObject("prefabs");
-		shelf.SetActive(false);
-		Resources.Held[common_Controller.PATH_COMMON_ITEMS + common_Controller.PX_MESSAGE_MODAL] = Make<message_Controller>(shelf).gameObject;
+		Hold<message_Controller>(common_Controller.PATH_COMMON_ITEMS + common_Controller.PX_MESSAGE_MODAL);
 		Action ok = () => { ObjectManager.Instance.MainAnchor.GetComponentInChildren<message_Controller>().onPushOK(); Engine.Step(); };
 		try
 		{

@@ -14,22 +14,11 @@ public class PanelTests : IDisposable
 
 	public void Dispose() { Resources.Held.Clear(); }
 
-	static GameObject shelf;
-
 	static scene_Controller Scene()
 	{
 		Anchor();
 		Resources.Held.Clear();
-		shelf = new GameObject("prefabs");
-		shelf.SetActive(false);
 		return ObjectManager.Instance.sceneCon;
-	}
-
-	static T Hold<T>(string path) where T : Component
-	{
-		T prefab = Make<T>(shelf);
-		Resources.Held[path] = prefab.gameObject;
-		return prefab;
 	}
 
 	static T Panel<T>(string name) where T : Component { return Hold<T>(scene_Controller.PATH_PANELS + name); }

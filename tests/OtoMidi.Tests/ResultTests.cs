@@ -55,14 +55,6 @@ public class ResultTests : IDisposable
 		return panel.AddComponent<result_Controller>();
 	}
 
-	// a page the result asks for, as its prefab would be, on a shelf out of the scene
-	static T Hold<T>(GameObject shelf, string name) where T : Component
-	{
-		T prefab = Make<T>(shelf);
-		Resources.Held[RESULT_PATH + name] = prefab.gameObject;
-		return prefab;
-	}
-
 	[Fact]
 	public void FirstClearResultSendsThePlayTakesItsGiftsMarksTheNextStageNewTellsItsNewsAndGoesBackToTheMainMenu()
 	{
@@ -71,16 +63,14 @@ public class ResultTests : IDisposable
 		// the stage's quest as the quest screens read it, and the result's pages
 		QuestData.addQuestInfo(new List<object> { Dict("{\"quest_id\":1,\"music_id\":101,\"title_num\":\"Chapter 1\",\"stage_list\":[{\"stage_id\":1001}]}") });
 		ExtraStages.ex_gift_stage = new Dictionary<int, ExtraStageInfo>();
-		GameObject shelf = new GameObject("prefabs");
-		shelf.SetActive(false);
-		result_MakeEffects effects = Hold<result_MakeEffects>(shelf, "60_ResultEffect");
+		result_MakeEffects effects = Hold<result_MakeEffects>(RESULT_PATH + "60_ResultEffect");
 		result_MakeMainInfo info = effects.MainInfo.AddComponent<result_MakeMainInfo>();
 		Wire(info, 1);
 		info.difficult_sprit_name = new[] { "diff_easy" };
 		effects.label_norma_normal.AddComponent<UILabel>();
 		effects.item_root.gameObject.AddComponent<UIGrid>();
-		Hold<common_MakeItemIcon>(shelf, "ItemButton");
-		Hold<result_Controller_ChallengeModal>(shelf, "ChallengeModal");
+		Hold<common_MakeItemIcon>(RESULT_PATH + "ItemButton");
+		Hold<result_Controller_ChallengeModal>(RESULT_PATH + "ChallengeModal");
 		UserData.oto_play_date = DateTime.MinValue;
 		UserData.itemList = new[] { new ItemInfo { id = 3, name = "Pick", item_cnt = 2 } };
 		UserData.soundoll = 1000;

@@ -661,14 +661,10 @@ public class RoomTests
 	public void TutorialLeadsTheRoomFromTheShopToItsEnd(int step, int[] tabs)
 	{
 		bool tutorial = step == 401;
-		GameObject shelf = null;
-		void Hold<T>(string path) where T : Component { Resources.Held[path] = Make<T>(shelf).gameObject; }
 		try
 		{
 			RoomContext room = Room(() =>
 			{
-				shelf = new GameObject("prefabs");
-				shelf.SetActive(false);
 				Hold<message_Controller>(common_Controller.PATH_COMMON_ITEMS + common_Controller.PX_MESSAGE_MODAL);
 				Hold<TutorialMaskController>("Prefabs/Tutorial/TutorialMask");
 				Hold<RoomShopResultModal>("Prefabs/Room/Modal/Shop/RoomShopResultModal");

@@ -21,6 +21,7 @@ static class TestScene
 		Application.SetDataPath(root);
 		MasterDataPack.Reset();
 		SystemDataPack.Reset();
+		shelf = null;
 		linesFrom = Debug.Lines.Count;
 		return root;
 	}
@@ -92,6 +93,27 @@ static class TestScene
 		return screen;
 	}
 
+	// where the prefabs a test holds wait, out of the running scene (a new one for each scene)
+	static GameObject shelf;
+
+	public static GameObject Shelf()
+	{
+		if (shelf == null)
+		{
+			shelf = new GameObject("prefabs");
+			shelf.SetActive(false);
+		}
+		return shelf;
+	}
+
+	// a prefab the flow asks for by path, made with every part it names
+	public static T Hold<T>(string path) where T : Component
+	{
+		T prefab = Make<T>(Shelf());
+		Resources.Held[path] = prefab.gameObject;
+		return prefab;
+	}
+
 	// a row of parts, as a screen's array of them
 	public static T[] Parts<T>(int count, Transform parent = null) where T : Component
 	{
@@ -151,17 +173,14 @@ static class TestScene
 	public static void HoldDeckPage()
 	{
 		Resources.Held.Clear();
-		GameObject shelf = new GameObject("prefabs");
-		shelf.SetActive(false);
-		TourStart page = Make<TourStart>(shelf);
+		TourStart page = Hold<TourStart>(ReleaseEventTypePageController.PATH_TOUR_ITEMS + "14_TourStart");
 		Wire(page.deckController.mySkill, 1);
-		BromideMakeCardOne card = Make<BromideMakeCardOne>(shelf);
+		BromideMakeCardOne card = Make<BromideMakeCardOne>(Shelf());
 		card.myPicture.mainTexture = new Texture2D(1, 1);
-		page.deckController.deckPrefab = Make<BromideMakeDeckOne>(shelf).gameObject;
+		page.deckController.deckPrefab = Make<BromideMakeDeckOne>(Shelf()).gameObject;
 		page.deckController.deckPrefab.GetComponent<BromideMakeDeckOne>().cardPrefab = card.gameObject;
 		DeckData.deckList = new List<DeckInfo>();
-		Resources.Held[ReleaseEventTypePageController.PATH_TOUR_ITEMS + "14_TourStart"] = page.gameObject;
-		Resources.Held["Prefabs/D_ConnectObjects/00_StageData"] = Make<quest_StartOtoGame>(shelf).gameObject;
+		Hold<quest_StartOtoGame>("Prefabs/D_ConnectObjects/00_StageData");
 	}
 
 	// ---------------------------------------------------------------
