@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -47,6 +48,8 @@ public class quest_StartOtoGame : common_Controller
 
 	private void LaunchGame(List<BromideMakeCardOne> in_cards)
 	{
+		// the result asks for a new token when the play began over 30 minutes before it
+		UserData.oto_play_date = DateTime.Now.Add(UserData.seaver_date_diff);
 		OtoGameLauncher.Instance.LaunchOtoGame(otoStage);
 	}
 

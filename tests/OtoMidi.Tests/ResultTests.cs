@@ -10,7 +10,9 @@ using static TestScene;
 [Collection("server")]
 public class ResultTests : IDisposable
 {
-	public ResultTests(ServerFixture server) { }
+	readonly ServerFixture server;
+
+	public ResultTests(ServerFixture in_server) { server = in_server; }
 
 	// the item icons' atlas is the game's for the session, the prefabs a test's: other tests start without them
 	public void Dispose() { gameConfig.ItemAtlas = null; Resources.Held.Clear(); }
@@ -55,13 +57,9 @@ public class ResultTests : IDisposable
 		return panel.AddComponent<result_Controller>();
 	}
 
-	[Fact]
-	public void FirstClearResultSendsThePlayTakesItsGiftsMarksTheNextStageNewTellsItsNewsAndGoesBackToTheMainMenu()
+	// the result's prefabs: its effects, their item icon and the challenge modal; the user's items and soundoll
+	static result_MakeEffects HoldResult()
 	{
-		GameObject anchor = Anchor();
-		OtoStageResult play = Played(650000, true);
-		// the stage's quest as the quest screens read it, and the result's pages
-		QuestData.addQuestInfo(new List<object> { Dict("{\"quest_id\":1,\"music_id\":101,\"title_num\":\"Chapter 1\",\"stage_list\":[{\"stage_id\":1001}]}") });
 		ExtraStages.ex_gift_stage = new Dictionary<int, ExtraStageInfo>();
 		result_MakeEffects effects = Hold<result_MakeEffects>(RESULT_PATH + "60_ResultEffect");
 		result_MakeMainInfo info = effects.MainInfo.AddComponent<result_MakeMainInfo>();
@@ -71,12 +69,81 @@ public class ResultTests : IDisposable
 		effects.item_root.gameObject.AddComponent<UIGrid>();
 		Hold<common_MakeItemIcon>(RESULT_PATH + "ItemButton");
 		Hold<result_Controller_ChallengeModal>(RESULT_PATH + "ChallengeModal");
-		UserData.oto_play_date = DateTime.MinValue;
 		UserData.itemList = new[] { new ItemInfo { id = 3, name = "Pick", item_cnt = 2 } };
 		UserData.soundoll = 1000;
+		return effects;
+	}
+
+	// a tour stage played from its deck page, a training stage from its start; the stand-in server's answers
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void FirstClearOfATourOrTrainingStageShowsItsResultTheChallengesGiftsThenGoesBackToTheMainMenu(bool training)
+	{
+		GameObject anchor = Anchor();
+		HoldDeckPage();
+		if (training)
+		{
+			TrainingStart start = Make<TrainingStart>("14_Start", anchor.transform);
+			start.gameObject.AddComponent<common_MoveItem>();
+			start.trackSelect.difficultItems = Parts<UISprite>(4);
+			StudioInfo studio = new StudioInfo(Dict("{\"studio_id\":2,\"studio_name\":\"Studio B\",\"soul\":250,\"truck_number\":1,\"studio_difficulty_rank\":2,\"studio_effect_rank\":2,\"studio_money\":1200}"));
+			studio.music_id = 101;
+			start.SetActive(BandData.bandList[1], studio, MusicData.musicList[101], 1);
+			start.SendMessage("OnPushStartButton");
+		}
+		else
+		{
+			TourController tour = Make<TourController>(anchor);
+			tour.setActive(false, 1, new TourStageInfo { id = 1, music_id = 101 }, new SupportInfo { id = 3 });
+			Assert.True(RunUntil(() => tour.GetComponentInChildren<TourStart>() != null));
+			tour.GetComponentInChildren<TourStart>().SendMessage("OnPushStartButton");
+		}
+		Assert.True(RunUntil(() => Application.LoadedLevels.Contains("OtoGame")));
+
+		// the play ends cleared, for the first time, and the result scene starts
+		OtoGameLauncher.Instance.StageResult = new OtoStageResult { ScoreBase = 650000, NumGreatPerformance = 300, NumMaxCombo = 300, StageCleared = true };
+		result_MakeEffects effects = HoldResult();
 		int from = Debug.Lines.Count;
 		result_Controller result = ResultScreen(anchor);
-		Assert.True(RunUntil(() => QuestData.questList[1].stageIDs.Count == 2));
+		Assert.True(RunUntil(() => result.transform.Find("60_ResultEffect") != null));
+		Assert.Equal(new[] { "quest/getStageOne", "game/resultGame", "band/getUserBandList" }, Calls(from));
+		Assert.Empty(QuestData.questList);
+		Assert.Equal(1300, UserData.soundoll);
+		Assert.Equal(new[] { 3, 3, 8, 1 }, UserData.itemList.SelectMany(i => new[] { i.id, i.item_cnt }));
+
+		// the challenges cleared give an item and soundoll; closing them ends the result
+		result.endResultEffects();
+		result.onPushNext();
+		result_Controller_ChallengeModal challenges = result.transform.Find("ChallengeModal").GetComponent<result_Controller_ChallengeModal>();
+		Assert.Equal("Pickが届きました。\n500サウンドルが届きました。\n", challenges.labelMessage.text);
+		challenges.SendMessage("onPushClose");
+		Assert.Equal("Scene_MainMenu", Application.loadedLevelName);
+	}
+
+	// a quest stage's result as the server answers it: the stage's row, the next stage and a quest challenge
+	const string QUEST_RESULT = "{\"gift\":{\"result\":1,\"1\":{\"item_master\":{\"item_id\":3,\"item_name\":\"Pick\"},\"item_count\":1},\"2\":{\"item_master\":{\"item_id\":8,\"item_name\":\"Drum stick\"},\"item_count\":1}},"
+		+ "\"stage_result\":{\"stage\":{\"stage_id\":1001,\"music_id\":101,\"track_number\":1,\"stage_status\":1,\"clear_point\":100000,\"max_score\":650000,\"clear_flg\":1,\"fullcombo_flg\":1},"
+		+ "\"next_stage\":{\"stage\":{\"stage_id\":1002,\"music_id\":101,\"track_number\":2,\"stage_status\":2,\"clear_point\":150000}}},"
+		+ "\"challenge\":[{\"master\":{\"challenge_id\":21,\"stage_id\":1001,\"title\":\"Full combo\",\"description\":\"Play with no miss\",\"challenge_type\":5,\"challenge_point\":0,\"item_type\":2},\"quest_master\":{\"quest_name\":\"Chapter 2\"}}],"
+		+ "\"get_soundoll\":300}";
+
+	[Fact]
+	public void QuestStageFirstClearKeepsTheStagesRowMarksTheNextStageNewTellsItsNewsAndGoesBackToTheMainMenuWhenLost()
+	{
+		GameObject anchor = Anchor();
+		OtoStageResult play = Played(650000, true);
+		// the stage's quest as the quest screens read it, and the result's pages
+		QuestData.addQuestInfo(new List<object> { Dict("{\"quest_id\":1,\"music_id\":101,\"title_num\":\"Chapter 1\",\"stage_list\":[{\"stage_id\":1001}]}") });
+		HoldResult();
+		UserData.oto_play_date = DateTime.MinValue;
+		int from = Debug.Lines.Count;
+		result_Controller result;
+		using (server.Answering("game/resultGame", QUEST_RESULT))
+		{
+			result = ResultScreen(anchor);
+			Assert.True(RunUntil(() => QuestData.questList[1].stageIDs.Count == 2));
+		}
 		Assert.Equal("300", result.transform.Find("60_ResultEffect").GetComponent<result_MakeEffects>().soundoll.text);
 
 		// a play started long ago gets a new token first; the next stage and the quest challenge cleared ask for the quests again
@@ -84,9 +151,8 @@ public class ResultTests : IDisposable
 		Assert.Null(OtoGameLauncher.Instance.StageResult);
 		Assert.Equal(OtoStageResult.RANK.A, play.Rank);
 		Assert.True(play.IsPerfectCombo);
-		Assert.Equal(1300, UserData.soundoll);
-		Assert.Equal(new[] { 3, 3, 8, 1 }, UserData.itemList.SelectMany(i => new[] { i.id, i.item_cnt }));
 		Assert.Equal(new[] { "3", "8" }, File.ReadAllLines(Application.temporaryCachePath + "/StageItem/getList1001"));
+		Assert.Equal(650000, QuestData.questList[1].stageList[1001].max_score);
 		Assert.True(QuestData.questList[1].stageList[1002].new_stage_effect);
 
 		// the story window on the quest read: its first stage is cleared, not all of them
@@ -97,7 +163,7 @@ public class ResultTests : IDisposable
 		story.onPushStartStory();
 		Assert.Equal(10, receiver.last);
 
-		// cleared: the challenges and the news; lost: the loser modal, whose move goes back to the main menu
+		// cleared: the quest challenge and the next stage's news; lost: the loser modal, whose move goes back to the main menu
 		result.endResultEffects();
 		result.onPushNext();
 		Assert.Equal("Band 1 Chapter 2が追加されました。\nBand 1 Chapter 1 NORMALモードが追加されました", result.transform.Find("ChallengeModal").GetComponent<result_Controller_ChallengeModal>().labelMessage.text);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -22,6 +23,41 @@ public sealed class ServerFixture : IDisposable
 	public static void UseProxy(string url)
 	{
 		HttpClient.DefaultProxy = new WebProxy(url);
+	}
+
+	// a test's own answer to one path, the stand-in's to the rest: a second server on a copy of the
+	// stand-in's data, which the game's requests go to until it is disposed
+	public IDisposable Answering(string path, string json)
+	{
+		string data = Path.Combine(AppContext.BaseDirectory, "data");
+		string dir = Path.Combine(Path.GetTempPath(), "OtoMidiTests", Path.GetRandomFileName());
+		foreach (string file in Directory.GetFiles(data, "*.json", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(dir, Path.GetRelativePath(data, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		File.WriteAllText(Path.Combine(dir, "1", path + ".json"), "{\"status\":0,\"data\":" + json + "}");
+		return new OwnServer(GameServer.Server.Start("http://127.0.0.1:0", dir), Url);
+	}
+
+	sealed class OwnServer : IDisposable
+	{
+		readonly WebApplication own;
+		readonly string back;
+
+		public OwnServer(WebApplication in_own, string in_back)
+		{
+			own = in_own;
+			back = in_back;
+			UseProxy(own.Urls.First());
+		}
+
+		public void Dispose()
+		{
+			UseProxy(back);
+			own.StopAsync().Wait();
+		}
 	}
 
 	public void Dispose()
