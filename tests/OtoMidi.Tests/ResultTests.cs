@@ -138,12 +138,12 @@ public class ResultTests : IDisposable
 		HoldResult();
 		UserData.oto_play_date = DateTime.MinValue;
 		int from = Debug.Lines.Count;
-		result_Controller result;
-		using (server.Answering("game/resultGame", QUEST_RESULT))
+		result_Controller result = null;
+		server.Answering("game/resultGame", QUEST_RESULT, () =>
 		{
 			result = ResultScreen(anchor);
 			Assert.True(RunUntil(() => QuestData.questList[1].stageIDs.Count == 2));
-		}
+		});
 		Assert.Equal("300", result.transform.Find("60_ResultEffect").GetComponent<result_MakeEffects>().soundoll.text);
 
 		// a play started long ago gets a new token first; the next stage and the quest challenge cleared ask for the quests again

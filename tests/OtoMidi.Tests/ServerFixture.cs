@@ -26,8 +26,8 @@ public sealed class ServerFixture : IDisposable
 	}
 
 	// a test's own answer to one path, the stand-in's to the rest: a second server on a copy of the
-	// stand-in's data, which the game's requests go to until it is disposed
-	public IDisposable Answering(string path, string json)
+	// stand-in's data, which the game's requests go to while in_run runs
+	public void Answering(string path, string json, Action in_run)
 	{
 		string data = Path.Combine(AppContext.BaseDirectory, "data");
 		string dir = Path.Combine(Path.GetTempPath(), "OtoMidiTests", Path.GetRandomFileName());
@@ -38,24 +38,12 @@ public sealed class ServerFixture : IDisposable
 			File.Copy(file, copy);
 		}
 		File.WriteAllText(Path.Combine(dir, "1", path + ".json"), "{\"status\":0,\"data\":" + json + "}");
-		return new OwnServer(GameServer.Server.Start("http://127.0.0.1:0", dir), Url);
-	}
-
-	sealed class OwnServer : IDisposable
-	{
-		readonly WebApplication own;
-		readonly string back;
-
-		public OwnServer(WebApplication in_own, string in_back)
+		WebApplication own = GameServer.Server.Start("http://127.0.0.1:0", dir);
+		UseProxy(own.Urls.First());
+		try { in_run(); }
+		finally
 		{
-			own = in_own;
-			back = in_back;
-			UseProxy(own.Urls.First());
-		}
-
-		public void Dispose()
-		{
-			UseProxy(back);
+			UseProxy(Url);
 			own.StopAsync().Wait();
 		}
 	}
