@@ -69,6 +69,7 @@ public class HalloweenGachaController : common_Controller
 		// 雰囲気演出のためヘッダーとフッターを隠す
 		ObjectManager.Instance.sceneCon.Header_Hide ();
 		ObjectManager.Instance.sceneCon.Fooder_Hide ();
+		FinishGachaAnimation();
 	}
 		
 	private void FinishGachaAnimation()
@@ -101,6 +102,9 @@ public class HalloweenGachaController : common_Controller
 	
 	private void CreateGachaResult()
 	{
+		this.gachaResult = InstantiateObjects("Prefabs/2_TourEventItem/ReleaseEvent/Event03/", "HalloweenGachaResult", this.gameObject);
+		HalloweenGachaResult script = this.gachaResult.GetComponent<HalloweenGachaResult>();
+		script.SetActive( this.sceneIndex, new List< EventGachaDropItemInfo >( this.gachaResultList ), this.myEventInfo, GoPointChallenge, GoPresentScene, CreateGachaModal );
 	}
 	
 	private void GoPresentScene()

@@ -208,6 +208,34 @@ public class Events1Tests
 		Assert.Equal(new[] { "cache/setGachaToken", "EventGacha/execEventGacha", "user/getUser" }, Calls(from));
 	}
 
+	[Fact]
+	public void CandyGachaDrawFromTheEventsGachaPageEndsOnItsResultThenDrawsAgain()
+	{
+		GameObject anchor = EventScene();
+		ReleaseEventController screen = Make<ReleaseEventController>(anchor);
+		screen.SetActive(Banner);
+		Assert.True(RunUntil(() => Asked(EVENT_PATH + "Event01/Event01_TopButton")));
+		Hold<HalloweenGachaController>(EVENT_PATH + "Event03/EventGachaPanel");
+		Hold<HalloweenGachaModal>(EVENT_PATH + "Event03/HalloweenGachaModal");
+		Hold<HalloweenGachaResult>(EVENT_PATH + "Event03/HalloweenGachaResult").gridObj.gameObject.AddComponent<UIGrid>().maxPerLine = 5;
+		Hold<CreateGachaCardOne>("Prefabs/3_GachaItems/ListGachaCard");
+		Wire(Hold<ItemIcon>(EVENT_PATH + "Event03/EventGachaItem").gameObject.AddComponent<CreateGachaCardOne>(), 1);
+		Hold<GachaResultModal>("Prefabs/3_GachaItems/32_1_GachaResultModal");
+
+		screen.OnMoveGachaPage(EventTypeInfo.EVENT_TYPE.BOSS_APPEAR, 0);
+		HalloweenGachaModal modal = screen.GetComponentInChildren<HalloweenGachaModal>();
+		Assert.True(RunUntil(() => modal.eventGachaTexture.mainTexture != null));
+		modal.SendMessage("OnPushGacha");
+		Assert.True(RunUntil(() => Asked("Prefabs/3_GachaItems/32_1_GachaResultModal")));
+		HalloweenGachaResult result = screen.GetComponentInChildren<HalloweenGachaResult>();
+		Assert.Equal(new[] { "ListGachaCard00", "EventGachaItem01" }, result.gridObj.GetComponentsInChildren<CreateGachaCardOne>().Select(c => c.name));
+		Assert.Equal("dollar", result.gridObj.GetComponentInChildren<ItemIcon>().itemSprite.spriteName);
+
+		// the new card's detail is closed, then one more draw opens the gacha window again
+		result.GetComponentInChildren<GachaResultModal>().SendMessage("OnPushClose");
+		Assert.True(RunUntil(() => { result.SendMessage("GoGacha"); return TimesAsked(EVENT_PATH + "Event03/HalloweenGachaModal") == 2; }));
+	}
+
 	// ---------------------------------------------------------------
 	// Job 5: the floor event
 	// ---------------------------------------------------------------
