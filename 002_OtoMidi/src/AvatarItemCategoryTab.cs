@@ -77,7 +77,7 @@ public class AvatarItemCategoryTab : PrefabBehaviour {
         if (selectIndex == -1)
         {
             //上の階層にもどる
-            AvatarItemCategoryTabDataView tmpTabDataView = this.modalCategoryTabList[this.selectCategoryTabIndex];
+            AvatarItemCategoryTabDataView tmpTabDataView = this.modalCategoryTabList.ContainsKey(this.selectCategoryTabIndex) ? this.modalCategoryTabList[this.selectCategoryTabIndex] : null;
             if (tmpTabDataView == null)
             {
                 this.modalCategoryTabList.Clear();
