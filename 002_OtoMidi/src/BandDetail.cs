@@ -51,6 +51,7 @@ public class BandDetail : common_Controller {
             if(res != null) {
                 myBandAtlas = res.GetComponent<UIAtlas>();
                 isLoadFlg = true;
+                CreateBandGroup();
             }
         }
 
