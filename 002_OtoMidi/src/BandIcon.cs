@@ -54,7 +54,7 @@ public class BandIcon : common_Controller {
 				UIbtnMes.trigger = UIButtonMessage.Trigger.OnClick;
 			}
 			else if(spriteBandIcon.transform.gameObject.GetComponent<BoxCollider>() != null){
-				spriteBandIcon.transform.gameObject.GetComponent<BoxCollider>().enabled = false;
+				spriteBandIcon.transform.gameObject.GetComponent<BoxCollider>().enabled = true;
 			}
 			
 		}
