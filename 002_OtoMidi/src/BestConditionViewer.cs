@@ -31,6 +31,8 @@ public class BestConditionViewer : CountDownBase
         // EXバンドの場合
         if(BandData.bestConditionAttributeId == 10) {
             elementText = "バンド";
+        }else {
+            elementText = "属性バンド";
         }
 
         // 文章を取得
