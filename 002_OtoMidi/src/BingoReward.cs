@@ -39,6 +39,10 @@ public class BingoReward : common_Controller
 				
 				completeBromide.setActive(this.compCardInfo, 0, gameObject);
 			}
+			else
+			{
+				this.CreateRewardItem();
+			}
 		}
 		else
 		{
