@@ -341,6 +341,13 @@ public class BromideControllerList : common_Controller {
 
 	IEnumerator CreateCardPrefab()
 	{
+		if (CardList.Count == 0)
+		{
+			isCreatePrefabRun = false;
+			StartCoroutine("setDraggablePanelBounds");
+			yield break;
+		}
+
 		// 端に位置するカードのビジブルタイマーを属性停止させる
 		GameObject startObj = makeObjectOne(CardList[0]);
 		debug_CheckVisibleSprite checkVisible = startObj.GetComponent<debug_CheckVisibleSprite>();		
