@@ -161,7 +161,7 @@ public class BromideFilterModal : BromideControllerList
     /// <param name="in_imperative">切り替えを指示</param>
     private string changeToggleButtonSprite(string in_spriteName, int in_imperative)
     {
-        string outputSprite = string.Empty;
+        string outputSprite = in_spriteName;
         switch (in_imperative)
         {
             case 0:
