@@ -106,6 +106,7 @@ public class EQuestInfo
 		rewardData.SetGiftData(in_data, RewardInfo.GIFT_TYPE.quest_gift);
 		value				= Utility.changeIntItem(in_data, "value",0);					// 差分値
 		status				= Utility.changeIntItem(in_data, "status",0) == 1	? true	: false;// クリアステータス
+		_isGetQuestData		= true;
 	}
 
 	#endregion 変数初期化 End
