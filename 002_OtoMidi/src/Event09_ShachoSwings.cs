@@ -30,6 +30,8 @@ public class Event09_ShachoSwings : common_Controller
 
     public void startShachoSwingAnimation(Vector3 in_scaleObject, Vector3 in_positionObject)
     {
+        shachoScaleControllObject.transform.localScale = in_scaleObject;
+        shachoPositionControllObject.transform.localPosition = in_positionObject;
         gameObject.SetActive(true);
         textureShachoImage.mainTexture = textureChangeShachoImage;
         textureShachoImage.MakePixelPerfect();
