@@ -428,6 +428,8 @@ public class EventBossInfoViewer : common_Controller
 
                 texBossImage.mainTexture    = img;
                 this.texBossImage.MakePixelPerfect();
+                this.imageLoadStatus = ImageLoadStatus.GAUGE_MAX_ICON;
+                SetViewImage();
                 break;
 
             case ImageLoadStatus.GAUGE_MAX_ICON:
