@@ -172,7 +172,9 @@ public class EventQuestButton : common_Controller
         }
 
         jacketImage.atlas = atlas;
-        jacketImage.spriteName = MusicData.musicList[this.myStage.music_id].jacket_name;
+        if( MusicData.musicList.ContainsKey( this.myStage.music_id ) ) {
+            jacketImage.spriteName = MusicData.musicList[this.myStage.music_id].jacket_name;
+        }
 
 
 
