@@ -69,7 +69,7 @@ public class Event_Controller_Tp1_1_Info : common_Controller {
 	}
 	
 	IEnumerator repos_afterWait(float wait_time){
-		yield return wait_time;
+		yield return new WaitForSeconds(wait_time);
 		ev_item_root.GetComponent<UITable>().Reposition();
 	}
 	
