@@ -55,6 +55,8 @@ public class FloorEventAreaSlider : ObjectSliderHorizontal, IFloorEventAreaSlide
 				&&	( areaInfoArray[i].isOpen )
 				) {
 
+				isUnreleased = true;
+
 				string eventKey = FloorEventAreaSlider.LOOK_EXTRA_RELEASE_KEY;
 				eventKey += "_" + eventBannerInfo.event_id.ToString();
 				eventKey += "_" + areaInfoArray[i].event_area_id.ToString();
