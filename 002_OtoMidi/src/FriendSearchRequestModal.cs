@@ -54,7 +54,9 @@ public class FriendSearchRequestModal : SupportChkModalBase {
 		
 		skillTextLabel.gameObject.SetActive(true);		
 		soulTitle.SetActive((mySupport.leaderCard != null));
-		skillTextLabel.text = friendInfo.leaderCard.leaderSkill.description;
+		if(friendInfo.leaderCard != null){
+			skillTextLabel.text = friendInfo.leaderCard.leaderSkill.description;
+		}
 	}
 	
 	/// <summary>
