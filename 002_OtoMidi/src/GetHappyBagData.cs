@@ -139,6 +139,8 @@ public class GetHappyBagData : common_Controller {
 				happyBagList = new System.Collections.Generic.Dictionary<int, HappyBagInfo> ();
 				if (callbackHappyBagList != null) {
 					callbackHappyBagList.Invoke (happyBagList);
+					if (this.gameObject != null)
+						UnityEngine.Object.Destroy (this.gameObject);
 					return;
 				}
 			}
