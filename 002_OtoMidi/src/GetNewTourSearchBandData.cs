@@ -40,7 +40,7 @@ public class GetNewTourSearchBandData : common_Controller
 		
 		// バンド情報
 		if( dic != null && dic.ContainsKey( "band_list" ) ) {
-			Dictionary<string, object> bandList = dic[ "band_list" ] as Dictionary<string, object>;
+			Dictionary<string, object> bandList = dic[ "band_list" ] as Dictionary<string, object> ?? new Dictionary<string, object>();
 			foreach (KeyValuePair<string, object> bandFlag in bandList ) {
 				// バンドＩＤ
 				int bandId = 0;
