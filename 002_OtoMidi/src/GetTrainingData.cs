@@ -34,7 +34,7 @@ public class GetTrainingData : common_Controller
         int key = 0;
 
         Dictionary<string, object> i_item = in_json as Dictionary<string, object>;
-        foreach (var item in i_item)
+        foreach (var item in i_item ?? new Dictionary<string, object>())
         {
             Dictionary<string, object> i_band = item.Value as Dictionary<string, object>;
             TrainingBandInfo i_bandInfo = new TrainingBandInfo(i_band);
