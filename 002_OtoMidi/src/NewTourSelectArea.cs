@@ -38,7 +38,7 @@ public class NewTourSelectArea : NewTourPageBase, INewTourAreaButton {
 			int sortIndex = -1;
 
 			foreach (KeyValuePair<int, NewTourAreaInfo> value in areaList) {
-				if (sortId < value.Value.sort_id) {
+				if (sortIndex == -1 || sortId < value.Value.sort_id) {
 					sortId = value.Value.sort_id;
 					sortIndex = value.Value.id;
 				}
