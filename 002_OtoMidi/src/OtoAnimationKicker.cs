@@ -237,7 +237,7 @@ public class OtoAnimationKicker : OtoBeatSyncBehaviour
 
 	public void PlayFrom(int index, int from)
 	{
-		if (index > 0) {
+		if (index >= 0) {
 			var entry = _entry(index);
 			long to = from + (long)Length(entry);
             to += OtoBeatSyncBehaviour._samplesPerFrame;
