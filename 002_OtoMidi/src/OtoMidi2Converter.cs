@@ -67,7 +67,7 @@ public class OtoMidi2Converter
         public int   NumDrumrollNotes;
         public int   NumFlickNotes;
         public int NumTotalNotes {
-            get { return NumTapNotes + NumSustainedNotes + NumDrumrollNotes; }
+            get { return NumTapNotes + NumSustainedNotes + NumDrumrollNotes + NumFlickNotes; }
         }
 
         public void Initialize()
