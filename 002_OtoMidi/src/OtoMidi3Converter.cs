@@ -33,7 +33,7 @@ public class OtoMidi3Converter
 		TAP_NOTE4 = 96,
 		SUSTAINED_NOTE4 = 103,
 		FLICK_U_NOTE4 = 98,
-		FLICK_D_NOTE4 = 83,
+		FLICK_D_NOTE4 = 100,
 
 
 		DRUMROLL_NOTE = 1001,
@@ -352,7 +352,7 @@ public class OtoMidi3Converter
 		{
 			get
 			{
-				return NumTapNotes + NumSustainedNotes + NumDrumrollNotes;
+				return NumTapNotes + NumSustainedNotes + NumDrumrollNotes + NumFlickNotes;
 			}
 		}
 
@@ -564,7 +564,7 @@ public class OtoMidi3Converter
 						}
 						else if (evMidi is OtoMidi.NoteOnMessage)
 						{
-							if (notePrev.NoteOn != Note.INVALID && notePrev.Channel != note.Channel)
+							if (notePrev.NoteOn != Note.INVALID && notePrev.Channel != note.Channel && note.NoteOn == Note.INVALID)
 							{
 								// クロスチャンネル
 
