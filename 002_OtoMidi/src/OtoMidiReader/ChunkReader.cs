@@ -29,7 +29,11 @@ namespace OtoMidiReader
 				chunkReader = new TrackChunkReader();
 			}
 			else
+			{
+				// Skip the body of an unrecognised chunk so later reads stay aligned.
+				reader.ReadBytes((int)length);
 				return null;
+			}
 
 			// We have to read the fixed portion of this chunk over to the object.
 			chunkReader.FillInDataPortion(chunk, reader);

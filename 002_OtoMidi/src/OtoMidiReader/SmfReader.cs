@@ -39,6 +39,12 @@ namespace OtoMidiReader
 			for (int i = 0; i < header.NumTracks; ++i)
 			{
 				OtoMidi.TrackChunk trackChunk = ChunkReader.Read(reader, i + 1) as OtoMidi.TrackChunk;
+				if (trackChunk == null)
+				{
+					// an unknown chunk was skipped: it is no track
+					--i;
+					continue;
+				}
 				chunksRead.Add(trackChunk);
 			}
 
