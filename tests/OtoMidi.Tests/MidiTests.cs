@@ -103,7 +103,7 @@ public class MidiTests
 	[InlineData("B0 07 64", 2)]                 // control change
 	[InlineData("C0 05", 1)]                    // program change
 	[InlineData("D0 40", 1)]                    // channel pressure
-	[InlineData("F0 05 7E 7F 09 01 F7", 5)]     // sysex, up to F7
+	[InlineData("F0 05 7E 7F 09 01 F7", 4)]     // sysex: its length, then data up to F7
 	[InlineData("FF 00 02 00 07", 2)]           // sequence number
 	[InlineData("FF 00 00", 0)]                 // implied sequence number
 	[InlineData("FF 06 03 41 42 43", 3)]        // marker

@@ -72,6 +72,7 @@ namespace OtoMidiReader
 					_runningStatus = 0;
 					e = OtoMidi.MidiMessage.Create(status);
 					startDataIndex = 0; // We've already read all we need to read here
+					BaseReader.ReadVariableLengthQuantity(); // skip the size field
 					// read until we get f7 status byte
 					while (true)
 					{
