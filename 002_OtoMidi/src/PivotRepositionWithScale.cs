@@ -87,7 +87,7 @@ public class PivotRepositionWithScale : SBRBehaviour {
 			case PIVOT.BOTTOM:
 				if( scale.y != 1.0f )
 				{
-					moveOffset.y = (height - (height * scale.y)) * (spriteRenderer.sprite.pivot.y / height);
+					moveOffset.y = (height - (height * scale.y)) * (spriteRenderer.sprite.pivot.y / spriteRenderer.sprite.rect.height);
 					moveOffset.y = -moveOffset.y;
 				}
 			break;

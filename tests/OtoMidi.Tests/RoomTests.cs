@@ -494,7 +494,7 @@ public class RoomTests
 		pivot.Begin(PivotRepositionWithScale.PIVOT.BOTTOM);
 		pivot.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
 		Engine.Step();
-		Assert.Equal(-40f, pivot.transform.localPosition.y);
+		Assert.Equal(9.5f, pivot.transform.localPosition.y);
 		pivot.End();
 		Assert.Equal(10f, pivot.transform.localPosition.y);
 	}
