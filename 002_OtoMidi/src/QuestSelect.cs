@@ -64,7 +64,7 @@ public class QuestSelect : common_Controller
 			bgIdx++;
 		}
 		//新しすぎて巨大化したバナーを戻すため、グリッドをリポジションしてみる
-		stageGridObj.gameObject.SendMessage("Resposition", SendMessageOptions.DontRequireReceiver);
+		stageGridObj.gameObject.SendMessage("Reposition", SendMessageOptions.DontRequireReceiver);
 		StartCoroutine(wait_reposition(stageGridObj.gameObject, 0.1f));
 	}
 	
