@@ -236,7 +236,7 @@ public class ResultBossAppear : ResultInfo
 			scoreItems = new ScoreItems(in_result["point_list"] as Dictionary<string, object>);
 		}
 		// ランキング取得.
-		if (in_result.ContainsKey ("user_rank") && in_result.GetType() == typeof(Dictionary<string, object> )) {
+		if (in_result.ContainsKey ("user_rank") && in_result["user_rank"] is Dictionary<string, object>) {
 			userRank = new EventUserRank(in_result["user_rank"] as Dictionary<string, object>);
 		}		
 
