@@ -410,7 +410,7 @@ public class ResultItemPointEvent : common_Controller
 		int index = 0;
 		for(int i = 0; i < in_giftList.Count; i++)
 		{
-			if(in_currentPoint > in_giftList[i].variable)
+			if(in_currentPoint >= in_giftList[i].variable)
 			{
 				index++;
 			}

@@ -335,10 +335,10 @@ public class ResultTests : IDisposable
 	}
 
 	// the point rewards of the event's point types (bonus type 2) in Event/bonusList: the next is the
-	// first whose points the user has not passed
+	// first whose points the user has not reached
 	[Theory]
 	[InlineData(500, "『Dollar』", "500")]
-	[InlineData(3000, "『Medal』", "0")]
+	[InlineData(3000, "", "")]
 	[InlineData(3001, "", "")]
 	public void PointEventResultShowsThePointsAndTheNextPointReward(int userScore, string nextReward, string needPoint)
 	{
