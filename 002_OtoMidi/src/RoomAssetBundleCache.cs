@@ -116,7 +116,7 @@ public class RoomAssetBundleCache: common_Controller{
 	public bool IsCachedAsset(string in_itemName){
 		bool isCached = false;
 		foreach (KeyValuePair<string, object> pair in resources) {
-			if(pair.Key.Contains(in_itemName)){
+			if(pair.Key.StartsWith(in_itemName + "_", StringComparison.Ordinal)){
 				isCached = true;
 				break;
 			}
