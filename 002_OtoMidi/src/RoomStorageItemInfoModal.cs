@@ -144,6 +144,11 @@ public class RoomStorageItemInfoModal : RoomItemInfoModal
     /// </summary>
     public void OnCloas()
     {
+        if (callBackClose != null)
+        {
+            callBackClose();
+        }
+
         HideModal();
     }
     #endregion // ButtonEvents
