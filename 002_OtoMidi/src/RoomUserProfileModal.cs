@@ -225,6 +225,11 @@ public class RoomUserProfileModal : PrefabBehaviour
 
     private void OnRequestFriendDeleteSuccess(object in_json)
     {
+        int errorStatus = Utility.changeIntItem(in_json as Dictionary<string, object>, "error_status", 0);
+        if (errorStatus != 0)
+        {
+            return;
+        }
         popOKWindow("フレンドを解除しました。");
         if (callback != null)
         {
