@@ -35,7 +35,7 @@ public class RoomVisitDataView : PrefabBehaviour
 		txtRank.text = "RANK " + orderData.rank.ToString("D3");
 		txtComment.text = orderData.coment;
 		txtPoint.text = orderData.point.ToString() + "PT消費";
-		txtDate.text = orderData.date.ToString("MM/dd/ hh時");
+		txtDate.text = orderData.date.ToString("MM/dd/ HH時");
 
 		if( null == orderData || !orderData.is_like ) objLikeIcon.SetActive(false);
 		else objLikeIcon.SetActive(true);
