@@ -142,6 +142,10 @@ public class ScrollAreaItem : SBRBehaviour {
 	private void AdjustmentTouchPos()
 	{
 		GameObject gridTargetObj = null;
+		if (gridTargetObj == null)
+		{
+			return;
+		}
 
 		Vector3 areaObjectWorldPos = areaSlider.transform.TransformPoint(areaSlider.baseLineObject.localPosition);  //グローバル座標のアクティブエリアのY座標
 		Vector3 gridObjWorldPos = t_scrollGrid.TransformPoint(gridTargetObj.transform.localScale);  //グローバル座標のグリッドのY座標
