@@ -36,8 +36,8 @@ public class SpriteLibrary : MonoBehaviour
         }
 
 
-        // This reads SpriteRender.sprite.name, so it throws if the renderer starts with no sprite.
-        _nowSpriteName = SpriteRender.sprite.name != null ? SpriteRender.sprite.name : string.Empty;
+        // This reads SpriteRender.sprite.name when a sprite is set, and uses an empty string otherwise.
+        _nowSpriteName = SpriteRender.sprite != null ? SpriteRender.sprite.name : string.Empty;
 
         SpriteNames = new string[Sprites.Length];
 
