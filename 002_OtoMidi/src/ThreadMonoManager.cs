@@ -70,11 +70,12 @@ public class ThreadMonoManager : MonoBehaviour
 					//レジストしたメソッドのジョブが完了したことをレジストしたメソッドに通達する
 					try
 					{
-						// Callback exceptions are swallowed so the remaining finished jobs still
+						// Callback exceptions are logged and swallowed so the remaining finished jobs still
 						// get their callbacks.
 						endJobList[i].End(null);
 					}
-					catch{
+					catch( Exception e ){
+						Debug.LogException(e);
 					}
 				}
 				endJobList.Clear();
