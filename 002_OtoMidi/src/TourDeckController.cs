@@ -171,6 +171,17 @@ public class TourDeckController : BromideControllerDeckSlider
             setDeckButtonState(activeDeck.myIndex);
         }
         mySkill.SetSkillLabel(activeDeck.myDeck.getLeader, true, false);
+        CardInfo leader = activeDeck.myDeck.getLeader;
+        if (leader != null && leader.isSet)
+        {
+            mySkillName.text = leader.leaderSkill.name;
+            mySkillDetail.text = leader.leaderSkill.description;
+        }
+        else
+        {
+            mySkillName.text = "";
+            mySkillDetail.text = "";
+        }
         callback(activeDeck.myDeck.activeSoul(this.attribute_id));
     }
 
