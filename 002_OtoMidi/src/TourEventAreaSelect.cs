@@ -32,6 +32,7 @@ public class TourEventAreaSelect : common_Controller {
 			GameObject areaObj = InstantiateObjects("Prefabs/2_TourEventItem/", "EventBannerButton", t_bannerParent.gameObject);
 			CreateEventBannerButton areaButton = areaObj.GetComponent<CreateEventBannerButton>();
 			areaButton.SetActive(area_idx, false, kvp_area.Value, callbackArea);
+			area_idx++;
 		}
 	}
 
