@@ -388,8 +388,9 @@ public class TourRankingController : common_Controller {
     private void MissedGetFriendRanking( object i_json ) {
         Dictionary<string, object> json = i_json as Dictionary<string, object>;
 
+        processingFlg = false;
+
         if( json.ContainsKey( "result" ) && Utility.changeIntItem( json[ "result" ] ) == -3 ) {
-            processingFlg = false;
             myRankLabel.text = "-----";
             // create friend empty modal.
             GameObject modal = InstantiateObjects( "Prefabs/1_TourItems/new/", "121_FriendEmptyModal", gameObject );
@@ -582,6 +583,9 @@ public class TourRankingController : common_Controller {
             rankingList  = TopRankingList;
             parentObject = t_topParent.gameObject;
         }
+
+        if( rankingList == null )
+            return;
                 
         // set baners
         CreateRankingItems( rankingList, parentObject );
