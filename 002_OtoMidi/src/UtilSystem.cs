@@ -36,6 +36,11 @@ public static class UtilSystem{
 	public static string GetLeadingAndSeparatFormatValue(int value, int length, int separateLenth = 3, string delimiter=",", string fillString="0", bool addDelimterCount = false)
 	{
 		var strNum = value.ToString();
+		var isNegative = value < 0;
+		if(isNegative)
+		{
+			strNum = strNum.Substring(1);
+		}
 		var result = string.Empty;
 		var inplaceCount = 0;
 		// Builds the string right to left: pass i takes the i-th character from the end, or
@@ -68,7 +73,7 @@ public static class UtilSystem{
 				}
 			}
 		}
-		return result;
+		return isNegative ? "-" + result : result;
 	}
 
 	/// <summary>
