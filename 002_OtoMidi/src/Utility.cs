@@ -1140,7 +1140,11 @@ public static class Utility
 			// パーミッションチェック
 			using (AndroidJavaClass compat = new AndroidJavaClass("android.support.v4.content.ContextCompat"))
 			{
-				int state = compat.CallStatic<int>("checkSelfPermission", GetCurrentActivity(), permission);
+				int state;
+				using (AndroidJavaObject activity = GetCurrentActivity())
+				{
+					state = compat.CallStatic<int>("checkSelfPermission", activity, permission);
+				}
 				if (state == 0)
 				{
 					return true;
