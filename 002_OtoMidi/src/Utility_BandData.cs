@@ -102,6 +102,11 @@ public static class BandData
 						info.isBestCondition = false;
 				}
 			}
+			else
+			{
+				foreach(BandInfo info in BandData.bandList.Values)
+					info.isBestCondition = false;
+			}
 		}
 	}
 
