@@ -90,9 +90,14 @@ public class band_Controller_enchantDetail : common_Controller {
 	void makeEnchantList()
 	{
 		// POP処理
-		InstantiateObjects("Prefabs/2_BandItems/","222_Panel_enchantList",transform.parent.gameObject);
-		transform.parent.FindChild("222_Panel_enchantList").position = hidePosition;
-		transform.parent.FindChild("222_Panel_enchantList").GetComponent<band_Controller_enchantMatList>().setActive(mychara);
+		Transform old_list = transform.parent.FindChild("222_Panel_enchantList");
+		if(old_list != null)
+		{
+			Destroy(old_list.gameObject);
+		}
+		GameObject list_obj = InstantiateObjects("Prefabs/2_BandItems/","222_Panel_enchantList",transform.parent.gameObject);
+		list_obj.transform.position = hidePosition;
+		list_obj.GetComponent<band_Controller_enchantMatList>().setActive(mychara);
 	}
 	
 	void makeSozaiObjects()
