@@ -229,8 +229,8 @@ public class common_Controller_ItemSelect : common_Controller
         }else
         {
             // Frees the slot chosen by selOneItem before the tapped copy is written into it;
-            // sel_item_num goes in as the copy-number argument.
-            setSozaiKaijo( items[sel_item_num].id, sel_item_num, i_name );
+            // that slot's stored copy number goes in as the copy-number argument.
+            setSozaiKaijo( items[sel_item_num].id, item_seq[sel_item_num], i_name );
             setSozaiAddOne( i_select_num, i_seq, i_info, i_name );
             // Empty here; a derived class can override it to act on the one-at-a-time choice
             // straight away.
