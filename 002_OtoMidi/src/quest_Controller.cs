@@ -72,7 +72,7 @@ public class quest_Controller : RootController
 		switch(select_move)
 		{
 		case SEL_BANDSEL :	CallBandSelect();						break;
-		case SEL_CHAPTER :	CallQuestSelect(quest_id);				break;	//トップに来たらChapter1にしたいから↑
+		case SEL_CHAPTER :	CallQuestSelect(band_id);				break;	//トップに来たらChapter1にしたいから↑
 		case SEL_STAGE :	CallStageSelect(band_id, quest_id);		break;
 		default : CallBandSelect();
 			break;

@@ -59,6 +59,27 @@ public class TourTests
 		Assert.Equal(1, ExtraStages.ex_gift_stage[101].extra_type);
 	}
 
+	// the chapter page opens on the band the quest was opened for, with that band's songs
+	[Fact]
+	public void QuestChapterPageListsTheChosenBandsSongs()
+	{
+		Anchor();
+		AddBand(1, true);
+		AddMusic(101, 1);
+		AddMusic(201, 2);
+		MusicData.musicList[101].user_flg = MusicData.musicList[201].user_flg = true;
+		UserData.itemMaxCnt = 100;
+		UserData.itemList = new ItemInfo[0];
+		training_Controller_2_ChapterSel chapters = Hold<training_Controller_2_ChapterSel>("Prefabs/1_QuestItems/102_QuestSelect");
+		chapters.musicPrefab = Make<training_Make_2_MusicButton>(Shelf()).gameObject;
+		quest_Controller quest = Make<quest_Controller>();
+		UpToMissingPrefab(() => quest.setActive(1));
+		new GameObject("extra").AddComponent<scene_Controller_GetExtraStage>().getExtraStage(quest.gameObject);
+		Assert.True(RunUntil(() => quest.transform.FindChild("102_QuestSelect") != null));
+		Transform grid = quest.transform.FindChild("102_QuestSelect").GetComponent<training_Controller_2_ChapterSel>().t_grid;
+		Assert.Equal(new[] { "training_Make_2_MusicButton(Clone)999898" }, grid.GetComponentsInChildren<training_Make_2_MusicButton>(true).Select(b => b.name));
+	}
+
 	[Fact]
 	public void QuestModalsShowTheBandAndSendAFullItemBoxToTheItemScreen()
 	{
