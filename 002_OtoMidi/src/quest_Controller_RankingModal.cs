@@ -211,7 +211,7 @@ public class quest_Controller_RankingModal : FacebookIF_Controller {
 	private void setHeader(StageInfoBase i_stage,  int i_band_id)
 	{
 		Label_band_name.text = BandData.bandList[i_band_id].name;
-		Label_title_num.text = MusicData.musicList[i_stage.music_id].title;
+		Label_music_title.text = MusicData.musicList[i_stage.music_id].title;
 		Label_title_num.text = i_stage.name;
 		this.transform.FindChild ("Header").transform.FindChild ("Sprite (jacket)").GetComponent<UISprite>().spriteName = MusicData.musicList[i_stage.music_id].jacket_name;
 		int temp = 99;
