@@ -34,7 +34,6 @@ public class quest_MakeExtraIcons : MonoBehaviour {
 			{
 
 				setActive(i_quest.stageList[i_quest.stageIDs[0]]);
-				checkflg = true;
 			}
 			
 			if(!checkflg)
