@@ -149,7 +149,6 @@ public class scene_CheckAndroidRecords : common_Controller {
 			ConnectModal.GetComponent<message_Controller_Modal_Loading>().CloseMessage(false);
 			ConnectModal = null;
 		}
-		called_obj.SendMessage("musicCheckEnd");
 
 	}
 
