@@ -293,7 +293,7 @@ public class scene_Controller_ModelChange : common_Controller
 			called_obj.SendMessage ("IssueFailMesage");
 		} else if (syori_status == STATE_CHANGE_END) {
 			Messages.DebugLog("ERROR");
-			called_obj.SendMessage ("IssueFailMesagel", SendMessageOptions.DontRequireReceiver);
+			called_obj.SendMessage ("IssueFailMesage", SendMessageOptions.DontRequireReceiver);
 		}else if (syori_status == STATE_CHANGE_CANCEL) {
 			Messages.DebugLog("syori_status == STATE_CHANGE_CANCEL");
 
