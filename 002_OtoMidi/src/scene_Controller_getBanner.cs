@@ -27,7 +27,11 @@ public class scene_Controller_getBanner : common_Controller
 			}
 			//引数設定
 			call_obj.SendMessage("getBannerInfo",ret_data.ToArray(),SendMessageOptions.DontRequireReceiver);
-			DeleteOldBannerImage(ret_data);			
+			try{
+				DeleteOldBannerImage(ret_data);
+			}catch(System.Exception ex){
+				Messages.DebugLogError(ex.Message);
+			}
 			Destroy(this.gameObject);
 		}catch(System.Exception e){
 			Messages.DebugLogError(e.Message);
