@@ -122,6 +122,7 @@ public class tour_Controller : RootController
 		case STATE.AREA:
 			break;
 		case STATE.STAGE:
+			tourState = STATE.AREA;
 			GameObject bef_object = o_active;
 			o_active = SetAreaActive();
 			onMoveItems_EndMove(o_active, bef_object);
