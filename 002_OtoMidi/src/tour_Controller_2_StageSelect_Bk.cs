@@ -52,7 +52,7 @@ public class tour_Controller_2_StageSelect_Bk : common_Controller {
         if(i_area.version < 1.0f)
         {
             Messages.DebugLog("Prefabs/1_TourItems/" + i_area.getMapAreaAssetFile);
-            GameObject area = Resources.Load("Prefabs/1_TourItems/MapItem/Area101_map") as GameObject;
+            GameObject area = Resources.Load("Prefabs/1_TourItems/MapItem/" + i_area.getMapAreaAsset) as GameObject;
             if(area != null){
                 assetbundle_flg = false;
                 setStageMap(area);
