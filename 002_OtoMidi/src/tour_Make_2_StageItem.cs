@@ -83,7 +83,7 @@ public class tour_Make_2_StageItem : common_Controller {
 
 		int band_id = music.band_id;
 		int all_chara_num = BandData.bandList[band_id].charaIdIndex.Count;
-		int chara_num_inband = chara_num%(all_chara_num-1);
+		int chara_num_inband = chara_num%all_chara_num;
 
         CharaInfo charaInfo = BandData.bandList[band_id].charaList[BandData.bandList[band_id].charaIdIndex[chara_num_inband]];
                                                                                                     

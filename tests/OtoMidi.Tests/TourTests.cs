@@ -239,6 +239,8 @@ public class TourTests
 		second.OnPushed();
 		Assert.Same(area.stageList[2], pushed);
 
+		// the map draws each stage's member in turn, also for a band of one member
+		BandData.bandList[1].charaIdIndex.RemoveAt(1);
 		Receiver receiver = new GameObject("receiver").AddComponent<Receiver>();
 		tour_Controller_2_StageSelect_Map map = Make<tour_Controller_2_StageSelect_Map>(anchor);
 		map.stage_objects = new[] { "normal", "boss", "hard" }.Select(n => { var s = Make<tour_Make_2_StageItem>(); s.name = n; s.rankicon.AddComponent<UISprite>(); s.gameObject.SetActive(false); return s.gameObject; }).ToArray();
