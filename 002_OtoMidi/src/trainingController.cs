@@ -50,7 +50,7 @@ public class trainingController : RootController
 	public void setActive(int band_id)
 	{
 		setBandID = band_id;
-		if(ObjectManager.Instance.dataManager.tourDat.tourList.Count == 0)
+		if(ObjectManager.Instance.dataManager.studioDat.studioList.Count == 0)
 		{
 			//スタジオ情報を取得完了時にMakeMusicItemを呼ぶ
 			GameObject connectObj = InstantiateObjects("Prefabs/D_ConnectObjects/", "00_DatStudio", gameObject);
@@ -72,7 +72,7 @@ public class trainingController : RootController
 	{
 		setBandID = band_id;
 		setMusicID = music_id;
-		if(ObjectManager.Instance.dataManager.tourDat.tourList.Count == 0)
+		if(ObjectManager.Instance.dataManager.studioDat.studioList.Count == 0)
 		{
 			//スタジオ情報を取得完了時にMakeStudioItemを呼ぶ
 			GameObject connectObj = InstantiateObjects("Prefabs/D_ConnectObjects/", "00_DatStudio", gameObject);
