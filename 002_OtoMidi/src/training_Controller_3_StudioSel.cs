@@ -213,6 +213,7 @@ public class training_Controller_3_StudioSel : common_Controller
 
 	public void callTutorialModal_Quest()
 	{
+		call_tutorial_status = CALL_QUEST;
 		EndTutorialEvent();
 	}
 
