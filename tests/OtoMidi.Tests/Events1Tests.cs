@@ -22,7 +22,7 @@ public class Events1Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 1: the release-event frame
+	// the release-event frame
 	// ---------------------------------------------------------------
 
 	[Fact]
@@ -61,7 +61,7 @@ public class Events1Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 2: the high score event
+	// the high score event
 	// ---------------------------------------------------------------
 
 	[Fact]
@@ -111,7 +111,7 @@ public class Events1Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Jobs 2-6: each event's play request
+	// each event's play request
 	// ---------------------------------------------------------------
 
 	[Theory]
@@ -136,7 +136,7 @@ public class Events1Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 3: the point event and the reward window
+	// the point event and the reward window
 	// ---------------------------------------------------------------
 
 	[Theory]
@@ -175,7 +175,7 @@ public class Events1Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 4: the Halloween boss event and its candy gacha
+	// the Halloween boss event and its candy gacha
 	// ---------------------------------------------------------------
 
 	[Fact]
@@ -237,7 +237,7 @@ public class Events1Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 5: the floor event
+	// the floor event
 	// ---------------------------------------------------------------
 
 	[Fact]
@@ -289,7 +289,7 @@ public class Events1Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 6: the panel-mission event
+	// the panel-mission event
 	// ---------------------------------------------------------------
 
 	[Theory]
@@ -324,7 +324,7 @@ public class Events1Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 7: the mission bingo
+	// the mission bingo
 	// ---------------------------------------------------------------
 
 	[Fact]
@@ -375,7 +375,7 @@ public class Events1Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 8: shared event widgets and data
+	// shared event widgets and data
 	// ---------------------------------------------------------------
 
 	[Theory]

@@ -39,7 +39,7 @@ public class Events2Tests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Job 1 and 4: the seasonal floor event and its area slider
+	// the seasonal floor event and its area slider
 	// ---------------------------------------------------------------
 
 	[Fact]
@@ -226,7 +226,7 @@ public class Events2Tests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Job 2: the season event with a boss
+	// the season event with a boss
 	// ---------------------------------------------------------------
 
 	[Fact]
@@ -312,7 +312,7 @@ public class Events2Tests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Jobs 1-3: each event's play request
+	// each event's play request
 	// ---------------------------------------------------------------
 
 	[Theory]
@@ -333,7 +333,7 @@ public class Events2Tests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Job 3: the anime tie-in event
+	// the anime tie-in event
 	// ---------------------------------------------------------------
 
 	[Fact]

@@ -53,7 +53,7 @@ public class Events3Tests
 	static bool Window(string in_text) { lock (Debug.Lines) return Debug.Lines.Skip(linesFrom).Any(l => l.StartsWith("window: ") && l.Contains(in_text)); }
 
 	// ---------------------------------------------------------------
-	// Job 1: the roulette map event
+	// the roulette map event
 	// ---------------------------------------------------------------
 
 	[Fact]
@@ -212,7 +212,7 @@ public class Events3Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 2: the roulette map with a boss
+	// the roulette map with a boss
 	// ---------------------------------------------------------------
 
 	[Theory]
@@ -261,7 +261,7 @@ public class Events3Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 3: the SP (double-up) challenge after an event play
+	// the SP (double-up) challenge after an event play
 	// ---------------------------------------------------------------
 
 	static SpChallengeController SpChallenge()
@@ -341,7 +341,7 @@ public class Events3Tests
 	}
 
 	// ---------------------------------------------------------------
-	// Job 4: the old weekend and weekday events
+	// the old weekend and weekday events
 	// ---------------------------------------------------------------
 
 	static GameObject OldEvents()

@@ -35,7 +35,7 @@ public class ResultTests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Job 1: the stage result
+	// the stage result
 	// ---------------------------------------------------------------
 
 	// the stage played and how the play went, as the play leaves it for the result
@@ -230,7 +230,7 @@ public class ResultTests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Job 2: the boss appear event's result
+	// the boss appear event's result
 	// ---------------------------------------------------------------
 
 	// an answer of a boss appear stage: the play, its gifts (clear, play, first challenge), the event
@@ -319,7 +319,7 @@ public class ResultTests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Job 3: event points and rewards on the result
+	// event points and rewards on the result
 	// ---------------------------------------------------------------
 
 	static ResultEventInfo EventResult(int in_userScore)
@@ -399,7 +399,7 @@ public class ResultTests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Job 4: the play launch and its text harness
+	// the play launch and its text harness
 	// ---------------------------------------------------------------
 
 	// the harness's stage selection with a stage tapped (the GUI takes no input here)
@@ -450,7 +450,7 @@ public class ResultTests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Job 5: beat-synced animations
+	// beat-synced animations
 	// ---------------------------------------------------------------
 
 	[Fact]
@@ -493,7 +493,7 @@ public class ResultTests : IDisposable
 	}
 
 	// ---------------------------------------------------------------
-	// Job 6: item and reward icons, event quest data, sprite library
+	// item and reward icons, event quest data, sprite library
 	// ---------------------------------------------------------------
 
 	[Fact]

@@ -63,7 +63,7 @@ public class RoomTests
 		return Field<List<RoomShopItemData>>(shop, "shopItemList").First(i => i.item_id == itemId);
 	}
 
-	// Job 1: the shop's tabs list the items of their filter
+	// the shop's tabs list the items of their filter
 	[Theory]
 	[InlineData(new[] { 0 }, new[] { 101, 102, 104 })]
 	[InlineData(new[] { 0, 2 }, new[] { 101 })]
@@ -81,7 +81,7 @@ public class RoomTests
 		Assert.Equal(items, Listed(shop));
 	}
 
-	// Job 1: the purchase checks: the currency at its price now (sale or not), and storage room
+	// the purchase checks: the currency at its price now (sale or not), and storage room
 	[Theory]
 	[InlineData(101, 1000, 30, 0, true, RoomDefine.PURCHASE_STATUS.PERMIT)]
 	[InlineData(101, 499, 30, 0, true, RoomDefine.PURCHASE_STATUS.NO_COIN)]
@@ -103,7 +103,7 @@ public class RoomTests
 		Assert.Equal(status, room.selecter.isPurchaseCheck(ShopItem(shop, itemId), toStorage));
 	}
 
-	// Job 1: the item window shows whether the item can be bought (conditions, owned count)
+	// the item window shows whether the item can be bought (conditions, owned count)
 	[Theory]
 	[InlineData(101, true, "002 / 010", "")]
 	[InlineData(104, false, "001 / 001", "アイテム所持上限に達しています。")]
@@ -119,7 +119,7 @@ public class RoomTests
 		Assert.Equal(limit, Text(info, "txtLimit"));
 	}
 
-	// Job 1: item window → confirmation → purchase into the storage → result window
+	// item window → confirmation → purchase into the storage → result window
 	[Fact]
 	public void PurchaseIntoTheStorageUpdatesTheRoomThenShowsTheResult()
 	{
@@ -153,7 +153,7 @@ public class RoomTests
 		Assert.True(Asked("Prefabs/Room/Modal/Error/ShortPurchaseErrorModal"));
 	}
 
-	// Job 1: the room tab shows the room extension; not enough coins, then the extension, the room
+	// the room tab shows the room extension; not enough coins, then the extension, the room
 	// loaded again and its show
 	[Fact]
 	public void RoomExtensionIsBoughtThenTheRoomIsLoadedAgain()
@@ -192,7 +192,7 @@ public class RoomTests
 		return furniture;
 	}
 
-	// Job 2: the storage lists the stored items of its tab, one row per item, then opens an item
+	// the storage lists the stored items of its tab, one row per item, then opens an item
 	[Fact]
 	public void StorageListsTheStoredItemsThenOpensOne()
 	{
@@ -213,7 +213,7 @@ public class RoomTests
 		Assert.True(Asked("Prefabs/Room/Modal/Storage/RoomStorageConfirmSaleModal"));
 	}
 
-	// Job 2: how many to sell (no more than stored), the sale, and the second question for a limited item
+	// how many to sell (no more than stored), the sale, and the second question for a limited item
 	[Fact]
 	public void StoredItemsAreSoldAfterTheirCountIsChosen()
 	{
@@ -240,7 +240,7 @@ public class RoomTests
 		Assert.Contains(3, RoomDataCache.user.item.Keys);
 	}
 
-	// Job 2: a stored item put into the room: placed there, or taken back
+	// a stored item put into the room: placed there, or taken back
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
@@ -277,7 +277,7 @@ public class RoomTests
 		return room;
 	}
 
-	// Job 3: the visit list's counts, its tabs, a row that visits its user, and the visited room's owner
+	// the visit list's counts, its tabs, a row that visits its user, and the visited room's owner
 	[Fact]
 	public void VisitListLeadsToTheRoomOfAnotherUser()
 	{
@@ -311,7 +311,7 @@ public class RoomTests
 		Assert.True(Shown(room.userDataView, "btnObjLike"));
 	}
 
-	// Job 3: a like is sent; its reward window waits for the button's effect to end
+	// a like is sent; its reward window waits for the button's effect to end
 	[Fact]
 	public void LikeShowsItsRewardAfterTheEffect()
 	{
@@ -332,7 +332,7 @@ public class RoomTests
 		Assert.True(Shown(result, "objRewardItem"));
 	}
 
-	// Job 3: the owner's profile with their deck; a friend request and a mail to them
+	// the owner's profile with their deck; a friend request and a mail to them
 	[Fact]
 	public void ProfileShowsTheDeckThenAsksForFriendshipAndSendsMail()
 	{
@@ -377,7 +377,7 @@ public class RoomTests
 
 	static Vector2 At(RoomFurnitureBase furniture) { return furniture.transform.localPosition; }
 
-	// Job 4: floor furniture stands on its cells (on top of what is there), moves with what stands
+	// floor furniture stands on its cells (on top of what is there), moves with what stands
 	// on it, stays on the floor, turns, and goes back when the move is cancelled
 	[Fact]
 	public void FloorFurnitureIsPlacedStackedMovedAndTurnedOnTheGrid()
@@ -413,7 +413,7 @@ public class RoomTests
 		Assert.True(table.isStateWait);
 	}
 
-	// Job 4: border furniture stands against the wall it is moved along, and not where another stands
+	// border furniture stands against the wall it is moved along, and not where another stands
 	[Fact]
 	public void BorderFurnitureTurnsToItsWallAndIsRefusedWhereAnotherStands()
 	{
@@ -445,7 +445,7 @@ public class RoomTests
 		return sprite;
 	}
 
-	// Job 4: a furniture picture's collider is made once per picture, then optimized and handed back
+	// a furniture picture's collider is made once per picture, then optimized and handed back
 	[Fact]
 	public void PictureCollidersAreMadeInTurnAsTriggers()
 	{
@@ -465,7 +465,7 @@ public class RoomTests
 		Assert.Same(picture, renderers[0].sprite);
 	}
 
-	// Job 4: a pinch zooms past the scale limits by their margins, then the scale bounds back
+	// a pinch zooms past the scale limits by their margins, then the scale bounds back
 	[Fact]
 	public void PinchZoomIsHeldInItsMarginsAndBouncesBack()
 	{
@@ -482,7 +482,7 @@ public class RoomTests
 		Assert.Equal(2.25f, pinch.transform.localScale.y);
 	}
 
-	// Job 4: a picture scaled from its bottom stays standing where it stood, and is put back at the end
+	// a picture scaled from its bottom stays standing where it stood, and is put back at the end
 	[Fact]
 	public void ScaledPictureKeepsItsBottomInPlace()
 	{
@@ -499,7 +499,7 @@ public class RoomTests
 		Assert.Equal(10f, pivot.transform.localPosition.y);
 	}
 
-	// Job 5: a room atlas is cut by its layout; the room and avatar bundles are loaded (each avatar
+	// a room atlas is cut by its layout; the room and avatar bundles are loaded (each avatar
 	// bundle once) before their callbacks
 	[Fact]
 	public void AtlasIsCutByItsLayoutAndBundlesAreLoadedBeforeTheirCallbacks()
@@ -565,7 +565,7 @@ public class RoomTests
 
 	static UserAvatarItemData Owned(int userItemId) { return AvatarEditDataCache.user.item[userItemId.ToString()]; }
 
-	// Job 6: the closet tries items on (one per group; hair cannot come off), counts the groups
+	// the closet tries items on (one per group; hair cannot come off), counts the groups
 	// changed on its save button, and saves the avatar's clothes
 	[Fact]
 	public void ClosetTriesItemsOnThenSavesTheAvatarsClothes()
@@ -591,7 +591,7 @@ public class RoomTests
 		Assert.Equal("0", Text(closet, "batchNumLabel"));
 	}
 
-	// Job 6: an item's window, how many to sell (1 to the owned count), the sale, and its result
+	// an item's window, how many to sell (1 to the owned count), the sale, and its result
 	[Fact]
 	public void ClosetSellsAnItemAfterItsCountIsChosen()
 	{
@@ -621,7 +621,7 @@ public class RoomTests
 		Assert.DoesNotContain(AvatarEditDataCache.user.item.Values, item => item.avatar_item_id == 301);
 	}
 
-	// Job 6: the avatar purchase asks for the total of each currency, and buys only with enough of both
+	// the avatar purchase asks for the total of each currency, and buys only with enough of both
 	[Theory]
 	[InlineData(30, true)]
 	[InlineData(19, false)]
@@ -651,7 +651,7 @@ public class RoomTests
 		ObjectManager.Instance.MainAnchor.GetComponentInChildren<message_Controller>().onPushOK();
 	}
 
-	// Job 7: a room opened in the tutorial mode (step 401) tells about itself, points at the shop, whose
+	// a room opened in the tutorial mode (step 401) tells about itself, points at the shop, whose
 	// new, sale and limited tabs are left out, and turns off the buttons it does not allow; a tab, a
 	// purchase, then the storage, effects and visit windows lead to its end, which goes home. After the
 	// tutorial (999) none of it shows.
@@ -710,7 +710,7 @@ public class RoomTests
 		}
 	}
 
-	// Job 7: the factory event's recipes, rewards and materials, and their update
+	// the factory event's recipes, rewards and materials, and their update
 	[Fact]
 	public void FactoryDataReadsItsRecipesRewardsAndMaterialsThenTheirUpdate()
 	{

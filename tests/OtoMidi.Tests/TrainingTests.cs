@@ -40,7 +40,7 @@ public class TrainingTests
 		Assert.IsType<ArgumentException>(Record.Exception(call)?.GetBaseException());
 	}
 
-	// Job 1: band → studio → music → start, after the studios, the training list and the grades
+	// band → studio → music → start, after the studios, the training list and the grades
 	[Theory]
 	[InlineData(2, "14_Start")]
 	[InlineData(9, "12_StudioSelect")]
@@ -90,7 +90,7 @@ public class TrainingTests
 		Assert.Same(MusicData.musicList[101], picked);
 	}
 
-	// Job 2: the rolling picker's training button by the band's state
+	// the rolling picker's training button by the band's state
 	[Theory]
 	[InlineData(1, true, false)]
 	[InlineData(2, false, true)]
@@ -149,7 +149,7 @@ public class TrainingTests
 		Assert.Equal(1, TimesAsked("Prefabs/2_BandItems/BandLogo"));
 	}
 
-	// Job 3: a studio is picked only with enough soundoll
+	// a studio is picked only with enough soundoll
 	[Theory]
 	[InlineData(0, true)]
 	[InlineData(1, false)]
@@ -192,7 +192,7 @@ public class TrainingTests
 		Assert.Same(MusicData.musicList[101], trained);
 	}
 
-	// Job 4: track select, preview and start
+	// track select, preview and start
 	[Fact]
 	public void TrainingStartSelectsATrackPlaysThePreviewAndStartsOnce()
 	{
@@ -239,7 +239,7 @@ public class TrainingTests
 		Assert.EndsWith("TrainingNew/execTraining", calls[1]);
 	}
 
-	// Job 5: the old flow's song list and studio list
+	// the old flow's song list and studio list
 	[Fact]
 	public void OldFlowListsTheBandsSongsAndTheStudios()
 	{
