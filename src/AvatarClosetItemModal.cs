@@ -2,7 +2,7 @@
  * Runs the closet screen. On activation it sorts the player's owned items by sort_id, groups them
  * by avatar_item_id into wearable and non-wearable lists, and feeds the rows matching the selected
  * category tab into a prefab pool. Try-on taps toggle one entry per avatar group in the shared
- * yf.selectedClosetItemIdList. The save badge counts the groups whose entry differs from the
+ * context.selectedClosetItemIdList. The save badge counts the groups whose entry differs from the
  * beforeClosetItemIdList baseline, which is captured on activation and again after a save. Selling
  * runs item info, then the quantity modal, the confirm modal and the server call, and finally
  * decrements the cached counts.
@@ -28,7 +28,7 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
     /// </summary>
     private Dictionary<string, List<UserAvatarItemData>> unavaiable_item = new Dictionary<string, List<UserAvatarItemData>>();
     /// <summary>
-    /// Per-group snapshot of yf.selectedClosetItemIdList, taken by GetBeforePackInfo.
+    /// Per-group snapshot of context.selectedClosetItemIdList, taken by GetBeforePackInfo.
     /// UpdateDressChangeSaveBtn compares the live selection against it.
     /// </summary>
     public Dictionary<AvatarDefine.GROUP, string> beforeClosetItemIdList = new Dictionary<AvatarDefine.GROUP, string>();
@@ -108,7 +108,7 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
         
         // The selection must start empty. GetBeforePackInfo toggles each worn part, and a group
         // that already held the same id would be toggled off instead of on.
-        yf.selectedClosetItemIdList.Clear();
+        context.selectedClosetItemIdList.Clear();
         // Runs after the lists are filled, because it only registers worn parts that are found in
         // avaiable_item.
         this.GetBeforePackInfo();
@@ -152,7 +152,7 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
         // count is 0.
         this.beforeClosetItemIdList.Clear();
         
-        foreach (var itemId in yf.selectedClosetItemIdList) {
+        foreach (var itemId in context.selectedClosetItemIdList) {
             this.beforeClosetItemIdList.Add(itemId.Key, itemId.Value);
         }
     }
@@ -298,7 +298,6 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
     /// 読み込み完了時に選択中のアイテムを試着させるコールバック.
     /// </summary>
     public void LoadAssetBundleCallBack() {
-        var itemInformationModalPath = "Prefabs/AvatarEdit/Modal/ModalClosetAvatarItemInformation";
 
         this.TryDress(this.selectUserItem);
     }
@@ -314,11 +313,11 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
         if (tryStatus == AvatarDefine.CHANGE_ITEM_STATUS.EQUIP) {
             this.UpdateClosetItemSelectedImage();
             this.UpdateDressChangeSaveBtn();
-            yf.avatar.ChangeParts(in_userItem.avatar_item_id, tryStatus);
+            context.avatar.ChangeParts(in_userItem.avatar_item_id, tryStatus);
         } else if (tryStatus == AvatarDefine.CHANGE_ITEM_STATUS.UN_EQUIP) {
             this.UpdateClosetItemSelectedImage();
             this.UpdateDressChangeSaveBtn();
-            yf.avatar.ChangeParts(in_userItem.avatar_item_id, tryStatus);
+            context.avatar.ChangeParts(in_userItem.avatar_item_id, tryStatus);
         }
     }
     
@@ -333,11 +332,11 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
         if (tryStatus == AvatarDefine.CHANGE_ITEM_STATUS.EQUIP) {
             this.UpdateClosetItemSelectedImage();
             this.UpdateDressChangeSaveBtn();
-            yf.avatar.ChangeParts(in_userItem.avatar_item_id, tryStatus);
+            context.avatar.ChangeParts(in_userItem.avatar_item_id, tryStatus);
         } else if (tryStatus == AvatarDefine.CHANGE_ITEM_STATUS.UN_EQUIP) {
             this.UpdateClosetItemSelectedImage();
             this.UpdateDressChangeSaveBtn();
-            yf.avatar.ChangeParts(in_userItem.avatar_item_id, tryStatus);
+            context.avatar.ChangeParts(in_userItem.avatar_item_id, tryStatus);
         }
     }
     
@@ -349,32 +348,32 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
         AvatarDefine.CHANGE_ITEM_STATUS result = AvatarDefine.CHANGE_ITEM_STATUS.NONE;
         // The selection holds one id per avatar group, and the model root resolves the group from
         // the item id.
-        AvatarDefine.GROUP group = yf.avatar.modelRoot.GetGroup(in_itemID);
+        AvatarDefine.GROUP group = context.avatar.modelRoot.GetGroup(in_itemID);
         
-        if (yf.selectedClosetItemIdList.ContainsKey(group)) {
+        if (context.selectedClosetItemIdList.ContainsKey(group)) {
             // すでに選択しているかどうか.
             if (AvatarDefine.GROUP_DATA_HASH[group].equipCloset) {
-                if (yf.selectedClosetItemIdList[group] == in_itemID) {
-                    yf.selectedClosetItemIdList.Remove(group);
+                if (context.selectedClosetItemIdList[group] == in_itemID) {
+                    context.selectedClosetItemIdList.Remove(group);
                     result = AvatarDefine.CHANGE_ITEM_STATUS.UN_EQUIP;
                 } else {
-                    yf.selectedClosetItemIdList[group] = in_itemID;
+                    context.selectedClosetItemIdList[group] = in_itemID;
                     result = AvatarDefine.CHANGE_ITEM_STATUS.EQUIP;
                 }
             } else {
                 // In groups without equipCloset the selected id cannot be removed, so tapping it
                 // again returns NO_CHANGE. Another id still replaces it.
-                if (yf.selectedClosetItemIdList[group] == in_itemID) {
+                if (context.selectedClosetItemIdList[group] == in_itemID) {
                     AppDebug.Log("※装備を外す事ができないグループです。:" + group, "Develop");
                     result = AvatarDefine.CHANGE_ITEM_STATUS.NO_CHANGE;
                 } else {
-                    yf.selectedClosetItemIdList[group] = in_itemID;
+                    context.selectedClosetItemIdList[group] = in_itemID;
                     result = AvatarDefine.CHANGE_ITEM_STATUS.EQUIP;
                 }
             }
         } else {
             // An empty group always takes the id and reports EQUIP.
-            yf.selectedClosetItemIdList.Add(group, in_itemID);
+            context.selectedClosetItemIdList.Add(group, in_itemID);
             result = AvatarDefine.CHANGE_ITEM_STATUS.EQUIP;
         }
         
@@ -388,7 +387,7 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
         base.ClearSelectedLocalDatas();
         // A fresh dictionary lets GetBeforePackInfo rebuild the selection from empty. Afterwards
         // the baseline equals the selection, so the badge reads 0.
-        yf.selectedClosetItemIdList = new Dictionary<AvatarDefine.GROUP, string>();
+        context.selectedClosetItemIdList = new Dictionary<AvatarDefine.GROUP, string>();
         this.GetBeforePackInfo();
         this.UpdateClosetItemSelectedImage();
         this.UpdateDressChangeSaveBtn();
@@ -416,7 +415,7 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
         // different id keeps it. A group new to the selection adds one. Example: baseline {A:10,
         // B:20} starts at 2, and selection {A:10, B:21, C:30} gives 2-1+0+1 = 2. A baseline group
         // missing from the selection stays counted.
-        foreach (var itemInfo in yf.selectedClosetItemIdList) {
+        foreach (var itemInfo in context.selectedClosetItemIdList) {
             if (changeItemList.ContainsKey(itemInfo.Key)) {
                 if (changeItemList[itemInfo.Key] == itemInfo.Value) {
                     count--;
@@ -441,7 +440,7 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
         List<string> selectedIdList = new List<string>();
         // The equipped marks follow the parts the avatar model currently wears, not the pending
         // selection.
-        Dictionary<AvatarDefine.GROUP, AvatarPackerInfo> packerInfoList = yf.avatar.modelRoot.GetPackerInfoList();
+        Dictionary<AvatarDefine.GROUP, AvatarPackerInfo> packerInfoList = context.avatar.modelRoot.GetPackerInfoList();
         
         foreach (AvatarPackerInfo packerInfo in packerInfoList.Values) {
             selectedIdList.Add(packerInfo.partID);
@@ -466,9 +465,9 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
     /// </summary>
     private void SaveDressChange() {
         // Nothing is sent when the selection is empty.
-        if (0 < yf.selectedClosetItemIdList.Count) {
+        if (0 < context.selectedClosetItemIdList.Count) {
             // アイテムを装着してゴールする.
-            yf.SaveAvatarItem(avaiable_item, EquipChangeSuccessedCallBack);
+            context.SaveAvatarItem(avaiable_item, EquipChangeSuccessedCallBack);
         }
     }
     
@@ -485,11 +484,11 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
     private void ShowSellItemModal(MstAvatarItemData avatarItemData){
         var avatarItemSellModalPath = "Prefabs/AvatarEdit/Modal/ModalClosetItemSell";
         
-        var modal = PrefabBehaviour.Load<AvatarClosetItemSellModal>(avatarItemSellModalPath, yf.modalParent);
+        var modal = PrefabBehaviour.Load<AvatarClosetItemSellModal>(avatarItemSellModalPath, context.modalParent);
         // The owned count comes from AvatarEditDataCache.user.count, so the id must be present
         // there or the indexer throws KeyNotFoundException. ShowSellItemConfirm receives the
         // chosen quantity.
-        modal.Init(yf, avatarItemData, AvatarEditDataCache.user.count[avatarItemData.avatar_item_id].count, this.ShowSellItemConfirm);
+        modal.Init(context, avatarItemData, AvatarEditDataCache.user.count[avatarItemData.avatar_item_id].count, this.ShowSellItemConfirm);
     }
 
     public void ShowSellItemConfirm(MstAvatarItemData avatarItemData, int selectedItemCount){
@@ -502,14 +501,14 @@ public class AvatarClosetItemModal : AvatarItemModalBase {
         
         var avatarItemSellConfirmModalPath = "Prefabs/AvatarEdit/Modal/ModalClosetItemSellConfirm";
 
-        var modal = PrefabBehaviour.Load<AvatarClosetItemSellConfirmModal>(avatarItemSellConfirmModalPath, yf.modalParent);
+        var modal = PrefabBehaviour.Load<AvatarClosetItemSellConfirmModal>(avatarItemSellConfirmModalPath, context.modalParent);
         // isLimitItem picks which message the confirm modal shows; its OK button calls
         // SellClosetItem.
-        modal.Init(yf, this.SellClosetItem, isLimitItem);
+        modal.Init(context, this.SellClosetItem, isLimitItem);
     }
 
     private void SellClosetItem() {
-        yf.connect.sellAvatarItem(sellAvatarItemData.avatar_item_id, selectedItemCount, this.SuccessedCallBack);
+        context.connect.sellAvatarItem(sellAvatarItemData.avatar_item_id, selectedItemCount, this.SuccessedCallBack);
     }
 
     public void SuccessedCallBack(AppData appdata, int statusdata) {

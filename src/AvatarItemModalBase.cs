@@ -14,7 +14,7 @@ public class AvatarItemModalBase : ModalController
     [SerializeField]
     protected GameObject[] tutorialDisableBtns;
 
-    protected AvatarEditContext yf;
+    protected AvatarEditContext context;
 
 
     [SerializeField] protected Transform parentDataViews;
@@ -77,16 +77,16 @@ public class AvatarItemModalBase : ModalController
 
 	protected void Init(AvatarEditContext in_context)
 	{
-		this.yf = in_context;
+		this.context = in_context;
 
         if (this.draggablePanel != null)
 		{
 			this.draggablePanel.onDragFinished = CallBackDragFinished;
 		}
 
-		yf.selectedClosetItemIdList = new Dictionary<AvatarDefine.GROUP, string>();
+		context.selectedClosetItemIdList = new Dictionary<AvatarDefine.GROUP, string>();
 
-        yf.tutorial.DisableButton(tutorialDisableBtns);
+        context.tutorial.DisableButton(tutorialDisableBtns);
 	}
 
     /// <summary>
@@ -123,7 +123,7 @@ public class AvatarItemModalBase : ModalController
 
     protected virtual void GetBeforePackInfo()
     {
-		Dictionary<AvatarDefine.GROUP, AvatarPackerInfo> beforePackerInfoList = yf.avatar.modelRoot.GetPackerInfoList();
+		Dictionary<AvatarDefine.GROUP, AvatarPackerInfo> beforePackerInfoList = context.avatar.modelRoot.GetPackerInfoList();
         this.beforePackerInfoList = new Dictionary<AvatarDefine.GROUP, AvatarPackerInfo>(beforePackerInfoList);
     }
 
@@ -153,7 +153,7 @@ public class AvatarItemModalBase : ModalController
     /// </summary>
     protected virtual void ClearSelectedLocalDatas()
     {
-		this.yf.ResetAvatarSprite();
+		this.context.ResetAvatarSprite();
     }
 
 
@@ -205,25 +205,25 @@ public class AvatarItemModalBase : ModalController
 
 		this.ResetItemList ();
 
-		if (yf.selectedAvatarItemData != null) 
+		if (context.selectedAvatarItemData != null) 
 		{
 			UpdateShopItemSelectedImage ();
 		} 
 		else 
 		{
-			yf.selectedAvatarItemData = new Dictionary<AvatarDefine.GROUP, AvatarEditItemShopDataBase> ();
+			context.selectedAvatarItemData = new Dictionary<AvatarDefine.GROUP, AvatarEditItemShopDataBase> ();
 		}
 
-		if(yf.selectedClosetItemIdList != null)
+		if(context.selectedClosetItemIdList != null)
 		{
 			UpdateClosetItemSelectedImage();
 		}
 		else
 		{
-			yf.selectedClosetItemIdList = new Dictionary<AvatarDefine.GROUP, string>();
+			context.selectedClosetItemIdList = new Dictionary<AvatarDefine.GROUP, string>();
 		}
 
-        yf.tutorial.OnSelectShopTag(this.categoryTab, selectIndex);
+        context.tutorial.OnSelectShopTag(this.categoryTab, selectIndex);
 	}
 
     /// <summary>
@@ -259,9 +259,9 @@ public class AvatarItemModalBase : ModalController
 			{
 				AvatarEditItemShopDataBase localSelectAvatarEditShopItemData = dataView.avatarEditItemData;
 				bool isSelectedItem = false;
-				if (yf.selectedAvatarItemData != null)
+				if (context.selectedAvatarItemData != null)
 				{
-					isSelectedItem = yf.selectedAvatarItemData.Values.Contains(localSelectAvatarEditShopItemData);
+					isSelectedItem = context.selectedAvatarItemData.Values.Contains(localSelectAvatarEditShopItemData);
 				}
 
 				if (isSelectedItem)
@@ -303,7 +303,7 @@ public class AvatarItemModalBase : ModalController
 			AvatarClosetItemDataView dataView = child.gameObject.GetComponent<AvatarClosetItemDataView>();
 			if (dataView)
 			{
-				bool isSelectedItem = yf.selectedClosetItemIdList.Values.Contains(dataView.userItem.avatar_item_id.ToString());
+				bool isSelectedItem = context.selectedClosetItemIdList.Values.Contains(dataView.userItem.avatar_item_id.ToString());
 
 				if (isSelectedItem)
 				{
@@ -430,9 +430,9 @@ public class AvatarItemModalBase : ModalController
     public void OnCloseCallBackAnimationEnd()
     {
         // 編集モードメニュー表示
-        this.yf.sideMenu.SetActiveForTopMenu(true);
+        this.context.sideMenu.SetActiveForTopMenu(true);
 
-        yf.ResetAvatarSprite();
+        context.ResetAvatarSprite();
 
     }
 
@@ -468,7 +468,7 @@ public class AvatarItemModalBase : ModalController
         else
         {
             // 編集モードメニュー表示
-            this.yf.sideMenu.SetActiveForTopMenu(this.sideMenuDraw);
+            this.context.sideMenu.SetActiveForTopMenu(this.sideMenuDraw);
         }
 
         MyDestroy(gameObject);

@@ -116,10 +116,10 @@ public class EventBannerInfo
 		archive_sort_id 	= Utility.changeIntItem( i_ev_banner["archive_sort_id"] );
 
         //種別を取得	複数のときは , でsplitする
-        string browse = Utility.changeStringItem(i_ev_banner, "event_types", string.Empty);
+        string eventTypesText = Utility.changeStringItem(i_ev_banner, "event_types", string.Empty);
         // Empty pieces are skipped, so an empty string gives no types and "3,,5" gives [3, 5]; a
         // non-numeric piece makes int.Parse throw.
-        string[] eventTypes = browse.Split( ',' );
+        string[] eventTypes = eventTypesText.Split( ',' );
         event_type_ids = new List<int>();
         foreach ( string num in eventTypes ) {
             if ( string.IsNullOrEmpty( num ) ) continue;

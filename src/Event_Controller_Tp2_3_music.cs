@@ -63,16 +63,16 @@ public class Event_Controller_Tp2_3_music : common_Controller {
 		foreach ( KeyValuePair<int, QuestInfo> kvp2 in QuestData.questList ) {
 			
 			InstantiateObjects("Prefabs/8_EventItems/","MusicButton",t_parent.gameObject);
-			int zokusei_id = 0;
+			int stageDifficult = 0;
 			if ( difficult == 1 )
 			{
-				zokusei_id = myevent.stage.stage_difficult;
+				stageDifficult = myevent.stage.stage_difficult;
 			}else{
-				zokusei_id = myevent.ex_stage.stage_difficult;
+				stageDifficult = myevent.ex_stage.stage_difficult;
 			}
 			MusicInfo music = MusicData.musicList[kvp2.Value.music_id];
 
-			t_parent.Find("MusicButton").GetComponent<Event_MakeEventMusic>().setActive(zokusei_id,music,gameObject);
+			t_parent.Find("MusicButton").GetComponent<Event_MakeEventMusic>().setActive(stageDifficult,music,gameObject);
 			
 		}
 	}

@@ -80,8 +80,8 @@ public class FriendSearchList : FriendListBase {
 			isOnButton = true;
 			isFriendListUpdate	= true;
 
-			FriendSearch	friendListBase	= transform.parent.Find(FriendSearch.PREFAB_NAME).GetComponent<FriendSearch>();
-			friendListBase.OnAddGetFriendSearchResult();
+			FriendSearch	friendSearch	= transform.parent.Find(FriendSearch.PREFAB_NAME).GetComponent<FriendSearch>();
+			friendSearch.OnAddGetFriendSearchResult();
 		}
 	}
 	

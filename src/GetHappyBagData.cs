@@ -55,16 +55,16 @@ public class GetHappyBagData : common_Controller {
 		_container.url = serverConfig.home_dir + "Shop/getHappybagOne";
 		_container.key_value.Add ("user_id", UserData.id.ToString ());
 		int count = 0;
-		string charaIDS = string.Empty;
+		string happyBagIds = string.Empty;
 		foreach (int i in happybagIDS) {
 			if (count == 0) {
-				charaIDS = i.ToString ();
+				happyBagIds = i.ToString ();
 			} else {
-				charaIDS += "," + i.ToString ();
+				happyBagIds += "," + i.ToString ();
 			}
 			count++;
 		}
-		_container.key_value.Add ("happybag_id", charaIDS);
+		_container.key_value.Add ("happybag_id", happyBagIds);
 		_container.SuccessedCallBack = new System.Action<object> (this.SuccessGetDataOne);	//成功時
 		_container.MissedCallBack = new System.Action<object> (this.FailedGetDataOne);	//失敗時
 		getJson (_container);

@@ -37,8 +37,7 @@ public class GetLiveTourInfo : common_Controller
         Dictionary<int, EventList> listEvent = new Dictionary<int, EventList>();
         for (int i = 0; i < eventTypeList.Count; i++)
         {
-            object object_data = eventTypeList[i];
-            var eventObj = new EventList(object_data as Dictionary<string, object>);
+            var eventObj = new EventList(eventTypeList[i] as Dictionary<string, object>);
             listEvent.Add(eventObj.event_id, eventObj);
         }
 
@@ -100,11 +99,11 @@ public class GetLiveTourInfo : common_Controller
 
 		BandData.SetBestConditionData(data);
         BandData.set_BandSpotListInfo(data);
-		LiveTourBoss liveTourSpotBand = new LiveTourBoss (data);
+		LiveTourBoss liveTourBoss = new LiveTourBoss (data);
 		
         if(onGetLiveTourSpotBandEnd != null)
         {
-			onGetLiveTourSpotBandEnd(liveTourSpotBand);
+			onGetLiveTourSpotBandEnd(liveTourBoss);
         }
     }
 

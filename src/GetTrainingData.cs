@@ -33,14 +33,14 @@ public class GetTrainingData : common_Controller
         Dictionary<int, TrainingBandInfo> getItems = new Dictionary<int, TrainingBandInfo>();
         int key = 0;
 
-        Dictionary<string, object> i_item = in_json as Dictionary<string, object>;
-        foreach (var item in i_item ?? new Dictionary<string, object>())
+        Dictionary<string, object> json = in_json as Dictionary<string, object>;
+        foreach (var item in json ?? new Dictionary<string, object>())
         {
-            Dictionary<string, object> i_band = item.Value as Dictionary<string, object>;
-            TrainingBandInfo i_bandInfo = new TrainingBandInfo(i_band);
+            Dictionary<string, object> bandData = item.Value as Dictionary<string, object>;
+            TrainingBandInfo bandInfo = new TrainingBandInfo(bandData);
             key = int.Parse(item.Key);
-            i_bandInfo.band_id = key;
-            getItems.Add(i_bandInfo.band_id, i_bandInfo);
+            bandInfo.band_id = key;
+            getItems.Add(bandInfo.band_id, bandInfo);
         }
 
         if (callbackTrainingData != null)

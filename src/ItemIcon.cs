@@ -262,34 +262,34 @@ public class ItemIcon : common_Controller
                 }
 			    else if (itemCard != null)
 			    {	
-				    CardInfo test;
+				    CardInfo cardInfo;
 				    Dictionary<string, object> dicMaster = new Dictionary<string, object>();
 				    if (dicOption != null)
 				    {
 					    if (Utility.CheckAndGetDictinaryData( dicOption, customOptionKeys.master.ToString(), out dicMaster, false))
 					    {
-						    test = new CardInfo(dicMaster);
+						    cardInfo = new CardInfo(dicMaster);
 					    }
 					    else if(dicOption.ContainsKey( customOptionKeys.card_info.ToString() ))
 						{
-							test = dicOption[customOptionKeys.card_info.ToString()] as CardInfo;
+							cardInfo = dicOption[customOptionKeys.card_info.ToString()] as CardInfo;
 						}
 					    else
 					    {
-						    test = new CardInfo();
-						    test.card_id = _itemId;
-						    test.name = _iconItemName;
+						    cardInfo = new CardInfo();
+						    cardInfo.card_id = _itemId;
+						    cardInfo.name = _iconItemName;
 						}
 				    }
 				    else
 				    {
-					    test = new CardInfo();
-					    test.card_id = _itemId;
-					    test.name = _iconItemName;
+					    cardInfo = new CardInfo();
+					    cardInfo.card_id = _itemId;
+					    cardInfo.name = _iconItemName;
 					}
 
 					itemCard.tapDispModal = false;
-					itemCard.setActive(test, 0, base.gameObject);
+					itemCard.setActive(cardInfo, 0, base.gameObject);
 			    }
                 else if (itemSprite != null)
                 {

@@ -64,15 +64,15 @@ public class NormalAreaSelect : ScrollController
 
     private void SetMove( int activeIndex )
     {
-        Transform t = (Transform)childObjectList[ activeIndex ];
-        CreateNormalAreaButton createEventAreaButton = t.GetComponent<CreateNormalAreaButton>();
-        AreaInfo areaInfo = createEventAreaButton.GetMyArea();
+        Transform t = childObjectList[ activeIndex ];
+        CreateNormalAreaButton createNormalAreaButton = t.GetComponent<CreateNormalAreaButton>();
+        AreaInfo areaInfo = createNormalAreaButton.GetMyArea();
         callbackMoveArea.Invoke( areaInfo.tour_area_name );
     }
 
     private void SetActiveChildObject( int activeIndex )
     {
-        Transform t = (Transform)childObjectList[ activeIndex ];
+        Transform t = childObjectList[ activeIndex ];
         CreateNormalAreaButton createNormalAreaButton = t.GetComponent<CreateNormalAreaButton>();
         createNormalAreaButton.SetActiveObject();
 
@@ -85,7 +85,7 @@ public class NormalAreaSelect : ScrollController
 
     private void SetUnActiveChildObject( int unActiveIndex )
     {
-        Transform t = (Transform)childObjectList[ unActiveIndex ];
+        Transform t = childObjectList[ unActiveIndex ];
         CreateNormalAreaButton createNormalAreaButton = t.GetComponent<CreateNormalAreaButton>();
         createNormalAreaButton.SetUnActiveObject();
     }

@@ -10,13 +10,13 @@ public class PrefabBehaviour : common_Controller {
 	/// PrefabBehaviour を拡張したクラスのインスタンスを生成
 	/// </summary>
 	/// <returns>生成したオブジェクトの代表クラス。</returns>
-	/// <param name="in_behaviour">Prefab path.</param>
+	/// <param name="in_prefabPath">Prefab path.</param>
 	/// <param name="parentTr">Parent tr.</param>
-	public static T Load<T>(string in_behaviour, Transform parentTr) 
+	public static T Load<T>(string in_prefabPath, Transform parentTr) 
 	                        where T : PrefabBehaviour {
 		GameObject gameObj;
 		try {
-			gameObj = Resources.Load(in_behaviour)as GameObject;
+			gameObj = Resources.Load(in_prefabPath)as GameObject;
 			if (gameObj == null) return null;
 			gameObj = Instantiate(gameObj)as GameObject;
 		}catch (Exception) { return null; }
@@ -27,8 +27,7 @@ public class PrefabBehaviour : common_Controller {
 		gameObj.transform.localPosition = locationpos;
 		gameObj.transform.localScale    = locationScale;
 		StartLock(gameObj, 0.3f);
-		T obj = gameObj.GetComponent<T>();
-		return obj;
+		return gameObj.GetComponent<T>();
 	}
 	public static void StartLock(GameObject in_obj, float time) {
 		ModalLock l = in_obj.GetComponent<ModalLock>();
@@ -78,9 +77,9 @@ public class PrefabBehaviour : common_Controller {
 		action.Invoke();
 	}
 
-	private IEnumerator WaitTime(float delayFrameCount, Action action)
+	private IEnumerator WaitTime(float delaySeconds, Action action)
 	{
-		yield return new WaitForSeconds(delayFrameCount);
+		yield return new WaitForSeconds(delaySeconds);
 		action.Invoke();
 	}
 	

@@ -50,9 +50,9 @@ public class ResultBossAppear : ResultInfo
 
 	public override void setResultInfo ( Dictionary<string, object> in_result )
 	{
-		BandInfo chch = BandData.bandList[SelectStageData.band_id];
+		BandInfo selectedBand = BandData.bandList[SelectStageData.band_id];
 		prevBand = new BandInfo();
-		prevBand.SetBandParamator (chch.id, chch.hp, chch.level, chch.maxLevel, chch.exp, chch.soul);
+		prevBand.SetBandParamator (selectedBand.id, selectedBand.hp, selectedBand.level, selectedBand.maxLevel, selectedBand.exp, selectedBand.soul);
 		
 		selectStage = SelectStageData.stage;
 		isBossAppear = (selectStage.stage_type == StageInfoBase.STAGE_TYPE.EVENT_BOSS_APPEAR);
@@ -259,9 +259,9 @@ public class ResultBossAppear : ResultInfo
 			beforeBossMeter 			= Utility.changeFloatItem(tmp, "enemy_gauge_before", 0);
 			currentBossMeter			= Utility.changeFloatItem(tmp, "enemy_gauge", 0);
 			
-			int alrt = Utility.changeIntItem(tmp, "enemy_gauge_type", 0);
-			if(System.Enum.IsDefined( typeof(EventBossMeter.AnimationType), alrt)){
-				meterAnimationType	= (EventBossMeter.AnimationType)alrt;
+			int gaugeType = Utility.changeIntItem(tmp, "enemy_gauge_type", 0);
+			if(System.Enum.IsDefined( typeof(EventBossMeter.AnimationType), gaugeType)){
+				meterAnimationType	= (EventBossMeter.AnimationType)gaugeType;
 			}else{
 				meterAnimationType 	= EventBossMeter.AnimationType.NORMAL;
 			}

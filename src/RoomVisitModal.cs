@@ -153,14 +153,14 @@ public class RoomVisitModal : ModalController
 		base.HideModal();
 	}
 	
-	private void GetListData(RoomDefine.VISIT_TAB in_rarity)
+	private void GetListData(RoomDefine.VISIT_TAB in_tab)
 	{
-		SetAppearList(in_rarity);
-		SetBromideListSwitchButton(in_rarity);
+		SetAppearList(in_tab);
+		SetBromideListSwitchButton(in_tab);
 	}
 	
 	// 訪問先一覧を表示
-	protected void SetAppearList( RoomDefine.VISIT_TAB in_rarity )
+	protected void SetAppearList( RoomDefine.VISIT_TAB in_tab )
 	{
 //		ブロマイドを削除
 		while( objectParentAppearBromide.transform.childCount > 0 )
@@ -171,9 +171,9 @@ public class RoomVisitModal : ModalController
 			obj.parent = null;
 			Utility.DestroyObj( obj.gameObject );
 		}
-		if( visitList.Count > 0 && visitList.ContainsKey( in_rarity ) )
+		if( visitList.Count > 0 && visitList.ContainsKey( in_tab ) )
 		{
-			foreach(var visitlist in visitList[in_rarity])
+			foreach(var visitlist in visitList[in_tab])
 			{
 				RoomVisitDataView fcomp = PrefabBehaviour.Load<RoomVisitDataView>("Prefabs/Room/Modal/Visit/RoomVisitDataView", parentDataViews);
 				fcomp.SetActive( visitlist, OnVisitBtn );
@@ -193,11 +193,11 @@ public class RoomVisitModal : ModalController
 	
 	
 //	 タブ切り替えボタンを制御(ボタン背景色、名前表示の制御)
-	private void SetBromideListSwitchButton( RoomDefine.VISIT_TAB in_activeRarity )
+	private void SetBromideListSwitchButton( RoomDefine.VISIT_TAB in_activeTab )
 	{
 		foreach( var tabbutton in tabButton )
 		{
-			if( in_activeRarity == tabbutton.visitTab )
+			if( in_activeTab == tabbutton.visitTab )
 			{
 				tabbutton.SetData( false, colorTabActive, spriteTabActiveName );
 			}

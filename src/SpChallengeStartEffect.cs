@@ -229,13 +229,13 @@ public class SpChallengeStartEffect : SBRBehaviour
 		tweenScale = objectChanceFront.GetComponent<TweenScale>();	
 		if(tweenScale != null)
 		{
-			Vector3 moveVec = Vector3.zero;
-			moveVec.x = moveVec.y = moveVec.z = 3.0f;
+			Vector3 toScale = Vector3.zero;
+			toScale.x = toScale.y = toScale.z = 3.0f;
 			tweenScale.enabled = false;
 			tweenScale.method = UITweener.Method.Linear;
 			tweenScale.animationCurve =  new AnimationCurve(new Keyframe(0, 0, 0, 1),new Keyframe(1, 1, 1, 0));
 			tweenScale.from = Vector3.one;
-			tweenScale.to = moveVec;
+			tweenScale.to = toScale;
 			tweenScale.duration = 0.4f;
 			tweenScale.Reset();
 			tweenScale.enabled = true;
@@ -251,13 +251,13 @@ public class SpChallengeStartEffect : SBRBehaviour
 		tweenScale = objectChanceBack.GetComponent<TweenScale>();	
 		if(tweenScale != null)
 		{
-			Vector3 moveVec = Vector3.zero;
-			moveVec.x = moveVec.y = moveVec.z = 3.0f;
+			Vector3 toScale = Vector3.zero;
+			toScale.x = toScale.y = toScale.z = 3.0f;
 			tweenScale.enabled = false;
 			tweenScale.method = UITweener.Method.Linear;
 			tweenScale.animationCurve =  new AnimationCurve(new Keyframe(0, 0, 0, 1),new Keyframe(1, 1, 1, 0));
 			tweenScale.from = Vector3.one;
-			tweenScale.to = moveVec;
+			tweenScale.to = toScale;
 			tweenScale.duration = 0.4f;
 			tweenScale.Reset();
 			tweenScale.enabled = true;

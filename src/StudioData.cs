@@ -14,14 +14,14 @@ public class StudioData : MonoBehaviour
 	}
 
 	public int GetMaxStudioId(){
-		int chch = 0;
+		int maxId = 0;
 		foreach( KeyValuePair<int, StudioInfo> it in studioList )
 		{
-			if( chch < it.Key ) {
-				chch = it.Key;
+			if( maxId < it.Key ) {
+				maxId = it.Key;
 			}
 		}
-		return chch;
+		return maxId;
 	}
 
 	public void SetStudioData(  List<object> i_studioList ){

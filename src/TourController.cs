@@ -275,14 +275,14 @@ public class TourController : RootController {
 	void SelectQuest(StageInfoBase stage){
         myStage = stage;
 
-        int musicID = MusicData.getBandID(myStage.music_id);
-        if (BandData.bandList[musicID].open_flg)
+        int bandID = MusicData.getBandID(myStage.music_id);
+        if (BandData.bandList[bandID].open_flg)
         {
             CreateSupport(myStage);
         }
         else
         {
-            enrollBand(musicID);
+            enrollBand(bandID);
         }
 	}
 

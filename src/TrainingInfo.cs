@@ -19,10 +19,10 @@ public class TrainingBandInfo
 		if (in_json.ContainsKey ("music_list")) {
 			Dictionary<string, object> tmp = in_json ["music_list"] as Dictionary<string, object>;
 			
-			foreach( KeyValuePair<string, object> chch in tmp )
+			foreach( KeyValuePair<string, object> entry in tmp )
 			{
-				TrainingMusicInfo chchch = new TrainingMusicInfo(chch.Value as Dictionary<string,object>);
-				musicList.Add(chchch.music_id, chchch );
+				TrainingMusicInfo musicInfo = new TrainingMusicInfo(entry.Value as Dictionary<string,object>);
+				musicList.Add(musicInfo.music_id, musicInfo );
 			}
 
 		}

@@ -259,17 +259,17 @@ public class band_Controller_enchantDetail : common_Controller {
 	int	checkEnchantFlg()
 	{
 		// 強化素材が選択されていない場合
-		bool js1 = false;
+		bool hasMaterial = false;
 		
 		for (int i = 0; i < items.Length; i++) {
 			if(items[i].id != 0)
 			{
 				// 1つでも素材が入っていればOK
-				js1 = true;
+				hasMaterial = true;
 			}
 		}
 		
-		if(!js1)
+		if(!hasMaterial)
 		{
 			// 強化素材が選択されていない
 			return CommonInfo.ENC_NON;

@@ -34,8 +34,8 @@ public class debug_AddTour : common_Controller {
 			}
 		}else{
 			foreach (KeyValuePair<string, object> info in i_json as Dictionary<string, object>){
-				Dictionary<string, object> chara  = info.Value as Dictionary<string, object>;
-				AddTourStage(chara);
+				Dictionary<string, object> tour  = info.Value as Dictionary<string, object>;
+				AddTourStage(tour);
 			}
 		}
 		foreach(AreaInfo area in areaList){

@@ -374,7 +374,7 @@ public class quest_Controller_RankingModal : FacebookIF_Controller {
 	{
 		Messages.DebugLog ("recvNG_Message");
         this.resetRetryInfo();
-		this.btnStatus = (STATE_OFFSET+00);
+		this.btnStatus = STATE_OFFSET;
 	}
 	
 	public void OnPushNextData()
@@ -533,13 +533,13 @@ public class quest_Controller_RankingModal : FacebookIF_Controller {
 		}
 		
 		//ひとつずつランキングパネルを生成する
-		bool i = false;
+		bool isOther = false;
 		foreach (RankingInfo i_rank in ri) {
 			Messages.DebugLog("rank_set="+i_rank.rank);
 			GameObject item = InstantiateObjects("Prefabs/1_QuestItems/", "RankingItem", t_grid.gameObject);
 			item.GetComponent<quest_MakeRankingItem>().setActive(i_rank,active_item);
-			item.GetComponent<quest_MakeRankingItem>().setItemColor(i);
-			i = !i;
+			item.GetComponent<quest_MakeRankingItem>().setItemColor(isOther);
+			isOther = !isOther;
 			index_maxObj= item;
 		}
 		// 次の10件を取得するパネルを生成する

@@ -398,15 +398,15 @@ public class result_Controller : RootController
                     ItemInfo get_item = setGiftOne(i_items.Value as Dictionary<string, System.Object>);
                     get_item.item_cnt = 1;
                     end_itemList.Add(get_item);
-                    bool noneItemFlg = false;
+                    bool foundItemFlg = false;
                     foreach (ItemInfo addItem in itemList) {
-                        if (addItem.id == get_item.id && !noneItemFlg) {
-                            noneItemFlg = true;
+                        if (addItem.id == get_item.id && !foundItemFlg) {
+                            foundItemFlg = true;
                             addItem.item_cnt += get_item.item_cnt;
                             Messages.DebugLog("ADD_CNT:" + addItem.item_cnt);
                         }
                     }
-                    if (!noneItemFlg) {
+                    if (!foundItemFlg) {
                         itemList.Add(get_item);
                         Messages.DebugLog("ADD_ITM:" + get_item.id + ":" + get_item.item_cnt);
                     }

@@ -179,7 +179,7 @@ namespace ImagePack
 			imgPackInfoList	= new Dictionary<string, PackerInfo>();
 
 			//必要なサイズ順で整列を行う
-			in_imgPackInfoList.Sort(CompareByID);
+			in_imgPackInfoList.Sort(CompareBySize);
 
 			for(int i = 0; i < in_imgPackInfoList.Count; i++)
 			{
@@ -242,7 +242,7 @@ namespace ImagePack
 			imagePlacement.Clear();
 
 			//必要なサイズ順で整列を行う
-			in_imgPackInfoList.Sort(CompareByID);
+			in_imgPackInfoList.Sort(CompareBySize);
 
 			for(int i = 0; i < in_imgPackInfoList.Count; i++)
 			{
@@ -298,7 +298,7 @@ namespace ImagePack
 		}
 
 		//並び替えを行う関数 横幅、縦幅の大きい順
-		private static int CompareByID(PackerInfo a, PackerInfo b)
+		private static int CompareBySize(PackerInfo a, PackerInfo b)
 		{
 			int num = -a.size.Width.CompareTo(b.size.Width);
 			if (num != 0)
