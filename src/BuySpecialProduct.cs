@@ -316,8 +316,7 @@ public class BuySpecialProduct : BuyItemBase
 	protected override void SetPurchaseStatus(BuyItemBase.BUY_STATE state)
 	{
 		purchaseStatus = state;
-		int theint = (int)purchaseStatus;
-		PlayerPrefs.SetInt(Key_PurchaseStatus, theint);
+		PlayerPrefs.SetInt(Key_PurchaseStatus, (int)purchaseStatus);
 		PlayerPrefs.Save();
 	}
 

@@ -94,7 +94,6 @@ public class DebugDispWebview : common_Controller
 		float left_top_y = tmpScreenH/2 - height/2 - pos.y;
 		float right_bottom_y = tmpScreenH/2 - height/2 + pos.y;
 		
-		Vector4 tmpV = new Vector4(left_top_x, left_top_y,right_bottom_x,right_bottom_y);
-		return tmpV;
+		return new Vector4(left_top_x, left_top_y,right_bottom_x,right_bottom_y);
 	}
 }

@@ -147,8 +147,7 @@ public class Event06_PopcornEffect : common_Controller
 			{
 				float fitRollDegree = Mathf.Atan2( power.y, power.x );
 				fitRollDegree = fitRollDegree / Mathf.PI * 180.0f + 270.0f;		// ラジアンから角度に変換した上で、機体の向きの補正をプラスする.
-				Quaternion qua = Quaternion.Euler( 0.0f, 0.0f, fitRollDegree );
-				transform.rotation = qua;
+				transform.rotation = Quaternion.Euler( 0.0f, 0.0f, fitRollDegree );
 			}
 
 			if( isFadeOut == true )

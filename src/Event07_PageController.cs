@@ -127,7 +127,7 @@ public class Event07_PageController : ReleaseEventTypePageController
 		}
 
 		// ページを変更.
-		StartCoroutine( nextSequenceFunction[(int)activePageId] );
+		StartCoroutine( nextSequenceFunction[activePageId] );
 	}
 
 	/// <summary>

@@ -14,14 +14,14 @@ public class Event09_TopButton : ReleaseEventTopButton
         switch (imageLoadState)
         {
             case ImageLoadState.EVENT_RANK_FRAME:
-                textureEventRankFrame.mainTexture = img as UnityEngine.Texture;
+                textureEventRankFrame.mainTexture = img;
                 textureEventRankFrame.MakePixelPerfect();
                 imageLoadState = ImageLoadState.EVENT_TOP_BUTTON;
                 getImageData(eventBannerInfo.GetFilePath(), "top_button.png", eventBannerInfo.version_id);
                 break;
 
             case ImageLoadState.EVENT_TOP_BUTTON:
-                textureEventTopButton.mainTexture = img as UnityEngine.Texture;
+                textureEventTopButton.mainTexture = img;
                 textureEventTopButton.MakePixelPerfect();
                 imageLoadState = ImageLoadState.NONE;
                 break;

@@ -14,7 +14,7 @@ public class Event10_CloseButton : ReleaseEventCloseButton
 
     public override void setImageData(UnityEngine.Texture2D img)
     {
-        textureEventRankFrame.mainTexture = img as UnityEngine.Texture;
+        textureEventRankFrame.mainTexture = img;
         textureEventRankFrame.MakePixelPerfect();
     }
 }

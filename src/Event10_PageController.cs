@@ -261,8 +261,7 @@ public class Event10_PageController : ReleaseEventTypePageController
 	/// </summary>
 	private void CheckConfirmRouletteStage()
 	{
-		var in_userEventInfo = eventTypeInfo.userEventInfo;
-		var userEventInfo = in_userEventInfo as Event10_UserInfo;
+		var userEventInfo = eventTypeInfo.userEventInfo as Event10_UserInfo;
 		if ( userEventInfo.confirmedRoulette != null )
 		{
 			// ルーレット確定ステージだった場合、選択済み情報の組み換え

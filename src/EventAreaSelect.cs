@@ -43,7 +43,7 @@ public class EventAreaSelect : ScrollController
 
     private void SetMove( int activeIndex )
     {
-        Transform t = (Transform)childObjectList[ activeIndex ];
+        Transform t = childObjectList[ activeIndex ];
         CreateEventAreaButton createEventAreaButton = t.GetComponent<CreateEventAreaButton>();
         AreaInfo areaInfo = createEventAreaButton.GetMyArea();
         callbackMoveArea.Invoke( areaInfo.tour_area_name );
@@ -51,7 +51,7 @@ public class EventAreaSelect : ScrollController
 
     private void SetActiveChildObject( int activeIndex )
     {
-        Transform t = (Transform)childObjectList[ activeIndex ];
+        Transform t = childObjectList[ activeIndex ];
         CreateEventAreaButton createEventAreaButton = t.GetComponent<CreateEventAreaButton>();
         createEventAreaButton.SetActiveObject();
         string areaName = createEventAreaButton.GetMyArea().tour_area_name;
@@ -64,7 +64,7 @@ public class EventAreaSelect : ScrollController
 
     private void SetUnActiveChildObject( int unActiveIndex )
     {
-        Transform t = (Transform)childObjectList[ unActiveIndex ];
+        Transform t = childObjectList[ unActiveIndex ];
         CreateEventAreaButton createEventAreaButton = t.GetComponent<CreateEventAreaButton>();
         createEventAreaButton.SetUnActiveObject();
     }

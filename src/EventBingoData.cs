@@ -56,8 +56,8 @@ public class EventBingoData {
 	// ピースの状態をクライアント側から変更する(ビンゴマス押下時)
 	public void UpdatePiecesStatus(EventBingoPiece in_targetPiece, EventBingoPiece.STATUS in_updateStatus) {
 
-		if (bingoCard.dicPiece.ContainsKey((int)in_targetPiece.pieceIdNo)) {
-			bingoCard.dicPiece[(int)in_targetPiece.pieceIdNo].status = in_updateStatus;
+		if (bingoCard.dicPiece.ContainsKey(in_targetPiece.pieceIdNo)) {
+			bingoCard.dicPiece[in_targetPiece.pieceIdNo].status = in_updateStatus;
 		}
 
 		return;

@@ -78,7 +78,6 @@ public class HalloweenSendEventGachaInfo : common_Controller {
     /// </summary>
     /// <param name="i_gacha_drop_list">ガチャ結果リスト</param>
     private void SetGachaResultList(List<object> i_gacha_drop_list) {
-        List<object> gachaDropList = i_gacha_drop_list;
         foreach (object element in i_gacha_drop_list) {
             EventGachaResultInfo eventGachaResultInfo = new EventGachaResultInfo(element as Dictionary<string, object>);
             this.gachaResultList.Add(eventGachaResultInfo);

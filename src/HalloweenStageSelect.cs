@@ -128,7 +128,7 @@ public class HalloweenStageSelect : ReleaseEventStageSelect {
         float percentage = userInfo.boss_gauge;
         bossMeterValue.text = string.Format("{0:f2}", percentage) + "%";
 
-        spriteBossMeter.fillAmount = (float)percentage / 100;
+        spriteBossMeter.fillAmount = percentage / 100;
         
         float leftPos = -135;
         float rightPos = 175;

@@ -52,8 +52,7 @@ public class ItemIconRenewalType01 : ItemIcon
                                 displayCount
                                );
 
-        PartDetailCellArg arg = new PartDetailCellArg();
-        arg = SetItemNameData(in_itemType,
+        PartDetailCellArg arg = SetItemNameData(in_itemType,
                               in_itemName);
         
         if(this.itemNameAndIcon != null){

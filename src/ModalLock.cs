@@ -19,8 +19,6 @@ public class ModalLock : SBRBehaviour
     {
 		objModalLock = new GameObject("modalLock");
 		objModalLock.AddComponent<BoxCollider>();
-		var loc = objModalLock.transform.localPosition;
-		var scl = objModalLock.transform.localScale;
 		objModalLock.transform.parent = in_obj.transform.parent;
 		objModalLock.layer   = in_obj.layer;
         objModalLock.transform.localPosition = new Vector3(0.0f, 0.0f, in_obj.transform.localPosition.z - 300);

@@ -99,7 +99,7 @@ public class OtoMidi2Converter
         float ticksPerMeasure = otoTempo.TicksPerBeat * tempo.timeSignatureNumerator;
         int measure = tick / (int)(ticksPerMeasure) + 1;
         int beatsTick = tick % (int)ticksPerMeasure;
-        float beats = beatsTick / (float)otoTempo.TicksPerBeat;
+        float beats = beatsTick / otoTempo.TicksPerBeat;
         int ticks = beatsTick % (int)otoTempo.TicksPerBeat;
         int beat  = (int)Mathf.Floor(beats) + 1;
         string loc = measure + ":" + beat + ":" + ticks;
@@ -368,11 +368,11 @@ public class OtoMidi2Converter
 						var m = (NoteMessage)msg;
 						var tempo = tempoEvents [tempoTick];
 
-						int ch = (int)m.Channel;
+						int ch = m.Channel;
 						Note note = noteBuf [ch];
 						note.Channel = ch + 1;
-						note.NoteNum = (int)m.NoteNum;
-						note.Velocity = (int)m.Velocity;
+						note.NoteNum = m.NoteNum;
+						note.Velocity = m.Velocity;
 						Messages.DebugLog ("TypeCha:"+m.Channel+" note: cha "+note.Channel+": noteNm"+note.NoteNum+": velo "+note.Velocity);
 
 						bool velocityZeroMeansOff = (m is NoteOnMessage && m.Velocity == 0);
@@ -426,11 +426,10 @@ public class OtoMidi2Converter
 
 					} else if (msg is ProgramChangeMessage) {
 						var m = (ProgramChangeMessage)msg;
-						int ch = (int)m.Channel;
-						programBuf [ch] = (int)m.ProgramNum;
+						int ch = m.Channel;
+						programBuf [ch] = m.ProgramNum;
 
 					} else if (msg is EndOfTrackMetaEvent) {
-						var m = (EndOfTrackMetaEvent)msg;
 						Event endEvent;
 						endEvent = new Event ();
 						endEvent.type = EVENT_TYPE.END_OF_SEQUENCE;

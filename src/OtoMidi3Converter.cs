@@ -121,10 +121,10 @@ public class OtoMidi3Converter
 		OtoEventData.SetTempoEvent tempo, int trackNum, int tick, string message)
 	{
 		var t = _otoTempo(tempo, sampleRate: FIXED_SEQUENCE_CLOCK_FREQUENCY);
-		float ticksPerMeasure = (float)t.TicksPerBeat * tempo.timeSignatureNumerator;
+		float ticksPerMeasure = t.TicksPerBeat * tempo.timeSignatureNumerator;
 		int measure = tick / (int)ticksPerMeasure + 1;
-		int remTick = (int)tick % (int)ticksPerMeasure;
-		float beatf = remTick / (float)t.TicksPerBeat;
+		int remTick = tick % (int)ticksPerMeasure;
+		float beatf = remTick / t.TicksPerBeat;
 		int ticks = remTick % (int)t.TicksPerBeat;
 		int beat = (int)Math.Floor(beatf) + 1;
 		string positionString = $"{measure}:{beat}:{ticks}";
@@ -587,12 +587,10 @@ public class OtoMidi3Converter
 					}
 					else if (m is OtoMidi.ProgramChangeMessage)
 					{
-						var evMidi = (OtoMidi.ProgramChangeMessage)m;
 						// XXX: 無視
 					}
 					else if (m is OtoMidi.EndOfTrackMetaEvent)
 					{
-						var evMidi = (OtoMidi.EndOfTrackMetaEvent)m;
 
 						var ev = new OtoEventData.Event();
 						ev.type = OtoEventData.EVENT_TYPE.END_OF_SEQUENCE;

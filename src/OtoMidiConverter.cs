@@ -178,7 +178,6 @@ public class OtoMidiConverter
 					}
 					else if (m is OtoMidi.EndOfTrackMetaEvent)
 					{
-						var evMidi = (OtoMidi.EndOfTrackMetaEvent)m;
 
 						var ev = new OtoEventData.Event();
 						ev.type = OtoEventData.EVENT_TYPE.END_OF_SEQUENCE;

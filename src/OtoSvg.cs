@@ -134,8 +134,7 @@ public class OtoSvgPath {
     public static COMMAND ReadCommand(Queue<string> tokens)
     {
         string token = tokens.Dequeue();
-        COMMAND c = ParseAsCommand(token);
-        return c;
+        return ParseAsCommand(token);
     }
 
     public static bool IsFloat(string token)
@@ -162,8 +161,7 @@ public class OtoSvgPath {
     public static float ReadFloat(Queue<string> tokens)
     {
         string token = tokens.Dequeue();
-        float result = ParseAsFloat(token);
-        return result;
+        return ParseAsFloat(token);
     }
     
     public static bool FloatIsReadyToReadFrom(Queue<string> tokens)

@@ -26,7 +26,7 @@ public class RoomMaker : ImagePack.ImagePacker
 			return outputlist;
 		}
 
-		object jsonobj = Json.Deserialize(json) as object;
+		object jsonobj = Json.Deserialize(json);
 		Dictionary<string, object> dics	= jsonobj as Dictionary<string, object>;
 
 		foreach (KeyValuePair<string, object> kvp in dics) {
@@ -77,8 +77,7 @@ public class RoomMaker : ImagePack.ImagePacker
 		UnityEngine.Object obj;
 		if( GetAssetBundleData(out obj, in_assetBundle, in_path + "_" + AvatarMaker.SPRITE_ATLAS_NAME))
 		{
-			Texture2D tex	= (Texture2D)obj;
-			return tex;
+			return (Texture2D)obj;
 		}
 
 		return null;

@@ -15,10 +15,8 @@ public class RoomStorageResultSaleModal : ModalController
 	{
 		base.SetActive();
 
-		var itemName = in_itemData.name;
-
 		callBackCloas = in_callBackCloas;
-		SetItemLabel(itemName,in_sellCount);
+		SetItemLabel(in_itemData.name,in_sellCount);
 		androidCallback = OnCloas;
 
 	}

@@ -106,7 +106,7 @@ public class TourAreaSlider : SBRBehaviour {
 				beforeActiveIndex = nowActiveIndex;
 				nowActiveIndex = new_activeIndex;
 				//全てのエリアをチェックして入る
-				for (int ii = 0; ii < (int)areaParentObj.transform.childCount; ii++)
+				for (int ii = 0; ii < areaParentObj.transform.childCount; ii++)
 				{
 					GameObject wk = areaParentObj.transform.GetChild(ii).gameObject;
 					int childIndex = -1;

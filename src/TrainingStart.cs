@@ -42,7 +42,7 @@ public class TrainingStart : common_Controller {
 	public void SetActive(BandInfo band,StudioInfo studio, MusicInfo music, int max_difficult){
 		onModal_Appear();
 		myBand = band;
-		myStage = (StageInfoBase)studio;
+		myStage = studio;
 		myMusic = music;
 		this.max_difficult = max_difficult;
 		musicTitle.text = MusicData.musicList[myStage.music_id].title;
@@ -153,7 +153,7 @@ public class TrainingStart : common_Controller {
 			}
 
 			//オトゲーム呼び出し
-			gameData.setActive (myBand, myStage, (SupportInfo)null, (List<BromideMakeCardOne>)null, false);
+			gameData.setActive (myBand, myStage, null, null, false);
 		}
 	}
 	

@@ -172,7 +172,7 @@ public class band_Controller_evolvResult : common_Controller {
 		{
 			a = 6;
 		}
-		getImageData ("Images/Chara/",mychara.getImage_name () + ".png",(float)mychara.version);
+		getImageData ("Images/Chara/",mychara.getImage_name () + ".png",mychara.version);
 		charaObject.GetComponent<common_RotateItem>().callBackName = "recvRotate_End";
 		charaObject.GetComponent<common_RotateItem>().setActive ((float)(a * 360),gameObject);
 		

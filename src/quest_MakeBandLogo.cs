@@ -114,7 +114,7 @@ public class quest_MakeBandLogo : common_Controller {
 	
 	public override void setImageData(Texture2D img)
 	{
-		(bLogo.transform.renderer as Renderer).material.mainTexture = img;
+		bLogo.transform.renderer.material.mainTexture = img;
 		SetEndCallBack();
 	}
 	

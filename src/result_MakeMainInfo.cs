@@ -90,7 +90,7 @@ public class result_MakeMainInfo : common_Controller {
 
         if (boss_image != null)
         {
-            getImageData(myinfo.getImageFolder(), myinfo.getImageName() + ".png", (float)myinfo.version_id);
+            getImageData(myinfo.getImageFolder(), myinfo.getImageName() + ".png", myinfo.version_id);
         }
     }
 

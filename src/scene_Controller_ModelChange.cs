@@ -141,7 +141,7 @@ public class scene_Controller_ModelChange : common_Controller
 		string transfer_userid = Utility.changeStringItem(data ["user_id"]);
 		
 		called_obj.SendMessage("setReturnStr", "1");
-		called_obj.SendMessage("TransferIdMatched", transfer_userid.ToString());
+		called_obj.SendMessage("TransferIdMatched", transfer_userid);
 	}
 
 	void ModelChangeFail( object in_json )
@@ -154,7 +154,7 @@ public class scene_Controller_ModelChange : common_Controller
 		{
 		case -4:
 		case -5:
-			called_obj.SendMessage("TransferIdMissMatched", message.ToString());
+			called_obj.SendMessage("TransferIdMissMatched", message);
 			break;
 		default:
 			missedUpdate(in_json);

@@ -300,9 +300,7 @@ public static class serverConfig
         // With the literal above, 501 > 473 holds, so every call returns the path with each u5_3
         // folder name replaced by the u5_5 one. A path without that name comes back unchanged. A
         // null in_path throws NullReferenceException from Replace.
-        string out_put = (ver_num > 473) ? in_path.Replace(UNITY_VER_53X_ASSET_PARENT_DIR, UNITY_VER_55X_ASSET_PARENT_DIR) : in_path;
-
-        return out_put;
+        return (ver_num > 473) ? in_path.Replace(UNITY_VER_53X_ASSET_PARENT_DIR, UNITY_VER_55X_ASSET_PARENT_DIR) : in_path;
     }
 
     /// <summary>

@@ -134,7 +134,7 @@ public class training_Controller_3_StudioSel : common_Controller
 		for(int i = 0; i < i_studioList.Count; i++)
 		{
 
-			GameObject obj = (GameObject)Instantiate(studio_prfb) as GameObject;
+			GameObject obj = (GameObject)Instantiate(studio_prfb);
 			setParent_Object(stagioRoot,obj.transform);
 			
 			obj.GetComponent<training_Make_3_StudioItem>().setActive(i_studioList[i], this, i == 0, i == (i_studioList.Count - 1));

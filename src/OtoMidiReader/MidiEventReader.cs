@@ -21,9 +21,7 @@ namespace OtoMidiReader
 			// Read the message itself.
 			OtoMidi.MidiMessage message = _reader.Read(chunkIndex);
 			// And create the event data structure.
-			OtoMidi.MidiEvent e = new OtoMidi.MidiEvent(deltaTime, message);
-
-			return e;
+			return new OtoMidi.MidiEvent(deltaTime, message);
 		}
 
 		protected MidiMessageReader _reader;
