@@ -399,7 +399,7 @@ public class DeckInfo
         {
             int index = i - 1;
             bool isLeader = false;
-            if (index == 0)
+            if (index == LEADER_CARD_KEY_INDEX)
             {
                 // A leader card without a leader skill still leaves leaderSkill as an empty
                 // SkillInfo rather than null.
@@ -446,7 +446,7 @@ public class DeckInfo
                     // The card is built with its zero-based slot index, so "card_1" becomes slot
                     // 0.
                     CardInfo cardinfo = new CardInfo((index), card_data); //カード作る
-                    if (index == 0)
+                    if (index == LEADER_CARD_KEY_INDEX)
                     {
                         cardinfo.isLeader = true;
                         if (cardinfo.leaderSkill != null)

@@ -26,7 +26,7 @@ public class Event04_AreaSlider : FloorEventAreaSlider
 
 		for( int areaIndex = 0 ; areaIndex < areaInfoArray.Length ; ++areaIndex )
 		{
-			bool isExtraArea = areaInfoArray[areaIndex].open_type == 2;
+			bool isExtraArea = areaInfoArray[areaIndex].open_type == (int)EXTRA_OPEN_TYPE.FULL_CLEAR;
 
 			string prefabName = string.Empty;
 			if( isExtraArea )

@@ -190,22 +190,22 @@ public class Event05_MissionModal : common_Controller {
 
 		// 消費アイコン表示
 		if( objectIconHeart != null ) {
-			objectIconHeart.SetActive( pieceInfo.stageInfo.stamina_type == 9 );
+			objectIconHeart.SetActive( pieceInfo.stageInfo.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_HEART );
 		}
 		
 		if( objectIconSoundoll != null ) {
-			objectIconSoundoll.SetActive( pieceInfo.stageInfo.stamina_type == 4 );
+			objectIconSoundoll.SetActive( pieceInfo.stageInfo.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_SOUNDOLL );
 		}
 
 		// 消費体力
 		if( labelConsumeText != null ) {
 			
-			if (pieceInfo.stageInfo.stamina_type == 9) {
+			if (pieceInfo.stageInfo.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_HEART) {
 
 				labelConsumeText.text = "-" + pieceInfo.stageInfo.use_stamina.ToString ();
 				labelConsumeText.color = colorConsumeHeart;
 			
-			} else if( pieceInfo.stageInfo.stamina_type == 4 ) {
+			} else if( pieceInfo.stageInfo.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_SOUNDOLL ) {
 
 				labelConsumeText.text = "-" + string.Format( "{0:#,0}", pieceInfo.stageInfo.use_stamina );
 				labelConsumeText.color = colorConsumeSoundoll;

@@ -55,10 +55,10 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 	{
 		bool flag = in_isActiveBackButton;
 		bool flag2 = true;
-		flag ^= activePageId == 5;
-		flag2 &= activePageId != 1;
-		flag2 &= activePageId != 6;
-		flag2 &= activePageId != 2;
+		flag ^= activePageId == (int)PageType.ROULETTE;
+		flag2 &= activePageId != (int)PageType.PANEL_HOME;
+		flag2 &= activePageId != (int)PageType.CLOSE_PAGE;
+		flag2 &= activePageId != (int)PageType.SELECT_STAGE;
 		if (activePage != null)
 		{
 			base.callBackButton(activePage.header_title, "OnPageBackButton", flag, flag2);
@@ -69,18 +69,18 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 	{
 		switch (activePageId)
 		{
-		case 1:
-		case 6:
+		case (int)PageType.PANEL_HOME:
+		case (int)PageType.CLOSE_PAGE:
 			OnEventTypePageExit();
 			break;
-		case 2:
-			NextSequence(1);
+		case (int)PageType.SELECT_STAGE:
+			NextSequence((int)PageType.PANEL_HOME);
 			break;
-		case 3:
+		case (int)PageType.SELECT_SUPPORT:
 			OnReturnSelectStage();
 			break;
-		case 4:
-			NextSequence(3);
+		case (int)PageType.SELECT_DECK:
+			NextSequence((int)PageType.SELECT_SUPPORT);
 			break;
 		}
 	}
@@ -108,7 +108,7 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 		}
 		else if (beforePage != null)
 		{
-			if (beforePageId == 4 && selectPanelPieceInfo.IsUseRoulette())
+			if (beforePageId == (int)PageType.SELECT_DECK && selectPanelPieceInfo.IsUseRoulette())
 			{
 				deckSelectPage = beforePage;
 			}
@@ -214,7 +214,7 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 
 	private void OnApplicationPause(bool pauseStatus)
 	{
-		if (!pauseStatus && eventInfo.IsEventClose() && activePageId != 6)
+		if (!pauseStatus && eventInfo.IsEventClose() && activePageId != (int)PageType.CLOSE_PAGE)
 		{
 			OnEventEnded();
 		}
@@ -227,13 +227,13 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 
 	private void EventClosed()
 	{
-		NextSequence(6);
+		NextSequence((int)PageType.CLOSE_PAGE);
 	}
 
 	private void OnGetTopOpenEnd(EventInfo in_eventInfo)
 	{
 		Init(base.eventType, in_eventInfo, eventBannerInfo);
-		activePageId = 1;
+		activePageId = (int)PageType.PANEL_HOME;
 		string text = "T_EVENT_" + eventBannerInfo.event_id;
 		bool flag = true;
 		if (PlayerPrefs.HasKey(text) && eventBannerInfo.event_id == PlayerPrefs.GetInt(text))
@@ -275,7 +275,7 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 	{
 		if (selectPanelPieceInfo.IsUseRoulette())
 		{
-			NextSequence(1);
+			NextSequence((int)PageType.PANEL_HOME);
 			roulette = null;
 			if (deckSelectPage != null)
 			{
@@ -284,20 +284,20 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 		}
 		else
 		{
-			NextSequence(2);
+			NextSequence((int)PageType.SELECT_STAGE);
 		}
 	}
 
 	private void OnSelectSupport(SupportInfo in_supportInfo)
 	{
 		selectSupportInfo = in_supportInfo;
-		NextSequence(4);
+		NextSequence((int)PageType.SELECT_DECK);
 	}
 
 	private void OnBeforeExecGame(Action in_execGameResume)
 	{
 		execGameResume = in_execGameResume;
-		NextSequence(5);
+		NextSequence((int)PageType.ROULETTE);
 		SelectStageData.rouletteStageId = roulette.choiceMusic.id;
 	}
 
@@ -306,22 +306,22 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 		base.NextSequence(in_pageId);
 		switch (base.activePageId)
 		{
-		case 1:
+		case (int)PageType.PANEL_HOME:
 			StartCoroutine("OpenPanelHome");
 			break;
-		case 6:
+		case (int)PageType.CLOSE_PAGE:
 			StartCoroutine("OpenEventClosePage");
 			break;
-		case 2:
+		case (int)PageType.SELECT_STAGE:
 			StartCoroutine("OpenStageSelect");
 			break;
-		case 3:
+		case (int)PageType.SELECT_SUPPORT:
 			StartCoroutine("OpenFriendSelect");
 			break;
-		case 4:
+		case (int)PageType.SELECT_DECK:
 			StartCoroutine("OpenDeckSelect");
 			break;
-		case 5:
+		case (int)PageType.ROULETTE:
 			StartCoroutine("OpenRoulettePage");
 			break;
 		}
@@ -339,10 +339,10 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 		stageInfo.band_id = BandData.bandList[MusicData.getBandID(stageInfo.music_id)].id;
 		stageInfo.attribute = BandData.bandList[stageInfo.band_id].zokusei_id;
 		stageInfo.music_title = MusicData.musicList[stageInfo.music_id].title;
-		stageInfo.stage_status = 2;
+		stageInfo.stage_status = (int)StageInfoBase.TOUR_TYPE.ONE_PLAY;
 		if (stageInfo.boss_id != 0)
 		{
-			stageInfo.stage_status = 3;
+			stageInfo.stage_status = (int)StageInfoBase.TOUR_TYPE.BOSS_BATTLE;
 		}
 		SelectStageData.stage_mode = "roulette";
 	}
@@ -351,11 +351,11 @@ public class Event05_PageController : ReleaseEventTypePageController, IRouletteS
 	{
 		if (selectPanelPieceInfo.IsUseRoulette())
 		{
-			NextSequence(5);
+			NextSequence((int)PageType.ROULETTE);
 		}
 		else
 		{
-			NextSequence(3);
+			NextSequence((int)PageType.SELECT_SUPPORT);
 		}
 	}
 

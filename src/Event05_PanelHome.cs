@@ -40,10 +40,10 @@ public class Event05_PanelHome : Event05_HomeBase
 		{
 		case 1:
 		{
-			int pageId = 2;
+			int pageId = (int)Event05_PageController.PageType.SELECT_STAGE;
 			if (in_panelPiece.IsUseRoulette())
 			{
-				pageId = 3;
+				pageId = (int)Event05_PageController.PageType.SELECT_SUPPORT;
 			}
 			Event05_PageController event05_PageController = sequencer as Event05_PageController;
 			event05_PageController.selectPanelPieceInfo = in_panelPiece;

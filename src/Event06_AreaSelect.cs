@@ -44,7 +44,7 @@ public class Event06_AreaSelect : Event04_AreaSelect
 		if (!sequencer.IsAreaSelected())
 		{
 			sequencer.selectAreaId = in_eventAreaId;
-			sequencer.NextSequence(2);
+			sequencer.NextSequence((int)Event06_PageController.PageType.SELECT_STAGE);
 		}
 	}
 }

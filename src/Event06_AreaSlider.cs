@@ -31,7 +31,7 @@ public class Event06_AreaSlider : FloorEventAreaSlider {
 		}
 
 		for( int i = 0; i < areaInfoArray.Length; i++ ) {
-			bool isOpenExtra = areaInfoArray[i].open_type == 2;
+			bool isOpenExtra = areaInfoArray[i].open_type == (int)EXTRA_OPEN_TYPE.FULL_CLEAR;
 			string event_type_key_text = string.Empty;
 			if( EventInfo.IsChristmas( eventBannerInfo.event_id ) ) {
 				event_type_key_text = EventInfo.GetEventTypeKeyText(eventBannerInfo.event_id);
@@ -90,7 +90,7 @@ public class Event06_AreaSlider : FloorEventAreaSlider {
 					// クリア済みノーマルエリアの情報をリストに積む
 					normalAreaClearList.Add(areaInfo);
 				}
-			} else if( areaInfo.open_type == 2 ) {
+			} else if( areaInfo.open_type == (int)EXTRA_OPEN_TYPE.FULL_CLEAR ) {
 				// エキストラエリアの情報を参照
 				isExtraOpen = areaInfo.isOpen;
 				extraAreaIndex = i;
@@ -118,8 +118,8 @@ public class Event06_AreaSlider : FloorEventAreaSlider {
 
 		// クリスマスイベント以外ではエキストラ開放時のみ対象とする
 		bool isEffect = false;
-		isEffect |= eventTypeMode == 7;
-		isEffect |= eventTypeMode == 8;
+		isEffect |= eventTypeMode == Event06_PageController.MODE_CHRISTMAS_01;
+		isEffect |= eventTypeMode == Event06_PageController.MODE_CHRISTMAS_02;
 		if( !isEffect ) {
 			if (effectType != EffectType.EXTRA_RELEASE) {
 				extraAreaIndex = -1;
@@ -141,7 +141,7 @@ public class Event06_AreaSlider : FloorEventAreaSlider {
 
 		for(int i = 0; i < areaInfoArray.Length; i++) {
 			bool isSameEntity = true;
-			isSameEntity &= in_eventAreaInfo.open_type != 2;
+			isSameEntity &= in_eventAreaInfo.open_type != (int)EXTRA_OPEN_TYPE.FULL_CLEAR;
 			isSameEntity &= areaInfoArray[i].event_area_id == in_eventAreaInfo.event_area_id;
 			if(isSameEntity) {
 				// 対象の表示に移動させる

@@ -84,8 +84,8 @@ public class Event06_AreaSliderEntityExtra : Event06_AreaSliderEntityBase {
 
 		// エリア開放時演出するかの判定
 		bool isEffect = false;
-		isEffect |= eventTypeMode == 7;
-		isEffect |= eventTypeMode == 8;
+		isEffect |= eventTypeMode == Event06_PageController.MODE_CHRISTMAS_01;
+		isEffect |= eventTypeMode == Event06_PageController.MODE_CHRISTMAS_02;
 		if( isClear && isEffect && normalAreaClearArray != null ) {
 			// クリスマスイベント条件下
 			for( int i = 0; i < normalAreaClearArray.Length; i++ ) {
@@ -112,8 +112,8 @@ public class Event06_AreaSliderEntityExtra : Event06_AreaSliderEntityBase {
 
 		Event06_ExtraAreaReleaseBase extraAreaRelease = null;
 		switch (eventTypeMode) {
-		case 7:
-		case 8:
+		case Event06_PageController.MODE_CHRISTMAS_01:
+		case Event06_PageController.MODE_CHRISTMAS_02:
 			// クリスマスエフェクトの再生
 			prefabName = "Event06_ExtraAreaRelease_Christmas";
 			GameObject christmasEffectObject = InstantiateObjects(
@@ -123,8 +123,8 @@ public class Event06_AreaSliderEntityExtra : Event06_AreaSliderEntityBase {
 			);
 			extraAreaRelease = christmasEffectObject.GetComponent<Event06_ExtraAreaRelease_Christmas>();
 			break;
-		case 11:
-		case 12:
+		case Event06_PageController.MODE_NEW_YEAR_01:
+		case Event06_PageController.MODE_NEW_YEAR_02:
 			// 正月エフェクトの再生
 			prefabName = "Event06_ExtraAreaRelease_NewYear";
 			GameObject extraAreaReleaseEffectObject = InstantiateObjects(
@@ -134,7 +134,7 @@ public class Event06_AreaSliderEntityExtra : Event06_AreaSliderEntityBase {
 			);
 			extraAreaRelease = extraAreaReleaseEffectObject.GetComponent<Event06_ExtraAreaRelease_NewYear>();
 			break;
-		case 13:
+		case Event06_PageController.MODE_VALENTINE:
 			// バレンタインエフェクトの再生
 			prefabName = "Event06_ExtraAreaRelease_Valentine";
 			GameObject valentineEffectObject = InstantiateObjects(
@@ -144,7 +144,7 @@ public class Event06_AreaSliderEntityExtra : Event06_AreaSliderEntityBase {
 			);
 			extraAreaRelease = valentineEffectObject.GetComponent<Event06_ExtraAreaRelease_Valentine>();
 			break;
-		case 15:
+		case Event06_PageController.MODE_WHITE_DAY:
 			// ホワイトデーエフェクトの再生
 			prefabName = "Event06_ExtraAreaRelease_WhiteDay";
 			GameObject whiteDayEffectObject = InstantiateObjects(
@@ -154,7 +154,7 @@ public class Event06_AreaSliderEntityExtra : Event06_AreaSliderEntityBase {
 			);
 			extraAreaRelease = whiteDayEffectObject.GetComponent<Event06_ExtraAreaRelease_WhiteDay>();
 			break;
-		case 20:
+		case Event06_PageController.MODE_2015_04_FIRST:
 			// 20150430エフェクトの再生
 			prefabName = "Event06_ExtraAreaRelease_201504First";
 			GameObject twentyEffectObject = InstantiateObjects(
@@ -182,8 +182,8 @@ public class Event06_AreaSliderEntityExtra : Event06_AreaSliderEntityBase {
 			}
 			
 			bool isEffect2 = false;
-			isEffect2 |= eventTypeMode == 7;
-			isEffect2 |= eventTypeMode == 8;
+			isEffect2 |= eventTypeMode == Event06_PageController.MODE_CHRISTMAS_01;
+			isEffect2 |= eventTypeMode == Event06_PageController.MODE_CHRISTMAS_02;
 			if(!isEffect2) {
 				break;
 			}

@@ -23,7 +23,7 @@ public class Event06_ExtraAreaRelease_NewYear : Event06_ExtraAreaReleaseBase {
 		// 社長の顔を初期状態にする
 		spriteShachoFace.spriteName = "event06_shacho_face01";
 
-		if(eventTypeMode == 12) {
+		if(eventTypeMode == Event06_PageController.MODE_NEW_YEAR_02) {
 			// 再演出
 			animator.SetTrigger("NewYearEffect02");
 		} else {
@@ -41,7 +41,7 @@ public class Event06_ExtraAreaRelease_NewYear : Event06_ExtraAreaReleaseBase {
 	
 	public void OnPlayVoice(int in_seIndex) {
 		AudioClip[] effectVoiceArray = null;
-		if(eventTypeMode == 12) {
+		if(eventTypeMode == Event06_PageController.MODE_NEW_YEAR_02) {
 			// 再演出
 			effectVoiceArray = effectVoice02;
 		} else {

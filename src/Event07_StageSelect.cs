@@ -186,7 +186,7 @@ public class Event07_StageSelect : ReleaseEventStageSelect
 		if( ObjectManager.Instance.sceneCon.modalApearing == false ){
 			GameObject rewardPanelPrefab = InstantiateObjects( "Prefabs/2_TourEventItem/ReleaseEvent/Common/", "RewardPanelModal", gameObject);
 			ReleaseEventRewardModalController controller = rewardPanelPrefab.GetComponent<ReleaseEventRewardModalController>();
-			controller.SetActive( 2, eventInfo, eventBannerInfo.version_id );	// ƒ‰ƒ“ƒLƒ“ƒO
+			controller.SetActive( (int)ReleaseEventRewardModalController.RewardTabType.RANKING, eventInfo, eventBannerInfo.version_id );	// ƒ‰ƒ“ƒLƒ“ƒO
 		}
 	}
 

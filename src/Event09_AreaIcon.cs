@@ -101,7 +101,7 @@ public class Event09_AreaIcon : common_Controller
 
 		switch (eventTypeInfo.event_mode_id)
 		{
-			case 23:
+			case Event09_PageController.MODE_2015_05_FIRST:
 				// MEMO:予告の場合は演出を違うものに( 201505FIRST というのは第二クールの一弾のこと ).
 				resourceFileName = Event09_ExtraAreaRelease_201505First.PREFAB_NAME;
 				GameObject go201505First = InstantiateObjects(

@@ -46,14 +46,14 @@ public class Event09_CheckRouletteModal : common_Controller
 
     private void SetConsumeObject()
     {
-        if (releaseEventStageInfo.stamina_type == 4)
+        if (releaseEventStageInfo.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_SOUNDOLL)
         {
             consumeSoundollObject.SetActive(true);
             consumeHeartObject.SetActive(false);
 
             useSoundollLabel.text = "-" + releaseEventStageInfo.use_stamina.ToString();
         }
-        else if (releaseEventStageInfo.stamina_type == 9)
+        else if (releaseEventStageInfo.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_HEART)
         {
             consumeSoundollObject.SetActive(false);
             consumeHeartObject.SetActive(true);

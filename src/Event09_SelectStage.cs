@@ -127,7 +127,7 @@ public class Event09_SelectStage : ReleaseEventTypePageBase
     	{
     	case ImageLoadState.AREA_RELEASE_FRAME:
     		areaReleaseBaseTexture.gameObject.SetActive(true);
-    		areaReleaseBaseTexture.mainTexture = img as Texture;
+    		areaReleaseBaseTexture.mainTexture = img;
     		areaReleaseBaseTexture.MakePixelPerfect();
     		imageLoadState = ImageLoadState.AREA_BANNER;
     		GetAreaBannerTexture();
@@ -135,7 +135,7 @@ public class Event09_SelectStage : ReleaseEventTypePageBase
 
     	case ImageLoadState.AREA_BANNER:
     		areaBannerTexture.gameObject.SetActive(true);
-    		areaBannerTexture.mainTexture = img as Texture;
+    		areaBannerTexture.mainTexture = img;
     		areaBannerTexture.MakePixelPerfect();
     		imageLoadState = ImageLoadState.EVENT_REWARD_FRAME;
     		getImageData ( sequencer.eventBannerInfo.GetFilePath(), "event_reward_frame.png", sequencer.eventBannerInfo.version_id );
@@ -143,7 +143,7 @@ public class Event09_SelectStage : ReleaseEventTypePageBase
 
        	case ImageLoadState.EVENT_REWARD_FRAME:
     		textureEventRewardFrame.gameObject.SetActive(true);
-    		textureEventRewardFrame.mainTexture = img as Texture;
+    		textureEventRewardFrame.mainTexture = img;
     		textureEventRewardFrame.MakePixelPerfect();
 
     		var posY = isExtraArea ? extraRewardObjectPosY : normalRewardObjectPosY;
@@ -156,7 +156,7 @@ public class Event09_SelectStage : ReleaseEventTypePageBase
     	case ImageLoadState.STAGE_TITLE:
     		foreach( var texture in titleBackgroundTexture )
 			{
-				texture.mainTexture = img as Texture;
+				texture.mainTexture = img;
 			}
 
 			CreateStageList();
@@ -192,8 +192,8 @@ public class Event09_SelectStage : ReleaseEventTypePageBase
                 nextReward.item_id,
                 nextReward.item_name);
 
-            bool isSoumoney = nextReward.item_type == 10;
-            objectItemCountSign.SetActive(isSoumoney);
+            bool isCard = nextReward.item_type == 10;
+            objectItemCountSign.SetActive(isCard);
 
             labelItemName.text = nextReward.item_name;
             labelItemCount.text = nextReward.item_count.ToString();
@@ -292,7 +292,7 @@ public class Event09_SelectStage : ReleaseEventTypePageBase
 		releaseEventStageInfo = in_releaseEventStageInfo;
 		if ( !releaseEventStageInfo.StageOnDisplay() )
 		{
-			sequencer.NextSequence(7);
+			sequencer.NextSequence((int)Event09_PageController.PageType.STAGE_RELOAD);
 			return;
 		}
 
@@ -335,7 +335,7 @@ public class Event09_SelectStage : ReleaseEventTypePageBase
 	void OnOKButton()
     {
         (sequencer as Event09_PageController).selectStageInfo = releaseEventStageInfo;
-        pageSequencer.NextSequence(3);
+        pageSequencer.NextSequence((int)Event09_PageController.PageType.ROULETTE);
 		modalFlg = false;
 	}
 
@@ -398,7 +398,7 @@ public class Event09_SelectStage : ReleaseEventTypePageBase
         {
             if (!stageButton.releaseEventStageInfo.StageOnDisplay())
             {
-                sequencer.NextSequence(7);
+                sequencer.NextSequence((int)Event09_PageController.PageType.STAGE_RELOAD);
                 break;
             }
         }

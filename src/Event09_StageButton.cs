@@ -45,7 +45,7 @@ public class Event09_StageButton : common_Controller
     public override void setImageData(Texture2D img)
     {
     	buttonTexture.gameObject.SetActive(true);
-    	buttonTexture.mainTexture = img as Texture;
+    	buttonTexture.mainTexture = img;
     	buttonTexture.MakePixelPerfect();
 
         SetStage();
@@ -73,13 +73,13 @@ public class Event09_StageButton : common_Controller
 
     void SetConsumeObject()
     {
-        if (releaseEventStageInfo.stamina_type == 9)
+        if (releaseEventStageInfo.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_HEART)
         {
             consumeStaminaObject.SetActive(true);
             consumeSoundollObject.SetActive(false);
             useHeartLabel.text = "-" + releaseEventStageInfo.use_stamina.ToString();
         }
-        else if (releaseEventStageInfo.stamina_type == 4)
+        else if (releaseEventStageInfo.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_SOUNDOLL)
         {
             consumeStaminaObject.SetActive(false);
             consumeSoundollObject.SetActive(true);

@@ -51,7 +51,7 @@ public class Event10_RouletteStage : Event09_RouletteStage {
 				yield return null;
 			}
 		}
-		pageSequencer.NextSequence(4);
+		pageSequencer.NextSequence((int)Event10_PageController.PageType.SELECT_BOOSTER);
 	}
 	
 	// ルーレットの当選ステージ選択＆通知
@@ -65,9 +65,9 @@ public class Event10_RouletteStage : Event09_RouletteStage {
 		selectStage.band_id = BandData.bandList [MusicData.getBandID (selectStage.music_id)].id;
 		selectStage.attribute = BandData.bandList [selectStage.band_id].zokusei_id;
 	               selectStage.music_title = MusicData.musicList [selectStage.music_id].title;
-		selectStage.stage_status = 2;				// DEFAULT通常ステージ
+		selectStage.stage_status = (int)StageInfoBase.TOUR_TYPE.ONE_PLAY;				// DEFAULT通常ステージ
 		if (selectStage.boss_id != 0) {
-			selectStage.stage_status = 3;			// BOSSステージ
+			selectStage.stage_status = (int)StageInfoBase.TOUR_TYPE.BOSS_BATTLE;			// BOSSステージ
 		}
 		(pageSequencer as Event10_PageController).selectStageInfo = selectStage;
 		// ルーレットストップを通知

@@ -122,7 +122,7 @@ public class Event10_SelectStage : Event09_SelectStage {
 
 		// ステージを押した時に、表示が消えていたらスレーブを引き直す
 		if (!releaseEventStageInfo.StageOnDisplay()) {
-			sequencer.NextSequence(8);
+			sequencer.NextSequence((int)Event10_PageController.PageType.STAGE_RELOAD);
 			return;
 		}
 		
@@ -151,7 +151,7 @@ public class Event10_SelectStage : Event09_SelectStage {
 	// モーダルでOKを押した
 	private void OnOKButton() {
 		(sequencer as Event10_PageController).selectStageInfo = releaseEventStageInfo;
-		pageSequencer.NextSequence(3);
+		pageSequencer.NextSequence((int)Event10_PageController.PageType.ROULETTE);
 		modalFlg = false;
 	}
 	
@@ -172,7 +172,7 @@ public class Event10_SelectStage : Event09_SelectStage {
 		foreach (Event10_StageButton stage in releaseEventStageButtons) {
 			// 表示しているステージの一つに表示情報がfalseの場合は、チェック処理開始
 			if (!stage.releaseEventStageInfo.StageOnDisplay()) {
-				sequencer.NextSequence(8);
+				sequencer.NextSequence((int)Event10_PageController.PageType.STAGE_RELOAD);
 				break;
 			}
 		}

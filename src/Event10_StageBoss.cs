@@ -39,7 +39,7 @@ public class Event10_StageBoss : Event07_StageBoss {
 	// ステージを押した
 	public override void OnQuestSelectButton(StageInfoBase in_selectStage) {
 		(sequencer as Event10_PageController).selectStageInfo = in_selectStage;
-		sequencer.NextSequence (4);
+		sequencer.NextSequence ((int)Event10_PageController.PageType.SELECT_BOOSTER);
 	}
 	
 	public override void setImageData(Texture2D img) {

@@ -108,13 +108,13 @@ public class EventQuestButton : common_Controller
         }
 
         //	体力を使う場合は体力を表示する
-        if( this.myStage.stamina_type == 9 )
+        if( this.myStage.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_HEART )
         {
             consumeStaminaObject.SetActive(true);
             consumeSoundollObject.SetActive(false);
             useHeartLabel.text = "-" + this.myStage.use_stamina.ToString();
         }
-        else if( this.myStage.stamina_type == 4 )
+        else if( this.myStage.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_SOUNDOLL )
         {
             consumeStaminaObject.SetActive(false);
 			consumeSoundollObject.SetActive(true);
@@ -124,7 +124,7 @@ public class EventQuestButton : common_Controller
         // スコアアタック用
         if (myScoreLabel != null && this.myStage.event_type == EventTypeInfo.EVENT_TYPE.EventHighScore)
         {
-            myScoreLabel.text = Messages.GetDisplayNumCount(myStage.max_score ).ToString();
+            myScoreLabel.text = Messages.GetDisplayNumCount(myStage.max_score );
         }
 
         // ソウル報酬
@@ -230,7 +230,7 @@ public class EventQuestButton : common_Controller
 
     private void CallbackSelectQuest()
     {
-        if( this.myStage.stamina_type == 9 ) {
+        if( this.myStage.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_HEART ) {
             int use_heart = this.myStage.use_stamina;
 
             if( UserData.stamina_max < use_heart ) {
@@ -241,7 +241,7 @@ public class EventQuestButton : common_Controller
                 popOKWindow("ハートが足りません\nハートを回復する必要があります", OnHeartEmpty);
             }
 
-        } else if( this.myStage.stamina_type == 4) {
+        } else if( this.myStage.stamina_type == ReleaseEventStageInfo.STAMINA_TYPE_SOUNDOLL) {
             if( UserData.soundoll >= this.myStage.use_stamina ) {
                 eventReceiver.OnQuestSelectButton( this.myStage );
             } else {

@@ -122,7 +122,7 @@ public class HalloweenGachaResult : common_Controller {
         pushedOK = false;
 
         foreach (var dropItem in dropItemList) {
-            if (dropItem.drop_type == 10) {
+            if (dropItem.drop_type == EventGachaDropItemInfo.DROP_TYPE_CARD) {
                 getCards.Add(dropItem.myGetCardInfo);
             }
         }
@@ -168,7 +168,7 @@ public class HalloweenGachaResult : common_Controller {
             float posY = offsetY * (itemIndex / maxCountPerLine);
             countPerLine++;
 
-            if (i_items[itemIndex].drop_type == 10) {
+            if (i_items[itemIndex].drop_type == EventGachaDropItemInfo.DROP_TYPE_CARD) {
                 CreateCardOne(itemIndex, cardIndex, posX, posY);
                 cardIndex++;
 

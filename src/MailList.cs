@@ -160,7 +160,7 @@ public class MailList : common_Controller {
 		}
 		
 		// 再取得
-		MailBox box	      = transform.parent.Find("44_MailBox").GetComponent<MailBox>();
+		MailBox box	      = transform.parent.Find(MailBox.PREFAB_NAME).GetComponent<MailBox>();
 		box.ReCreate(numShowRecord);
 		
 		// メール数をリセット
@@ -197,7 +197,7 @@ public class MailList : common_Controller {
 			endFlg = true;
 	
 			// メールボックスへ戻る
-			GameObject	parent	= transform.parent.Find("44_MailBox").gameObject;
+			GameObject	parent	= transform.parent.Find(MailBox.PREFAB_NAME).gameObject;
 			parent.GetComponent<MailBox>().setActive();
 	
 		}

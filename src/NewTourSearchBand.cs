@@ -61,6 +61,6 @@ public class NewTourSearchBand : NewTourPageBase, INewTourSearchBandLogo {
 	 */
 	public void OnSelectSearchBand(BandInfo in_bandInfo){
 		GetTourSequencer().searchBandInfo = in_bandInfo;
-		this.pageSequencer.NextSequence(6);
+		this.pageSequencer.NextSequence((int)NewTourController.TourPage.SEARCH_AREA);
 	}
 }

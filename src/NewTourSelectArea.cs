@@ -67,6 +67,6 @@ public class NewTourSelectArea : NewTourPageBase, INewTourAreaButton {
 	 */
 	public void OnSelectArea( NewTourAreaInfo in_areaInfo){
 		GetTourSequencer().selectAreaId = in_areaInfo.id;
-		this.pageSequencer.NextSequence(2);
+		this.pageSequencer.NextSequence((int)NewTourController.TourPage.SELECT_STAGE);
 	}
 }

@@ -34,7 +34,7 @@ public class NewTourSelectSpot : NewTourPageBase, INewTourSpotSelect {
 	 */
 	protected override void Update(){
 		base.Update();
-		if( pageSequencer.activePageId == 0){
+		if( pageSequencer.activePageId == (int)NewTourController.TourPage.SELECT_SPOT){
 			if( pageSequencer.IsTransition() == false){
 				// 地図スクロールの限界値を設定する.
 				MapSlideScreenLimit();
@@ -286,7 +286,7 @@ public class NewTourSelectSpot : NewTourPageBase, INewTourSpotSelect {
 		SetAllSpotIconTouchEnable(false);
 	}
 	private void MoveMap(Vector3 in_to){
-		if (pageSequencer.activePageId != 0) {
+		if (pageSequencer.activePageId != (int)NewTourController.TourPage.SELECT_SPOT) {
 			SetDragPanelEnable(false);
 			SetAllSpotIconTouchEnable(false);
 		}
@@ -432,7 +432,7 @@ public class NewTourSelectSpot : NewTourPageBase, INewTourSpotSelect {
 	 * マップスクロール終了.
 	 */
 	private void OnSmoothMoveMapFinished(){
-		if ( pageSequencer.activePageId == 0) {
+		if ( pageSequencer.activePageId == (int)NewTourController.TourPage.SELECT_SPOT) {
 			SetDragPanelEnable(true);
 			SetAllSpotIconTouchEnable(true);
 		}
@@ -449,7 +449,7 @@ public class NewTourSelectSpot : NewTourPageBase, INewTourSpotSelect {
 	 * スポット一覧を開いた.
 	 */
 	private void OnSearchButton(){
-		pageSequencer.NextSequence(5);
+		pageSequencer.NextSequence((int)NewTourController.TourPage.SEARCH_BAND);
 	}
 
 
@@ -472,7 +472,7 @@ public class NewTourSelectSpot : NewTourPageBase, INewTourSpotSelect {
 		}
 		GetTourSequencer().selectSpotId = in_spotInfo.id;
 		FocusSpot(in_zoomScale, in_zoomPosition, true);
-		this.pageSequencer.NextSequence(1);
+		this.pageSequencer.NextSequence((int)NewTourController.TourPage.SELECT_AREA);
 	}
 	#endregion
 }

@@ -149,7 +149,7 @@ public class NewTourSelectStage : NewTourPageBase
         NewTourSequencer tourSequencer = GetTourSequencer();
         tourSequencer.selectStage = in_stageInfo;
 
-        pageSequencer.NextSequence(3);
+        pageSequencer.NextSequence((int)NewTourController.TourPage.SELECT_FRIEND);
     }
 
     void OnRankingButton(TourStageInfo in_stageInfo, string in_stageNumber)

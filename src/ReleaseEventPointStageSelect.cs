@@ -88,14 +88,14 @@ public class ReleaseEventPointStageSelect : ReleaseEventStageSelect
 	{
 		GameObject prefab = InstantiateObjects ("Prefabs/2_TourEventItem/ReleaseEvent/Common/", "RewardPanelModal", gameObject);
 		ReleaseEventRewardModalController modal = prefab.GetComponent<ReleaseEventRewardModalController> ();
-		modal.SetActive (2, eventInfo, eventBannerInfo.version_id);
+		modal.SetActive ((int)ReleaseEventRewardModalController.RewardTabType.RANKING, eventInfo, eventBannerInfo.version_id);
 	}
 
 	private void OnPushPointDetailButton ()
 	{
 		GameObject prefab = InstantiateObjects ("Prefabs/2_TourEventItem/ReleaseEvent/Common/", "RewardPanelModal", gameObject);
 		ReleaseEventRewardModalController modal = prefab.GetComponent<ReleaseEventRewardModalController> ();
-		modal.SetActive (3, eventInfo, eventBannerInfo.version_id);
+		modal.SetActive ((int)ReleaseEventRewardModalController.RewardTabType.POINT, eventInfo, eventBannerInfo.version_id);
 	}
 
 	//順位表を押したとき

@@ -59,7 +59,7 @@ public class ResultDispPanelEventEveryone : common_Controller {
 					int leftTimes = selectPiece.clear_score - selectPiece.target_clear_count;
 					leftTimes = leftTimes < 0 ? 0 : leftTimes;
 					labelMissionClearCount.text = leftTimes.ToString ();
-					if ((int)selectPiece.GetRankingType () == 0) {
+					if (selectPiece.GetRankingType () == CreateTourRankButton.RankingType.SCORE) {
 						labelMissionClearCountUnit.text = "スコア";
 					} else if (selectPiece.GetRankingType () == CreateTourRankButton.RankingType.POINT) {
 						labelMissionClearCountUnit.text = "ポイント";

@@ -181,8 +181,8 @@ public class RoomFurnitureBorder : RoomFurnitureFloorBase {
     protected override List<RoomContentMenuItem> GetMoveMenuItems() {
         ObjectManager.androidBackButtonHandler.SetCallbackFuncButtonPageAndroidOS(OnMoveMenuCancel);
         var items = new List<RoomContentMenuItem>();
-        items.Add(new RoomContentMenuItem(4, 10, "MenuCancell", OnMoveMenuCancel));
-        items.Add(new RoomContentMenuItem(6, 20, "MenuInstallation", OnMoveMenuConfirm));
+        items.Add(new RoomContentMenuItem(MENU_CANCEL, 10, "MenuCancell", OnMoveMenuCancel));
+        items.Add(new RoomContentMenuItem(MENU_INSTALLATION, 20, "MenuInstallation", OnMoveMenuConfirm));
         return items;
     }
 
@@ -190,8 +190,8 @@ public class RoomFurnitureBorder : RoomFurnitureFloorBase {
     protected override List<RoomContentMenuItem> GetEntryMenuItems() {
         ObjectManager.androidBackButtonHandler.SetCallbackFuncButtonPageAndroidOS(OnEntryCancel);
         var items = new List<RoomContentMenuItem>();
-        items.Add(new RoomContentMenuItem(4, 10, "MenuCancell", OnEntryCancel));
-        items.Add(new RoomContentMenuItem(6, 20, "MenuInstallation", OnEntryConfirm));
+        items.Add(new RoomContentMenuItem(MENU_CANCEL, 10, "MenuCancell", OnEntryCancel));
+        items.Add(new RoomContentMenuItem(MENU_INSTALLATION, 20, "MenuInstallation", OnEntryConfirm));
         return items;
     }
 
@@ -284,7 +284,7 @@ public class RoomFurnitureBorder : RoomFurnitureFloorBase {
 
         // メニュー項目の反映.
         if (isMoving && menu != null) {
-            menu.SetEnableItem(6, isStay); // 「設置」.
+            menu.SetEnableItem(MENU_INSTALLATION, isStay); // 「設置」.
             isStay &= (!context.furnitureManager.IsItemPlacementLimit(this));
         }
 

@@ -156,10 +156,10 @@ public class RoomShopItemInfoModal : RoomItemInfoModal
                 }
                 break;
             case RoomDefine.PURCHASE_STATUS.NO_COIN:
-                context.selecter.ShortPurchaseError(4);
+                context.selecter.ShortPurchaseError((int)UserData.CONSUME.COIN);
                 break;
             case RoomDefine.PURCHASE_STATUS.NO_STONE:
-                context.selecter.ShortPurchaseError(5);
+                context.selecter.ShortPurchaseError((int)UserData.CONSUME.STONE);
                 break;
             case RoomDefine.PURCHASE_STATUS.NO_STORAGE:
                 context.selecter.FullStorage();
@@ -182,10 +182,10 @@ public class RoomShopItemInfoModal : RoomItemInfoModal
                 }
                 break;
             case RoomDefine.PURCHASE_STATUS.NO_COIN:
-                context.selecter.ShortPurchaseError(4);
+                context.selecter.ShortPurchaseError((int)UserData.CONSUME.COIN);
                 break;
             case RoomDefine.PURCHASE_STATUS.NO_STONE:
-                context.selecter.ShortPurchaseError(5);
+                context.selecter.ShortPurchaseError((int)UserData.CONSUME.STONE);
                 break;
             case RoomDefine.PURCHASE_STATUS.NO_STORAGE:
                 context.selecter.FullStorage();

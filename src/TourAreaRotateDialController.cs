@@ -39,7 +39,7 @@ public class TourAreaRotateDialController : TourRotateDialController
             GameObject obj = Instantiate( stagePrefab ) as GameObject;
             setParent_Object( stageParent, obj.transform );
 
-            obj.GetComponent<TourAreaRotateMakeItem>().setActive( pair.Value, (itemCount - 1 - i) * 45 + 90, OnPushedArea);
+            obj.GetComponent<TourAreaRotateMakeItem>().setActive( pair.Value, (itemCount - 1 - i) * INTERVAL_ANGLE + ACTIVE_ANGLE, OnPushedArea);
             obj.GetComponent<TourAreaRotateMakeItem>().SetUnSelectSize();
 
             stageItemList.Add( obj.GetComponent<TourRotateDialMakeItem>() );
@@ -47,7 +47,7 @@ public class TourAreaRotateDialController : TourRotateDialController
         }
 
         minAngle = -5;
-        maxAngle = ((itemCount - 1) * 45) + 5;
+        maxAngle = ((itemCount - 1) * INTERVAL_ANGLE) + 5;
 
         SetDialAngle( this.dialAngle );
     }

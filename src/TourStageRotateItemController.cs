@@ -40,7 +40,7 @@ public class TourStageRotateItemController :TourRotateDialController{
 		foreach(KeyValuePair<int,TourStageInfo>data in area.stageList){
 			GameObject obj = Instantiate(stagePrefab) as GameObject;
 			setParent_Object(stageParent,obj.transform);
-			obj.GetComponent<TourStageRotateMakeItem>().setActive(data.Value,(area.stageList.Count-1-i)*45+90,OnPushedStage);
+			obj.GetComponent<TourStageRotateMakeItem>().setActive(data.Value,(area.stageList.Count-1-i)*INTERVAL_ANGLE+ACTIVE_ANGLE,OnPushedStage);
             obj.GetComponent<TourStageRotateMakeItem>().SetUnSelectSize();
 
             stageItemList.Add(obj.GetComponent<TourRotateDialMakeItem>());
@@ -48,7 +48,7 @@ public class TourStageRotateItemController :TourRotateDialController{
             i++;
 		}
         minAngle = -5;
-        maxAngle = (area.stageList.Count-1)*45+5;
+        maxAngle = (area.stageList.Count-1)*INTERVAL_ANGLE+5;
 		SetDialAngle(dialAngle);
 
     }

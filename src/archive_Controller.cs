@@ -194,7 +194,7 @@ public class archive_Controller:RootController {
 
 	public void onPushDetail(CharaInfo i_chara) {
 		InstantiateObjects("Prefabs/C_CommonItems/","C3_CharctorDetail",GameObject.Find("Anchor"));
-		GameObject.Find("C3_CharctorDetail").GetComponent<chara_Controller>().setActive(0,i_chara,this.gameObject);
+		GameObject.Find("C3_CharctorDetail").GetComponent<chara_Controller>().setActive((int)chara_Controller.ITEM_TYPE_SYURUI.NONE,i_chara,this.gameObject);
 	}
 	
 	public void onPushDetail(ItemInfo i_item) {

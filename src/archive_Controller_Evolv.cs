@@ -25,7 +25,7 @@ public class archive_Controller_Evolv:common_Controller {
 				if(a_items[n].id == i+1) {
 					Debug.Log ("get_item" + a_items[n].id);
 					m_item = a_items[n];
-					if(m_item.syurui == 3){
+					if(m_item.syurui == ITEM_MSCR){
 						InstantiateObjects("Prefabs/C_CommonItems/archive/","ItemButton",o_parent);
 						o_parent.transform.FindChild ("ItemButton").GetComponent<archive_MakeItemIcon>().setActive(i,m_item);
 					}

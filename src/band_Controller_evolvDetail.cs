@@ -233,14 +233,14 @@ public class band_Controller_evolvDetail : common_Controller {
 	{
 		//キャラ詳細画面を出す
 		InstantiateObjects ("Prefabs/C_CommonItems/","C3_CharctorDetail",GameObject.Find ("Anchor"));
-		GameObject.Find ("C3_CharctorDetail").GetComponent <chara_Controller>().setActive(0,myChara,gameObject);
+		GameObject.Find ("C3_CharctorDetail").GetComponent <chara_Controller>().setActive((int)chara_Controller.ITEM_TYPE_SYURUI.NONE,myChara,gameObject);
 	}
 
 	public void onPushBackButton()
 	{
 		//バンド画面に移動
 		GameObject a = InstantiateObjects ("Prefabs/2_BandItems/", "201_BandSelect", transform.parent.gameObject);
-		a.GetComponent <band_Controller_charaSelect>().setActive(3);
+		a.GetComponent <band_Controller_charaSelect>().setActive((int)band_Controller_charaSelect.TYPE_SYURUI.EVOLUTE);
 		
 		GameObject evolItems = GameObject.Find ("201_BandSelect");
 		//キャラ選択画面情報

@@ -96,7 +96,7 @@ public class result_MakeEffects : common_Controller {
         makeBGM_Object();
 
         act_flg = false;
-		btnStatus = 9;
+		btnStatus = CONST_DISP_END;
 		GameObject.Find("06_PanelResult").SendMessage("endResultEffects");
 
         Debug.Log("SyoriEnd");
@@ -262,8 +262,7 @@ public class result_MakeEffects : common_Controller {
                         else
                         {
                             syori_status = CONST_DISP_COMBO;
-                            Action newAction = new Action(fullComboEnd);
-                            full_combo_obj.GetComponent<result_MakeComboIcon>().startEvent(newAction);
+                            full_combo_obj.GetComponent<result_MakeComboIcon>().startEvent(fullComboEnd);
                         }
                         break;
                     case CONST_DISP_COMBO_END:
@@ -524,8 +523,7 @@ public class result_MakeEffects : common_Controller {
         Messages.DebugLog("fullCombo_end");
         if (result.NumGoodPerformance == 0)
         {
-            Action newAction = new Action(masterComboEnd);
-            master_combo_obj.GetComponent<result_MakeComboIcon>().startEvent(newAction);
+            master_combo_obj.GetComponent<result_MakeComboIcon>().startEvent(masterComboEnd);
         }
         else
         {
@@ -565,7 +563,7 @@ public class result_MakeEffects : common_Controller {
 
     public void onPushChangeInfo_L()
     {        
-        if(btnStatus==9){
+        if(btnStatus==CONST_DISP_END){
             if (disp_type == DISP_COMBO_INFO)
             {
                 disp_type = DISP_GET_ITEM;
@@ -581,7 +579,7 @@ public class result_MakeEffects : common_Controller {
 
     public void onPushChangeInfo_R()
     {
-        if (btnStatus == 9)
+        if (btnStatus == CONST_DISP_END)
         {
             if (disp_type == DISP_COMBO_INFO)
             {
@@ -618,7 +616,7 @@ public class result_MakeEffects : common_Controller {
 
     public void onPushRanking()
     {
-        if (btnStatus == 9 && gameConfig.endTutorialMode)
+        if (btnStatus == CONST_DISP_END && gameConfig.endTutorialMode)
         {
             InstantiateObjects("Prefabs/1_QuestItems/", "RankingModal", ObjectManager.Instance.MainAnchor); 
         }

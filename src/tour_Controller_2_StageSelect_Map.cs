@@ -33,13 +33,13 @@ public class tour_Controller_2_StageSelect_Map : common_Controller {
 				int stage_type = 0;
 				switch(i_area.stageList[stage_id_item].stage_status){
 					case 3:
-						stage_type = 1;
+						stage_type = (int)stageObj_type.Boss;
 						break;
 					case 4:
-						stage_type = 2;
+						stage_type = (int)stageObj_type.Hard;
 						break;
 					default:
-						stage_type = 0;
+						stage_type = (int)stageObj_type.Normal;
 						break;
 				}
 				Messages.DebugLog("diff:" + i_area.stageList[stage_id_item].stage_status + "->type:" +stage_type);

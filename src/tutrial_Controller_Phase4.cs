@@ -25,7 +25,7 @@ public class tutrial_Controller_Phase4 : common_Controller {
 		SceneBannerInfo BannerInfo = null;
 		switch (currentImage) {
 		case TOUR_TUTORIAL_1:			//祭限定公演を行ってみよう
-			BannerInfo = SceneBannerData.GetSceneBanner(200, 5);
+			BannerInfo = SceneBannerData.GetSceneBanner(ScreenID.HELP, TOUR_TUTORIAL_1);
 			if (BannerInfo != null && BannerInfo.url.Length > 0) {
 				getImageData("Images/Various/", BannerInfo.url, BannerInfo.version_id);
 			}
@@ -35,7 +35,7 @@ public class tutrial_Controller_Phase4 : common_Controller {
 			break;
 			
 		case TOUR_TUTORIAL_2:			//フレンド部屋
-			BannerInfo = SceneBannerData.GetSceneBanner(200, 6);
+			BannerInfo = SceneBannerData.GetSceneBanner(ScreenID.HELP, TOUR_TUTORIAL_2);
 			if (BannerInfo != null && BannerInfo.url.Length > 0) {
 				getImageData("Images/Various/", BannerInfo.url, BannerInfo.version_id);
 			}
