@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// A new empty scene and data folder for a test, and what the area tests share to drive the screens.
+// A new empty scene and data folder for a test, and what the screen tests share to drive the screens.
 // The project holds no prefabs: a screen's own object is made with every part it names (Make), and
 // where its code asks for a prefab the test checks the request and drives the logic under it.
 static class TestScene
@@ -184,7 +184,7 @@ static class TestScene
 	}
 
 	// ---------------------------------------------------------------
-	// The release events (Events1-3 tests)
+	// The release events
 	// ---------------------------------------------------------------
 
 	public const string EVENT_PATH = "Prefabs/2_TourEventItem/ReleaseEvent/";
