@@ -576,7 +576,6 @@ public static class RoomUtility
         {
             if (string.IsNullOrEmpty(format))
             {
-                format = "dd日HH時間mm分ss秒";
                 return string.Format("{0:D2}日{1:D2}時間{2:D2}分{3:D2}秒", in_timeSpan.Days, in_timeSpan.Hours, in_timeSpan.Minutes, in_timeSpan.Seconds);
             }
 
