@@ -1,6 +1,7 @@
 /*
  * Shows a sale result. SetActive stores the shop item, the currency amount before the sale and the
- * quantity, then fills the labels. The added-amount label shows addSoundollCount in parentheses.
+ * quantity, then fills the labels. The added-amount label shows addSoundollCount, the item's sale
+ * price times the quantity, in parentheses.
  */
 using UnityEngine;
 
@@ -20,6 +21,7 @@ public class AvatarSellResultModal : common_Controller {
         this.avatarEditShopItemData = avatarEditShopItemData;
         this.beforeSoundollCount = beforeSoundollCount;
         this.sellCount = sellCount;
+        this.addSoundollCount = avatarEditShopItemData.mstItem.sale_price * sellCount;
         SetObjectValues();
     }
 
