@@ -88,7 +88,7 @@ namespace ImagePack
 
 			for(int i = 0; i < sprites.Length; i++)
 			{
-				PackerInfo info	= new PackerInfo(sprites[i].texture, sprites[i].name,0,0, sprites[i].texture.width,sprites[i].texture.height);
+				PackerInfo info	= new PackerInfo(sprites[i].texture, sprites[i].name,(int)sprites[i].rect.x,(int)sprites[i].rect.y, (int)sprites[i].rect.width,(int)sprites[i].rect.height);
 				PackInfoList.Add(info);
 			}
 
@@ -124,7 +124,7 @@ namespace ImagePack
 
 			for(int i = 0; i < sprites.Length; i++)
 			{
-				PackerInfo info	= new PackerInfo(sprites[i].texture, sprites[i].name,0,0,  sprites[i].texture.width, sprites[i].texture.height);
+				PackerInfo info	= new PackerInfo(sprites[i].texture, sprites[i].name,(int)sprites[i].rect.x,(int)sprites[i].rect.y,  (int)sprites[i].rect.width, (int)sprites[i].rect.height);
 				PackInfoList.Add(info);
 			}
 
@@ -248,6 +248,8 @@ namespace ImagePack
 			{
 				PackerInfo packInfo = in_imgPackInfoList[i];
 				Log("ソート結果:" + packInfo.name);
+				if (imgPackInfoList.ContainsKey(packInfo.name))
+					return (int)FailCode.ImageNameCollision;
 				imgPackInfoList.Add(packInfo.name,packInfo);
 			}
 

@@ -77,6 +77,25 @@ public class PackingTests
 		AssertPacked(mapAtlas, images, map, 2);
 	}
 
+	// sprites cut from one shared texture are packed as their own rects, not as the whole texture
+	[Fact]
+	public void SpritesOfASharedTexturePackTheirOwnRects()
+	{
+		Texture2D sheet = Images()[0];
+		var sprites = new[] { Sprite.Create(sheet, new Rect(0, 0, 3, 2), Vector2.zero), Sprite.Create(sheet, new Rect(4, 5, 2, 3), Vector2.zero) };
+		sprites[0].name = "a";
+		sprites[1].name = "b";
+
+		Assert.Equal(0, new ImagePacker().PackImage(sprites, false, false, 16, 16, 0, out Texture2D atlas, out Dictionary<string, Rect> map));
+
+		foreach (Sprite s in sprites)
+		{
+			Rect r = map[s.name];
+			Assert.Equal(new Vector2(s.rect.width, s.rect.height), new Vector2(r.width, r.height));
+			Assert.Equal(sheet.GetPixels((int)s.rect.x, (int)s.rect.y, (int)s.rect.width, (int)s.rect.height), atlas.GetPixels((int)r.x, (int)r.y, (int)r.width, (int)r.height));
+		}
+	}
+
 	[Fact]
 	public void PowerOfTwoAndSquareSizeTheAtlas()
 	{
@@ -97,6 +116,17 @@ public class PackingTests
 		int result = new ImagePacker().PackImage(images, false, false, 32, 32, 0, out Texture2D atlas, out Sprite[] sprites);
 
 		Assert.Equal((int)ImagePacker.FailCode.FailedToPackImage, result);
+		Assert.Null(atlas);
+	}
+
+	[Fact]
+	public void TwoImagesOfOneNameAreANameCollision()
+	{
+		var images = new[] { new Texture2D(4, 4) { name = "same" }, new Texture2D(2, 2) { name = "same" } };
+
+		int result = new ImagePacker().PackImage(images, false, false, 32, 32, 0, out Texture2D atlas, out Sprite[] sprites);
+
+		Assert.Equal((int)ImagePacker.FailCode.ImageNameCollision, result);
 		Assert.Null(atlas);
 	}
 }
