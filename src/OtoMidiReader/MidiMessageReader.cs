@@ -139,7 +139,7 @@ namespace OtoMidiReader
 			OtoMidi.MidiMetaEvent.SUBTYPE subtype = (OtoMidi.MidiMetaEvent.SUBTYPE)BaseReader.ReadByte();
 			OtoMidi.MidiVariableLengthMetaEvent ev;
 			int foundChunk = chunkIndex - 1;
-			// Create MIDI meta event structure based on subtype
+			// Create MIDI meta event structure based on subtype; an unlisted one keeps its data as a proprietary event
 			switch (subtype)
 			{
 				case OtoMidi.MidiMetaEvent.SUBTYPE.SEQUENCE_NUMBER:
@@ -151,6 +151,9 @@ namespace OtoMidiReader
 							break;
 						case 0:
 							e = new OtoMidi.ImpliedSequenceNumberMetaEvent() { ImpliedNumber = foundChunk };
+							break;
+						default:
+							e = new OtoMidi.ProprietaryMetaEvent() { Data = new byte[dataLength] };
 							break;
 					}
 					break;
@@ -218,6 +221,7 @@ namespace OtoMidiReader
 					e = new OtoMidi.KeySignatureMetaEvent();
 					break;
 				case OtoMidi.MidiMetaEvent.SUBTYPE.PROPRIETARY:
+				default:
 					ev = new OtoMidi.ProprietaryMetaEvent();
 					this.AllocVariableLengthData(ev);
 					e = ev;

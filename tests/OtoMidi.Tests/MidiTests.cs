@@ -107,6 +107,8 @@ public class MidiTests
 	[InlineData("FF 00 02 00 07", 2)]           // sequence number
 	[InlineData("FF 00 00", 0)]                 // implied sequence number
 	[InlineData("FF 06 03 41 42 43", 3)]        // marker
+	[InlineData("FF 09 03 41 42 43", 3)]        // an unlisted meta event (device name)
+	[InlineData("FF 00 01 07", 1)]              // sequence number of another length
 	public void MessageTakesItsDataLength(string message, int dataLength)
 	{
 		var track = Smf.Track(Smf.Ev(0, Smf.Hex(message)), Smf.Ev(10, 0x90, 60, 100), Smf.End);
