@@ -149,11 +149,11 @@ public static class RoomUtility
     /// <summary>
     /// 矩形情報の回転
     /// <param name="in_content">配置しているインベントリデータ</param>
-    /// <param name="in_rect">矩形データ</param>
+    /// <param name="ref_rect">矩形データ(参照)</param>
     /// <param name="in_rotateOrigin">矩形作成の起点になる配置データ</param>
     /// <param name="in_isInversion">左右反転識別</param>
     /// </summary>
-    public static void RotateRect(RoomContentBase in_content, RoomRect in_rect, RoomAxis in_rotateOrigin, bool in_isInversion)
+    public static void RotateRect(RoomContentBase in_content, ref RoomRect ref_rect, RoomAxis in_rotateOrigin, bool in_isInversion)
     {
         // 回転の種類を調べて左右反転を施す
         int addDirection =
@@ -161,8 +161,8 @@ public static class RoomUtility
 
         // 各3点の設定
         Vector2 origin = new Vector2(in_rotateOrigin.x, in_rotateOrigin.z);
-        Vector2 a      = new Vector2(in_rect.left, in_rect.top);
-        Vector2 b      = new Vector2(in_rect.right, in_rect.bottom);
+        Vector2 a      = new Vector2(ref_rect.left, ref_rect.top);
+        Vector2 b      = new Vector2(ref_rect.right, ref_rect.bottom);
 
         // 回転
         float rad = RoomUtility.ToRadian(addDirection * 90);
@@ -170,7 +170,7 @@ public static class RoomUtility
         b = RoomUtility.OffsetRotate(origin, b, rad);
 
         // 矩形データの再構成
-        in_rect.Set(Mathf.RoundToInt(a.x), Mathf.RoundToInt(b.x), Mathf.RoundToInt(a.y), Mathf.RoundToInt(b.y));
+        ref_rect.Set(Mathf.RoundToInt(a.x), Mathf.RoundToInt(b.x), Mathf.RoundToInt(a.y), Mathf.RoundToInt(b.y));
     }
 
     /// <summary>
