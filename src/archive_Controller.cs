@@ -119,6 +119,7 @@ public class archive_Controller:RootController {
 		}
 		foreach (Dictionary<string,object> item in i_archive) {
 			CharaInfo i_chara = new CharaInfo();
+			i_chara.setCharaOne(item);
 			i_chara.open_flg = true;
 			if (!(archive_charaList.ContainsKey(i_chara.id))) {
 				archive_charaList.Add(i_chara.id,i_chara);

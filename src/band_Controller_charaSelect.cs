@@ -17,10 +17,10 @@ public class band_Controller_charaSelect : common_Controller_charaSelect {
 	
 	// setactive
 	public void setActive(int i_sts){
+		syori_status = i_sts;
 		setActive();
 		setBackButton();
 		callBackButton();
-		syori_status = i_sts;
 	}
 
 	void setBackButton(){

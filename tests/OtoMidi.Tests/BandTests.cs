@@ -143,6 +143,21 @@ public class BandTests
 		Assert.Equal(ids, select.getDispCharas(sortId).Select(c => c.id));
 	}
 
+	// the member select of a power-up or an evolution shows that one's tutorial, until it is seen
+	[Theory]
+	[InlineData("onPushPowerup", "T_ENCH", "TutorialModal_Enchant")]
+	[InlineData("onPushEvolution", "T_EVLV", "TutorialModal_Evolv")]
+	public void MemberSelectShowsItsOwnTutorialFirst(string button, string seen, string tutorial)
+	{
+		Scene();
+		PlayerPrefs.SetInt(seen, 0);
+		band_Controller band = Make<band_Controller>("02_PanelMumon");
+		Hold<band_Controller_charaSelect>("Prefabs/2_BandItems/201_BandSelect").DragPanelObj.AddComponent<UIPanel>();
+		Hold<message_Controller_Modal_Loading>("Prefabs/C_CommonItems/modal/ModalWaitTime");
+		UpToMissingPrefab(() => band.SendMessage(button));
+		Assert.True(Asked("Prefabs/TutrialItems/" + tutorial));
+	}
+
 	[Fact]
 	public void EvolvingAMemberSendsItAndGetsTheBadgesBeforeItsScene()
 	{
@@ -221,6 +236,9 @@ public class BandTests
 		Assert.Equal("ミューモン図鑑", charas.header_title);
 		Assert.True(RunUntil(() => Asked("Prefabs/D_ConnectObjects/00_DatMaster")));
 		Assert.Equal(4, masterInfo.max_chara_num);
+		// a member of a band not opened yet comes from the archive, as had
+		CharaInfo had = Field<Dictionary<int, CharaInfo>>(charas, "archive_charaList")[301];
+		Assert.Equal(("Yui", true), (had.name, had.open_flg));
 
 		Assert.ThrowsAny<Exception>(() => Make<ArchiveController>("13_Archive").setActive());
 		Assert.True(Asked("Prefabs/13_Archive/13_ShowDeckList"));
