@@ -100,6 +100,10 @@ public class Scene_Controller_GetTour : common_Controller
             //ツアーアイコンセットメソッド呼び出し
             callBack();
         }
+        if (callbackMasterData != null)
+        {
+            callbackMasterData(ObjectManager.Instance.dataManager.tourDat.tourList);
+        }
         Destroy(gameObject);
     }
 

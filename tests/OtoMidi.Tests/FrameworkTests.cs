@@ -84,16 +84,18 @@ public class FrameworkTests
 		Assert.Equal(new[] { true, false }, ((ChallengeInfo[])receiver.last).Select(c => c.clear_flg));
 
 		bool decks = false, studios = false, tour = false;
-		Dictionary<int, AreaInfo> miniEvents = null;
+		Dictionary<int, AreaInfo> miniEvents = null, areas = null;
 		new GameObject("deck").AddComponent<scene_Controller_getDeckData>().getDeckData(() => decks = true);
 		new GameObject("studio").AddComponent<scene_Controller_GetStudio>().getStudioData(() => studios = true);
 		new GameObject("tour").AddComponent<Scene_Controller_GetTour>().getTourData(() => tour = true);
 		new GameObject("mini").AddComponent<Scene_Controller_GetTour>().getTourMasterData(2, list => miniEvents = list);
-		Assert.True(RunUntil(() => decks && studios && tour && miniEvents != null));
+		new GameObject("areas").AddComponent<Scene_Controller_GetTour>().getTourMasterData(1, list => areas = list);
+		Assert.True(RunUntil(() => decks && studios && tour && miniEvents != null && areas != null));
 		Assert.NotEmpty(DeckData.deckList[0].cardList.Where(c => c.seq_id != 0));
 		Assert.NotEmpty(ObjectManager.Instance.dataManager.studioDat.studioList);
 		Assert.NotEmpty(ObjectManager.Instance.dataManager.tourDat.tourList);
 		Assert.Contains(101, miniEvents.Keys);
+		Assert.Contains(1, areas.Keys);
 	}
 
 	[Theory]
