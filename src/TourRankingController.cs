@@ -684,7 +684,7 @@ public class TourRankingController : common_Controller {
     
     // work event
     private void OnPushFriendRanking() {
-        if( activeRankingType == RANKING_FRIEND )
+        if( activeRankingType == RANKING_FRIEND || processingFlg )
             return;
         
         SwitchRankingType();
@@ -714,7 +714,7 @@ public class TourRankingController : common_Controller {
     }
     
     private void OnPushTopRanking() {
-        if( activeRankingType == RANKING_TOP100 )
+        if( activeRankingType == RANKING_TOP100 || processingFlg )
             return;
 
         SwitchRankingType();

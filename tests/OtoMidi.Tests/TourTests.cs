@@ -433,7 +433,10 @@ public class TourTests
 		TourRankingController controller = Make<TourRankingController>();
 		controller.SetActive(stage, "1-1", true);
 		Assert.Equal("Stage 101", controller.stageNameLabel.text);
+		// the friend tab waits for the top ranking asked first
+		controller.SendMessage("OnPushFriendRanking");
 		Assert.True(RunUntil(() => controller.myScoreLabel.text == "750000"));
+		Assert.NotNull(Field<List<RankingInfo>>(controller, "TopRankingList"));
 		Assert.Equal("rank_04", controller.myStageRankSprite.spriteName);
 		UpToMissingPrefab(() => controller.SendMessage("MissedGetFriendRanking", new Dictionary<string, object> { { "result", -3 } }));
 		Assert.True(Asked("Prefabs/1_TourItems/new/121_FriendEmptyModal"));
