@@ -85,6 +85,7 @@ public class band_Controller_evolvDetail : common_Controller {
 	{
 		string item_num = string.Empty;
 		
+		need_soundoll = evolvItem.need_soundoll;
 		soundoll.text = need_soundoll.ToString ();
 		evolv_item_cnt.text = item_num;
 	}
