@@ -111,7 +111,7 @@ public class OtoSvgPath {
     
     public static bool IsCommandWithRelativeCoord(string token)
     {
-        bool isLower = char.IsLower(token[0]);
+        bool isLower = token.Length > 0 && char.IsLower(token[0]);
         return IsCommand(token) && isLower;
     }
     

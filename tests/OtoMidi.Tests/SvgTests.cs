@@ -32,11 +32,13 @@ public class SvgTests
 	[Fact]
 	public void ReadsEachPathIntoCurves()
 	{
-		OtoSvg svg = Read("M10 20 L30 20 H40 V0", "M0 0 Q5 10 10 0 C10 5 20 5 20 0");
+		OtoSvg svg = Read("M10 20 L30 20 H40 V0", "M0 0 Q5 10 10 0 C10 5 20 5 20 0", "");
 
-		Assert.Equal(2, svg.Paths.Count);
+		Assert.Equal(3, svg.Paths.Count);
 		Assert.Equal(new[] { "LINE_SEGMENT 10,20 30,20", "LINE_SEGMENT 30,20 40,20", "LINE_SEGMENT 40,20 40,0" }, Curves(svg, 0));
 		Assert.Equal(new[] { "QUADRATIC_BEZIER_CURVE 0,0 5,10 10,0", "CUBIC_BEZIER_CURVE 10,0 10,5 20,5 20,0" }, Curves(svg, 1));
+		// an empty path has no curves
+		Assert.Empty(Curves(svg, 2));
 	}
 
 	[Fact]
